@@ -1,0 +1,223 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Base;
+using Act.Framework.CustomEntities;
+using Act.Framework.MutableEntities;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DorleTro.Shared.Items;
+using QBImportTable.Classes;
+using DorleTro.Shared.Metadata;
+using DorleTro.API.Manager;
+
+
+namespace QBImportTable
+{
+    public partial class EditBillForm : XtraForm
+    {
+		void gridViewBillAddItem_ShownEditor(object sender, EventArgs e)
+        {
+            TransactionGridItem selected = null;
+
+            int rowHandle = xuNOFa2Hnp.FocusedRowHandle;
+            // A negative handle means no data row is focused, such as the new-item row, and there
+            // is no DataRow to fill.
+            if (rowHandle < 0)
+                return;
+
+            var view = (LookUpEdit)sender;
+            object orec;
+            orec = view.GetSelectedDataRow();
+            selected = orec as TransactionGridItem;
+
+            if (selected == null)
+                return;
+
+            var currItem = K0xeRqy4ch.TransactionItems.FirstOrDefault(x => x.ListID == selected.ItemListID);
+            if (currItem != null)
+            {
+                // Assumes the grid row handle equals the DataTable row index, which holds only
+                // while the view is neither sorted nor filtered.
+                DataRow row = P9aeWaeYu5.Rows[rowHandle];
+                row["Item"] = currItem;
+                row["Description"] = currItem.Description;
+                row["Quantity"] = 1;
+                row["ItemType"] = currItem.Type.ToString();
+                row["Amount"] = currItem.Amount;
+
+                // Matches a tax code by a substring search of its XML for the item's tax code list
+                // ID; the first code whose XML contains it is used.
+                var value = K0xeRqy4ch.TaxCodes.FirstOrDefault(x => x.XmlData.Contains(currItem.TaxCodeRefListID));
+                row["TaxProfessional"] = value?.TaxRate;
+
+                // A positive RH_SalesTax1Percent wins over SalesTax1Percent and is shown negated,
+                // e.g. 5 becomes "-5%"; with neither positive the rate falls back to the item's
+                // amount.
+                if (currItem.RH_SalesTax1Percent > 0)
+                    row["Rate"] = "-" + currItem.RH_SalesTax1Percent.ToString() + "%";
+                else if (currItem.SalesTax1Percent > 0)
+                    row["Rate"] = currItem.SalesTax1Percent.ToString() + "%";
+                else
+                    row["Rate"] = currItem.Amount;
+            }
+
+            // Runs the cell-changed handler for column 1 as if the user had edited it, so the
+            // row's dependent values refresh before the totals are summed.
+            gridViewBillAddItem_CellValueChanged(xuNOFa2Hnp, new CellValueChangedEventArgs(rowHandle, xuNOFa2Hnp.Columns[1], null));
+            CalculateTotals();
+        }
+
+        private void CalculateSubtotals()
+        {
+            decimal val = 0;
+            if (P9aeWaeYu5 == null)
+                return;
+
+            for (int i = 0; i < P9aeWaeYu5.Rows.Count; i++)
+            {
+                string itemType = null;
+                if (P9aeWaeYu5.Rows[i]["ItemType"] != null)
+                    itemType = (P9aeWaeYu5.Rows[i]["ItemType"]).ToString();
+                // A subtotal row takes the running sum of every non-subtotal Amount above it since
+                // the first row, not since the previous subtotal; e.g. amounts 10, 5, subtotal, 3,
+                // subtotal give 15 then 18.
+                if (itemType != null && itemType == ItemType.Subtotal.ToString())
+                {
+                    P9aeWaeYu5.Rows[i]["Amount"] = val;
+                    // Rate is cleared so a subtotal row shows only its computed amount.
+                    P9aeWaeYu5.Rows[i]["Rate"] = null;
+                }
+                else
+                {
+                    // Every non-subtotal row's Amount is unboxed straight to decimal, so a DBNull
+                    // or non-decimal Amount in any such row throws here.
+                    val += ((decimal)P9aeWaeYu5.Rows[i]["Amount"]);
+                }
+            }
+        }
+
+        private void LoadRecord()
+        {
+            aP8OmfQCHN.Enabled = false;
+            ft9OxWhXxA.Visible = true;
+
+            BgKeJghrpF = Record.Fields["ServerRID", FieldNameType.Database] as String;
+
+            fGnezxRFAf.EditValue = K0xeRqy4ch.Classes.FirstOrDefault(x => x.ListID == Record.Fields["ClassReferenceListId", FieldNameType.Database] as string);
+            tbMOAqcOQV.EditValue = K0xeRqy4ch.Terms.FirstOrDefault(x => x.ListID == Record.Fields["TermsRefListId", FieldNameType.Database] as string);
+            awrOM0Mmlr.EditValue = K0xeRqy4ch.CustomerMessages.FirstOrDefault(x => x.ListID == Record.Fields["CustomerMessageRefListId", FieldNameType.Database] as string);
+            ItTOggV5JH.EditValue = Record.Fields["ShipDate", FieldNameType.Database] as DateTime?;
+            oetOutXq05.EditValue = Record.Fields["TransactionDate", FieldNameType.Database] as DateTime?;
+            isYOSUojSI.Text = Record.Fields["PONumber", FieldNameType.Database] as string;
+            aP8OmfQCHN.Text = Record.Fields["MailTo", FieldNameType.Database] as String;
+
+            decimal? amount = Record.Fields["Amount", FieldNameType.Database] as decimal?;
+            // A missing amount is shown as zero.
+            SetAmount((double)amount.GetValueOrDefault());
+
+            var custManager = new ActHelper();
+            var dtls = custManager.GetTransactionItems(Record.RId);
+
+            // With no details the header stays loaded and both grids remain empty.
+            if (dtls == null)
+                return;
+
+            foreach (var detail in dtls)
+            {
+                var type = detail.Fields["ItemType", FieldNameType.Database];
+                string temp = null;
+                if (type != null)
+                {
+                    temp = type.ToString();
+                }
+
+                DataRow newROw = null;
+                TransactionGridItem newItem = null;
+
+                // Account lines go to their own table and skip all item handling; the comparison
+                // ignores case, and a null type falls through to the item table.
+                if (temp?.ToUpper() == "ACCOUNT")
+                {
+                    newROw = px0eFT33GG.NewRow();
+                    newROw["TaxAccountRef"] = QSyncHelper.GetTaxAccountRef();
+                    newROw["Order"] = detail.Fields["OrderNumber", FieldNameType.Database];
+                    newROw["Memo"] = detail.Fields["Description", FieldNameType.Database];
+                    newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database];
+                    newROw["TaxCodeCode"] = detail.Fields["TaxCodeCode", FieldNameType.Database];
+                    newROw["IsTaxable"] = detail.Fields["IsTaxable", FieldNameType.Database];
+                    newROw["SalesTax1Percent"] = detail.Fields["SalesTax1Percent", FieldNameType.Database];
+                    newROw["SalesTaxCodeCode"] = detail.Fields["SalesTaxCodeCode", FieldNameType.Database];
+                    px0eFT33GG.Rows.Add(newROw);
+                    continue;
+                }
+
+                newROw = P9aeWaeYu5.NewRow();
+
+                string itemName = detail.Fields["ItemFullName", FieldNameType.Database]?.ToString();
+                if (!string.IsNullOrEmpty(itemName))
+                {
+                    // Links the row to a known item when its full name matches; otherwise the raw
+                    // name is stored so the line still shows.
+                    newItem = hvXeKkxlj3.FirstOrDefault(x => x.ItemRef == itemName);
+                    if (newItem != null)
+                        newROw["Item"] = newItem;
+                    else
+                        newROw["Item"] = itemName;
+                }
+
+                newROw["TaxAccountRef"] = QSyncHelper.GetTaxAccountRef();
+                newROw["Order"] = detail.Fields["OrderNumber", FieldNameType.Database];
+                newROw["Description"] = detail.Fields["Description", FieldNameType.Database];
+                newROw["Quantity"] = detail.Fields["Quantity", FieldNameType.Database];
+                newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database];
+                newROw["TaxProfessional"] = detail.Fields["TaxCodeCode", FieldNameType.Database];
+                newROw["SalesTax1Percent"] = detail.Fields["SalesTax1Percent", FieldNameType.Database];
+                newROw["SalesTaxCodeCode"] = detail.Fields["SalesTaxCodeCode", FieldNameType.Database];
+
+                var rate = detail.Fields["Rate", FieldNameType.Database];
+                string rateText = null;
+                if (rate != null)
+                {
+                    rateText = rate.ToString();
+                }
+
+                // rateText is null when the detail has no Rate field value, and Contains then
+                // throws; a rate without "%" must parse as a decimal or Parse throws.
+                if (rateText.Contains("%"))
+                    newROw["Rate"] = rateText;
+                else
+                    newROw["Rate"] = decimal.Parse(rateText.Replace("%", ""));
+
+                // Only lines whose item resolved get a type; unresolved lines stay untyped unless
+                // the tax flag below marks them as subtotals.
+                newROw["ItemType"] = newItem != null ? newItem.ItemType.ToString() : null;
+
+                if (l5UeT6RFwf.tax_tax == true)
+                {
+                    // With tax_tax set, a line named "SUBTOTAL" in any case is treated as a
+                    // subtotal even if no item matched.
+                    if (itemName?.ToUpper() == "SUBTOTAL")
+                        newROw["ItemType"] = ItemType.Subtotal.ToString();
+                }
+
+                P9aeWaeYu5.Rows.Add(newROw);
+            }
+        }
+
+        void FillComboboxClassAndTerm()
+        {
+            fGnezxRFAf.Properties.Items.AddRange(K0xeRqy4ch.Classes);
+            tbMOAqcOQV.Properties.Items.AddRange(K0xeRqy4ch.Terms);
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+    }
+}

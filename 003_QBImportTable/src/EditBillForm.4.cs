@@ -1,0 +1,305 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using Act.Framework.CustomEntities;
+using Act.Shared.Extensions;
+using DevExpress.XtraEditors;
+using QBImportTable.Classes;
+using DorleTro.API.Manager;
+using DorleTro.Shared.Items;
+using DorleTro.Shared.Metadata;
+using DorleTro.Shared.Payments;
+using DorleTro.Shared.Transactions;
+
+namespace QBImportTable
+{
+    public partial class EditBillForm : XtraForm
+    {
+        #region "[ Event Controls ] "
+        private void btnAddItem_Click(object sender, EventArgs e)
+        {
+            DataRow dtRow;
+
+            dtRow = P9aeWaeYu5.NewRow();
+            // New rows start with remove set to false because Save casts this column straight to
+            // bool and would throw on DBNull.
+            dtRow["Delete"] = "";
+            dtRow["remove"] = false;
+            P9aeWaeYu5.Rows.Add(dtRow);
+        }
+
+        private void btnAddExpense_Click(object sender, EventArgs e)
+        {
+            DataRow dtRow;
+
+            dtRow = px0eFT33GG.NewRow();
+            dtRow["Delete"] = "";
+            dtRow["remove"] = false;
+            px0eFT33GG.Rows.Add(dtRow);
+        }
+
+        private void btnRemoveExpense_Click(object sender, EventArgs e)
+        {
+            // The focused handle is turned into a data-source index so the right DataTable row is
+            // removed; a negative index means no data row is focused.
+            int i = a4tOOIo3hD.GetFocusedDataSourceRowIndex();
+            if (i >= 0)
+            {
+                px0eFT33GG.Rows.RemoveAt(i);
+            }
+        }
+
+        private void gridViewItem_CellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
+        {
+            DataRow row;
+            decimal amt;
+            string rate;
+            decimal percent;
+            double qty;
+            string _qty;
+
+            // Only edits to rate or quantity recalculate a line; other cell edits skip to the grid
+            // refresh and totals below.
+            if (e.RowHandle >= 0 && (e.Column.FieldName == "AmtUnitCost" || e.Column.FieldName == "Qty"))
+            {
+                row = xuNOFa2Hnp.GetDataRow(e.RowHandle);
+                amt = 0;
+                rate = row["AmtUnitCost"]?.ToString();
+                // A rate ending in "%" makes this line a percentage of the previous row's Amount;
+                // quantity is cleared because it no longer applies. Example: previous Amount 200
+                // and rate "15%" give 200 * 0.15 = 30.
+                if (rate.Contains("%"))
+                {
+                    row["Qty"] = DBNull.Value;
+                    percent = rate.Replace("%", "").ToDecimal() / 100;
+                    // The first row has no line above it, so a percentage rate there always yields
+                    // an Amount of 0.
+                    if (e.RowHandle > 0)
+                    {
+                        // Reads the previous row by data-table index, which matches the grid row
+                        // handle only while the view is unsorted and unfiltered; a null or DBNull
+                        // Amount counts as 0.
+                        object prev = P9aeWaeYu5.Rows[e.RowHandle - 1]["Amount"];
+                        amt = (prev == null || prev == DBNull.Value ? 0 : Convert.ToDecimal(prev)) * percent;
+                        P9aeWaeYu5.Rows[e.RowHandle]["Amount"] = amt;
+                    }
+                    else
+                    {
+                        P9aeWaeYu5.Rows[e.RowHandle]["Amount"] = 0;
+                    }
+                }
+                else
+                {
+                    // An empty quantity counts as 0, so the Amount becomes 0 until a quantity is
+                    // entered. Example: Qty 3 and rate 12.50 give 37.50.
+                    qty = 0.0;
+                    _qty = row["Qty"]?.ToString();
+                    if (!string.IsNullOrEmpty(_qty))
+                    {
+                        qty = _qty.ToDouble();
+                    }
+                    amt = (decimal)qty * rate.ToDecimal();
+                    P9aeWaeYu5.Rows[e.RowHandle]["Amount"] = amt;
+                }
+            }
+
+            RefreshDetailGrid();
+            CalculateTotals();
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            Save(false);
+        }
+
+        private void Save(bool saveExit = false)
+        {
+            try
+            {
+                Transaction frm = new Transaction()
+                {
+                    Items = new List<TransactionItem>(),
+                    ExpenseItems = new List<ExpenseLineItem>()
+                };
+                frm.Payee = fGnezxRFAf.SelectedItem?.ToString();
+                QBTerm term = tbMOAqcOQV.SelectedItem as QBTerm;
+                frm.Terms = term?.Name;
+                frm.PONumber = awrOM0Mmlr.Text;
+                frm.DueDate = ItTOggV5JH.EditValue.AsDate();
+                frm.BillDate = oetOutXq05.EditValue.AsDate();
+                frm.Memo = aP8OmfQCHN.Text;
+                frm.ReferenceNumber = isYOSUojSI.Text;
+                frm.IsTaxInclusive = IsTaxInclusive();
+                // The field holds the form's transaction before the save branch below replaces it
+                // with the stored copy.
+                aeAe3lny1x = frm;
+
+                if (px0eFT33GG != null)
+                {
+                    foreach (DataRow row2 in px0eFT33GG.Rows)
+                    {
+                        var drex = row2;
+
+                        DorleTro.Shared.Transactions.ExpenseLineItem expBill
+                            = new DorleTro.Shared.Transactions.ExpenseLineItem
+                            {
+                                AccountName = drex["Account"]?.ToString(),
+                                AllowRemove = (bool)drex["remove"],
+                                Customer = drex["CR"]?.ToString(),
+                                Class = drex["Class"]?.ToString(),
+                                MemoDescription = drex["Memo"]?.ToString(),
+                                Amount = Convert.ToDouble(drex["Amt"] ?? 0)
+                            };
+
+                        frm.ExpenseItems.Add(expBill);
+                    }
+                }
+
+                if (P9aeWaeYu5 != null)
+                {
+                    foreach (DataRow row1 in P9aeWaeYu5.Rows)
+                    {
+                        var dr = row1;
+
+                        DorleTro.Shared.Items.TransactionItem item =
+                            new TransactionItem
+                            {
+                                ItemName = dr["Item"]?.ToString(),
+                                Description = dr["Descr"]?.ToString(),
+                                AllowRemove = (bool)dr["remove"],
+                                Quantity = (dr["Qty"] as double?).GetValueOrDefault(),
+                                UnitCost = (dr["AmtUnitCost"]?.ToString() ?? "0.0").ToDouble(),
+                                TaxCode = dr["TaxCode"]?.ToString(),
+                                ClassificationQbClassName = dr["Class"]?.ToString(),
+                                Amount = (double)(dr["Amount"] as decimal?).GetValueOrDefault()
+                            };
+                        frm.Items.Add(item);
+                    }
+                }
+
+                // The first save creates a new CRM record and memo for the bill; later saves
+                // update the existing transaction under the ids read from the stored JSON.
+                if (!FLgeGNZvKF)
+                {
+                    // The serialize and deserialize round trip turns the form data into the
+                    // transaction that is actually stored, so the record defaults are filled from
+                    // that copy.
+                    string key = JsonEx.Serialize(QBCore._act, Ds4eXearVM, aeAe3lny1x);
+                    aeAe3lny1x = JsonEx.Deserialize<Transaction>(QBCore._act, key);
+                    Record = ((CustomEntityManager<CustomSubEntity>)QBCore._act.QSalesDataTable).CreateCustomEntity();
+                    Record.FillDefaults(QBCore._act, aeAe3lny1x, Contact);
+                    QBCore._act.CreateMetadataMemo(aeAe3lny1x, Record, TransactionType.Bill, false);
+                    if (saveExit)
+                    {
+                        DialogResult = DialogResult.OK;
+                    }
+                    else
+                    {
+                        // After a first save without exit, the form switches to edit mode and
+                        // reloads, so the next save takes the update branch.
+                        FLgeGNZvKF = true;
+                        AfterFirstDownload();
+                    }
+                }
+                else
+                {
+                    // The transaction and expansion ids come from the copy saved before editing,
+                    // so the update replaces that bill instead of making a new one.
+                    Transaction b4EditTT = JsonEx.Deserialize<Transaction>(QBCore._act, BgKeJghrpF);
+                    string newTransactionId = b4EditTT.TransactionId;
+                    string expansionId = b4EditTT.ExpansionId;
+                    frm.TransactionId = newTransactionId;
+                    frm.ExpansionId = expansionId;
+                    frm.ModelId = Ds4eXearVM;
+                    // Creation fields are cleared so the update does not send stale creator data.
+                    frm.CreatedAt = null;
+                    frm.CreatedByUserId = null;
+
+                    // The save call is not awaited here, so the reload on the next line may run
+                    // before the save finishes.
+                    QBCore._act.SaveTransactionAsync(newTransactionId, frm, TransactionType.Bill);
+                    aeAe3lny1x = QBCore._act.GetTransactionAsync(b4EditTT.TransactionId, TransactionType.Bill);
+
+                    QBCore._act.CreateMetadataMemo(aeAe3lny1x, Record, TransactionType.Bill, true);
+                }
+
+                string b = "";
+                if (string.IsNullOrEmpty(aeAe3lny1x.TransactionTypeValue))
+                {
+                    b = "actBill Id is Blank";
+                }
+                else
+                {
+                    b = "actBill Id is :" + aeAe3lny1x.TransactionTypeValue;
+                }
+
+                MessageBox.Show(b, LtInfo.Instance.MessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                if (saveExit)
+                {
+                    DialogResult = DialogResult.OK;
+                }
+            }
+            catch (Exception ex)
+            {
+                // A missing-item error is shown with its own message; every other failure shows
+                // its raw message and the form stays open.
+                if (ex.Message.Contains("Item Code does not exist."))
+                {
+                    MessageBox.Show("Invalid item for Estimate. Please check item list.", LtInfo.Instance.MessageBoxCaption,
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                else
+                {
+                    MessageBox.Show(ex.Message, LtInfo.Instance.MessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+        }
+
+        private void lkpDepartment_EditValueChanged(object sender, EventArgs e)
+        {
+        }
+        #endregion
+
+        #region "[ Private Methods ] "
+        private void AfterFirstDownload()
+        {
+            try
+            {
+                // The title suffix marks that the form is now working on a saved bill.
+                Text = Text + " [CL]";
+
+                K0xeRqy4ch = new DorleTro.API.Manager.MetaDataConfigManager(QBCore._act.ActFwk).GetConfigItem() ?? new MetadataConfigItem();
+                ConfigManager cm = new ConfigManager(QBCore._act.ActFwk);
+                l5UeT6RFwf = cm.GetConfigItem() ?? new ConfigItem();
+
+                InitDefaults();
+                SetValues();
+
+                // New bills load empty expense and item grids and hook up the combo events; saved
+                // bills load their lines from the stored bill.
+                if (!FLgeGNZvKF)
+                {
+                    LoadExpenseData();
+                    LoadDetailData();
+                    SetComboEvents();
+                }
+                else
+                {
+                    LoadSavedBill();
+                }
+
+                AttachEvents();
+                CalculateTotals();
+            }
+            catch (Exception ex)
+            {
+                // Any load failure shows the full exception and cancels the dialog, so a
+                // half-loaded form is not left open.
+                MessageBox.Show(ex.ToString(), LtInfo.Instance.MessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                DialogResult = DialogResult.Cancel;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using QBImportTable.Classes;
+using Utility;
+using DorleTro.API.Manager;
+using Act.UI;
+using Act.Framework.CustomEntities;
+using Act.Framework.Entities;
+using Act.Framework.MutableEntities;
+using DorleTro.Shared;
+using DorleTro.Shared.Metadata;
+using DorleTro.Shared.Admin;
+using DorleTro.Shared.QbAccounts;
+using DorleTro.Shared.Items;
+using DorleTro.Shared.Country;
+using DorleTro.Shared.Payrolls;
+using DorleTro.Shared.Transactions;
+using DorleTro.Shared.Users;
+using DorleTro.Shared.Customers;
+using DorleTro.Shared.Vendors;
+using DorleTro.Shared.Employees;
+using DevExpress.XtraGrid.Views.Layout;
+using DevExpress.XtraGrid;
+using DorleTro.Shared.XrefWebServiceAll;
+using DorleTro.Shared.Security;
+using Act.UI.Core;
+
+namespace QBImportTable
+{
+    public partial class EditBillForm : DevExpress.XtraEditors.XtraForm
+    {
+        /// <summary>
+        /// Each call adds a new grid row with a fresh Guid, so filling the same TransactionItem
+        /// twice gives two separate rows rather than updating one.
+        /// </summary>
+        private void Fill(TransactionItem ti)
+        {
+            TransactionGridItem t = new TransactionGridItem() { ID = Guid.NewGuid(), Name = TypeOf(ti), Price = PriceOf(ti) };
+            this.hvXeKkxlj3.Add(t);
+        }
+        private void FillItem(TransactionItem ti)
+        {
+            TransactionGridItem t = new TransactionGridItem() { ID = Guid.NewGuid(), Name = TypeOf(ti), Price = PriceOf(ti) };
+            this.hvXeKkxlj3.Add(t);
+        }
+
+        /// <summary>
+        /// Compares by ToString() against the stored field text; the cast yields null when the
+        /// field is not a string, so the match then fails unless ToString() also returns null.
+        /// </summary>
+        bool ThisClass(QBTerm c) { return c.ToString() == this.Record.Fields["CustomSubEntityClass", FieldNameType.InternalName] as string; }
+        /// <summary>
+        /// All three overloads read the same "CustomSubEntityClass" field, so a term, class or
+        /// message matches only when its text equals that one value.
+        /// </summary>
+        bool ThisClass(Class c) { return c.ToString() == this.Record.Fields["CustomSubEntityClass", FieldNameType.InternalName] as string; }
+        bool ThisClass(CustomerMessage c) { return c.ToString() == this.Record.Fields["CustomSubEntityClass", FieldNameType.InternalName] as string; }
+    }
+}

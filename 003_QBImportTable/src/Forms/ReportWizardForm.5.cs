@@ -1,0 +1,9 @@
+using DevExpress.XtraBars.Ribbon;
+
+namespace QBImportTable.Forms
+{
+    public partial class ReportWizardForm : RibbonForm
+    {
+
+    }
+}

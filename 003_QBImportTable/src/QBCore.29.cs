@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+using Act.UI;
+using Act.Framework;
+using Act.Shared;
+using Keystroke.ImportQB;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using Newtonsoft.Json;
+using DevExpress.XtraEditors;
+using Act.Shared.Collections;
+using DevExpress.XtraBars;
+using System.Timers;
+using DevExpress.XtraGrid;
+using Keystroke.Sync;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.Data;
+using DevExpress.XtraPrinting.Native;
+using C1.Win.C1FlexGrid.Classic;
+using C1.Win.C1FlexGrid.Classic.Printing;
+
+namespace QBImportTable
+{
+    public partial class QBCore : IPlugin
+    {
+        /// <summary>
+        /// Flips the sales-data toolbar between shown and hidden on each call; the string argument
+        /// is never read, so any value, including null, behaves the same.
+        /// </summary>
+        public void ToolbarToggle(string dummy)
+        {
+            // Each call reverses the current state, so two calls in a row leave the toolbar as it
+            // was.
+            ts_QSalesData.Visible = !ts_QSalesData.Visible;
+        }
+    }
+}

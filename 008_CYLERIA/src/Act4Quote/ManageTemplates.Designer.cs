@@ -1,0 +1,6 @@
+namespace Act4Quote
+{
+    partial class ManageTemplates
+    {
+    }
+}

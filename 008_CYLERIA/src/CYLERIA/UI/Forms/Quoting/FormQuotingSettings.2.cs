@@ -1,0 +1,183 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using CYLERIA.Lang.Quoting;
+using CYLERIA.Utils.Quoting;
+using Microsoft.VisualBasic;
+
+namespace CYLERIA.UI.Forms.Quoting
+{
+	public partial class FormQuotingSettings : XtraForm
+	{
+		/// <summary>
+		/// Builds a new settings object from the current state of the form's controls, so every
+		/// saved template is a snapshot taken at that moment.
+		/// </summary>
+		private QuotingSettingsObject CollectSettings()
+		{
+			QuotingSettingsObject o = new QuotingSettingsObject();
+
+			// With no picture loaded, LogoData keeps whatever default the new object has.
+			if (logoPicture.Image != null)
+				o.LogoData = ConvertImageToBase64(logoPicture.Image);
+
+			o.CompanyAddress = introMemo.Text;
+			o.Currencies = footerMemo.Text;
+			// The tax list object is shared with quotingSettings rather than copied, so later row
+			// edits on the form also reach this object.
+			o.TaxSettings = quotingSettings.TaxSettings;
+			o.SalesTaxNumber = nameEdit.Text;
+			o.Disclaimer = addressMemo.Text;
+			o.Prefix = emailEdit.Text;
+			o.Suffix = currencyEdit.Text;
+			// The spin value is a decimal and is rounded to an int here, e.g. 3.6 becomes 4.
+			o.MinDigits = Convert.ToInt32(marginSpin.Value);
+			o.EmailBody = descriptionMemo.Text;
+
+			o.DocumentFont = fontNameBox.Font.Name;
+			o.DocumentFontProperties.Bold = fontNameBox.Font.Bold;
+			o.DocumentFontProperties.Italic = fontNameBox.Font.Italic;
+			o.DocumentFontSize = fontNameBox.Font.Size;
+
+			o.HeaderFont = bodyFontTextBox.Font.Name;
+			o.HeaderFontProperties.Bold = bodyFontTextBox.Font.Bold;
+			o.HeaderFontProperties.Italic = bodyFontTextBox.Font.Italic;
+			o.HeaderFontSize = bodyFontTextBox.Font.Size;
+
+			o.CompanyHeaderFont = headerFontBox.Font.Name;
+			o.CompanyHeaderFontProperties.Bold = headerFontBox.Font.Bold;
+			o.CompanyHeaderFontProperties.Italic = headerFontBox.Font.Italic;
+			o.CompanyHeaderFontSize = headerFontBox.Font.Size;
+
+			// Colours are stored as packed ARGB ints so they can be saved as plain numbers.
+			o.HeaderBackgroundColor = pageFontTextBox.BackColor.ToArgb();
+			o.HeaderForegroundColor = colorTextBox.ForeColor.ToArgb();
+
+			o.QuoteNumber = pageSizeSpin.Value.ToString();
+
+			return o;
+		}
+
+		private void HandleFormLoad(object a, EventArgs b)
+		{
+			Close();
+		}
+
+		private void AddTaxClick(object a, EventArgs b)
+		{
+			quotingSettings.TaxSettings.Add(new TaxSettings());
+			BindTaxSettings(quotingSettings);
+		}
+
+		private void RemoveTaxClick(object a, EventArgs b)
+		{
+			// A negative handle means no data row is focused, so nothing is removed.
+			if (taxGridView.FocusedRowHandle >= 0)
+			{
+				quotingSettings.TaxSettings.RemoveAt(taxGridView.FocusedRowHandle);
+				BindTaxSettings(quotingSettings);
+			}
+		}
+
+		private void PickFont(object a, EventArgs b)
+		{
+			var fd = new FontDialog();
+			if (bodyFontTextBox.Font != null)
+				fd.Font = bodyFontTextBox.Font;
+			if (fd.ShowDialog() == DialogResult.OK)
+			{
+				bodyFontTextBox.Font = fd.Font;
+			}
+		}
+		
+		private void PickFontName(object a, EventArgs b)
+		{
+			var fd = new FontDialog();
+			if (fontNameBox.Font != null)
+				fd.Font = fontNameBox.Font;
+			if (fd.ShowDialog() == DialogResult.OK)
+			{
+				fontNameBox.Font = fd.Font;
+			}
+		}
+
+		private void PickPrimaryColor(object a, EventArgs b)
+		{
+			var cd = new ColorDialog();
+			if (cd.ShowDialog() == DialogResult.OK)
+			{
+				pageFontTextBox.BackColor = cd.Color;
+				colorTextBox.BackColor = cd.Color;
+			}
+		}
+
+		private void PickFontColor(object a, EventArgs b)
+		{
+			var cd = new ColorDialog();
+			if (cd.ShowDialog() == DialogResult.OK)
+			{
+				pageFontTextBox.ForeColor = cd.Color;
+				colorTextBox.ForeColor = cd.Color;
+			}
+		}
+
+		private void PickHeaderFont(object a, EventArgs b)
+		{
+			var fd = new FontDialog();
+			if (headerFontBox.Font != null)
+				fd.Font = headerFontBox.Font;
+			if (fd.ShowDialog() == DialogResult.OK)
+			{
+				headerFontBox.Font = fd.Font;
+			}
+		}
+
+		private void AddTemplate(object a, EventArgs b)
+		{
+			string resp = Interaction.InputBox(Labels.msgInputName, "", "", -1, -1);
+			if (string.IsNullOrEmpty(resp))
+				return;
+
+			// Matching ignores leading and trailing spaces, so saving under an existing name
+			// replaces that template instead of adding a duplicate.
+			if (quotingSettings.TemplateList.FirstOrDefault(t => t.Name.Trim() == resp.Trim()) != null)
+				quotingSettings.TemplateList.RemoveAll(t => t.Name.Trim() == resp.Trim());
+
+			QuotingSettingsObject o = CollectSettings();
+			// The name is stored untrimmed, while the combo text is set trimmed.
+			o.Name = resp;
+
+			quotingSettings.TemplateList.Add(o);
+			BindTemplateList();
+			templateCombo.Text = resp.Trim();
+		}
+
+		private void DeleteTemplate(object a, EventArgs b)
+		{
+			string sName = templateCombo.Text;
+			// This match is exact and does not trim, unlike the match in AddTemplate.
+			quotingSettings.TemplateList.RemoveAll(t => t.Name == sName);
+			templateCombo.Text = "";
+			BindTemplateList();
+		}
+
+		private void LoadSelectedTemplate(object a, EventArgs b)
+		{
+			// SelectedItem is null when the text was typed rather than picked, and nothing is
+			// applied then.
+			QuotingSettingsObject o = templateCombo.SelectedItem as QuotingSettingsObject;
+			if (o != null)
+				ApplySettings(o);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+}
