@@ -25,7 +25,7 @@ namespace QTransactionSync.Service
                 this.logger.Log(LocalizedStrings.StringResourceLookup.GetString(9054));
                 // This request set is built and its error mode set, but the query below is sent as
                 // a raw XML string, so these settings do not reach it.
-                IMsgSetRequest requestMsgSet = this.NewQBMsgSetRequest(sessionmanager, 6);
+                IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(sessionmanager, 6);
                 requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
                 string xml0 = string.Format(LocalizedStrings.StringResourceLookup.GetString(9102), QBXMLVersion);
                 string xml1 = LocalizedStrings.StringResourceLookup.GetString(9444);
@@ -463,7 +463,7 @@ namespace QTransactionSync.Service
             {
                 this.logger.Log(LocalizedStrings.StringResourceLookup.GetString(10254));
                 // Built and configured but not used; the query is sent as a raw XML string.
-                IMsgSetRequest requestMsgSet = this.NewQBMsgSetRequest(sessionmanager, 6);
+                IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(sessionmanager, 6);
                 requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
                 string xml0 = string.Format(LocalizedStrings.StringResourceLookup.GetString(10330), QBXMLVersion);
                 string xml1 = LocalizedStrings.StringResourceLookup.GetString(10696);

@@ -21,7 +21,7 @@ namespace QTransactionSync.Service
             try
             {
                 this.logger.Log(LocalizedStrings.StringResourceLookup.GetString(12874));
-                IMsgSetRequest msgSetRequest = this.NewQBMsgSetRequest(sessionManager, 6);
+                IMsgSetRequest msgSetRequest = NewQBMsgSetRequest(sessionManager, 6);
                 // With roeContinue, the remaining requests in the message set still run when one
                 // of them fails.
                 msgSetRequest.Attributes.OnError = ENRqOnError.roeContinue;

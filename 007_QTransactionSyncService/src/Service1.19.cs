@@ -188,11 +188,11 @@ namespace QTransactionSync.Service
                                                         // dismissed.
                                                         continue;
                                                     }
-                                                    CriteriaColumn fieldHere = this.actFramework.Lookups.GetCriteriaColumn(MatchNameField);//Customer ListID
+                                                    CriteriaColumn fieldHere = actFramework.Lookups.GetCriteriaColumn(MatchNameField);//Customer ListID
                                                     Act.Framework.Lookups.Criteria[] containCriteria = {new Act.Framework.Lookups.Criteria(0,0,0, fieldHere,
                                                     Act.Framework.Lookups.OperatorEnum.Equal, token)};
 
-                                                    Act.Framework.Lookups.ContactLookup lj = this.actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
+                                                    Act.Framework.Lookups.ContactLookup lj = actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
                                                     contactList = lj.GetContacts(null);
                                                     if (contactList.Count != 0)
                                                     {
@@ -236,7 +236,7 @@ namespace QTransactionSync.Service
                                                             new Act.Framework.Lookups.Criteria(0,0,0, fieldHere,
                                                             Act.Framework.Lookups.OperatorEnum.Equal, tempToken)};
 
-                                                        lj = this.actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
+                                                        lj = actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
                                                         contactList = lj.GetContacts(null);
                                                     }
                                                     // This fallback runs only when neither the ListID
@@ -290,11 +290,11 @@ namespace QTransactionSync.Service
                                                     continue;
                                                 }
 
-                                                CriteriaColumn fieldHere = this.actFramework.Lookups.GetCriteriaColumn(MatchNameField);//Customer ListID
+                                                CriteriaColumn fieldHere = actFramework.Lookups.GetCriteriaColumn(MatchNameField);//Customer ListID
                                                 Act.Framework.Lookups.Criteria[] containCriteria = {new Act.Framework.Lookups.Criteria(0,0,0, fieldHere,
                                                 Act.Framework.Lookups.OperatorEnum.Equal, token)};
 
-                                                Act.Framework.Lookups.ContactLookup lj = this.actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
+                                                Act.Framework.Lookups.ContactLookup lj = actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
                                                 contactList = lj.GetContacts(null);
 
                                                 // In the non-alternate mode a memo is synced only

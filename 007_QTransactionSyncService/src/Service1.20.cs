@@ -20,7 +20,7 @@ namespace QTransactionSync.Service
                     // Only rows whose fourth cell text is exactly "2576" are processed. An empty
                     // cell makes ToString throw; the outer catch then skips only that row, and the
                     // loop carries on.
-                    if ((grid_QBBuild.Rows[iRow].Cells[3].Value.ToString() == "2576"))
+                    if ((grid_QBBuild.Rows[iRow].Cells[3].Value.ToString() == (string)LookupString(2576)))
                     {
                         // The first cell must hold the accounting ListID. It is compared below
                         // with an ordinal, case-sensitive string equality.
@@ -67,7 +67,7 @@ namespace QTransactionSync.Service
                                                 {
                                                     try
                                                     {
-                                                        contact.FullName = String.Format("Person", customerRetX1.FirstName.GetValue(), customerRetX1.LastName.GetValue());
+                                                        contact.FullName = String.Format("{0} {1}", customerRetX1.FirstName.GetValue(), customerRetX1.LastName.GetValue());
                                                     }
                                                     catch
                                                     {

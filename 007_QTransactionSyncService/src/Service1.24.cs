@@ -405,6 +405,15 @@ namespace QTransactionSync.Service
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
+            this.grid_QBBuild = new System.Windows.Forms.DataGridView();
+            this.dataGridViewTextBoxColumn23 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.dataGridViewTextBoxColumn21 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.dataGridViewTextBoxColumn22 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.dataGridViewComboBoxColumn2 = new System.Windows.Forms.DataGridViewComboBoxColumn();
+            this.Type = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ParentID = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.grid_QBBuild.AllowUserToAddRows = false;
+            this.grid_QBBuild.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.dataGridViewTextBoxColumn23, this.dataGridViewTextBoxColumn21, this.dataGridViewTextBoxColumn22, this.dataGridViewComboBoxColumn2, this.Type, this.ParentID });
             this.ServiceName = (string)LookupString(26744);
         }
 

@@ -163,7 +163,7 @@ namespace QTransactionSync.Service
         public void ClearQBItems()
         {
 
-            logger.LogUser((string)LookupString(2194));
+            logger.Log((string)LookupString(2194));
 
             ProductList prods = actFramework.Products.GetProducts(null);
 
@@ -189,7 +189,7 @@ namespace QTransactionSync.Service
 
             ContactList ctcs = actFramework.Contacts.GetContacts(null);
 
-            logger.LogUser(this.GetType().Name + " - Total Active Records: " + ctcs.Count.ToString());
+            logger.Log(this.GetType().Name + " - Total Active Records: " + ctcs.Count.ToString());
 
             #region Init ContactCache, Get total count of Active Contacts
             ContactCache[] ActCache = new ContactCache[ctcs.Count];
@@ -202,7 +202,7 @@ namespace QTransactionSync.Service
 
             for (int x = 0; x < ActiveContacts; x++)
             {
-                logger.LogUser(string.Format((string)LookupString(2314), x, ActiveContacts));
+                logger.Log(string.Format((string)LookupString(2314), x, ActiveContacts));
 
                 try
                 {
@@ -253,7 +253,7 @@ namespace QTransactionSync.Service
                 #region QBDataQuery
 
 
-                logger.LogUser(this.GetType().Name + " - Starting iResponses");
+                logger.Log(this.GetType().Name + " - Starting iResponses");
 
                 Keystroke.InteropQBFC8.IMsgSetRequest requestMsgSet = sessionManager.CreateMsgSetRequest("UK", 6, 0);
 
@@ -282,7 +282,7 @@ namespace QTransactionSync.Service
 
                 #endregion
 
-                logger.LogUser(this.GetType().Name + " - Starting Cache Mapping");
+                logger.Log(this.GetType().Name + " - Starting Cache Mapping");
 
 
 
@@ -569,12 +569,12 @@ namespace QTransactionSync.Service
 
 
 
-                logger.LogUser(this.GetType().Name + " - Finished Cache Mapping");
+                logger.Log(this.GetType().Name + " - Finished Cache Mapping");
 
             }
             catch (Exception ex)
             {
-                logger.LogUser((string)LookupString(2638) + ex.ToString());
+                logger.Log((string)LookupString(2638) + ex.ToString());
             }
 
         }

@@ -19,12 +19,12 @@ namespace QTransactionSync.Service
             // Items are cleared before anything is read, so if the read fails the method goes on
             // with an empty or partial table.
             ClearQBItems();
-            logger.LogMessage(LookupString(2648));
+            logger.Log((string)LookupString(2648));
 
             // The table built here is the only hand-off between the read phase and the write
             // phase. Each row is laid out as { id, name, cost, price } in that column order.
             DataTable dt = new DataTable();
-            dt.Columns.Add(LookupString(2702));
+            dt.Columns.Add((string)LookupString(2702));
 
             // The first column is the primary key, so two items with the same id cannot both be
             // added. The second Rows.Add throws, and the per-item catch skips that item. Items
@@ -33,18 +33,18 @@ namespace QTransactionSync.Service
             keyColumn[0] = dt.Columns[0];
             dt.PrimaryKey = keyColumn;
 
-            dt.Columns.Add(LookupString(2714));
+            dt.Columns.Add((string)LookupString(2714));
             // Cost and price are typed columns, so a row always holds numbers. Both default to 0.0
             // when a field could not be read.
-            dt.Columns.Add(LookupString(2734), Type.GetType(LookupString(2746)));
-            dt.Columns.Add(LookupString(2776), Type.GetType(LookupString(2746)));
+            dt.Columns.Add((string)LookupString(2734), Type.GetType((string)LookupString(2746)));
+            dt.Columns.Add((string)LookupString(2776), Type.GetType((string)LookupString(2746)));
 
             QBSessionManager sessionManager = new QBSessionManagerClass();
             bool sessionBegun = false;
 
             IResponse response = null;
 
-            logger.LogMessage(LookupString(2790));
+            logger.Log((string)LookupString(2790));
 
             try
             {
@@ -75,7 +75,7 @@ namespace QTransactionSync.Service
                     // carries over a value from the previous item.
                     for (int i = 0; i <= itemList.Count - 1; i++)
                     {                            
-                        logger.LogMessage(String.Format("Service1 [Line 74] - item {0} of {1} ", i, itemList.Count - 1));
+                        logger.Log(String.Format("Service1 [Line 74] - item {0} of {1} ", i, itemList.Count - 1));
                         string itemID = "";
                         string itemName = "";
                         double itemCost = 0.0;
@@ -547,7 +547,7 @@ namespace QTransactionSync.Service
                 ProductList prodList = actFramework.Products.GetProducts(null);
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    logger.LogMessage(String.Format("Service1 [Line 690] - item {0} of {1} ", i, dt.Rows.Count));
+                    logger.Log(String.Format("Service1 [Line 690] - item {0} of {1} ", i, dt.Rows.Count));
                     int index = -1;
 
                     try
@@ -621,7 +621,7 @@ namespace QTransactionSync.Service
 
                                     // Arguments are passed as price first, then cost, which is
                                     // column 3 then column 2, the reverse of the table order.
-                                    Product p = actFramework.Products.CreateProduct(String.Format(LookupString(3368), retName, retID), retID, Convert.ToDecimal(dt.Rows[i][3]), Convert.ToDecimal(dt.Rows[i][2]));
+                                    Product p = actFramework.Products.CreateProduct(String.Format((string)LookupString(3368), retName, retID), retID, Convert.ToDecimal(dt.Rows[i][3]), Convert.ToDecimal(dt.Rows[i][2]));
                                     // The loop ends only when a create succeeds.
                                     cont = true;
                                 }
@@ -663,7 +663,7 @@ namespace QTransactionSync.Service
             }
 
             // This line is logged whether or not either phase succeeded.
-            logger.LogMessage("Service1 [Line 786] - code ran");
+            logger.Log("Service1 [Line 786] - code ran");
         }
 
 

@@ -18,26 +18,26 @@ namespace QTransactionSync.Service {
 
             // Items are cleared first, so each run rebuilds the table from the company file alone.
             ClearQBItems();
-            logger.WriteLine(LookupString(2648));
+            logger.Log((string)LookupString(2648));
 
             DataTable dtActivity = new DataTable();
-            dtActivity.Columns.Add(LookupString(2702));
+            dtActivity.Columns.Add((string)LookupString(2702));
             DataColumn[] PrimaryKeyColumns = new DataColumn[1];
             PrimaryKeyColumns[0] = dtActivity.Columns[0];
             // The first column is the primary key, so a second item with the same (possibly
             // truncated) name makes Rows.Add throw. The per-item catch then drops that item, and
             // only the first one read is kept.
             dtActivity.PrimaryKey = PrimaryKeyColumns;
-            dtActivity.Columns.Add(LookupString(2714));
-            dtActivity.Columns.Add(LookupString(2734), Type.GetType(LookupString(2746)));
-            dtActivity.Columns.Add(LookupString(2776), Type.GetType(LookupString(2746)));
+            dtActivity.Columns.Add((string)LookupString(2714));
+            dtActivity.Columns.Add((string)LookupString(2734), Type.GetType((string)LookupString(2746)));
+            dtActivity.Columns.Add((string)LookupString(2776), Type.GetType((string)LookupString(2746)));
 
             bool MustDispose = false;
             IResponse Response = null;
 
             //Create application instance
             QBSessionManager SessApp = new QBSessionManagerClass();
-            logger.WriteLine(LookupString(2790));
+            logger.Log((string)LookupString(2790));
             // Any failure while opening the session or reading the response is shown in a message
             // box. Reconciliation below still runs with whatever rows were collected, which may be
             // none.
@@ -71,7 +71,7 @@ namespace QTransactionSync.Service {
                     for (int i = 0; i <= itemlist.Count - 1; i++) {
                         // Logs the zero-based index against the last index, for example
                         // "Processing QB item 0/9" for ten items.
-                        logger.WriteLine("Processing QB item " + i + @"/" + (itemlist.Count - 1));
+                        logger.Log("Processing QB item " + i + @"/" + (itemlist.Count - 1));
                         // These are reset for every item, so types that never set cost or price
                         // (group, subtotal, discount cost) store 0.
                         String serviceType = "", parent = "";
@@ -402,7 +402,7 @@ namespace QTransactionSync.Service {
 
                 for (int i = 0; i < dtActivity.Rows.Count; i++) {
                     // Unlike the read loop, this shows the row index against the row count.
-                    logger.WriteLine("Processing transaction " + i + @"/" + dtActivity.Rows.Count);
+                    logger.Log("Processing transaction " + i + @"/" + dtActivity.Rows.Count);
                     // Index of the matching product in productListNew, or -1 when none matched; it
                     // is used only on the update path.
                     int insertedSlot = -1;
@@ -485,7 +485,7 @@ namespace QTransactionSync.Service {
             } catch {
             }
 
-            logger.WriteLine("Done");
+            logger.Log("Done");
         }
     }
 }

@@ -36,12 +36,12 @@ namespace QTransactionSync.Service
             // catch in the summary pass drops that row, which keeps each ID once.
             ContactTable.PrimaryKey = c;
 
-            logger.DebugLogging("1 Opening Connections");
+            logger.Log("1 Opening Connections");
             // The session has to be open before any Sync call below, since they all get o and do
             // not open it themselves.
             o.OpenConnection(ConfigValueB, ConfigValueA);
             o.BeginSession(companyFilePath, ENOpenMode.omDontCare);
-            logger.DebugLogging("1.1 Opened Connections");
+            logger.Log("1.1 Opened Connections");
 
             CustomSubEntityManager<CustomSubEntity> manager = actFramework.CustomEntities.GetSubEntityManager<CustomSubEntity>(descriptor);
 
@@ -172,7 +172,7 @@ namespace QTransactionSync.Service
 
             DateTime started = System.DateTime.Now;
             this.statusLog += " - Sync Started " + started;
-            logger.DebugLogging("Sync Started " + started);
+            logger.Log("Sync Started " + started);
 
             // Building Cache Data so we don't have to keep searching for ID's and duplicates
             try
@@ -218,7 +218,7 @@ namespace QTransactionSync.Service
                 {
                     // Opens a second, separate session so the customer cache does not depend on
                     // session o.
-                    logger.DebugLogging("2.1 Opened Connections");
+                    logger.Log("2.1 Opened Connections");
                     // Connect to QB to get the ID's for all customers
                     QBSessionManager session = new QBSessionManagerClass();
                     session.OpenConnection(ConfigValueB, ConfigValueA);
@@ -240,7 +240,7 @@ namespace QTransactionSync.Service
                     IResponseList customerResponseList = customerResponse.ResponseList;
 
                     // Keeps only the first response; this message set holds a single query.
-                    this.QBCustomerCache = customerResponseList.GetAt(0);
+                    QBCustomerCache = customerResponseList.GetAt(0);
 
                     session.EndSession();
                     // This session is closed only on success; if a call above throws, the catch
@@ -374,7 +374,7 @@ namespace QTransactionSync.Service
                 if (Bill)
                 {
                     // Sync Quickbook Bills
-                    SyncBills(manager, DateFrom, DateTo, o);
+                    SyncBill(manager, DateFrom, DateTo, o);
                 }
             }
             catch
@@ -459,7 +459,7 @@ namespace QTransactionSync.Service
                     }
                 }
                 this.statusLog += " ContactTable.Rows.Count  - " + ContactTable.Rows.Count;
-                logger.DebugLogging("ContactTable " + ContactTable.Rows.Count);
+                logger.Log("ContactTable " + ContactTable.Rows.Count);
 
                 for (int i = 0; i < ContactTable.Rows.Count; i++)
                 {
@@ -467,7 +467,7 @@ namespace QTransactionSync.Service
                     // 2, 302, 602.
                     if (i % 300 == 1)
                     {
-                        logger.DebugLogging("Updating Contact " + (i + 1) + " of " + ContactTable.Rows.Count + "");
+                        logger.Log("Updating Contact " + (i + 1) + " of " + ContactTable.Rows.Count + "");
                     }
                     try
                     {
@@ -505,8 +505,8 @@ namespace QTransactionSync.Service
             DateTime finished = System.DateTime.Now;
             // Stamped even when stages failed, because all their errors were swallowed.
             this.statusLog += " - LastUpdated " + finished;
-            logger.DebugLogging("Final 1 " + finished);
-            logger.DebugLogging("Final 2");
+            logger.Log("Final 1 " + finished);
+            logger.Log("Final 2");
         }
     }
 }

@@ -328,9 +328,9 @@ namespace QTransactionSync.Service
                                                                 // Credit and debit types are shortened to "C" and
                                                                 // "D"; any other type is stored as returned, or
                                                                 // empty if it could not be read.
-                                                                if (strType == JournalEntryType.jetCredit)
+                                                                if (strType == JournalEntryType.jetCredit.ToString())
                                                                      strType = "C";
-                                                                else if (strType == JournalEntryType.jetDebit)
+                                                                else if (strType == JournalEntryType.jetDebit.ToString())
                                                                      strType = "D";
 
                                                                 string q_RefNum = "";
