@@ -3,7 +3,7 @@ using System.IO;
 
 namespace QBImportTable.Classes
 {
-    public sealed class Logger
+    public sealed partial class Logger
 	{
         /// <summary>
         /// Order matters: the prefix, retention and folder must be set before the instance is
