@@ -5,16 +5,8 @@ using System.Windows.Forms;
 using Keystroke.InteropQBFC8;
 using System.Net.NetworkInformation;
 using System.Data;
-using Act.Framework.InformationManagement;
-using Act.Framework.Data;
-using Act.Framework.Data.Pervasive;
-using Act.Framework.Customers;
-using Act.Framework.Vendors;
-using Act.Framework.Inventory;
 using Act.Framework.Contacts;
 using Act.Framework.Lookups;
-using Act.Framework.Vendors.PurchaseOrders;
-using Act.Framework.Shell.Reports;
 using Act.Framework.CustomEntities;
 
 namespace QTransactionSync.Service

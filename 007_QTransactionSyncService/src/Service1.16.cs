@@ -1,9 +1,5 @@
 using System;
-using QBImportTable.Dialogs;
 using QBImportTable.Classes;
-using QBImportTable.Interfaces;
-using QBImportTable.Screens;
-using QBImportTool.Classes;
 using QSales.Lic;
 using Act.Shared.Collections;
 using Act.Framework;

@@ -8,23 +8,12 @@ using System.Windows.Forms;
 using System.Windows;
 using System.Timers;
 
-using Act.Framework.Accounts;
 using Act.Shared.Collections;
-using Act.Framework.Activities;
-using Act.Framework.Addresses;
 using Act.Framework.Contacts;
-using Act.Framework.Cases;
 using Act.Framework.Companies;
 using Act.Framework.CustomEntities;
-using Act.Framework.Documents;
 using Act.Framework.MutableEntities;
-using Act.Framework.Notes;
-using Act.Framework.NonPersons;
 using Act.Framework.Opportunities;
-using Act.Framework.Orders;
-using Act.Framework.Persons;
-using Act.Framework.ProfilingQueries;
-using Act.Framework.Users;
 
 using Keystroke.InteropQBFC8;
 

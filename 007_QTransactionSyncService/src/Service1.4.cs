@@ -36,8 +36,8 @@ namespace QTransactionSync.Service
             dt.Columns.Add((string)LookupString(2714));
             // Cost and price are typed columns, so a row always holds numbers. Both default to 0.0
             // when a field could not be read.
-            dt.Columns.Add((string)LookupString(2734), Type.GetType((string)LookupString(2746)));
-            dt.Columns.Add((string)LookupString(2776), Type.GetType((string)LookupString(2746)));
+            dt.Columns.Add((string)LookupString(2734), System.Type.GetType((string)LookupString(2746)));
+            dt.Columns.Add((string)LookupString(2776), System.Type.GetType((string)LookupString(2746)));
 
             QBSessionManager sessionManager = new QBSessionManagerClass();
             bool sessionBegun = false;

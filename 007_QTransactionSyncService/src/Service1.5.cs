@@ -29,8 +29,8 @@ namespace QTransactionSync.Service {
             // only the first one read is kept.
             dtActivity.PrimaryKey = PrimaryKeyColumns;
             dtActivity.Columns.Add((string)LookupString(2714));
-            dtActivity.Columns.Add((string)LookupString(2734), Type.GetType((string)LookupString(2746)));
-            dtActivity.Columns.Add((string)LookupString(2776), Type.GetType((string)LookupString(2746)));
+            dtActivity.Columns.Add((string)LookupString(2734), System.Type.GetType((string)LookupString(2746)));
+            dtActivity.Columns.Add((string)LookupString(2776), System.Type.GetType((string)LookupString(2746)));
 
             bool MustDispose = false;
             IResponse Response = null;

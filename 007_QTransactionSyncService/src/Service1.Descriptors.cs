@@ -174,7 +174,6 @@ namespace QTransactionSync.Service
         private CompanyFieldDescriptor fieldDescriptorCompany_LastPaymentAmt_CR;
         private ContactFieldDescriptor contact_QboLastTransactionDate;
         private CompanyFieldDescriptor fieldDescriptorCompany_LastPaymentAt_CR;
-        private CompanyFieldDescriptor company_BalanceDue;
 
         private ContactFieldDescriptor fd_Field16796;
         private ContactFieldDescriptor fd_Field16834;
@@ -261,8 +260,8 @@ namespace QTransactionSync.Service
         private ContactFieldDescriptor fd_Field25102 { get { return contact_Date_LastSale; } set { contact_Date_LastSale = value; } }
         private ContactFieldDescriptor fd_Field25142 { get { return contact_FirstTransactionDate; } set { contact_FirstTransactionDate = value; } }
         private ContactFieldDescriptor fd_Field25170 { get { return contact_QboLastTransactionAmount; } set { contact_QboLastTransactionAmount = value; } }
-        private ContactFieldDescriptor fd_Field25270 { get { return contact_QboLastTransactionDate; } set { contact_QboLastTransactionDate = value; } }
-        private ContactFieldDescriptor fd_Field25314;
+        private ContactFieldDescriptor fd_Field25270;
+        private ContactFieldDescriptor fd_Field25314 { get { return contact_QboLastTransactionDate; } set { contact_QboLastTransactionDate = value; } }
         private CompanyFieldDescriptor fdC_Field16796;
         private CompanyFieldDescriptor fdC_Field16834;
         private CompanyFieldDescriptor fdC_Field16850;
@@ -350,8 +349,19 @@ namespace QTransactionSync.Service
         private CompanyFieldDescriptor fdC_Field25170 { get { return fieldDescriptorCompany_LastPaymentAmt_CR; } set { fieldDescriptorCompany_LastPaymentAmt_CR = value; } }
         private CompanyFieldDescriptor fdC_Field25206;
         private CompanyFieldDescriptor fdC_Field25238;
-        private CompanyFieldDescriptor fdC_Field25270 { get { return fieldDescriptorCompany_LastPaymentAt_CR; } set { fieldDescriptorCompany_LastPaymentAt_CR = value; } }
-        private CompanyFieldDescriptor fdC_Field25314 { get { return company_BalanceDue; } set { company_BalanceDue = value; } }
+        private CompanyFieldDescriptor fdC_Field25270;
+        private CompanyFieldDescriptor fdC_Field25314 { get { return fieldDescriptorCompany_LastPaymentAt_CR; } set { fieldDescriptorCompany_LastPaymentAt_CR = value; } }
+
+        // The QuickBooks link fields under the names the customer, vendor and link syncs use: the
+        // record type (25206), the QuickBooks name (25270) and the parent ListID (25238).
+        private CompanyFieldDescriptor company_BalanceDue;
+        private ContactFieldDescriptor ContactNameField { get { return fd_Field25270; } }
+        private CompanyFieldDescriptor CompanyIdField { get { return fdC_Field25206; } }
+        private CompanyFieldDescriptor CompanyTypeField { get { return fdC_Field25206; } }
+        private CompanyFieldDescriptor CompanyNameField { get { return fdC_Field25270; } }
+        private CompanyFieldDescriptor CompanyParentField { get { return fdC_Field25238; } }
+        private CompanyFieldDescriptor CompanyParentIdField { get { return fdC_Field25238; } }
+        private CompanyFieldDescriptor CompanyLinkField { get { return fdC_Field25238; } }
 
         // Contact fields named by the field-map pick list that nothing else reads.
         private ContactFieldDescriptor MappedField25662;
