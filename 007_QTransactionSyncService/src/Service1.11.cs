@@ -143,7 +143,7 @@ namespace QTransactionSync.Service
                                                             CriteriaColumn criteriaColumn = Service1.actFramework.Lookups.GetCriteriaColumn(this.MatchNameField);
                                                             // The first lookup matches contacts whose
                                                             // MatchNameField equals the vendor ListID.
-                                                            Criteria[] criteriaArray = new Criteria[] { new Criteria(0, 0, 0, criteriaColumn, OperatorEnum.OpEqualTo, vendorListId) };
+                                                            Criteria[] criteriaArray = new Criteria[] { new Criteria(0, 0, 0, criteriaColumn, OperatorEnum.EqualTo, vendorListId) };
                                                             ContactLookup contactLookup = Service1.actFramework.Lookups.LookupContactsReplace(criteriaArray, true, true);
                                                             contacts = contactLookup.GetContacts(null);
                                                             if (contacts.Count != 0)
@@ -180,7 +180,7 @@ namespace QTransactionSync.Service
                                                             // Its result replaces the earlier contacts.
                                                             if (companyName != "")
                                                             {
-                                                                criteriaArray = new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, criteriaColumn, OperatorEnum.OpEqualTo, vendorListId), new Criteria(0, 0, 0, criteriaColumn, OperatorEnum.OpEqualTo, companyName) };
+                                                                criteriaArray = new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, criteriaColumn, OperatorEnum.EqualTo, vendorListId), new Criteria(0, 0, 0, criteriaColumn, OperatorEnum.EqualTo, companyName) };
                                                                 contactLookup = Service1.actFramework.Lookups.LookupContactsReplace(criteriaArray, true, true);
                                                                 contacts = contactLookup.GetContacts(null);
                                                             }
@@ -228,7 +228,7 @@ namespace QTransactionSync.Service
                                                             continue;
                                                         }
                                                         CriteriaColumn vendorColumn = Service1.actFramework.Lookups.GetCriteriaColumn(this.MatchNameField);
-                                                        Criteria[] vendorCriteria = new Criteria[] { new Criteria(0, 0, 0, vendorColumn, OperatorEnum.OpEqualTo, vendorListId) };
+                                                        Criteria[] vendorCriteria = new Criteria[] { new Criteria(0, 0, 0, vendorColumn, OperatorEnum.EqualTo, vendorListId) };
                                                         ContactLookup vendorLookup = Service1.actFramework.Lookups.LookupContactsReplace(vendorCriteria, true, true);
                                                         contacts = vendorLookup.GetContacts(null);
                                                         // In this branch, an order whose ListID matches no

@@ -315,7 +315,7 @@ namespace QTransactionSync.Service
                                                     var customerListID = customer.ListID.GetValue();
                                                     Act.Framework.Lookups.Criteria[] lkc = new Act.Framework.Lookups.Criteria[]
                                                     {
-                                                        new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, 0,fco, Act.Framework.Lookups.OperatorEnum.IsEqualTo, customerListID)
+                                                        new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, 0,fco, Act.Framework.Lookups.OperatorEnum.EqualTo, customerListID)
                                                     };
                                                     // The lookup replaces the current contact lookup.
                                                     // Each customer is found with a fresh query.

@@ -150,7 +150,7 @@ namespace QTransactionSync.Service
                                                         try { customerListID = txnItemRetOrders.CustomerRef.ListID.GetValue(); }
                                                         catch { if (ShowErrorDialogs) { System.Windows.Forms.MessageBox.Show(String.Format(LocalizedStrings.StringResourceLookup.GetString(4788), txnItemRetOrders.RefNumber.GetValue())); } continue; }
                                                         CriteriaColumn customerIdCriteriaColumn = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
-                                                        ContactLookup customerLookup = actFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, customerIdCriteriaColumn, OperatorEnum.Equal, customerListID) }, true, true);
+                                                        ContactLookup customerLookup = actFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, customerIdCriteriaColumn, OperatorEnum.EqualTo, customerListID) }, true, true);
                                                         customerContacts = customerLookup.GetContacts(null);
                                                         if (customerContacts.Count != 0)
                                                         {
@@ -169,8 +169,8 @@ namespace QTransactionSync.Service
                                                         }
                                                         if (Codecustomer != "")
                                                         {
-                                                            Criteria[] cscollection = new Criteria[] {new Criteria( LogicalOperator.And, 0, 0, customerIdCriteriaColumn, OperatorEnum.Equal, customerListID),
-                   new Criteria( LogicalOperator.None, 0, 0, customerIdCriteriaColumn, OperatorEnum.Equal, Codecustomer ) };
+                                                            Criteria[] cscollection = new Criteria[] {new Criteria( LogicalOperator.And, 0, 0, customerIdCriteriaColumn, OperatorEnum.EqualTo, customerListID),
+                   new Criteria( LogicalOperator.None, 0, 0, customerIdCriteriaColumn, OperatorEnum.EqualTo, Codecustomer ) };
                                                             customerLookup = actFramework.Lookups.LookupContactsReplace(cscollection, true, true);
                                                             customerContacts = customerLookup.GetContacts(null);
                                                         }
@@ -200,7 +200,7 @@ namespace QTransactionSync.Service
                                                     try { customerListID = txnItemRetOrders.CustomerRef.ListID.GetValue(); }
                                                     catch { if (ShowErrorDialogs) { System.Windows.Forms.MessageBox.Show(String.Format(LocalizedStrings.StringResourceLookup.GetString(4788), txnItemRetOrders.RefNumber.GetValue())); } continue; }
                                                     CriteriaColumn customerIdCriteriaColumn = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
-                                                    ContactLookup customerLookup = actFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, customerIdCriteriaColumn, OperatorEnum.Equal, customerListID) }, true, true);
+                                                    ContactLookup customerLookup = actFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, customerIdCriteriaColumn, OperatorEnum.EqualTo, customerListID) }, true, true);
                                                     customerContacts = customerLookup.GetContacts(null);
                                                     // In the standard path, only an exact ListID match
                                                     // links the order. Orders with no match are skipped

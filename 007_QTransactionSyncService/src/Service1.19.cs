@@ -190,7 +190,7 @@ namespace QTransactionSync.Service
                                                     }
                                                     CriteriaColumn fieldHere = actFramework.Lookups.GetCriteriaColumn(MatchNameField);//Customer ListID
                                                     Act.Framework.Lookups.Criteria[] containCriteria = {new Act.Framework.Lookups.Criteria(0,0,0, fieldHere,
-                                                    Act.Framework.Lookups.OperatorEnum.Equal, token)};
+                                                    Act.Framework.Lookups.OperatorEnum.EqualTo, token)};
 
                                                     Act.Framework.Lookups.ContactLookup lj = actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
                                                     contactList = lj.GetContacts(null);
@@ -232,9 +232,9 @@ namespace QTransactionSync.Service
                                                         // it.
                                                         containCriteria = new Act.Framework.Lookups.Criteria[]{
                                                             new Act.Framework.Lookups.Criteria(Act.Framework.Lookups.LogicalOperator.Or,0,0, fieldHere,
-                                                            Act.Framework.Lookups.OperatorEnum.Equal, token),
+                                                            Act.Framework.Lookups.OperatorEnum.EqualTo, token),
                                                             new Act.Framework.Lookups.Criteria(0,0,0, fieldHere,
-                                                            Act.Framework.Lookups.OperatorEnum.Equal, tempToken)};
+                                                            Act.Framework.Lookups.OperatorEnum.EqualTo, tempToken)};
 
                                                         lj = actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
                                                         contactList = lj.GetContacts(null);
@@ -292,7 +292,7 @@ namespace QTransactionSync.Service
 
                                                 CriteriaColumn fieldHere = actFramework.Lookups.GetCriteriaColumn(MatchNameField);//Customer ListID
                                                 Act.Framework.Lookups.Criteria[] containCriteria = {new Act.Framework.Lookups.Criteria(0,0,0, fieldHere,
-                                                Act.Framework.Lookups.OperatorEnum.Equal, token)};
+                                                Act.Framework.Lookups.OperatorEnum.EqualTo, token)};
 
                                                 Act.Framework.Lookups.ContactLookup lj = actFramework.Lookups.LookupContactsReplace(containCriteria, true, true);
                                                 contactList = lj.GetContacts(null);

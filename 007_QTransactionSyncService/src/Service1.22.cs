@@ -1,7 +1,6 @@
 using System.ServiceProcess;
 using System.Windows.Forms;
 using Act.Framework;
-using Act.Framework.RecordHandling;
 using Act.Framework.CustomEntities;
 using Act.Shared.Collections;
 using Act.Framework.PickLists;

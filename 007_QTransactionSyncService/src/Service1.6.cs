@@ -13,7 +13,7 @@ namespace QTransactionSync.Service
         private ContactList LookupContacts(string id)
         {
             CriteriaColumn cc_DataVauleType = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
-            Criteria[] criteria = new Criteria[] { new Criteria(LogicalOperator.And, 0, 0, cc_DataVauleType, OperatorEnum.Equal, id) };
+            Criteria[] criteria = new Criteria[] { new Criteria(LogicalOperator.And, 0, 0, cc_DataVauleType, OperatorEnum.EqualTo, id) };
             // Replace discards any previous lookup result, so only contacts matching this single
             // criterion are returned.
             ContactLookup lookup = actFramework.Lookups.LookupContactsReplace(criteria, true, true);

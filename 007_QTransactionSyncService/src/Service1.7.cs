@@ -11,7 +11,6 @@ using Act.Framework;
 using Act.Framework.Lookups;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
-using Act.Framework.Utility;
 using Keystroke.InteropQBFC8;
 using Act.Shared.Collections;
 

@@ -474,7 +474,7 @@ namespace QTransactionSync.Service
                         string QBID = ContactTable.Rows[i][0].ToString();
 
                         criteria = new Act.Framework.Lookups.Criteria[1];
-                        criteria[0] = new Act.Framework.Lookups.Criteria(Act.Framework.Lookups.LogicalOperator.None, 0, 0, cols, Act.Framework.Lookups.OperatorEnum.IsEqualTo, QBID);
+                        criteria[0] = new Act.Framework.Lookups.Criteria(Act.Framework.Lookups.LogicalOperator.None, 0, 0, cols, Act.Framework.Lookups.OperatorEnum.EqualTo, QBID);
                         lookup = actFramework.Lookups.LookupContactsReplace(criteria, true, true);
                         bool NOTEmpty;
                         contactList = lookup.GetContactList(null);

@@ -157,7 +157,7 @@ namespace QTransactionSync.Service
                                                         CriteriaColumn CID = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
                                                         ContactLookup KeyLookup;
                                                         Criteria[] IDlookupStr = new Criteria[1] { 
-                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.OperatorEquals, QBcustomerID) 
+                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.EqualTo, QBcustomerID) 
                                                                     };
                                                         KeyLookup = actFramework.Lookups.LookupContactsReplace(IDlookupStr, true, true);
                                                         conContactList = KeyLookup.GetContacts(null);
@@ -200,8 +200,8 @@ namespace QTransactionSync.Service
                                                             // repeated with the payee id and the company name,
                                                             // replacing the first result.
                                                             IDlookupStr = new Criteria[2] { 
-                                                                        new Criteria(LogicalOperator.And, 0, 0, CID, OperatorEnum.OperatorEquals, QBcustomerID) ,
-                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.OperatorEquals, BillName)
+                                                                        new Criteria(LogicalOperator.And, 0, 0, CID, OperatorEnum.EqualTo, QBcustomerID) ,
+                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.EqualTo, BillName)
                                                                     };
                                                             KeyLookup = actFramework.Lookups.LookupContactsReplace(IDlookupStr, true, true);
                                                             conContactList = KeyLookup.GetContacts(null);
@@ -261,7 +261,7 @@ namespace QTransactionSync.Service
                                                     CriteriaColumn CID = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
                                                     ContactLookup KeyLookup;
                                                     Criteria[] IDlookupStr = new Criteria[1] { 
-                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.OperatorEquals, QBcustomerID) 
+                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.EqualTo, QBcustomerID) 
                                                                     };
                                                     KeyLookup = actFramework.Lookups.LookupContactsReplace(IDlookupStr, true, true);
                                                     conContactList = KeyLookup.GetContacts(null);

@@ -51,7 +51,7 @@ namespace QTransactionSync.Service
         internal static object FindPickListItemByValue(object items, object value) => ((PickListItemCollection)items).FindByValue(value);
         internal static object GetPickListItemValue(object item) => ((PickListItem)item).Value;
         internal static object GetPickListItemDescription(object item) => ((PickListItem)item).Description;
-        internal static int GetCollectionCount(object collection) { return ((System.Collections.CollectionBase)collection).Count; }
+        internal static int GetCollectionCount(object collection) { return ((PickListItemCollection)collection).Count; }
 
         internal static object GetLookupCriteriaColumn(object manager, object field) => ((LookupManager)manager).GetCriteriaColumn((ContactFieldDescriptor)field);
         internal static object ReplaceContactLookups(object manager, object criteria, bool includeUsers, bool includePrivate) => ((LookupManager)manager).LookupContactsReplace((Criteria[])criteria, includeUsers, includePrivate);

@@ -216,7 +216,7 @@ namespace QTransactionSync.Service
                                                                           }
                                                                           CriteriaColumn criteriaCol = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
                                                                           ContactLookup criteria = actFramework.Lookups.LookupContactsReplace(new Criteria[] {
-                                                                               new Criteria(LogicalOperator.None, 0, 0, criteriaCol, OperatorEnum.Equals, (object) q_Client)
+                                                                               new Criteria(LogicalOperator.None, 0, 0, criteriaCol, OperatorEnum.EqualTo, (object) q_Client)
                                                                           }, true, true);
                                                                           cntCl = criteria.GetContacts((SortCriteria[])null);
 
@@ -253,8 +253,8 @@ namespace QTransactionSync.Service
                                                                                // lookup matches only contacts whose match field
                                                                                // equals both q_Client and strRefNum.
                                                                                criteria = actFramework.Lookups.LookupContactsReplace(new Criteria[] {
-                                                                                    new Criteria(LogicalOperator.And, 0, 0, criteriaCol, OperatorEnum.Equals, (object) q_Client),
-                                                                                    new Criteria(LogicalOperator.None, 0, 0, criteriaCol, OperatorEnum.Equals, (object) strRefNum)
+                                                                                    new Criteria(LogicalOperator.And, 0, 0, criteriaCol, OperatorEnum.EqualTo, (object) q_Client),
+                                                                                    new Criteria(LogicalOperator.None, 0, 0, criteriaCol, OperatorEnum.EqualTo, (object) strRefNum)
                                                                                }, true, true);
                                                                                cntCl = criteria.GetContacts((SortCriteria[])null);
                                                                           }
@@ -307,7 +307,7 @@ namespace QTransactionSync.Service
                                                                      }
                                                                      CriteriaColumn criteriaCol = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
                                                                      ContactLookup criteria = actFramework.Lookups.LookupContactsReplace(new Criteria[] {
-                                                                          new Criteria(LogicalOperator.None, 0, 0, criteriaCol, OperatorEnum.Equals, (object) q_Client)
+                                                                          new Criteria(LogicalOperator.None, 0, 0, criteriaCol, OperatorEnum.EqualTo, (object) q_Client)
                                                                      }, true, true);
                                                                      cntCl = criteria.GetContacts((SortCriteria[])null);
 

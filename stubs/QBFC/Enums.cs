@@ -18,20 +18,24 @@ namespace Keystroke.InteropQBFC8
 
     public enum ENResponseType
     {
-        rtBillQueryRs,
-        rtCheckQueryRs,
-        rtCreditCardChargeQueryRs,
-        rtCreditMemoQueryRs,
-        rtCustomerQueryRs,
-        rtEstimateQueryRs,
-        rtInvoiceQueryRs,
-        rtItemQueryRs,
-        rtPurchaseOrderQueryRs,
-        rtReceivePaymentQueryRs,
-        rtSalesOrderQueryRs,
-        rtSalesReceiptQueryRs,
-        rtVendorCreditQueryRs,
-        rtVendorQueryRs,
+        // The numbers are those the service (007) compares the response types with.
+        rtBillQueryRs = 1004,
+        rtBillPaymentCheckQueryRs = 1007,
+        rtCheckQueryRs = 1025,
+        rtCheckRetList = 1026,
+        rtCreditCardChargeQueryRs = 1031,
+        rtCreditMemoQueryRs = 1037,
+        rtCustomerQueryRs = 1015,
+        rtEstimateQueryRs = 1046,
+        rtInvoiceQueryRs = 1069,
+        rtItemQueryRs = 1064,
+        rtPurchaseOrderQueryRs = 1041,
+        rtReceivePaymentQueryRs = 1089,
+        rtSalesOrderQueryRs = 1092,
+        rtSalesReceiptQueryRs = 1095,
+        rtVendorCreditQueryRs = 1114,
+        rtVendorQueryRs = 1110,
+        rtUnknown = 0,
     }
 
     public enum ENTxnDisplayModType
