@@ -422,7 +422,9 @@ namespace QTransactionSync.Service
                 SmtpClient smtpClient = new SmtpClient();
                 // Explicit credentials set below replace the default credentials only when the
                 // auth mode matches.
-                smtpClient.UseDefaultCredentials = true;
+                // Mono has no default (Windows logon) credentials and throws NotImplementedException on
+                // this setter; there the explicit credentials below are the only ones.
+                try { smtpClient.UseDefaultCredentials = true; } catch (NotImplementedException) { }
 
                 if (authMode.ToUpper() == (string)LookupString(1542))
                     smtpClient.Credentials = new NetworkCredential(registryVariable.GetValue((string)LookupString(1554)).ToString(), registryVariable.GetValue((string)LookupString(1574)).ToString());
@@ -475,7 +477,9 @@ namespace QTransactionSync.Service
 
                 // A 1 ms idle time makes the pooled SMTP connection close soon after sending
                 // instead of lingering.
-                smtpClient.ServicePoint.MaxIdleTime = 1;
+                // Mono's SmtpClient has no ServicePoint (NotImplementedException); it closes the
+                // connection after sending anyway.
+                try { smtpClient.ServicePoint.MaxIdleTime = 1; } catch (NotImplementedException) { }
                 smtpClient.Send(message);
                 message.Dispose();
             }

@@ -619,9 +619,9 @@ namespace QTransactionSync.Service
                                         retName = (string)retName.Substring(0, len);
                                     }
 
-                                    // Arguments are passed as price first, then cost, which is
-                                    // column 3 then column 2, the reverse of the table order.
-                                    Product p = actFramework.Products.CreateProduct(String.Format((string)LookupString(3368), retName, retID), retID, Convert.ToDecimal(dt.Rows[i][3]), Convert.ToDecimal(dt.Rows[i][2]));
+                                    // Cost (column 2) then price (column 3), in the order of
+                                    // CreateProduct's parameters.
+                                    Product p = actFramework.Products.CreateProduct(String.Format((string)LookupString(3368), retName, retID), retID, Convert.ToDecimal(dt.Rows[i][2]), Convert.ToDecimal(dt.Rows[i][3]));
                                     // The loop ends only when a create succeeds.
                                     cont = true;
                                 }

@@ -456,7 +456,7 @@ namespace QTransactionSync.Service {
                                     // price is passed before cost here. decimal.Parse reads the
                                     // double's text, so a value printed in exponent form can throw
                                     // and cost an attempt.
-                                    Product newProduct = (Product)actFramework.Products.CreateProduct(ss2.ToString(), ss1.ToString(), decimal.Parse(dtActivity.Rows[i][3].ToString()), decimal.Parse(dtActivity.Rows[i][2].ToString()));
+                                    Product newProduct = (Product)actFramework.Products.CreateProduct(ss2.ToString(), ss1.ToString(), decimal.Parse(dtActivity.Rows[i][2].ToString()), decimal.Parse(dtActivity.Rows[i][3].ToString()));
                                     problem = false;
                                 } catch {
                                     ss2 = ss2 + "..";

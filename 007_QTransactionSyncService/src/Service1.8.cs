@@ -87,6 +87,9 @@ namespace QTransactionSync.Service
             // "2024-03-05". Transactions reach back currentRecordIndex days from now.
             String DateFrom = date.Year + "-" + DateFromIny + "-" + DateFromIn;
             String DateTo = date2.Year + "-" + DateToIny + "-" + DateToIn;
+            // The transaction queries take the window as a modified-date range filter.
+            DateFrom = "<ModifiedDateRangeFilter><FromModifiedDate>" + DateFrom + "</FromModifiedDate>";
+            DateTo = "<ToModifiedDate>" + DateTo + "</ToModifiedDate></ModifiedDateRangeFilter>";
 
             // Get dates for the contacts
             DateTime date3 = System.DateTime.Now.AddDays(-currentPageIndex);
@@ -169,6 +172,8 @@ namespace QTransactionSync.Service
             // retryCount days.
             String DateFromCompressed = date5.Year + "-" + DateFromCompressedIny + "-" + DateFromCompressedInx;
             String DateToCompressed = date6.Year + "-" + DateToCompressedIny + "-" + DateToCompressedInx;
+            DateFromCompressed = "<ModifiedDateRangeFilter><FromModifiedDate>" + DateFromCompressed + "</FromModifiedDate>";
+            DateToCompressed = "<ToModifiedDate>" + DateToCompressed + "</ToModifiedDate></ModifiedDateRangeFilter>";
 
             DateTime started = System.DateTime.Now;
             this.statusLog += " - Sync Started " + started;
@@ -259,10 +264,10 @@ namespace QTransactionSync.Service
                 if (Contact)
                 {
                     // Sync Quickbook Customers and Vendors
-                    SyncCustomersFromQuickBooks(manager, DateComFrom, DateComTo, o);
+                    SyncCustomersFromQuickBooks(manager, "<FromModifiedDate>" + DateComFrom + "</FromModifiedDate>", "<ToModifiedDate>" + DateComTo + "</ToModifiedDate>", o);
                     // Customers and vendors sync before any transactions, so the contacts the
                     // transactions link to should already exist.
-                    SyncQuickBooksVendors(manager, DateComFrom, DateComTo, o);
+                    SyncQuickBooksVendors(manager, "<FromModifiedDate>" + DateComFrom + "</FromModifiedDate>", "<ToModifiedDate>" + DateComTo + "</ToModifiedDate>", o);
                 }
             }
             catch

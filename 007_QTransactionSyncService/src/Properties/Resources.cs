@@ -22,16 +22,17 @@ namespace QTransactionSync.Service
         internal static string _Vendor_ => "Vendor {0} has no Act! contact.";
         internal static string CompleteDatetimeFormat => "yyyy-MM-ddTHH:mm:ss";
 
-        // Act! fields (contacts and companies) and pick lists
+        // Act! fields (contacts and companies) and pick lists. The vendor fields are named after the
+        // vendor values the sync writes into them (active status, account number, type, balance, ...).
         internal static string Field_UniqueId => "Account";
         internal static string Field_Vendorfilter => "QB Vendor Map";
-        internal static string Field_QuickBooks_BillingAddress => "QB Billing Address";
-        internal static string Field_QuickBooks_CollectionsContact => "QB Collections Contact";
-        internal static string Field_QuickBooks_OpenInvoices => "QB Open Invoices";
-        internal static string Field_QuickBooks_InvoiceContact => "QB Invoice Contact";
-        internal static string Field_QuickBooks_ShippingAddress => "QB Shipping Address";
-        internal static string Field_QuickBooks_LastSyncedtimestamp => "QB Last Synced";
-        internal static string Field_QuickBooks_Notes => "QB Notes";
+        internal static string Field_QuickBooks_BillingAddress => "QB Vendor Status";
+        internal static string Field_QuickBooks_CollectionsContact => "QB Vendor Account";
+        internal static string Field_QuickBooks_OpenInvoices => "QB Vendor Type";
+        internal static string Field_QuickBooks_InvoiceContact => "QB Vendor Type Name";
+        internal static string Field_QuickBooks_ShippingAddress => "QB Vendor Balance";
+        internal static string Field_QuickBooks_LastSyncedtimestamp => "QB Vendor Credit Limit";
+        internal static string Field_QuickBooks_Notes => "QB Vendor Terms";
 
         // Markers of the vendor custom-field map: a pick-list value is the marker followed by
         // the QuickBooks custom field (DataExt) name, its description the Act! field name.
