@@ -176,6 +176,7 @@ namespace Enterprise.Tests
             ActFramework act = Reopen();
             Contact sam = ContactNamed(act, "Sam Supply");
             Assert.Equal("Supply Co", Value(act, sam, "QuickBooks Full Name"));
+            Assert.Equal("Vendor", Value(act, sam, "QB Record Type"));
             Company supply = CompanyOf(act, sam);
             Assert.Equal(300m, Value(act, supply, "QB Vendor Balance"));
             Assert.Equal("Supply Co", Value(act, supply, "QuickBooks Full Name"));

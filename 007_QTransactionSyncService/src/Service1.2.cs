@@ -330,7 +330,9 @@ namespace QTransactionSync.Service
                             SessionManager.CloseConnection();
                         // EndSession and CloseConnection run before the COM object is released;
                         // releasing first would leave calls on a dead reference.
-                        Marshal.ReleaseComObject(SessionManager);
+                        // Only a COM object can be released (QBFC's is; a managed stand-in is not).
+                        if (Marshal.IsComObject(SessionManager))
+                            Marshal.ReleaseComObject(SessionManager);
                         SessionManager = null;
                         // Collect, wait for finalizers, collect again so any remaining COM
                         // wrappers are finalized and QuickBooks lets go of the company file before

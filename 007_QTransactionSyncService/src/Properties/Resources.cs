@@ -20,7 +20,9 @@ namespace QTransactionSync.Service
         internal static string Successful => "No vendors modified in the date range";
         internal static string RemainingRecordCount => "Vendors remaining: ";
         internal static string _Vendor_ => "Vendor {0} has no Act! contact.";
-        internal static string CompleteDatetimeFormat => "yyyy-MM-ddTHH:mm:ss";
+        // Stored as such in the record-type field of a vendor's contacts and company (the field that
+        // holds Customer / Job / Vendor, Service1.23).
+        internal static string CompleteDatetimeFormat => "Vendor";
 
         // Act! fields (contacts and companies) and pick lists. The vendor fields are named after the
         // vendor values the sync writes into them (active status, account number, type, balance, ...).
