@@ -269,6 +269,92 @@ namespace Enterprise.Tests
             Assert.Contains("Profile sync failed: Invalid user name or password.", log);
         }
 
+        // Each transaction family of the company file has two transactions modified inside the
+        // day window and one modified 60 days ago; the Check option also brings the vendor credits.
+        [Theory]
+        [InlineData("Invoice", "Ann Acme", "101,202", true)]
+        [InlineData("CreditMemo", "Ann Acme", "-104,-205", true)]
+        [InlineData("Estimate", "Ann Acme", "107,208", true)]
+        [InlineData("SalesReceipt", "Ann Acme", "110,211", true)]
+        [InlineData("Payment", "Ann Acme", "113,214", false)]
+        [InlineData("SalesOrder", "Ann Acme", "116,217", true)]
+        [InlineData("Check", "Sam Supply", "119,220,128,229", false)]
+        [InlineData("Bill", "Sam Supply", "122,223", false)]
+        [InlineData("CreditCard", "Sam Supply", "125,226", false)]
+        [InlineData("PO", "Sam Supply", "131,232", true)]
+        public void TransactionsInTheWindowBecomeRowsOfTheActTable(string option, string contact, string amounts, bool withLines)
+        {
+            RunProfile(option);
+
+            ActFramework act = Reopen();
+            Assert.Equal(amounts.Split(',').OrderBy(a => a), Rows(act, contact, "Total").OrderBy(a => a));
+            Assert.All(Rows(act, contact, "Invoice ID"), id => Assert.False(id.EndsWith("3"), id + " is outside the window"));
+            if (withLines)
+            {
+                Assert.All(Rows(act, contact, "Description"), lines => Assert.StartsWith("Blue widget", lines));
+            }
+        }
+
+        [Fact]
+        public void ASecondRunUpdatesOnlyTheModifiedTransaction()
+        {
+            RunProfile("Invoice");
+            ActFramework act = Reopen();
+            var rows = TransactionRows(act, "Ann Acme");
+            Act.Framework.CustomEntities.CustomSubEntity second = rows.Single(r => (string)r.Fields["Invoice ID", false] == "1002-INV2");
+            second.Fields["Memo", false] = "noted in Act!";
+            second.Update();
+            act.LogOff();
+            // QuickBooks: the first invoice is paid and so modified now.
+            string company = File.ReadAllText(companyPath);
+            int at = company.IndexOf("<TxnID>1001-INV1</TxnID>", StringComparison.Ordinal);
+            int end = company.IndexOf("</InvoiceRet>", at, StringComparison.Ordinal);
+            string invoice = company.Substring(at, end - at);
+            string paid = System.Text.RegularExpressions.Regex.Replace(invoice, "<TimeModified>[^<]*</TimeModified>", "<TimeModified>" + DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "</TimeModified>");
+            paid = paid.Replace("<BalanceRemaining>101.00</BalanceRemaining>", "<BalanceRemaining>0.00</BalanceRemaining>");
+            File.WriteAllText(companyPath, company.Replace(invoice, paid));
+
+            RunProfile("Invoice");
+
+            act = Reopen();
+            rows = TransactionRows(act, "Ann Acme");
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(0m, rows.Single(r => (string)r.Fields["Invoice ID", false] == "1001-INV1").Fields["Balance Remaining", false]);
+            Assert.Equal("noted in Act!", rows.Single(r => (string)r.Fields["Invoice ID", false] == "1002-INV2").Fields["Memo", false]);
+        }
+
+        [Fact]
+        public void SalesSummariesOfAContactWithKnownSales()
+        {
+            RunProfile("Invoice");
+
+            ActFramework act = Reopen();
+            Contact ann = ContactNamed(act, "Ann Acme");
+            Assert.Equal(303m, Value(act, ann, "Sales Total"));
+            Assert.Equal(151.5m, Value(act, ann, "Average Sale"));
+            Assert.Equal(303m, Value(act, ann, "Open Invoices"));
+            Assert.Equal(DateTime.Today.AddDays(-2), Value(act, ann, "Last Sale Date"));
+            Assert.Equal(DateTime.Today.AddDays(-5), Value(act, ann, "First Sale Date"));
+            // The two sales lie in this year or the last, so the monthly fields of those years hold them.
+            decimal monthly = act.Contacts.GetContactFieldDescriptors()
+                .Where(f => f.DisplayName.EndsWith(" This Year") || f.DisplayName.EndsWith(" Year-1"))
+                .Where(f => !f.DisplayName.StartsWith("Total"))
+                .Sum(f => Convert.ToDecimal(f.GetValue(ann) ?? 0m));
+            Assert.Equal(303m, monthly);
+            Assert.Equal(303m, Value(act, CompanyOf(act, ann), "Sales Total"));
+        }
+
+        private static string[] Rows(ActFramework act, string contactName, string field)
+        {
+            return TransactionRows(act, contactName).Select(r => Convert.ToString(r.Fields[field, false], CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        private static System.Collections.Generic.List<Act.Framework.CustomEntities.CustomSubEntity> TransactionRows(ActFramework act, string contactName)
+        {
+            var manager = act.CustomEntities.GetSubEntityManager<Act.Framework.CustomEntities.CustomSubEntity>(act.CustomEntities.GetEntityDescriptor("Transaction"));
+            return manager.GetCustomSubEntities(ContactNamed(act, contactName), null).ToList();
+        }
+
         /// <summary>A minimal SMTP receiver on loopback: takes one message and returns the dialogue.</summary>
         private static string ReceiveOneMail(TcpListener listener)
         {

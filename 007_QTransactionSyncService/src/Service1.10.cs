@@ -30,8 +30,8 @@ namespace QTransactionSync.Service
                 IMsgSetRequest msg = NewQBMsgSetRequest(sessionManager, 6);
                 msg.Attributes.OnError = ENRqOnError.roeContinue;
                 IMsgSetResponse response;
-                string str1 = "<?xml version=\"1.0\"?>" + "<?qbxml version=\"" + QBXMLVersion + "\"?>" + "<QBXML>" + "<QBXMLMsgsRq onError=\"continueOnError\">" + "<BillPaymentCheckQueryRq iterator=\"Start\">";
-                string strEnd = "</BillPaymentCheckQueryRq>" +
+                string str1 = "<?xml version=\"1.0\"?>" + "<?qbxml version=\"" + QBXMLVersion + "\"?>" + "<QBXML>" + "<QBXMLMsgsRq onError=\"continueOnError\">" + "<VendorCreditQueryRq iterator=\"Start\">";
+                string strEnd = "</VendorCreditQueryRq>" +
               "</QBXMLMsgsRq>" +
             "</QBXML>";
                 var str = str1 + fromDate + toDate + strEnd; ;
@@ -77,7 +77,7 @@ namespace QTransactionSync.Service
                                 {
                                     str1 = "<?xml version=\"1.0\"?>" + "<?qbxml version=\"" + QBXMLVersion + "\"?>" + "<QBXML>" +
                                         "<QBXMLMsgsRq onError=\"continueOnError\">" +
-                                             "<BillPaymentCheckQueryRq iterator=\"Continue\" iteratorID=\"" + iterID + "\">";
+                                             "<VendorCreditQueryRq iterator=\"Continue\" iteratorID=\"" + iterID + "\">";
 
                                     str = str1 + fromDate + toDate + strEnd;
                                     response = (IMsgSetResponse)sessionManager.DoRequestsFromXMLString(str);

@@ -43,8 +43,8 @@ namespace QTransactionSync.Service
 
                 // The qbXML version is taken from QBXMLVersion, so s and t may only use elements
                 // that version supports.
-                string begin = string.Format(@"<?xml version=""1.0"" ?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><CustomerQueryRq>", QBXMLVersion);
-                string endz = @"</CustomerQueryRq></QBXMLMsgsRq></QBXML>";
+                string begin = string.Format(@"<?xml version=""1.0"" ?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><SalesReceiptQueryRq>", QBXMLVersion);
+                string endz = @"</SalesReceiptQueryRq></QBXMLMsgsRq></QBXML>";
                 string nz = begin + s + t + endz;
                 me = u.DoRequestsFromXMLString(nz);
                 IResponseList reso = me.ResponseList;
@@ -95,8 +95,8 @@ namespace QTransactionSync.Service
                                     // iteratorID taken from the first response. The XML body must
                                     // therefore stay identical between pages, or the iterator no
                                     // longer refers to the same query.
-                                    begin = string.Format(@"<?xml version=""1.0"" ?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><CustomerQueryRq iterator=""Continue"" iteratorID=""{1}"">", QBXMLVersion, iterID);
-                                    endz = @"</CustomerQueryRq></QBXMLMsgsRq></QBXML>";
+                                    begin = string.Format(@"<?xml version=""1.0"" ?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><SalesReceiptQueryRq iterator=""Continue"" iteratorID=""{1}"">", QBXMLVersion, iterID);
+                                    endz = @"</SalesReceiptQueryRq></QBXMLMsgsRq></QBXML>";
                                     nz = begin + s + t + endz;
                                     me = u.DoRequestsFromXMLString(nz);
                                     // reso is replaced by the page just fetched, so the outer Idx

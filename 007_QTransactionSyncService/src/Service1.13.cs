@@ -29,8 +29,8 @@ namespace QTransactionSync.Service
                 IMsgSetResponse responseMsgSet;
                 // The query is sent as raw qbXML. The caller supplies the query body through pkg
                 // and end, and that body sits between these opening and closing envelope tags.
-                string request1 = string.Format(@"<?xml version=""1.0"" encoding=""utf-8""?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError"">", QBXMLVersion);
-                string request2 = @"</QBXMLMsgsRq></QBXML>";
+                string request1 = string.Format(@"<?xml version=""1.0"" encoding=""utf-8""?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><ReceivePaymentQueryRq>", QBXMLVersion);
+                string request2 = @"</ReceivePaymentQueryRq></QBXMLMsgsRq></QBXML>";
                 string requestbody = request1 + pkg + end + request2;
                 responseMsgSet = sessionManager.DoRequestsFromXMLString(requestbody);
 
@@ -75,7 +75,7 @@ namespace QTransactionSync.Service
                                     // be valid after an opening tag that already carries the
                                     // iterator attributes.
                                     request1 = string.Format(@"<?xml version=""1.0"" encoding=""utf-8""?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><ReceivePaymentQueryRq iterator=""Continue"" iteratorID=""{1}"">", QBXMLVersion, gut);
-                                    request2 = @"</QBXMLMsgsRq></QBXML>";
+                                    request2 = @"</ReceivePaymentQueryRq></QBXMLMsgsRq></QBXML>";
                                     requestbody = request1 + pkg + end + request2;
                                     responseMsgSet = sessionManager.DoRequestsFromXMLString(requestbody);
 

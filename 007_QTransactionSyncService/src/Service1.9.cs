@@ -39,8 +39,8 @@ namespace QTransactionSync.Service
                 requestSet = NewQBMsgSetRequest(sessionManager, 6);
                 requestSet.Attributes.OnError = ENRqOnError.roeStop;
                 IMsgSetResponse responseSet;
-                string requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><InvoiceQueryRq>";
-                string endString = "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
+                string requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><CheckQueryRq>";
+                string endString = "</CheckQueryRq></QBXMLMsgsRq></QBXML>";
                 // The caller supplies the filter and the OnError elements, which are placed
                 // between the opening and closing query tags in that order.
                 string requestInvoice = requestQuery + xmlFilter + OnError + endString;
@@ -84,8 +84,8 @@ namespace QTransactionSync.Service
                             {
                                 if (!isFirstIteration)
                                 {
-                                    requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><InvoiceQueryRq iterator=""Continue"" iteratorID=""" + iteratorID + @""">";
-                                    endString = "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
+                                    requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><CheckQueryRq iterator=""Continue"" iteratorID=""" + iteratorID + @""">";
+                                    endString = "</CheckQueryRq></QBXMLMsgsRq></QBXML>";
                                     requestInvoice = requestQuery + xmlFilter + OnError + endString;
                                     responseSet = sessionManager.DoRequestsFromXMLString(requestInvoice);
                                     responseList = responseSet.ResponseList;
@@ -105,7 +105,7 @@ namespace QTransactionSync.Service
                                     ENResponseType responseType = (ENResponseType)response.Type.GetValue();
 
 
-                                    if (responseType == ENResponseType.rtCheckRetList)
+                                    if (responseType == ENResponseType.rtCheckQueryRs)
                                     {
 
 

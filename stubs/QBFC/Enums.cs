@@ -22,7 +22,6 @@ namespace Keystroke.InteropQBFC8
         rtBillQueryRs = 1004,
         rtBillPaymentCheckQueryRs = 1007,
         rtCheckQueryRs = 1025,
-        rtCheckRetList = 1026,
         rtCreditCardChargeQueryRs = 1031,
         rtCreditMemoQueryRs = 1037,
         rtCustomerQueryRs = 1015,
