@@ -25,7 +25,7 @@ namespace CalviVex.Mail
         /// <summary>
         /// The value always comes from the mailman's last error, whatever was assigned.
         /// </summary>
-        public string LastError { get { return this.mailman.LastErrorXml; } private set { this.LastError = value; } }
+        public string LastError { get { return this.mailman.LastErrorXml; } }
         public EmailType EmailType { get; set; }
         public string EmailFrom { get; set; }
         public string EmailAddress { get; set; }
@@ -65,7 +65,7 @@ namespace CalviVex.Mail
         /// </summary>
         public void ReloadSMTPSettings()
         {
-            if (this.EmailType == EmailType.Standard)
+            if (this.EmailType == EmailType.SMTP)
             {
                 this.mailman.SmtpUsername = this.SMTPUsername;
                 this.mailman.SmtpPassword = this.SMTPPassword;
@@ -103,15 +103,15 @@ namespace CalviVex.Mail
         }
 
         /// <summary>
-        /// Each call makes a new framework and keeps only the latest callback; RefreshToken and
-        /// CancelOAuth use this.oauth and fail with a null reference until StartAuth has run once.
+        /// Each call makes a new framework and keeps only the latest callback; CancelOAuth uses
+        /// this.oauth and fails with a null reference until StartAuth has run once.
         /// </summary>
         public void StartAuth(Action<OAuthTokens> authFinished, OAuthType t)
         {
             this.authFinished = authFinished;
             this.oauth = new OAuthFramework();
             this.oauth.OnOAuthCompleted += new OAuthFramework.OAuthCompletedEventHandler(this.Oauth_OnOAuthCompleted);
-            this.oauth.StartOAuth(t);
+            this.oauth.StartOAuth((EVLEVAN.OAuth.Enums.OAuthType)t);
         }
 
         private void Oauth_OnOAuthCompleted(object sender, OAuthCompletedEventArgs e)
@@ -162,7 +162,7 @@ namespace CalviVex.Mail
                 // For OAuth accounts the inner exception is rethrown as it is, so the Gmail
                 // response text reaches the caller without the Chilkat error XML, which would say
                 // nothing about an HTTP send.
-                if (e.InnerException != null && this.EmailType != EmailType.Standard)
+                if (e.InnerException != null && this.EmailType != EmailType.SMTP)
                     throw e.InnerException;
                 throw new Exception("Error occurred while trying to send email.\r\n" + this.LastError + "\r\nMessage: " + e.Message, e);
             }
@@ -190,7 +190,9 @@ namespace CalviVex.Mail
 
         public OAuthTokens RefreshToken(OAuthType emailType, string refreshToken)
         {
-            EVLEVAN.OAuth.OAuthTokens tokens = this.oauth.RefreshToken(emailType, refreshToken);
+            if (this.oauth == null)
+                this.oauth = new OAuthFramework();
+            EVLEVAN.OAuth.OAuthTokens tokens = this.oauth.RefreshToken((EVLEVAN.OAuth.Enums.OAuthType)emailType, refreshToken);
             string str = tokens == null ? (string)null : tokens.AccessToken;
             if (string.IsNullOrEmpty(str))
                 return (OAuthTokens)null;

@@ -13,7 +13,7 @@ namespace CalviVex.Mail
         public string ConfigFilePath { get; }
         public OAuthManager(string databaseName, Guid userId)
         {
-            ConfigFilePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "QSales" + databaseName;
+            ConfigFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QSales", databaseName);
 
             if (!Directory.Exists(ConfigFilePath))
             {

@@ -1,4 +1,3 @@
-using DorleTro.Shared.Interfaces;
 using System.Collections.Generic;
 using System.Text;
 
@@ -63,9 +62,10 @@ namespace DorleTro.Shared.Customers
             string full = builder.ToString();
             if (full.Length < 2)
                 return full;
-            // Always drops the last two characters: Address1 "1 Main St" and Country "US" build "1
-            // Main St, US, " and return "1 Main St, US".
-            return full.Remove(full.Length - 2);
+            // Drops the trailing separator: two characters after ", " or ". " (Address1 "1 Main St"
+            // and Country "US" build "1 Main St, US, " and return "1 Main St, US"), one after the
+            // " " that follows State or PostalCode.
+            return full.Remove(full.Length - (full.EndsWith(", ") || full.EndsWith(". ") ? 2 : 1));
         }
     }
 }

@@ -1,4 +1,3 @@
-using DorleTro.Shared.Interfaces;
 using System;
 
 namespace DorleTro.Shared.Items

@@ -1,0 +1,8 @@
+namespace EVLEVAN.Logging
+{
+    public enum LogLevel
+    {
+        Info,
+        Error,
+    }
+}

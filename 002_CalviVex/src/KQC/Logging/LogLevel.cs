@@ -1,0 +1,8 @@
+namespace KQC.Logging
+{
+    public enum LogLevel
+    {
+        Info,
+        Error,
+    }
+}
