@@ -272,7 +272,7 @@ namespace QBBatchTransactionConfig
 			// m_tbPort
 			// 
 			this.m_tbPort.Location = new System.Drawing.Point(96, 45);
-			this.m_tbPort.Name = "m_tbSenderName";
+			this.m_tbPort.Name = "m_tbPort";
 			this.m_tbPort.Size = new System.Drawing.Size(48, 20);
 			this.m_tbPort.TabIndex = 26;
 			this.m_tbPort.Text = "I";

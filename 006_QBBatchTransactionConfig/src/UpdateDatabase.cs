@@ -836,9 +836,9 @@ namespace QBBatchTransactionConfig
 
             certDialog = new System.Windows.Forms.OpenFileDialog();
 
-            certDialog.DefaultExt = "*.bin";
+            certDialog.DefaultExt = "*.qbw";
 
-            certDialog.Filter = "P601 DB Certificate (*.bin)|*.bin";
+            certDialog.Filter = "QuickBooks Company File (*.qbw)|*.qbw";
 
             certDialog.ValidateNames = false;
 
@@ -905,7 +905,7 @@ namespace QBBatchTransactionConfig
 
                 sessionManager = new Keystroke.InteropQBFC8.QBSessionManagerClass();
 
-                sessionManager.OpenConnection(qbConnectorFile, qbApplicationId);
+                sessionManager.OpenConnection(qbApplicationId, qbConnectorFile);
 
                 sessionManager.BeginSession(QbCertPath.Text, ENOpenMode.omDontCare);
 
@@ -953,7 +953,7 @@ namespace QBBatchTransactionConfig
 
                 for (int i = 0; i < databasePath.Length; i++)
                 {
-                    if (databasePath[i] == '\\') lastSeparator = i;
+                    if (databasePath[i] == '\\' || databasePath[i] == System.IO.Path.DirectorySeparatorChar) lastSeparator = i;
                 }
 
                 databaseName = databasePath.Substring(lastSeparator + 1);
@@ -1060,7 +1060,7 @@ namespace QBBatchTransactionConfig
                 try { RetrieveAccount.Checked = Convert.ToBoolean(regKey.GetValue("pRetrieveAcc").ToString()); } catch { }
 
                 try { UseSecureEmail.Checked = Convert.ToBoolean(regKey.GetValue("pUseSecEmail").ToString()); } catch { }
-                try { SEGateway.Checked = Convert.ToBoolean(regKey.GetValue("pSEGateway").ToString()); } catch { }
+                try { SEGateway.Checked = !Convert.ToBoolean(regKey.GetValue("pSEGateway").ToString()); } catch { }
 
                 try { EmailServer.Text = regKey.GetValue("pEmailServer").ToString(); } catch { }
                 try { EmailPort.Text = regKey.GetValue("pPortEmail").ToString(); } catch { }
