@@ -18,6 +18,8 @@
 // Tables: the built-in record types are Contact, Company, Group, Opportunity, Product, History;
 // a <Table> element adds a custom entity (parent="" or "None") or sub-entity (parent = a built-in type).
 // Built-in fields the file does not list are added when it is opened (see BuiltInFields).
+// Ids are GUIDs; an element may instead carry a plain name as id (id="jane", <Link id="jane"/>) or
+// none, and then gets a GUID made from that name, the same in every session.
 namespace Act.Framework
 {
     using System;
@@ -57,7 +59,7 @@ namespace Act.Framework
             {
                 store.Users.Add(new UserRecord
                 {
-                    ID = ParseGuid((string)u.Attribute("id")),
+                    ID = ParseGuid((string)u.Attribute("id"), "User:" + (string)u.Attribute("name")),
                     Name = (string)u.Attribute("name") ?? "",
                     Password = (string)u.Attribute("password") ?? "",
                     Role = (string)u.Attribute("role") ?? "Standard",
@@ -68,7 +70,7 @@ namespace Act.Framework
             {
                 store.Tables.Add(new TableRecord
                 {
-                    ID = ParseGuid((string)t.Attribute("id")),
+                    ID = ParseGuid((string)t.Attribute("id"), "Table:" + (string)t.Attribute("name")),
                     Name = (string)t.Attribute("name"),
                     DisplayName = (string)t.Attribute("display") ?? (string)t.Attribute("name"),
                     Parent = (string)t.Attribute("parent") ?? "",
@@ -91,14 +93,14 @@ namespace Act.Framework
             }
             foreach (XElement r in Children(root, "Records", "Record"))
             {
-                EntityRecord rec = new EntityRecord { Table = (string)r.Attribute("table"), ID = ParseGuid((string)r.Attribute("id")) };
+                EntityRecord rec = new EntityRecord { Table = (string)r.Attribute("table"), ID = ParseGuid((string)r.Attribute("id"), "Record:" + ((string)r.Attribute("id") ?? "#" + store.Records.Count)) };
                 foreach (XElement v in r.Elements("Value"))
                 {
                     rec.Values[(string)v.Attribute("column")] = ParseValue((string)v.Attribute("type"), v.Value);
                 }
                 foreach (XElement l in r.Elements("Link"))
                 {
-                    rec.Links.Add(new LinkRecord { Table = (string)l.Attribute("table"), ID = ParseGuid((string)l.Attribute("id")) });
+                    rec.Links.Add(new LinkRecord { Table = (string)l.Attribute("table"), ID = ParseGuid((string)l.Attribute("id"), "Record:" + (string)l.Attribute("id")) });
                 }
                 store.Records.Add(rec);
             }
@@ -106,7 +108,7 @@ namespace Act.Framework
             {
                 PickListRecord pl = new PickListRecord
                 {
-                    ID = ParseGuid((string)p.Attribute("id")),
+                    ID = ParseGuid((string)p.Attribute("id"), "PickList:" + (string)p.Attribute("name")),
                     Name = (string)p.Attribute("name"),
                     Type = (string)p.Attribute("type") ?? "Text",
                 };
@@ -282,10 +284,19 @@ namespace Act.Framework
             return l == null ? Enumerable.Empty<XElement>() : l.Elements(item);
         }
 
-        private static Guid ParseGuid(string text)
+        /// <summary>The id written in the file; an element without one gets an id made from its name,
+        /// so it keeps the same id in every session.</summary>
+        private static Guid ParseGuid(string text, string nameForMissingId)
         {
             Guid g;
-            return Guid.TryParse(text, out g) ? g : Guid.NewGuid();
+            if (Guid.TryParse(text, out g))
+            {
+                return g;
+            }
+            using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+            {
+                return new Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(nameForMissingId ?? "")));
+            }
         }
 
         private static Guid ParseGuidOrEmpty(string text)
