@@ -17,7 +17,6 @@ namespace Keystroke.InteropQBFC8
         internal ISalesAndPurchase(XElement e) : base(e) { }
         public IQBStringType SalesDesc { get { return Str("SalesDesc"); } }
         public IQBAmountType SalesPrice { get { return Amt("SalesPrice"); } }
-        public IQBBaseRef IncomeAccountRef { get { return Ref("IncomeAccountRef"); } }
         public IQBStringType PurchaseDesc { get { return Str("PurchaseDesc"); } }
         public IQBAmountType PurchaseCost { get { return Amt("PurchaseCost"); } }
         public IQBBaseRef ExpenseAccountRef { get { return Ref("ExpenseAccountRef"); } }

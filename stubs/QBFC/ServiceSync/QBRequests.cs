@@ -20,13 +20,8 @@ namespace Keystroke.InteropQBFC8
 
         internal IMsgSetRequest(string country, short majorVersion, short minorVersion)
         {
-            Country = country;
-            Version = majorVersion + "." + minorVersion;
             Attributes = new IAttributesRqSet();
         }
-
-        internal string Country { get; private set; }
-        internal string Version { get; private set; }
 
         public IAttributesRqSet Attributes { get; private set; }
 
@@ -40,17 +35,9 @@ namespace Keystroke.InteropQBFC8
         public ICustomerQuery AppendCustomerQueryRq() { return new ICustomerQuery(Append("CustomerQueryRq")); }
         public IVendorQuery AppendVendorQueryRq() { return new IVendorQuery(Append("VendorQueryRq")); }
         public IItemQuery AppendItemQueryRq() { return new IItemQuery(Append("ItemQueryRq")); }
-
-        /// <summary>The request set as qbXML text.</summary>
-        public string ToXMLString()
-        {
-            string onError = Attributes.OnError == ENRqOnError.roeContinue ? "continueOnError" : "stopOnError";
-            var msgs = new XElement("QBXMLMsgsRq", new XAttribute("onError", onError), Requests);
-            return "<?xml version=\"1.0\" ?><?qbxml version=\"" + Version + "\"?>" + new XElement("QBXML", msgs).ToString(SaveOptions.DisableFormatting);
-        }
     }
 
-    /// <summary>A list of strings of a request (ListIDList, FullNameList, OwnerIDList): each Add
+    /// <summary>A list of strings of a request (ListIDList, OwnerIDList): each Add
     /// appends one element of that name to the request.</summary>
     public partial class IBSTRList
     {
@@ -112,7 +99,6 @@ namespace Keystroke.InteropQBFC8
         }
 
         public IBSTRList ListIDList { get { return new IBSTRList(rq, "ListID"); } }
-        public IBSTRList FullNameList { get { return new IBSTRList(rq, "FullName"); } }
         public IListFilter ListFilter { get { return new IListFilter(rq); } }
         public IListFilter CustomerListFilter { get { return new IListFilter(rq); } }
         public IListFilter VendorListFilter { get { return new IListFilter(rq); } }

@@ -39,7 +39,6 @@ namespace Keystroke.InteropQBFC8
     {
         internal IQBAmountType(XElement e) : base(e) { }
         public double GetValue() { return double.Parse(Text, CultureInfo.InvariantCulture); }
-        public string GetAsString() { return Text; }
     }
 
     public partial class IQBIntType : QBValue
