@@ -183,6 +183,20 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ATransactionLinksItsContactsToTheQuickBooksCustomer()
+        {
+            // Only the invoices run: the contact found by the customer's ListID, not yet linked,
+            // gets the QuickBooks record type and name, and so does its company.
+            RunProfile("Invoice");
+
+            ActFramework act = Reopen();
+            Contact ann = ContactNamed(act, "Ann Acme");
+            Assert.Equal("Customer", Value(act, ann, "QB Record Type"));
+            Assert.Equal("Acme Corp", Value(act, ann, "QuickBooks Full Name"));
+            Assert.Equal("Customer", Value(act, CompanyOf(act, ann), "QB Record Type"));
+        }
+
+        [Fact]
         public void ItemsReplaceTheActProducts()
         {
             RunProfile("SyncItems", "SyncWDesc");
