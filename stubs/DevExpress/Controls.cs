@@ -235,6 +235,8 @@ namespace DevExpress.XtraEditors.Controls
 			return item;
 		}
 
+		public new CheckedListBoxItem this[int index] => base[index];
+
 		public CheckedListBoxItem this[object value]
 		{
 			get

@@ -1153,6 +1153,10 @@ namespace DevExpress.XtraEditors
 				}
 			}
 			this.TextBox.Text = string.Join(this.Properties.SeparatorChar + " ", shown.ToArray());
+			if (shown.Count > 0 || this.EditValue != null)
+			{
+				RefreshEditValue();
+			}
 		}
 	}
 

@@ -33,6 +33,17 @@ namespace DevExpress.XtraRichEdit
 			556, 556, 333, 500, 278, 556, 500, 722, 500, 500, 500, 334, 260, 334, 584,
 		};
 
+		// Advance widths (1/1000 em) of Times-Roman for the characters 32..126.
+		private static readonly int[] TimesWidths =
+		{
+			250, 333, 408, 500, 500, 833, 778, 180, 333, 333, 500, 564, 250, 333, 250, 278,
+			500, 500, 500, 500, 500, 500, 500, 500, 500, 500, 278, 278, 564, 564, 564, 444,
+			921, 722, 667, 667, 722, 611, 556, 722, 722, 333, 389, 722, 611, 889, 722, 722,
+			556, 722, 667, 556, 611, 722, 722, 944, 722, 722, 611, 333, 278, 333, 469, 500,
+			333, 444, 500, 444, 500, 444, 333, 500, 500, 278, 278, 500, 278, 778, 500, 500,
+			500, 500, 333, 389, 278, 500, 500, 722, 500, 500, 444, 480, 200, 480, 541,
+		};
+
 		private static readonly string[] FontNames =
 		{
 			"Helvetica", "Helvetica-Bold", "Helvetica-Oblique", "Helvetica-BoldOblique",
@@ -306,14 +317,12 @@ namespace DevExpress.XtraRichEdit
 				}
 				else
 				{
-					w = c >= 32 && c <= 126 ? HelveticaWidths[c - 32] : 556;
+					int[] widths = font >= 4 ? TimesWidths : HelveticaWidths;
+					w = c >= 32 && c <= 126 ? widths[c - 32] : 556;
+					// The bold faces run a little wider than the regular ones.
 					if (format.Bold)
 					{
-						w *= 1.06f;
-					}
-					if (font >= 4)
-					{
-						w *= 0.92f;
+						w *= 1.08f;
 					}
 				}
 				total += w;
