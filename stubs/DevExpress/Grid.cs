@@ -61,11 +61,15 @@ namespace DevExpress.XtraGrid
 			this.Grid.MouseDoubleClick += (s, e) => OnMouseDoubleClick(e);
 			this.Grid.KeyDown += (s, e) => OnKeyDown(e);
 			this.Controls.Add(this.Grid);
+			this.Controls.Add(this.Footer);
 			this.Size = new Size(400, 200);
 		}
 
 		/// <summary>The DataGridView that shows the main view.</summary>
 		public DataGridView Grid { get; }
+
+		/// <summary>The footer line showing the column summaries.</summary>
+		internal Label Footer { get; } = new Label { Dock = DockStyle.Bottom, Height = 22, Visible = false, TextAlign = ContentAlignment.MiddleLeft, BorderStyle = BorderStyle.FixedSingle };
 
 		public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
@@ -276,6 +280,7 @@ namespace DevExpress.XtraGrid.Columns
 		public GridColumn()
 		{
 			this.OptionsColumn.Owner = this;
+			this.SummaryItem.Changed = () => (this.View as DevExpress.XtraGrid.Views.Grid.GridView)?.UpdateFooter();
 		}
 
 		/// <summary>The view the column belongs to.</summary>
@@ -302,6 +307,9 @@ namespace DevExpress.XtraGrid.Columns
 		public int MinWidth { get; set; }
 		public DevExpress.XtraGrid.GridColumnSummaryItem SummaryItem { get; } = new DevExpress.XtraGrid.GridColumnSummaryItem();
 		public DevExpress.XtraGrid.GridColumnSummaryItemCollection Summary { get; } = new DevExpress.XtraGrid.GridColumnSummaryItemCollection();
+
+		/// <summary>The text of the column's footer summary.</summary>
+		public string SummaryText { get; internal set; } = "";
 
 		/// <summary>The data type of the bound field (or of the unbound column).</summary>
 		public Type ColumnType => this.View?.GetFieldType(this.FieldName) ?? typeof(object);
@@ -509,8 +517,27 @@ namespace DevExpress.XtraGrid
 			this.DisplayFormat = displayFormat ?? "";
 		}
 
-		public SummaryItemType SummaryType { get; set; } = SummaryItemType.None;
-		public string FieldName { get; set; } = "";
+		private SummaryItemType summaryType = SummaryItemType.None;
+		private string fieldName = "";
+
+		/// <summary>Called when the summary's kind or field changes (the grid recomputes its footer).</summary>
+		internal Action Changed;
+
+		public SummaryItemType SummaryType
+		{
+			get { return this.summaryType; }
+			set { this.summaryType = value; this.Changed?.Invoke(); }
+		}
+
+
+		/// <summary>The value the summary last came to.</summary>
+		public object SummaryValue { get; internal set; }
+		public string FieldName
+		{
+			get { return this.fieldName; }
+			set { this.fieldName = value ?? ""; this.Changed?.Invoke(); }
+		}
+
 		public string DisplayFormat { get; set; } = "";
 		public object Tag { get; set; }
 

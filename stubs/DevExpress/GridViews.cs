@@ -290,6 +290,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		internal override void Bind(object source)
 		{
+			if (this.list is IBindingList previous)
+			{
+				previous.ListChanged -= OnSourceListChanged;
+			}
+			if (source is IBindingList binding)
+			{
+				binding.ListChanged += OnSourceListChanged;
+			}
 			this.list = source;
 			this.unboundValues.Clear();
 			DataGridView dgv = this.Grid;
@@ -308,6 +316,13 @@ namespace DevExpress.XtraGrid.Views.Base
 			RaiseDataSourceChanged();
 			FillUnboundCells();
 			CheckFocusedRow();
+		}
+
+		private void OnSourceListChanged(object sender, ListChangedEventArgs e) => OnDataChanged();
+
+		/// <summary>Called when the rows or their values change.</summary>
+		protected virtual void OnDataChanged()
+		{
 		}
 
 		/// <summary>Makes a visible column for each field of the bound list.</summary>
@@ -1132,7 +1147,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 		private NewItemRowPosition newItemRowPosition;
 
 		public bool ShowGroupPanel { get; set; } = true;
-		public bool ShowFooter { get; set; }
+
+		public bool ShowFooter
+		{
+			get { return this.showFooter; }
+			set { this.showFooter = value; this.Owner?.UpdateFooter(); }
+		}
+
+		private bool showFooter;
 		public bool ShowGroupedColumns { get; set; }
 		public bool ShowAutoFilterRow { get; set; }
 		public bool ShowColumnHeaders { get; set; } = true;
@@ -1296,6 +1318,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 					menu.Show(dgv, point);
 				}
 			};
+			dgv.RowsAdded += (s, e) => UpdateFooter();
+			dgv.RowsRemoved += (s, e) => UpdateFooter();
+			dgv.CellValueChanged += (s, e) => UpdateFooter();
+			dgv.DataBindingComplete += (s, e) => UpdateFooter();
 			dgv.ColumnWidthChanged += (s, e) =>
 			{
 				if (e.Column.Tag is GridColumn column)
@@ -1304,6 +1330,36 @@ namespace DevExpress.XtraGrid.Views.Grid
 				}
 			};
 			ApplyAppearance();
+		}
+
+		protected override void OnDataChanged() => UpdateFooter();
+
+		/// <summary>Works out the column summaries and shows them in the footer when ShowFooter is set.</summary>
+		public void UpdateFooter()
+		{
+			var parts = new List<string>();
+			foreach (GridColumn column in this.Columns.Cast<GridColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
+			{
+				var items = new List<GridColumnSummaryItem> { column.SummaryItem };
+				items.AddRange(column.Summary);
+				var texts = new List<string>();
+				foreach (GridColumnSummaryItem item in items.Where(i => i.SummaryType != SummaryItemType.None && i.SummaryType != SummaryItemType.Custom))
+				{
+					string field = string.IsNullOrEmpty(item.FieldName) ? column.FieldName : item.FieldName;
+					item.SummaryValue = item.Calculate(Enumerable.Range(0, this.RowCount).Select(r => GetRowCellValue(r, field)));
+					texts.Add(item.DisplayFormat.Contains("{0") ? string.Format(item.DisplayFormat, item.SummaryValue) : column.DisplayFormat.GetDisplayText(item.SummaryValue));
+				}
+				column.SummaryText = string.Join(" ", texts.ToArray());
+				if (texts.Count > 0)
+				{
+					parts.Add(column.Caption + ": " + column.SummaryText);
+				}
+			}
+			if (this.GridControl != null)
+			{
+				this.GridControl.Footer.Text = string.Join("    ", parts.ToArray());
+				this.GridControl.Footer.Visible = this.OptionsView.ShowFooter;
+			}
 		}
 
 		private void ApplyAppearance()
