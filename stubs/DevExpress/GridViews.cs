@@ -651,6 +651,19 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public DataRow GetFocusedDataRow() => GetDataRow(this.FocusedRowHandle);
 
+		/// <summary>The index of the row's item in the data source (a DataTable's row index), or -1.</summary>
+		public int GetDataSourceRowIndex(int rowHandle)
+		{
+			object row = GetRow(rowHandle);
+			if (row is DataRowView view)
+			{
+				return view.Row.Table.Rows.IndexOf(view.Row);
+			}
+			return row != null && this.list is IList items ? items.IndexOf(row) : -1;
+		}
+
+		public int GetFocusedDataSourceRowIndex() => GetDataSourceRowIndex(this.FocusedRowHandle);
+
 		public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(this.FocusedRowHandle, column);
 
 		public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(this.FocusedRowHandle, fieldName);
