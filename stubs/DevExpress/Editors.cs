@@ -311,7 +311,11 @@ namespace DevExpress.XtraEditors
 			{
 				ShowValue();
 			}
-			this.IsModified = true;
+			else
+			{
+				// Only a change made in the control itself marks the editor modified.
+				this.IsModified = true;
+			}
 			OnEditValueChanged();
 			return true;
 		}

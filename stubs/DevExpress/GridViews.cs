@@ -276,7 +276,16 @@ namespace DevExpress.XtraGrid.Views.Base
 				}
 			};
 			dgv.UserAddedRow += (s, e) => InitNewRow?.Invoke(this, new InitNewRowEventArgs(e.Row.Index - 1));
-			dgv.DataBindingComplete += (s, e) => FillUnboundCells();
+			dgv.DataBindingComplete += (s, e) =>
+			{
+				FillUnboundCells();
+				if (this.pendingFocus > 0 && IsValidRowHandle(this.pendingFocus))
+				{
+					int focus = this.pendingFocus;
+					this.pendingFocus = 0;
+					this.FocusedRowHandle = focus;
+				}
+			};
 			dgv.DataError += (s, e) => e.ThrowException = false;
 			dgv.CellClick += (s, e) =>
 			{
@@ -501,7 +510,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		private void FillUnboundCells()
 		{
 			DataGridView dgv = this.Grid;
-			if (dgv == null)
+			if (dgv == null || this.RowsPending)
 			{
 				return;
 			}
@@ -576,14 +585,27 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		// ---- rows ----
 
+		/// <summary>True while the grid has not made its rows yet (it does so once it is on a form): the
+		/// rows are then read from the bound list itself.</summary>
+		private bool RowsPending
+		{
+			get
+			{
+				DataGridView dgv = this.Grid;
+				return this.list is IList items && (dgv == null || (dgv.Rows.Count == 0 && items.Count > 0));
+			}
+		}
+
+		private int pendingFocus;
+
 		public int RowCount
 		{
 			get
 			{
 				DataGridView dgv = this.Grid;
-				if (dgv == null)
+				if (this.RowsPending)
 				{
-					return (this.list as IList)?.Count ?? 0;
+					return ((IList)this.list).Count;
 				}
 				return dgv.Rows.Count - (dgv.AllowUserToAddRows ? 1 : 0);
 			}
@@ -602,6 +624,10 @@ namespace DevExpress.XtraGrid.Views.Base
 			get
 			{
 				DataGridView dgv = this.Grid;
+				if (this.RowsPending)
+				{
+					return this.pendingFocus;
+				}
 				if (dgv?.CurrentCell != null && dgv.CurrentCell.RowIndex < this.RowCount)
 				{
 					return dgv.CurrentCell.RowIndex;
@@ -615,8 +641,13 @@ namespace DevExpress.XtraGrid.Views.Base
 			set
 			{
 				DataGridView dgv = this.Grid;
-				if (dgv == null || !IsValidRowHandle(value))
+				if (!IsValidRowHandle(value))
 				{
+					return;
+				}
+				if (this.RowsPending)
+				{
+					this.pendingFocus = value;
 					return;
 				}
 				DataGridViewColumn first = dgv.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Visible);
@@ -636,13 +667,11 @@ namespace DevExpress.XtraGrid.Views.Base
 		/// <summary>The list item of a row (a DataRowView for a DataTable).</summary>
 		public object GetRow(int rowHandle)
 		{
-			DataGridView dgv = this.Grid;
-			if (dgv != null)
+			if (!IsValidRowHandle(rowHandle))
 			{
-				return IsValidRowHandle(rowHandle) ? dgv.Rows[rowHandle].DataBoundItem : null;
+				return null;
 			}
-			IList items = this.list as IList;
-			return items != null && rowHandle >= 0 && rowHandle < items.Count ? items[rowHandle] : null;
+			return this.RowsPending ? ((IList)this.list)[rowHandle] : this.Grid.Rows[rowHandle].DataBoundItem;
 		}
 
 		public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
@@ -734,7 +763,7 @@ namespace DevExpress.XtraGrid.Views.Base
 				return;
 			}
 			SetMemberValue(GetRow(rowHandle), fieldName, value);
-			this.Grid?.InvalidateRow(rowHandle);
+			InvalidateGridRow(rowHandle);
 		}
 
 		public void SetRowCellValue(int rowHandle, GridColumn column, object value)
@@ -749,7 +778,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			{
 				SetUnboundValue(rowHandle, column, value);
 				DataGridViewColumn gridColumn = this.Grid?.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == column);
-				if (gridColumn != null)
+				if (gridColumn != null && !this.RowsPending)
 				{
 					this.syncing = true;
 					try
@@ -766,7 +795,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			{
 				SetMemberValue(row, column.FieldName, value);
 			}
-			this.Grid?.InvalidateRow(rowHandle);
+			InvalidateGridRow(rowHandle);
 			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
 		}
 
@@ -840,9 +869,9 @@ namespace DevExpress.XtraGrid.Views.Base
 		public int[] GetSelectedRows()
 		{
 			DataGridView dgv = this.Grid;
-			if (dgv == null)
+			if (this.RowsPending)
 			{
-				return new int[0];
+				return new[] { this.pendingFocus };
 			}
 			int[] rows = dgv.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).Where(IsValidRowHandle).OrderBy(i => i).ToArray();
 			if (rows.Length == 0)
@@ -854,7 +883,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public void SelectRow(int rowHandle)
 		{
-			if (IsValidRowHandle(rowHandle))
+			if (IsValidRowHandle(rowHandle) && !this.RowsPending)
 			{
 				this.Grid.Rows[rowHandle].Selected = true;
 			}
@@ -862,13 +891,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public void UnselectRow(int rowHandle)
 		{
-			if (IsValidRowHandle(rowHandle))
+			if (IsValidRowHandle(rowHandle) && !this.RowsPending)
 			{
 				this.Grid.Rows[rowHandle].Selected = false;
 			}
 		}
 
-		public bool IsRowSelected(int rowHandle) => IsValidRowHandle(rowHandle) && this.Grid.Rows[rowHandle].Selected;
+		public bool IsRowSelected(int rowHandle) => IsValidRowHandle(rowHandle) && (this.RowsPending ? rowHandle == this.pendingFocus : this.Grid.Rows[rowHandle].Selected);
 
 		public void ClearSelection() => this.Grid?.ClearSelection();
 
@@ -951,9 +980,11 @@ namespace DevExpress.XtraGrid.Views.Base
 			FillUnboundCells();
 		}
 
-		public void RefreshRow(int rowHandle)
+		public void RefreshRow(int rowHandle) => InvalidateGridRow(rowHandle);
+
+		private void InvalidateGridRow(int rowHandle)
 		{
-			if (IsValidRowHandle(rowHandle))
+			if (IsValidRowHandle(rowHandle) && !this.RowsPending)
 			{
 				this.Grid.InvalidateRow(rowHandle);
 			}
