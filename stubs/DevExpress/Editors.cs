@@ -161,8 +161,16 @@ namespace DevExpress.XtraEditors
 		public string ToolTip { get; set; } = "";
 	}
 
-	public partial class PanelControl : Panel
+	public partial class PanelControl : Panel, ISupportInitialize
 	{
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
 		public PanelControl()
 		{
 			this.Appearance.Attach(this);
@@ -173,8 +181,16 @@ namespace DevExpress.XtraEditors
 		public new BorderStyles BorderStyle { get; set; }
 	}
 
-	public partial class GroupControl : GroupBox
+	public partial class GroupControl : GroupBox, ISupportInitialize
 	{
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
 		public GroupControl()
 		{
 			this.Appearance.Attach(this);
