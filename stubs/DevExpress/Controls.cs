@@ -285,6 +285,12 @@ namespace DevExpress.XtraEditors.Controls
 
 	public partial class LookUpColumnInfoCollection : NotifyingList<LookUpColumnInfo>
 	{
+		public new int Add(LookUpColumnInfo column)
+		{
+			base.Add(column);
+			return this.Count - 1;
+		}
+
 		public void AddRange(LookUpColumnInfo[] columns) => base.AddRange(columns);
 	}
 
