@@ -64,7 +64,7 @@ namespace QBImportTable
         internal static object GetControlText(object e) { return ((Control)e).Text; }
         internal static void CloseWriter(object e) { ((TextWriter)e).Close(); }
         internal static object ReadLine3(object e) { return ((TextReader)e).ReadLine(); }
-        internal static object ReplaceText(object e, object g, object o) { return ((string)e).Replace((string)g, (string)o); }
+        internal object ReplaceText(object e, object g, object o) { return ((string)e).Replace((string)g, (string)o); }
         /// <summary>
         /// Uses string equality by value, so two nulls are equal and null never equals a non-empty
         /// string.
@@ -86,7 +86,7 @@ namespace QBImportTable
         internal static object GetProgressBarProperties(object e) { return ((DevExpress.XtraEditors.MarqueeProgressBarControl)e).Properties; }
         internal static void SetProgressBarStopped(object e, bool g) { ((DevExpress.XtraEditors.Repository.RepositoryItemMarqueeProgressBar)e).Stopped = g; }
         internal static void SetControlVisible(object e, bool g) { ((Control)e).Visible = g; }
-        internal static object GetGridRows(object e) { return ((DataGridView)e).Rows; }
+        internal object GetGridRows(object e) { return ((DataGridView)e).Rows; }
         internal static void ClearGridRows(object e) { ((DataGridViewRowCollection)e).Clear(); }
         /// <summary>
         /// Each BeginViewUpdate must be matched by EndViewUpdate, or the grid view stays frozen and
@@ -100,8 +100,8 @@ namespace QBImportTable
         /// must be attached before this call, or their events are missed.
         /// </summary>
         internal static void StartWorker(object e) { ((BackgroundWorker)e).RunWorkerAsync(); }
-        internal static object GetLogger() { return QBImportTable.Classes.Logger.GetInstance; }
-        internal static void LogMessage(object e, object g) { ((QBImportTable.Classes.Logger)e).Log((string)g); }
+        internal object GetLogger() { return QBImportTable.Classes.Logger.GetInstance; }
+        internal void LogMessage(object e, object g) { ((QBImportTable.Classes.Logger)e).Log((string)g); }
         internal static void EndViewUpdate(object e) { ((BaseView)e).EndUpdate(); }
         internal static object FormatString(object e, object g, object o) { return string.Format((string)e, g, o); }
         /// <summary>
@@ -113,7 +113,7 @@ namespace QBImportTable
         /// <summary>
         /// Despite its name, this helper only looks up a contact field by name through FieldFinder.
         /// </summary>
-        internal static object ConnectDataSync(object e) { return FieldFinder.FindContactField((string)e); }
+        internal object ConnectDataSync(object e) { return FieldFinder.FindContactField((string)e); }
         internal static object GetApplicationState(object e) { return ((ActApplication)e).ApplicationState; }
         internal static object GetCurrentContactList(object e) { return ((ActApplicationState)e).CurrentContactList; }
         internal static object GetActFramework(object e) { return ((ActApplication)e).ActFramework; }

@@ -105,7 +105,7 @@ namespace QBImportTable
 		/// <summary>
 		/// Returns the index of the new row. The values fill the cells in column order.
 		/// </summary>
-		internal static int AddGridRow(object rows, object values) => ((DataGridViewRowCollection)rows).Add((object[])values);
+		internal int AddGridRow(object rows, object values) => ((DataGridViewRowCollection)rows).Add((object[])values);
 
 		internal static object GetTableColumns(object table) => ((DataTable)table).Columns;
 

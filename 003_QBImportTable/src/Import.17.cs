@@ -5,7 +5,6 @@ namespace QBImportTable
 {
 	public partial class Import : System.Windows.Forms.Form
 	{
-        public Act.UI.ActApplication actApplication = null;
 
 		public void btn_Mapping_Click(object sender, EventArgs e)
 		{            

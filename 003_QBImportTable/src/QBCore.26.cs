@@ -43,7 +43,7 @@ namespace QBImportTable
             }
             // The item list is read once and reused for every product line. Items added in
             // QuickBooks after the cache was filled will not match until the cache is refreshed.
-            IORItemRetList QBOListItems = ((IResponse)this.QBItemCache).Detail as IORItemRetList;
+            IORItemRetList QBOListItems = ((IResponse)QBItemCache).Detail as IORItemRetList;
             try
             {
                 try
@@ -203,7 +203,7 @@ namespace QBImportTable
                     string ContactClass = "";
                     try
                     {
-                        IClassRetList classList = ((IResponse)this.QBClassCache).Detail as IClassRetList;
+                        IClassRetList classList = ((IResponse)QBClassCache).Detail as IClassRetList;
                         for (int ci = 0; ci < classList.Count; ci++)
                         {
                             if (ContactID.Equals(classList.GetAt(ci).FullName.GetValue()))

@@ -9,7 +9,7 @@ using IxmeRa.Classes.Picklists;
 namespace QBImportTable
 {
     [QSyncUniqueIdentifierAttribute(IDField = "_imp_qbId")]
-    public partial class QBImportTable : CompanyItem
+    public partial class QBImportTableItem : CompanyItem
     {
         /// <summary>
         /// The ID is overridden here, while the imported record's identity comes from the

@@ -134,9 +134,9 @@ namespace QBImportTable
         /// These helpers take and return object and cast inside, so a caller passing the wrong type
         /// gets an InvalidCastException at run time rather than a compile error.
         /// </summary>
-        internal static object GetGridRows(object grid) => ((System.Windows.Forms.DataGridView)grid).Rows;
+        internal object GetGridRows(object grid) => ((System.Windows.Forms.DataGridView)grid).Rows;
 
-        internal static int AddGridRow(object rows, object values) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Add((object[])values);
+        internal int AddGridRow(object rows, object values) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Add((object[])values);
 
         internal static object GetActFramework(object application) => ((Act.UI.ActApplication)application).ActFramework;
 
@@ -179,9 +179,9 @@ namespace QBImportTable
         /// </summary>
         internal static int GetCount(object collection) => ((System.Collections.CollectionBase)collection).Count;
 
-        internal static object GetRow(object rows, int index) => ((System.Windows.Forms.DataGridViewRowCollection)rows)[index];
+        internal object GetRow(object rows, int index) => ((System.Windows.Forms.DataGridViewRowCollection)rows)[index];
 
-        internal static object GetCells(object row) => ((System.Windows.Forms.DataGridViewRow)row).Cells;
+        internal object GetCells(object row) => ((System.Windows.Forms.DataGridViewRow)row).Cells;
 
         /// <summary>
         /// Looks the cell up by column Name, so renaming a column in InitializeComponent breaks
@@ -189,9 +189,9 @@ namespace QBImportTable
         /// </summary>
         internal static object GetCellByName(object cells, object columnName) => ((System.Windows.Forms.DataGridViewCellCollection)cells)[(string)columnName];
 
-        internal static object GetCellValue(object cell) => ((System.Windows.Forms.DataGridViewCell)cell).Value;
+        internal object GetCellValue(object cell) => ((System.Windows.Forms.DataGridViewCell)cell).Value;
 
-        internal static bool AreEqual(object first, object second)
+        internal bool AreEqual(object first, object second)
         {
             // Both values are cast to string, so a non-string argument throws; two nulls compare
             // equal, and null never equals a non-null string.
@@ -204,7 +204,7 @@ namespace QBImportTable
 
         internal static object GetItemValue(object item) => ((Act.Framework.PickLists.PickListItem)item).Value;
 
-        internal static object GetCellAt(object cells, int index) => ((System.Windows.Forms.DataGridViewCellCollection)cells)[index];
+        internal object GetCellAt(object cells, int index) => ((System.Windows.Forms.DataGridViewCellCollection)cells)[index];
 
         internal static object ConcatStrings(object first, object second)
         {
@@ -215,14 +215,14 @@ namespace QBImportTable
 
         internal static void SetDescription(object item, object description) => ((Act.Framework.PickLists.PickListItem)item).Description = (string)description;
 
-        internal static object ConnectDataSync(object fieldName)
+        internal object ConnectDataSync(object fieldName)
         {
             return PrivaNia.FieldFinder.FindContactField((string)fieldName);
         }
 
         internal static Act.Framework.Database.FieldDataType GetFieldType(object descriptor) => ((Act.Framework.ComponentModel.DBFieldDescriptor)descriptor).ACTFieldType;
 
-        internal static int GetRowCount(object rows) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Count;
+        internal int GetRowCount(object rows) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Count;
 
         internal static object AddPickListItem(object items, object item) => ((Act.Framework.PickLists.PickListItemCollection)items).Add((Act.Framework.PickLists.PickListItem)item);
 
@@ -236,7 +236,7 @@ namespace QBImportTable
         /// Throws if either text or value is null, because of the instance call and the
         /// String.Contains argument check.
         /// </summary>
-        internal static bool ContainsText(object text, object value) => ((string)text).Contains((string)value);
+        internal bool ContainsText(object text, object value) => ((string)text).Contains((string)value);
 
         internal static object CreatePickList3(object pickListManager, Act.Framework.PickLists.PickListType type, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).CreatePickList(type, (string)name);
 
@@ -245,11 +245,11 @@ namespace QBImportTable
         /// <summary>
         /// String.Replace throws on a null or empty oldValue; a null newValue removes every match.
         /// </summary>
-        internal static object ReplaceText(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
+        internal object ReplaceText(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
 
-        internal static void SetTag(object band, object tag) => ((System.Windows.Forms.DataGridViewBand)band).Tag = tag;
+        internal void SetTag(object band, object tag) => ((System.Windows.Forms.DataGridViewBand)band).Tag = tag;
 
-        internal static bool AreNotEqual(object first, object second)
+        internal bool AreNotEqual(object first, object second)
         {
             // Same casts as AreEqual: a non-string argument throws, and null differs from every
             // non-null string.

@@ -120,7 +120,7 @@ namespace PolicyQueries
 
             else if (record is Opportunity)
             {
-                sqlQyery = BuildSQL_RelatedStatements(columns, assignDescriptor, tableName, CRecordType.Opporunity);
+                sqlQyery = BuildSQL_RelatedStatements(columns, assignDescriptor, tableName, CRecordType.Opportunity);
                 sqlQyery += " where " + "opport_id" + "=" + record.ID.ToString() + " ";
             }
 
@@ -189,7 +189,7 @@ namespace PolicyQueries
                     tableRelation = "company";
                     tableJoins.Add(tableRelation);
                 }
-                else if (column.RecordType == CRecordType.Opporunity)
+                else if (column.RecordType == CRecordType.Opportunity)
                 {
                     tableRelation = "opportunity";
                     tableJoins.Add(tableRelation);
@@ -239,7 +239,7 @@ namespace PolicyQueries
                 tableJoins.Add("company");
             if (recordType == CRecordType.Group)
                 tableJoins.Add("groups");
-            if (recordType == CRecordType.Opporunity)
+            if (recordType == CRecordType.Opportunity)
                 tableJoins.Add("opportunity");
 
             // With no related tables, the query reads from the custom table alone.
