@@ -13,6 +13,14 @@ namespace QBImportTable.Classes
         private readonly string ownFilePath;
 
         /// <summary>
+        /// The shared instance under the name BuildFields reads it by.
+        /// </summary>
+        public static Logger Instance
+        {
+            get { return instance; }
+        }
+
+        /// <summary>
         /// A logger of its own file; entries go there instead of the day's sync log.
         /// </summary>
         public Logger(string path)
