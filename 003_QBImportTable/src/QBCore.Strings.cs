@@ -1,0 +1,27 @@
+namespace QBImportTable
+{
+    public partial class QBCore
+    {
+        // The string look-ups of this class, all to the plug-in's one string table.
+        internal static string GetString(int id)
+        {
+            return StringResources.StringTable.xV2yhi8OWS(id);
+        }
+
+        internal static string DecodeString(int id)
+        {
+            return StringResources.StringTable.xV2yhi8OWS(id);
+        }
+
+        internal static string DecryptString(int id)
+        {
+            return StringResources.StringTable.xV2yhi8OWS(id);
+        }
+
+        internal static string zaH01Hpopcbp1YGU1OZO(int id)
+        {
+            return StringResources.StringTable.xV2yhi8OWS(id);
+        }
+
+    }
+}

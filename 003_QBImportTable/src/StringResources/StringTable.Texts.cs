@@ -1,0 +1,1 @@
+namespace StringResources { internal static partial class StringTable { private static readonly System.Collections.Generic.Dictionary<int,string> Texts = new System.Collections.Generic.Dictionary<int,string>(); } }
