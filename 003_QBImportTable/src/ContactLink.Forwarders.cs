@@ -4,7 +4,6 @@ using Act.Framework.Opportunities;
 using Act.Framework.SupplementalFiles;
 using Act.Framework.Users;
 using Act.Framework;
-using CYLERIA.Utils.Quoting;
 using DevExpress.XtraEditors;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;

@@ -14,7 +14,6 @@ using Act.Shared.Diagnostics;
 using Act.Shared.Util;
 using Act.Shared;
 using Act.UI;
-using CYLERIA.Utils.Quoting;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Alerter;

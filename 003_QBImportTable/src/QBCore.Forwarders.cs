@@ -19,7 +19,6 @@ using Act.Shared.Diagnostics;
 using Act.Shared.Util;
 using Act.Shared;
 using Act.UI;
-using CYLERIA.Utils.Quoting;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -180,13 +179,6 @@ namespace QBImportTable
             // A null text or caption casts to a null string without throwing, and MessageBox then
             // shows an empty text or caption.
             return MessageBox.Show((string)text, (string)caption, buttons, icon);
-        }
-
-        internal static object StartProcess(object fileName)
-        {
-            // Opens the file with its associated program through the shell. The result can be null
-            // when no new process is started.
-            return Process.Start((string)fileName);
         }
 
         internal static object ToUpperText(object text) => ((string)text).ToUpper();
