@@ -128,7 +128,7 @@ namespace QBImportTable
         /// Windows user keeps separate settings.
         /// </summary>
         public string ImportSettingsPath =>
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "qb_importTable.act");
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"QSalesSetting\ImportSettings.txt");
 
         public string RebarSettingsPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "qb_reBar.act");
     }

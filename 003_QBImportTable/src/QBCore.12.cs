@@ -23,6 +23,7 @@ using Act.Framework.Prompts;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DorleTro.Shared;
+using PrivaNia;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -133,10 +134,10 @@ ContactFieldDescriptor fdt_Last60 = null;
 
 try
 {
-   fdt_Last7 = FieldFinder.FindContactField("63612");
-   fdt_Last14 = FieldFinder.FindContactField("63638");
-   fdt_Last30 = FieldFinder.FindContactField("63666");
-   fdt_Last60 = FieldFinder.FindContactField("63694");
+   fdt_Last7 = FieldFinder.FindContactField(GetString(63612));
+   fdt_Last14 = FieldFinder.FindContactField(GetString(63638));
+   fdt_Last30 = FieldFinder.FindContactField(GetString(63666));
+   fdt_Last60 = FieldFinder.FindContactField(GetString(63694));
 }
 catch
 {}

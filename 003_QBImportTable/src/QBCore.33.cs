@@ -206,27 +206,27 @@ namespace QBImportTable
             // Dispatch goes by the exact caption text, so a caption that matches none of these
             // strings does nothing. Each caption must match the string compared here character for
             // character.
-            bool _blInvoice = btn_Convert.Text == "Convert to Invoice";
+            bool _blInvoice = btn_Convert.Text == "To Invoice";
             if (_blInvoice)
             { tsmi_ConvertToInvoice_Click(null, null); return; }
 
-            bool _blEstimate = btn_Convert.Text == "Convert to Estimate";
+            bool _blEstimate = btn_Convert.Text == "To Estimate";
             if (_blEstimate)
             { tsmi_ConvertToEstimate_Click(null, null); return; }
 
-            bool _blSalesOrder = btn_Convert.Text == "Convert to Sales Order";
+            bool _blSalesOrder = btn_Convert.Text == "To Sales Order";
             if (_blSalesOrder)
             { tsmi_ConvertToSalesOrder_Click(null, null); return; }
 
-            bool _blSalesReceipt = btn_Convert.Text == "Convert to Sales Receipt";
+            bool _blSalesReceipt = btn_Convert.Text == "To Sales Receipt";
             if (_blSalesReceipt)
             { tsmi_ConvertToSalesReceipt_Click(null, null); return; }
 
-            bool _blCreditMemo = btn_Convert.Text == "Convert to Credit Memo";
+            bool _blCreditMemo = btn_Convert.Text == "To Credit Memo";
             if (_blCreditMemo)
             { tsmi_ConvertToCreditMemo_Click(null, null); return; }
 
-            bool _blPO = btn_Convert.Text == "Convert to Purchase Order";
+            bool _blPO = btn_Convert.Text == "To Purchase Order";
             if (_blPO)
             { tsmi_ConvertToPO_Click(null, null); }
         }

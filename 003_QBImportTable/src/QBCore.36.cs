@@ -57,7 +57,7 @@ namespace QBImportTable
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CanLaunchAdminSilently(object application)
         {
-            return SharedFunctions.AllowLaunchAdminSilent((ActApplication)application);
+            return DorleTro.API.Manager.SharedFunctions.AllowLaunchAdminSilent(((ActApplication)application).ActFramework);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -29,7 +29,7 @@ namespace QBImportTable
         {
             get
             {
-                return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Keystroke\";
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "QSalesForAct\\CustomizeInfo.ini");
             }
         }
 
