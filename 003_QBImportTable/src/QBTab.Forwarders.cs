@@ -137,7 +137,7 @@ namespace QBImportTable
 
         internal static object GetGridColumnAt(object columns, int index) => ((DataGridViewColumnCollection)columns)[index];
 
-        internal static object GetGridColumnByName(object columns, object fieldName) => ((DevExpress.XtraGrid.Columns.GridColumnCollection)columns)[(string)fieldName];
+        internal static object GetGridColumnByName(object columns, object fieldName) => ((DataGridViewColumnCollection)columns)[(string)fieldName];
 
         internal static object GetGridColumns(object grid) => ((DataGridView)grid).Columns;
 
