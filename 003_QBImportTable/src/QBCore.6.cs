@@ -160,11 +160,11 @@ namespace QBImportTable
                     {
                         try
                         {
-                            Permission = configItem.GetItemPermissions(_act.ActFramework.CurrentUser.ID) ?? new PermissionItem();
+                            Permission = (PermissionItem)GetItemPermissions(configItem, _act.ActFramework.CurrentUser.ID) ?? new PermissionItem();
 
                             // Users without full rights may create invoices only when their
                             // permission list holds 1.
-                            if (!Permission.HasAllPermissions)
+                            if (!HasAllPermissions(Permission))
                                 tsmi_CreateInvoice.Enabled = Permission.Permissions.Contains(1);
 
                             var currentRole = _act.ActFramework.CurrentUser.Role;
@@ -313,7 +313,7 @@ namespace QBImportTable
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveMenuItemToolBar(string urn)
         {
-            _act.UnregisterCommand(urn);
+            UnregisterCommand(_act, urn);
 
             CommandBarControl menuControl = _act.Explorer.CommandBars["Act!MainMenu"].Controls[urn];
             _act.Explorer.CommandBars["Act!MainMenu"].Controls[GetParentControlURN(urn)].Controls.Remove(menuControl);

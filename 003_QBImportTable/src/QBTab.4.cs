@@ -213,7 +213,7 @@ namespace QBImportTable
                     f.ShowDialogForm();
                     // The config is saved as a clone, so SaveConfig works on a separate object
                     // from the one GetConfig returned.
-                    QBImportTable.Classes.MetadataConfigItem parentConfig = (QBImportTable.Classes.MetadataConfigItem)DorleTro.Shared.QSyncUtilities.CloneObject(QBImportTable.Classes.MetadataConfigManager.GetConfig());
+                    DorleTro.Shared.Metadata.MetadataConfigItem parentConfig = (DorleTro.Shared.Metadata.MetadataConfigItem)DorleTro.Shared.QSyncUtilities.CloneObject(QBImportTable.Classes.MetadataConfigManager.GetConfig());
                     new QBImportTable.Classes.MetadataConfigManager().SaveConfig(parentConfig);
                     // The loading dialog is hidden only on success. The finally block still
                     // disposes it.

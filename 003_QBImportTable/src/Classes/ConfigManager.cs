@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace QBImportTable.Classes
 {
-    public class ConfigManager
+    public partial class ConfigManager
     {
         private readonly ActFramework _actFramework;
         

@@ -1,10 +1,11 @@
 using System;
 using System.IO;
 using Newtonsoft.Json;
+using DorleTro.Shared.Metadata;
 
 namespace QBImportTable.Classes
 {
-    public class MetadataConfigManager
+    public partial class MetadataConfigManager
     {
         private string configFilePath;
         private string configFileName = "MetadataPreferences.json";
