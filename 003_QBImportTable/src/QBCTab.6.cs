@@ -280,7 +280,7 @@ namespace QBImportTable
         {
             // The column changes are saved before the export so that the exported layout includes
             // them.
-            SaveColumnChanges();
+            StoreColumns();
             ExportGridToFile();
         }
 

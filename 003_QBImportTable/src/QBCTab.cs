@@ -121,7 +121,7 @@ namespace QBImportTable
 
                 this.descriptor = descriptor;
 
-                this.actApplication.CurrentCompanyChanged += new EventHandler(OnCurrentCompanyChanged);
+                this.actApplication.CurrentCompanyChanged += new EventHandler(HandleCompanyChanged);
                 // Showing or hiding the tab is handled the same way as a filter change.
                 this.VisibleChanged += new EventHandler(HandleFilterChanged);
                 // State is saved before logoff, while the framework is still usable.
