@@ -19,7 +19,7 @@ using DorleTro.API.Manager;
 
 namespace QBImportTable.Classes
 {
-    public class LookupEngine
+    public partial class LookupEngine
     {
         private SqlConnection sqlConn = null;
         private SqlConnection sqlConnSPDB = null;

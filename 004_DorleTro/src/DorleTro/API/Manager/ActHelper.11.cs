@@ -85,7 +85,7 @@ namespace DorleTro.API.Manager
             {
                 renewalDate = renewalDate.AddYears(1);
             }
-            else if (interval == RenewalInterval.Biannually)
+            else if (interval == RenewalInterval.SemiAnnually)
             {
                 renewalDate = renewalDate.AddMonths(6);
             }
@@ -97,7 +97,7 @@ namespace DorleTro.API.Manager
             {
                 renewalDate = renewalDate.AddMonths(1);
             }
-            else if (interval == RenewalInterval.Fortnightly)
+            else if (interval == RenewalInterval.BiWeekly)
             {
                 renewalDate = renewalDate.AddDays(14);
             }
@@ -128,7 +128,7 @@ public bool DoesDateRecur(DateTime date, RenewalInterval interval)
     {
         if ((day == todayDate.Day) && (month == todayDate.Month)) return true;
     }
-    else if (interval == RenewalInterval.Biannually)
+    else if (interval == RenewalInterval.SemiAnnually)
     {
         DateTime tempDate = date.AddMonths(6);
         // Stepping starts one interval after the send date, so the send date itself never matches,
@@ -159,7 +159,7 @@ public bool DoesDateRecur(DateTime date, RenewalInterval interval)
             tempDate = tempDate.AddMonths(1);
         }
     }
-    else if (interval == RenewalInterval.Fortnightly)
+    else if (interval == RenewalInterval.BiWeekly)
     {
         DateTime tempDate = date.AddDays(14);
         while (tempDate <= todayDate.Date)

@@ -52,7 +52,7 @@ namespace DorleTro.API.Manager
 			{
 				if (AreStringsEqual(renewal, GetLocalizedString(16954)))
 				{
-					SetTransactionRenewalInterval(transaction, RenewalInterval.Daily);
+					SetTransactionRenewalInterval(transaction, RenewalInterval.BiWeekly);
 				}
 				else if (AreStringsEqual(renewal, GetLocalizedString(16974)))
 				{

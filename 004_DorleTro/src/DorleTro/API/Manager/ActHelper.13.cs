@@ -49,7 +49,7 @@ namespace DorleTro.API.Manager
             {
                 try
                 {
-                    var list = ActHelper.instance.GetContactsForQbId(internalID);
+                    var list = ActHelper.instance.GetContactsByQbId(internalID);
 
                     if (list != null && list.Count > 0)
                     {
@@ -210,7 +210,7 @@ namespace DorleTro.API.Manager
             {
                 // The log tag names SetContactQbId although this is GetContactType; search logs by
                 // that tag.
-                LogHelper.Log(AppHelper.LogLevel.CRM, $"Exception caught at [SetContactQbId] error = {ex.ToString()}", ApiLogLevel.ERROR);
+                ApiLogger.GetInstance.Log($"Exception caught at [SetContactQbId] error = {ex.ToString()}", ApiLogLevel.ERROR);
             }
 
             return qbObjectType;
@@ -225,7 +225,7 @@ namespace DorleTro.API.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Log(AppHelper.LogLevel.CRM, $"Exception caught at [SetContactQbId] error = {ex.ToString()}", ApiLogLevel.ERROR);
+                ApiLogger.GetInstance.Log($"Exception caught at [SetContactQbId] error = {ex.ToString()}", ApiLogLevel.ERROR);
             }
 
             return false;
@@ -238,27 +238,27 @@ namespace DorleTro.API.Manager
         /// </summary>
         private bool IsPrimaryContactFieldMatch(Act.Framework.Contacts.ContactFieldDescriptor fd)
         {
-            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddressLine1.ToUpper();
+            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddress1.ToUpper();
         }
 
         private bool IsSecondaryContactFieldMatch(Act.Framework.Contacts.ContactFieldDescriptor fd)
         {
-            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddressLine2.ToUpper();
+            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddress2.ToUpper();
         }
 
         private bool IsTertiaryContactFieldMatch(Act.Framework.Contacts.ContactFieldDescriptor fd)
         {
-            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddressLine3.ToUpper();
+            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddress3.ToUpper();
         }
 
         private bool IsQuaternaryContactFieldMatch(Act.Framework.Contacts.ContactFieldDescriptor fd)
         {
-            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddressLine4.ToUpper();
+            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddress4.ToUpper();
         }
 
         private bool IsQuinaryContactFieldMatch(Act.Framework.Contacts.ContactFieldDescriptor fd)
         {
-            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddressLine5.ToUpper();
+            return fd.DisplayName?.ToUpper() == GetSettings().MappingSettings.BillAddress5.ToUpper();
         }
 
         private bool IsSenaryContactFieldMatch(Act.Framework.Contacts.ContactFieldDescriptor fd)

@@ -43,9 +43,9 @@ namespace DorleTro.API.Manager
                 Customer c = null;
                 // Parent ids are looked up as customers and Child ids as vendors. Any other type
                 // leaves c null.
-                if (cType == CustomerType.Parent)
+                if (cType == CustomerType.Customer)
                     c = (Customer)FetchCustomerById(GetApiManagerInstance(), QBIDs);
-                else if (cType == CustomerType.Child)
+                else if (cType == CustomerType.Vendor)
                     c = (Customer)FetchVendorById(GetApiManagerInstance(), QBIDs);
 
                 // All CRM contacts already tagged with this QB id are found here. Usually there is
@@ -91,7 +91,7 @@ namespace DorleTro.API.Manager
 
                 if (oList != null)
                 {
-                    if (cType == CustomerType.Parent)
+                    if (cType == CustomerType.Customer)
                     {
                         // The accounting contact name is kept in o_Education and written to each
                         // CRM contact's QB contact field.
@@ -761,29 +761,29 @@ namespace DorleTro.API.Manager
                         // Each transaction type is synced only when its option is checked. All of
                         // them use the same date window and contact list, and each runs in order.
                         // An exception from any of them skips the rest and the totals step.
-                        if (chk_Invoices) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.Invoice, forceRefresh);
+                        if (chk_Invoices) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.Invoice, forceRefresh);
 
-                        if (chk_CreditMemo) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.CreditMemo, forceRefresh);
+                        if (chk_CreditMemo) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.CreditMemo, forceRefresh);
 
-                        if (chk_Estimate) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.Estimate, forceRefresh);
+                        if (chk_Estimate) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.Estimate, forceRefresh);
 
-                        if (chk_SalesReceipts) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.SalesReceipt, forceRefresh);
+                        if (chk_SalesReceipts) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.SalesReceipt, forceRefresh);
 
-                        if (chk_Payments) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.PaymentReceived, forceRefresh);
+                        if (chk_Payments) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.Payment, forceRefresh);
 
-                        if (chk_SalesOrders) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.SalesOrder, forceRefresh);
+                        if (chk_SalesOrders) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.SalesOrder, forceRefresh);
 
-                        if (chk_Check) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.Check, forceRefresh);
+                        if (chk_Check) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.Check, forceRefresh);
 
-                        if (chk_Bill) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.Bill, forceRefresh);
+                        if (chk_Bill) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.Bill, forceRefresh);
 
-                        if (chk_CreditCardCharge) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.CreditCardCharge, forceRefresh);
+                        if (chk_CreditCardCharge) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.CreditCardCharge, forceRefresh);
 
-                        if (chk_Credit) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.Credit, forceRefresh);
+                        if (chk_Credit) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.VendorCredit, forceRefresh);
 
-                        if (chk_PO) SyncTransactions(CustomerType.Parent, oList, FromDate, ToDate, QBIDs, TransactionType.PurchaseOrder, forceRefresh);
+                        if (chk_PO) SyncTransactions(CustomerType.Customer, oList, FromDate, ToDate, QBIDs, TransactionType.PurchaseOrder, forceRefresh);
                     }
-                    else if (cType == CustomerType.Child)
+                    else if (cType == CustomerType.Vendor)
                     {
                         // The vendor is fetched again here, and a missing one throws. Depending on
                         // errorHandling, that either stops the process or only logs it.
@@ -1082,13 +1082,13 @@ namespace DorleTro.API.Manager
                         // Vendors sync only payment, check, bill and credit card charge
                         // transactions, and forceRefresh is always false here. The flag only
                         // affects Parent syncs.
-                        if (chk_Payments) SyncTransactions(CustomerType.Child, oList, FromDate, ToDate, QBIDs, TransactionType.PaymentReceived, false);
+                        if (chk_Payments) SyncTransactions(CustomerType.Vendor, oList, FromDate, ToDate, QBIDs, TransactionType.Payment, false);
 
-                        if (chk_Check) SyncTransactions(CustomerType.Child, oList, FromDate, ToDate, QBIDs, TransactionType.Check, false);
+                        if (chk_Check) SyncTransactions(CustomerType.Vendor, oList, FromDate, ToDate, QBIDs, TransactionType.Check, false);
 
-                        if (chk_Bill) SyncTransactions(CustomerType.Child, oList, FromDate, ToDate, QBIDs, TransactionType.Bill, false);
+                        if (chk_Bill) SyncTransactions(CustomerType.Vendor, oList, FromDate, ToDate, QBIDs, TransactionType.Bill, false);
 
-                        if (chk_CreditCardCharge) SyncTransactions(CustomerType.Child, oList, FromDate, ToDate, QBIDs, TransactionType.CreditCardCharge, false);
+                        if (chk_CreditCardCharge) SyncTransactions(CustomerType.Vendor, oList, FromDate, ToDate, QBIDs, TransactionType.CreditCardCharge, false);
                     }
                 }
 

@@ -15,7 +15,7 @@ namespace DorleTro.API.Manager
 			{
 				case TransactionType.Invoice        : return "Invoices";
 				case TransactionType.PaymentMade    :
-				case TransactionType.PaymentReceived: return "Payments";
+				case TransactionType.Payment        : return "Payments";
 				case TransactionType.Journal        : return "Journals";
 				case TransactionType.BankDeposite   : return "Deposits";
 				case TransactionType.Bill           : return "Bills";

@@ -124,10 +124,10 @@ namespace DorleTro.API.Manager
 
                 try
                 {
-                    salesLast7_fld = (ContactFieldDescriptor)ConvertFromFed("Last Payment Date");
-                    salesLast14_fld = (ContactFieldDescriptor)ConvertFromFed("Average Sale Amount");
-                    salesLast30_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 31-60 days");
-                    salesLast60_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 61-90 days");
+                    salesLast7_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 7 days");
+                    salesLast14_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 14 days");
+                    salesLast30_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 30 days");
+                    salesLast60_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 60 days");
                 }
                 catch { }
 

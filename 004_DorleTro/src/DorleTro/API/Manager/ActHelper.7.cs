@@ -60,12 +60,12 @@ namespace DorleTro.API.Manager
 						SetIteratorId(ApiManager.GetInstance, ReadReturnedIteratorId(ApiManager.GetInstance));
 					}
 					transactions = null;
-					if (cType == CustomerType.CUSTOMER)
+					if (cType == CustomerType.Customer)
 					{
 						transactions = GetTransactionsForCustomer(Date1, Date2, QBID, transactionType);
 
 					}
-					else if (cType == CustomerType.VENDOR)
+					else if (cType == CustomerType.Vendor)
 					{
 						transactions = GetTransactionsForVendor(Date1, Date2, QBID, transactionType);
 					}
@@ -431,27 +431,27 @@ namespace DorleTro.API.Manager
 		{
 			System.Collections.Generic.List<Shared.Payments.Transaction> transactions = null;
 			// Each transaction type maps to its own query. A type not listed here returns null.
-			if (Type == Shared.Payments.TransactionType.INVOICE)
+			if (Type == Shared.Payments.TransactionType.Invoice)
 				transactions = ApiManager.GetInstance.GetInvoicesForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.PAYMENT)
+			else if (Type == Shared.Payments.TransactionType.Payment)
 				transactions = ApiManager.GetInstance.GetPaymentsForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.ESTIMATE)
+			else if (Type == Shared.Payments.TransactionType.Estimate)
 				transactions = ApiManager.GetInstance.GetEstimatesForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.CREDIT_MEMO)
+			else if (Type == Shared.Payments.TransactionType.CreditMemo)
 				transactions = ApiManager.GetInstance.GetCreditMemosForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.SALES_RECEIPT)
+			else if (Type == Shared.Payments.TransactionType.SalesReceipt)
 				transactions = ApiManager.GetInstance.GetSalesReceiptsForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.SALES_ORDER)
+			else if (Type == Shared.Payments.TransactionType.SalesOrder)
 				transactions = ApiManager.GetInstance.GetSalesOrdersForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.CHECK)
+			else if (Type == Shared.Payments.TransactionType.Check)
 				transactions = ApiManager.GetInstance.GetChecksForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.BILL)
+			else if (Type == Shared.Payments.TransactionType.Bill)
 				transactions = ApiManager.GetInstance.GetBillsForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.CREDIT_CARD_CHARGE)
+			else if (Type == Shared.Payments.TransactionType.CreditCardCharge)
 				transactions = ApiManager.GetInstance.GetCreditCardChargesForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.VENDOR_CREDIT)
+			else if (Type == Shared.Payments.TransactionType.VendorCredit)
 				transactions = ApiManager.GetInstance.GetVendorCreditsForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
-			else if (Type == Shared.Payments.TransactionType.PURCHASE_ORDER)
+			else if (Type == Shared.Payments.TransactionType.PurchaseOrder)
 				transactions = ApiManager.GetInstance.GetPurchaseOrdersForCustomer(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
 			return transactions;
 
@@ -462,7 +462,7 @@ namespace DorleTro.API.Manager
 
 			// Vendors have only a bill query. Any other type returns null, which ends the caller's
 			// paging loop.
-			if (Type == DorleTro.Shared.Payments.TransactionType.BILL)
+			if (Type == DorleTro.Shared.Payments.TransactionType.Bill)
 				transactions = ApiManager.GetInstance.GetBillsForVendor(new Shared.Payments.QueryFilter() { FromDate = DateS, EndDate = DateE }, CID);
 			return transactions;
 

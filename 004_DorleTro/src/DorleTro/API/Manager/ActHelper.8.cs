@@ -103,7 +103,7 @@ namespace DorleTro.API.Manager
         {
             // Line items are removed first, selected by the filter "<items table>.[<link column>]
             // = <record ID>", so none are left pointing at a deleted transaction.
-            lookupEngine.Execute(string.Format("{0}.[{1}] = {2}", QSalesItemsTable.EntityDescriptor.TableName, qbfdi_QbSalesData.ColumnName, en.ID));
+            lookupEngine.Execute(string.Format("{0}.[{1}] = '{2}'", QSalesItemsTable.EntityDescriptor.TableName, qbfdi_QbSalesData.ColumnName, en.ID));
             QSalesDataTable.DeleteCustomEntity(en);
         }
 
@@ -111,7 +111,7 @@ namespace DorleTro.API.Manager
         {
             // The same line-item filter runs here, matching the recurring record's ID against the
             // items table's link column.
-            lookupEngine.Execute(string.Format("{0}.[{1}] = {2}", QSalesItemsTable.EntityDescriptor.TableName, qbfdi_QbSalesData.ColumnName, en.ID));
+            lookupEngine.Execute(string.Format("{0}.[{1}] = '{2}'", QSalesItemsTable.EntityDescriptor.TableName, qbfdi_QbSalesData.ColumnName, en.ID));
             QSalesRecurTable.DeleteCustomEntity(en);
         }
     }

@@ -422,6 +422,7 @@ namespace DorleTro.API.Manager
         public string qb_s_PO;
         public string qb_s_Class;
         public string qb_s_InvoiceID;
+        public string qb_s_Net_Total;
         public string qb_d_ItemDesc;
         public string qb_d_ItemNum;
         public string qb_d_Qty;

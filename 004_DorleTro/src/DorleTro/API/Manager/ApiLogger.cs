@@ -4,17 +4,6 @@ using System.IO;
 
 namespace DorleTro.API.Manager
 {
-    /// <summary>
-    /// Numbering starts at 1, so ERROR is 2 and INFO is 3. The level only appears as its name in
-    /// the line prefix; nothing filters on it.
-    /// </summary>
-    public enum ApiLogLevel
-    {
-        NONE = 1,
-        ERROR,
-        INFO
-    }
-
     public sealed class ApiLogger
     {
         /// <summary>
@@ -163,7 +152,7 @@ namespace DorleTro.API.Manager
             {
 
                 // normalize line breaks
-                text = text.Replace("\n", Environment.NewLine);
+                text = text.Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
 
                 // prefix error shortcut
                 string logTypeStr = "[" + level.ToString() + "]\t";
@@ -207,6 +196,22 @@ namespace DorleTro.API.Manager
         public void Log(string text, ApiLogLevel level)
         {
             WriteLog(text, level);
+        }
+
+        /// <summary>
+        /// Writes at error level unless another level is given.
+        /// </summary>
+        public void LogError(string text, ApiLogLevel level = ApiLogLevel.ERROR)
+        {
+            WriteLog(text, level);
+        }
+
+        /// <summary>
+        /// Writes at debug level.
+        /// </summary>
+        public void Debug(string text)
+        {
+            WriteLog(text, ApiLogLevel.DEBUG);
         }
 
         #endregion

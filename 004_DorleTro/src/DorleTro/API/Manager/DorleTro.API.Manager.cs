@@ -118,6 +118,7 @@ namespace DorleTro.API.Manager
             qb_s_PO = (string) ConvertTableFromFed(GetLocalizedString(9712));
             qb_s_Class = (string) ConvertTableFromFed(GetLocalizedString(9720));
             qb_s_InvoiceID = (string) ConvertTableFromFed(GetLocalizedString(9734));
+            qb_s_Net_Total = (string) ConvertTableFromFed(GetLocalizedString(14462));
             qb_s_CustomerName = (string) ConvertTableFromFed(GetLocalizedString(9758));
             qb_d_ItemDesc = (string) ConvertTableFromFed(GetLocalizedString(9788));
             qb_d_ItemNum = (string) ConvertTableFromFed(GetLocalizedString(9814));

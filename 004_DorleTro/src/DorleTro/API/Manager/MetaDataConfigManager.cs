@@ -6,7 +6,7 @@ using Act.Framework.SupplementalFiles;
 
 namespace DorleTro.API.Manager
 {
-    public class MetaDataConfigManager
+    public partial class MetaDataConfigManager
     {
         static string supplementalPath = "";
         public string sConfigPath = "";
