@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using DorleTro.Shared;
 using System.Net.Http;
 using System.Data;
-using DorleTro.Shared.Quickbooks;
 using System.ComponentModel;
 using Act.Framework.ComponentModel;
 using Act.Security.Cryptography;

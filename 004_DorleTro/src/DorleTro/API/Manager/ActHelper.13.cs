@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
 using DorleTro.Shared.Customers;
 
-using DorleTro.Shared.Helpers;
 using System.Windows.Forms;
 
 

@@ -208,7 +208,7 @@ namespace DorleTro.API.Manager
         internal static object GetPickListItemDescription(object item) => ((PickListItem)item).Description;
         internal static object GetCustomSubEntities3(object manager, RecordType recordType) => ((CustomEntityManager)manager).GetCustomEntityDescriptors(recordType);
         internal static object GetCustomEntityDisplayName(object descriptor) => ((CustomEntityDescriptor)descriptor).DisplayName;
-        internal static object GetMutableFieldDescriptors(object table) => ((CustomSubEntityManager<CustomSubEntity>)table).GetMutableEntityFieldDescriptors();
+        internal static MutableEntityFieldDescriptor[] GetMutableFieldDescriptors(object table) => ((CustomSubEntityManager<CustomSubEntity>)table).GetMutableEntityFieldDescriptors();
         internal static object ListCustomEntityFieldDescriptors(object table) => ((CustomSubEntityManager<CustomSubEntity>)table).GetCustomEntityFieldDescriptors();
         internal static object ReadDisplayName(object descriptor) => ((MutableEntityFieldDescriptor)descriptor).DisplayName;
         internal static object ReadDescriptorName(object descriptor) => ((MutableEntityFieldDescriptor)descriptor).Name;

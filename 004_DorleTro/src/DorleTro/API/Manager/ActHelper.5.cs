@@ -259,7 +259,7 @@ namespace DorleTro.API.Manager
                         // are skipped unless pref_IncludePending is set. avgSaleCnt is incremented
                         // here, before the amount is parsed, so a record whose amount fails to
                         // parse still raises the count.
-                        if (transType == DorleTro.Shared.Payments.TransactionType.Standard.ToString() || transType == DorleTro.Shared.Payments.TransactionType.Credit.ToString() || transType == DorleTro.Shared.Payments.TransactionType.Invoice.ToString())
+                        if (transType == DorleTro.Shared.Payments.TransactionType.Standard.ToString() || transType == DorleTro.Shared.Payments.TransactionType.VendorCredit.ToString() || transType == DorleTro.Shared.Payments.TransactionType.Invoice.ToString())
                         {
                             if (rStatus == "False" && (!pref_IncludePending))
                             {

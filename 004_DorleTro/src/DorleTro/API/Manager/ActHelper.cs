@@ -14,7 +14,6 @@ using Act.Framework.MutableEntities;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using Act.Framework.ActOpportunities;
-using DorleTro.Shared.Classes;
 using System.Threading;
 #endregion
 

@@ -5,7 +5,7 @@ namespace DorleTro.Shared.Items
     /// <summary>
     /// Represents an item/product in source system: LEDGER/POS Txn_Item - product, service, or discount information
     /// </summary>
-    public class TransactionItem:QbItemBase
+    public partial class TransactionItem:QbItemBase
     {
         /// <summary>
         /// Whole units only, so a fractional quantity cannot be held here.

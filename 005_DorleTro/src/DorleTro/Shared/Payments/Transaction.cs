@@ -7,7 +7,7 @@ namespace DorleTro.Shared.Payments
     /// <summary>
     /// A sales document; ListId, Name and EditSequence come from the base type.
     /// </summary>
-    public class Transaction : QbItemBase
+    public partial class Transaction : QbItemBase
     {
         public int TxnNumber { get; set; }
         public string CurrencyId { get; set; }

@@ -15,6 +15,12 @@ namespace DorleTro.Shared.Payments
         Bill,
         CreditCardCharge,
         VendorCredit,
-        PurchaseOrder
+        PurchaseOrder,
+        // Kinds the API manager also names: no document of its own in the sync API.
+        None,
+        PaymentMade,
+        Journal,
+        BankDeposite,
+        Standard
     }
 }
