@@ -1,4 +1,3 @@
-using Act.Security.Cryptography;
 using System;
 using System.Linq;
 

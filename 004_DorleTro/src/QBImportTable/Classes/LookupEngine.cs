@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Act.Framework.Users;
 using Act.Framework.Entities;
-using Act.Framework.Web.DynamicWebSite.Process;
 using Act.Framework.ComponentModel;
 using Act.Framework.MutableEntities;
 using Act.Framework.CustomEntities;

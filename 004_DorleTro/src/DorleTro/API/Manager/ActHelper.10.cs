@@ -15,11 +15,9 @@ using System.Net.Http;
 using System.Data;
 using System.ComponentModel;
 using Act.Framework.ComponentModel;
-using Act.Security.Cryptography;
 using Act.Framework.SupplementalFiles;
 using System.Web;
 using QBImportTable.Classes;
-using Act.Framework.ComponentModel.UI;
 
 namespace DorleTro.API.Manager
 {
@@ -158,7 +156,7 @@ namespace DorleTro.API.Manager
             CriteriaColumn crit_pc = (CriteriaColumn)ActFwk.Lookups.GetCriteriaColumn(fd_PrimaryContact);
             CriteriaColumn crit_qbid = (CriteriaColumn)ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
             // Matches contacts that have an accounting id and whose primary flag is false.
-            Criteria[] criteria = new Criteria[] { new Criteria(LogicalOperator.And, 0, 0, crit_qbid, OperatorEnum.IsNotNull, value: ValueEnum._Null_)
+            Criteria[] criteria = new Criteria[] { new Criteria(LogicalOperator.And, 0, 0, crit_qbid, OperatorEnum.IsNotEmpty, value: ValueEnum._Null_)
                                                     , new Criteria(LogicalOperator.None, 0, 0, crit_pc, OperatorEnum.EqualTo, ValueEnum._False_)
                                                     };
 

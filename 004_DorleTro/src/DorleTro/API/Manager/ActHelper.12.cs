@@ -88,7 +88,7 @@ namespace DorleTro.API.Manager
 
 			CustomEntityList<CustomSubEntity> entities = QSalesItemsTable.GetCustomEntities(new SortCriteria[0], new IFilterCriteria[]
 			{
-				new ComparisonFilterCriteria(descriptor, ComparisonFilterCriteria.Operation.Equals, ReadEntityId(m).ToString())
+				new ComparisonFilterCriteria(descriptor, ComparisonFilterCriteria.Operation.EqualTo, ReadEntityId(m).ToString())
 			});
 
 			if (entities != null)

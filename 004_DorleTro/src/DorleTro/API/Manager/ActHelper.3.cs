@@ -2,8 +2,6 @@
 using Act.Framework;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
-using Act.Framework.Scheduling;
-using Act.Security.Cryptography;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DorleTro.Shared;

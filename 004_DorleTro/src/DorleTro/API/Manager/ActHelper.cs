@@ -5,7 +5,6 @@ using Act.Framework;
 using System.Data.OleDb;
 using System.Collections.Generic;
 using Act.Framework.Contacts;
-using Act.Framework.Configuration;
 using Act.Framework.Companies;
 using Act.Framework.CustomEntities;
 using Act.Framework.PickLists;
@@ -13,7 +12,6 @@ using QBImportTable.Classes;
 using Act.Framework.MutableEntities;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using Act.Framework.ActOpportunities;
 using System.Threading;
 #endregion
 

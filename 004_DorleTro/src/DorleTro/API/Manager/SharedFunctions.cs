@@ -7,7 +7,6 @@ using Act.Framework.Synchronization;
 using Act.Framework.PickLists;
 using Act.Framework.Users;
 using Act.Framework.Contacts;
-using Act.Security;
 
 
 
