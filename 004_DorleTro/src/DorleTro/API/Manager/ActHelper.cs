@@ -5,7 +5,6 @@ using Act.Framework;
 using System.Data.OleDb;
 using System.Collections.Generic;
 using Act.Framework.Contacts;
-using Act.Framework.Configuration;
 using Act.Framework.Companies;
 using Act.Framework.CustomEntities;
 using Act.Framework.PickLists;
@@ -13,8 +12,6 @@ using QBImportTable.Classes;
 using Act.Framework.MutableEntities;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using Act.Framework.ActOpportunities;
-using DorleTro.Shared.Classes;
 using System.Threading;
 #endregion
 
@@ -422,6 +419,7 @@ namespace DorleTro.API.Manager
         public string qb_s_PO;
         public string qb_s_Class;
         public string qb_s_InvoiceID;
+        public string qb_s_Net_Total;
         public string qb_d_ItemDesc;
         public string qb_d_ItemNum;
         public string qb_d_Qty;
