@@ -203,7 +203,7 @@ namespace QBImportTable
         /// and Length is 6, so Substring(0, 2) gives "ab" and Substring(3, 3) gives "txt".
         /// </summary>
         internal static object GetSubstring(object e, int g, int o) => ((string)e).Substring((int)g, (int)o);
-        internal static bool IsLaunchAdminAllowed(object e) => CYRITIA_Licensing.SharedFunctions.AllowLaunchAdmin((Act.UI.ActApplication)e);
+        internal static bool IsLaunchAdminAllowed(object e) => DorleTro.API.Manager.SharedFunctions.AllowLaunchAdmin(((Act.UI.ActApplication)e).ActFramework);
         internal static System.Windows.Forms.DialogResult ShowMessageBoxWithButtons(object e, object g, System.Windows.Forms.MessageBoxButtons o, System.Windows.Forms.MessageBoxIcon s) => MessageBox.Show((string)e, (string)g, (MessageBoxButtons)o, (MessageBoxIcon)s);
         internal static System.Windows.Forms.DialogResult ShowFormDialog(object e) => ((System.Windows.Forms.Form)e).ShowDialog();
         internal static void DisposeComponent(object e) => ((System.ComponentModel.Component)e).Dispose();

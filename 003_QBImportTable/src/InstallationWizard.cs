@@ -40,7 +40,7 @@ namespace QBImportTable
         public void btn_BuildFields_Click(object sender, EventArgs e)
         {
             // If this check fails, no dialog opens and the wizard stays open.
-            if (SharedFunctions.AllowLaunchAdmin(QBCore._act))
+            if (DorleTro.API.Manager.SharedFunctions.AllowLaunchAdmin(QBCore._act.ActFramework))
             {
                 BuildFields b;
                 b = new BuildFields();
@@ -54,7 +54,7 @@ namespace QBImportTable
 
         public void btn_SetMapping_Click(object sender, EventArgs e)
         {
-            if (SharedFunctions.AllowLaunchAdmin(QBCore._act))
+            if (DorleTro.API.Manager.SharedFunctions.AllowLaunchAdmin(QBCore._act.ActFramework))
             {
                 SetMapping f;
                 f = new SetMapping();

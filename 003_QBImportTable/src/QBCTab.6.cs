@@ -292,7 +292,7 @@ namespace QBImportTable
         public void gridView_EndSorting(object sender, System.EventArgs e)
         {
             // Sorting updates only the saved column settings; the layout file is not written here.
-            SaveColumnChanges();
+            StoreColumns();
         }
 
 

@@ -279,7 +279,7 @@ namespace QBImportTable
         /// Fetches the QuickBooks item list into QBItemCache on first call, the same way CacheClass
         /// fetches classes. Later calls reuse the cached response.
         /// </summary>
-        public void CacheQBItems()
+        public static void CacheQBItems()
         {
             Keystroke.InteropQBFC8.QBSessionManager sessionManager = new Keystroke.InteropQBFC8.QBSessionManager();
 
