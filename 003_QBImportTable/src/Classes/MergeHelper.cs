@@ -21,7 +21,7 @@ using DorleTro.Shared.Payments;
 namespace QBImportTable.Classes
 {
 
-    public class MergeHelper
+    public partial class MergeHelper
     {
         private readonly ActFramework _actFwk;
         private readonly MetadataConfigItem _cfgItem;

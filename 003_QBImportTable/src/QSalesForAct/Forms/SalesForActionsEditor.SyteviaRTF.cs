@@ -13,7 +13,7 @@ namespace QSalesForAct.Forms
     /// Replaces the editor's Save As with a dialog that always writes Word .doc format, starting in
     /// a folder taken from the licence table.
     /// </summary>
-    public class CustomSaveAsDocumentAsCommand : SaveDocumentAsCommand
+    public partial class CustomSaveAsDocumentAsCommand : SaveDocumentAsCommand
     {
         public CustomSaveAsDocumentAsCommand(IRichEditControl control)
             : base(control)
@@ -49,7 +49,7 @@ namespace QSalesForAct.Forms
     /// Saves in place when the current file still exists on disk, otherwise falls back to a Save As
     /// dialog.
     /// </summary>
-    public class CustomSaveDocumentCommand : SaveDocumentCommand
+    public partial class CustomSaveDocumentCommand : SaveDocumentCommand
     {
         public CustomSaveDocumentCommand(IRichEditControl control)
             : base(control)
@@ -92,7 +92,7 @@ namespace QSalesForAct.Forms
         }
     }
 
-    public class CustomOpenDocumentCommand : LoadDocumentCommand
+    public partial class CustomOpenDocumentCommand : LoadDocumentCommand
     {
         public CustomOpenDocumentCommand(IRichEditControl control)
             : base(control)
