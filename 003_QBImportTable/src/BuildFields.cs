@@ -136,7 +136,7 @@ namespace QBImportTable
             }           
             try
             {
-                DataManager.Instance.RefreshRecord(QBCore._act.ActFw);
+                DataManager.Instance.RefreshRecord(QBCore._act.ActFramework);
             }
             catch
             {
