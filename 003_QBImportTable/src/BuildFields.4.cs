@@ -9,7 +9,6 @@ using Act.Shared.Diagnostics;
 using Act.Shared.Exceptions;
 using Act.Shared.Windows.Forms;
 using Keystroke.InteropQBFC8;
-using QBMain;
 
 namespace QBImportTable
 {

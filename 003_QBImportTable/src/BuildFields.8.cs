@@ -1,4 +1,4 @@
-using QBFC8Lib;
+using Keystroke.InteropQBFC8;
 using DevExpress.XtraBars;
 using System;
 using System.Reflection;

@@ -11,7 +11,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using C1.Win.C1FlexGrid;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 

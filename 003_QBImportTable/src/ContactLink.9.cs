@@ -17,7 +17,6 @@ using Keystroke.InteropQBFC8;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.UI;
-using Act.UI.Common;
 using Act.Framework.Addresses;
 using Act.Framework.Lookups;
 

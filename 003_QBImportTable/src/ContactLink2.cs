@@ -9,8 +9,6 @@ using Act.Framework.Lookups;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
 using Keystroke.InteropQBFC8;
-using Act.UI.Core.Winforms.Controls.DropDown;
-using Act.Windows.Forms.Controls.Dropdown;
 using Act.UI;
 using System.Drawing;
 using DevExpress.XtraGrid.Views.Grid;

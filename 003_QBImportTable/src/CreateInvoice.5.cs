@@ -2,19 +2,12 @@ using DevExpress.XtraEditors;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Act.UI.Editors;
-using Act.UI.Components;
-using Act.UI.DevExpress_Ext;
-using Act.UI.Infragistics_Ext;
 using Act.UI;
 using System.Drawing;
-using Infragistics.Win.UltraWinGrid;
 using Act.Shared.Utilities;
 using System.Net.Http;
 using System.Data.Common;
-using C1.Win.C1FlexGrid;
 using Infragistics.Win;
-using Act.UI.Utilities;
 using QBImportTable;
 
 namespace QBImportTable

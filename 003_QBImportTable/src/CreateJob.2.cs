@@ -9,7 +9,6 @@ using Act.Shared;
 using Act.UI;
 using Act.Framework.Contacts;
 
-using C1.Win.C1FlexGrid;
 using Infragistics.Win;
 
 using Keystroke.InteropQBFC8; //+v9.1.3.9 09/26/18 Add

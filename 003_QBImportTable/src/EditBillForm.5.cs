@@ -11,7 +11,6 @@ namespace QBImportTable {
   using DevExpress.XtraEditors;
   using DevExpress.XtraGrid.Views.Base;
   using DevExpress.XtraGrid.Views.Grid;
-  using QSales.ImportTable;
   using DorleTro.API.Manager;
   using DorleTro.Shared;
   using DorleTro.Shared.Metadata;

@@ -4,7 +4,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using QBImportTable.Classes;
-using Utility;
 using DorleTro.API.Manager;
 using Act.UI;
 using Act.Framework.CustomEntities;
@@ -12,20 +11,11 @@ using Act.Framework.Entities;
 using Act.Framework.MutableEntities;
 using DorleTro.Shared;
 using DorleTro.Shared.Metadata;
-using DorleTro.Shared.Admin;
-using DorleTro.Shared.QbAccounts;
 using DorleTro.Shared.Items;
-using DorleTro.Shared.Country;
-using DorleTro.Shared.Payrolls;
 using DorleTro.Shared.Transactions;
-using DorleTro.Shared.Users;
 using DorleTro.Shared.Customers;
-using DorleTro.Shared.Vendors;
-using DorleTro.Shared.Employees;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid;
-using DorleTro.Shared.XrefWebServiceAll;
-using DorleTro.Shared.Security;
 using Act.UI.Core;
 
 namespace QBImportTable

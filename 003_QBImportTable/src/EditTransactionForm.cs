@@ -4,7 +4,6 @@ using Act.Framework.CSModules.ItemsExplorer;
 using Act.Framework.CustomEntities;
 using Act.Framework.Utilities;
 using Act.UI;
-using Act.UI.Providers;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;

@@ -15,8 +15,6 @@ using Act.Shared.Collections;
 using Act.Shared.Print;
 using Act.UI;
 using Act.UI.Core;
-using Act.UI.Forms;
-using Act.UI.Grids;
 using QBImportTable;
 using Infragistics.Shared;
 using Infragistics.Win;

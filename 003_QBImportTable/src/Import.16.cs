@@ -6,7 +6,6 @@ using Act.Framework.Lookups;
 using Act.Shared;
 using Act.Shared.Collections;
 using Keystroke.InteropQBFC8;
-using Keystroke.InteropQBFC8.QueryFilterClasses;
 using System;
 using System.Data;
 using System.Windows.Forms;

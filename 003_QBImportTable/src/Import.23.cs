@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using C1.Win.C1FlexGrid;
 using Infragistics.Win.UltraWinExplorerBar;
 using Keystroke.InteropQBFC8;
 using DevExpress.XtraEditors;
@@ -9,7 +8,6 @@ using System.Data;
 using System.ComponentModel;
 using Act.UI;
 using Act.Framework.Lookups;
-using CYRITIA_Licensing;
 
 namespace QBImportTable
 {

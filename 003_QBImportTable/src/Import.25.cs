@@ -21,7 +21,6 @@ using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Layout.Events;
-using InfragisticsLicense;
 using Keystroke.InteropQBFC8;
 using QSales.Lic;
 using DorleTro.Shared;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Keystroke.InteropQBFC8;
 
-using ACTSystemDropDown;
 
 using Act.Framework.Adapters;
 using Act.Framework.Communications;
@@ -35,11 +34,7 @@ using System.Data.OleDb;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using System.Net.NetworkInformation;
-using QSyncDataBase.Framework.Database;
-using QSyncDataBase.Shared;
-using QSyncSharedModel.Data;
 using DevExpress.XtraEditors.Controls;
-using C1.Win.C1FlexGrid;
 using DevExpress.XtraGrid.Columns;
 using System.Net.Http;
 using Newtonsoft.Json;

@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Keystroke;
-using C1.Win.C1FlexGrid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting.Native.LayoutAdjustment;
-using QSales.ExceptionHandling;
 
 namespace QBImportTable
 {

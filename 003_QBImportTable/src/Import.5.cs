@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using C1.Win.C1FlexGrid;
 using DevExpress.LookAndFeel;
 using Act.Framework.Contacts;
 using Act.Framework.Companies;

@@ -8,7 +8,6 @@ namespace QBImportTable
     using Keystroke.InteropQBFC8;
     using DevExpress.Utils;
     using DevExpress.XtraEditors;
-    using EFF_Licensing;
 
     public partial class InstallationWizard : Form
     {

@@ -32,7 +32,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;
 using DorleTro.Shared;
-using InfragisticsLicense;
 using Keystroke.InteropQBFC8;
 using PrivaNia;
 using QBImportTable.Classes;

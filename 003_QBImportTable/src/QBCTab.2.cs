@@ -9,7 +9,6 @@ using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.Utils.Drawing;
 using DevExpress.Skins;
-using Act.UI.Shared;
 
 namespace QBImportTable
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
 using Act.UI;
-using Navigator;
 using Act.Framework.CustomEntities;
 using Act.Framework.Contacts;
 using Act.Framework.Companies;

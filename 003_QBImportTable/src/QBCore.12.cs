@@ -16,7 +16,7 @@ using Act.Shared.Data;
 using System;
 using System.Runtime.CompilerServices;
 using Act.Shared.Filtering;
-using QBFC8Lib;
+using Keystroke.InteropQBFC8;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Server;
 using Act.Framework.Prompts;

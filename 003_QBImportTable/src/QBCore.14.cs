@@ -2,7 +2,6 @@ using System;
 using System.CodeDom;
 using System.Linq;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinExplorerBar;
 using Keystroke.InteropQBFC8;
 using Newtonsoft.Json;
@@ -10,8 +9,6 @@ using Newtonsoft.Json.Linq;
 using System.Net.Http;
 using Microsoft.Win32;
 
-using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util;
 
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Menu;
@@ -19,8 +16,6 @@ using DevExpress.Utils.Drawing;
 
 using Act.UI;
 using Act.UI.Core;
-using Act.UI.CrossTab;
-using Act.UI.FilterBuilder;
 using Act.Shared.Windows.Forms;
 using Act.Framework;
 using Act.Framework.Lookups;
@@ -29,7 +24,6 @@ using Act.Framework.Entities;
 using Act.Framework.EntityRefs;
 using Act.Framework.UserDefinedEntities;
 using Act.Framework.CustomEntities;
-using Keystroke.Shared.Runtime.Logging;
 using Act.Shared;
 using Act.Shared.Collections;
 using QSync.Properties;

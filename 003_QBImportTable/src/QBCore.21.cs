@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Microsoft.Win32;
 using Act.UI;
-using Act.Diagnostics;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.Contacts.Query;

@@ -3,14 +3,11 @@ using System.Windows.Forms;
 using Act.Framework.Common;
 using Act.Framework;
 using System.Runtime.CompilerServices;
-using QSProj;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
 using Act.Framework.MutableEntities;
 using Act.Framework.Transactions;
 using Act.Shared.Collections;
-using Keystroke.QBFC;
-using QSyncAPI;
 
 
 namespace QBImportTable

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Act.UI;
 using Act.Framework;
 using Act.Shared;
-using Keystroke.ImportQB;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
@@ -11,12 +10,9 @@ using Act.Shared.Collections;
 using DevExpress.XtraBars;
 using System.Timers;
 using DevExpress.XtraGrid;
-using Keystroke.Sync;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
 using DevExpress.XtraPrinting.Native;
-using C1.Win.C1FlexGrid.Classic;
-using C1.Win.C1FlexGrid.Classic.Printing;
 
 namespace QBImportTable
 {

@@ -5,8 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
 using Keystroke.InteropQBFC8;
-using Keystroke.License.Files;
-using Keystroke.License.Bases;
 using Act.Framework;
 using Act.Framework.CustomEntities;
 using Act.Framework.MutableEntities;

@@ -11,7 +11,6 @@ using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
 using Act.UI;
 using Act.UI.Core;
-using Act.UI.Designer.Layout;
 using Microsoft.Win32;
 using QBImportTable.Classes;
 using System;

@@ -10,7 +10,6 @@ namespace QBImportTable
     using Act.Shared.Collections;
     using Act.UI;
     using PrivaNia;
-    using EFF_Licensing;
     using Keystroke.InteropQBFC8;
     using System.ComponentModel;
     using System.Data;

@@ -16,14 +16,11 @@ using Act.Framework.ActServer;
 using Act.Framework.Sales;
 using Act.Framework.Global;
 using DevExpress.XtraBars;
-using Keystroke.QuickBooks;
-using QSyncCommon;
 using QBImportTable.Forms;
 using Act.Framework.Lists;
 using Act.Framework.Roles;
 using Act.Framework.Common;
 using Act.UI.Core;
-using C1.Win.C1FlexGrid;
 
 namespace QBImportTable
 {

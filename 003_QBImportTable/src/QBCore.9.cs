@@ -1,16 +1,13 @@
 using System;
-using Keystroke.ApplicationFramework;
 using Act.Framework;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
-using QBFC8Lib;
+using Keystroke.InteropQBFC8;
 using Act.Framework.CompanyTypes;
-using QBImportTable.BusinessLogic.Services;
 using Act.Framework.CustomEntities;
 using Act.Framework.Services.Commands.Metadata;
 using Act.Framework.Services.Commands.CustomEntities;
 using System.Windows.Forms;
-using QbFunctions.BL.Services;
 using QBImportTable.Services;
 
 namespace QBImportTable

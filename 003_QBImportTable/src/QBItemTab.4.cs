@@ -7,7 +7,6 @@ using Act.Framework.MutableEntities;
 using System.Windows.Forms;
 using Act.Framework.Policies;
 using Act.Framework.RecordConfiguration;
-using Act.Features;
 using System.Data;
 using Act.Framework.CustomEntities;
 using Keystroke.InteropQBFC8;
@@ -20,7 +19,6 @@ using System.ComponentModel;
 using Act.UI;
 using Act.Shared.Diagnostics;
 using Act.Shared;
-using Act.Licensing;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 

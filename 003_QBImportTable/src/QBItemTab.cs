@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using C1.Win.C1FlexGrid;
 using System.Data;
 using Act.Shared;
 using Keystroke.InteropQBFC8;
@@ -20,7 +19,6 @@ using Act.Framework.Preferences;
 using Act.Framework.Lists;
 using Act.Framework.Repositories;
 using Act.Framework.PickLists;
-using QImportTable;
 using Act.Shared.Collections;
 using Act.Shared.Windows.Forms;
 using Act.Framework.CustomEntities;

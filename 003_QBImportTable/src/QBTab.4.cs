@@ -5,7 +5,6 @@ using Act.Shared.Collections;
 using Act.Framework.CustomEntities;
 using Infragistics.Win.UltraWinExplorerBar;
 using webservices;
-using Infragistics.Win.UltraWinTree;
 using Keystroke.InteropQBFC8;
 using Act.Framework.OptionOperations;
 using Act.Shared.Diagnostics;
@@ -15,9 +14,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Grid;
-using Infragistics.Win.UltraWinListView;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
 using Microsoft.Win32;
@@ -27,7 +24,6 @@ using QSales.Lic;
 using TELVEREN.Metadata;
 using DevExpress.XtraGrid;
 using System.Drawing.Printing;
-using C1.Win.C1FlexGrid;
 
 namespace QBImportTable
 {

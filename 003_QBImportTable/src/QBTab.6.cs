@@ -26,8 +26,6 @@ using Act.Framework.Documents;
 using Act.Framework.GlobalEvents;
 using Act.Framework.Credentials;
 using Act.UI;
-using Act.UI.Windows;
-using Keystroke.API;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinExplorerBar;
@@ -36,13 +34,9 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Registrator;
-using QAccounting;
 
-using Keystroke.InteropQBFC8RequestXML;
 using Keystroke.InteropQBFC8;
 
-using Act.Custom.QSalesForAct;
-using C1.Win.C1FlexGrid;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Container;
 using DevExpress.XtraEditors.Controls;

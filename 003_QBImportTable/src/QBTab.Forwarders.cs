@@ -35,8 +35,6 @@ using DorleTro.Shared;
 using Import2;
 using Infragistics.Win.UltraWinExplorerBar;
 using Keystroke.InteropQBFC8;
-using Keystroke.License.Bases;
-using Keystroke.License.Files;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using PrivaNia;

@@ -15,8 +15,6 @@ using Act.Shared.Diagnostics;
 using Act.Shared.IO;
 using Act.Shared.Windows.Forms;
 using Act.UI;
-using Act.UI.CustomEntities;
-using Act.UI.Shared;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -26,11 +24,10 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using Microsoft.Win32;
 
-using QBFC8Lib;
+using Keystroke.InteropQBFC8;
 
 using QBImportTable.Classes;
 using Act.Framework.Notes;
-using QSales.Framework;
 using System.Collections.Generic;
 using Act.Shared.Diagnostics;
 using System.IO;

@@ -7,8 +7,6 @@ using DevExpress;
 using DevExpress.XtraEditors;
 using QSales;
 using Act;
-using Act.Windows.Forms.Flat;
-using QSalesForAct.Setups;
 
 namespace QBImportTable
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Act.Framework.Users;
 using Act.UI;
-using Act.UI.Core.Controls;
 using DevExpress.XtraEditors;
 using QBImportTable.Classes;
 

@@ -6,8 +6,6 @@ using Act.Shared.Collections;
 using Act.UI;
 using DevExpress.XtraEditors;
 using Keystroke.InteropQBFC8;
-using QSales.PresentationObjects;
-using QSynchNet;
 using System;
 using System.Data;
 using System.Windows.Forms;

@@ -10,7 +10,6 @@ using Microsoft.Win32;
 using Act.UI;
 using DorleTro.API.Manager;
 using QBImportTable.Classes;
-using QSales.Schema;
 using System.Linq;
 
 namespace QBImportTable.Forms

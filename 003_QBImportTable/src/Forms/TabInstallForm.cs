@@ -1,7 +1,6 @@
 using Act.Framework.SupplementalFiles;
 using Act.Shared.Diagnostics;
 using Act.UI;
-using Act.UI.Designer.Layout;
 using Act.UI.LayoutDesigner;
 using DevExpress.Utils;
 using DevExpress.XtraBars;

@@ -7,7 +7,6 @@ using Act.Framework.Companies;
 using Act.Framework.Accounts;
 using Act.Framework.Contacts;
 using Act.Framework.Opportunities;
-using Act.CommonUtilities;
 using QBImportTable;
 
 

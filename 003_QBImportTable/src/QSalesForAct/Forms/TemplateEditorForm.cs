@@ -4,7 +4,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraPrinting;
-using QSalesForAct.Helpers;
 using System;
 using System.ComponentModel;
 using System.Data;
