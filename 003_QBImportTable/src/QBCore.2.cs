@@ -57,7 +57,8 @@ namespace QBImportTable
                 // attached.
                 var parts = installFolder.Split(new string[] { @"\" }, StringSplitOptions.RemoveEmptyEntries);
 
-                var yearval = int.Parse(parts[0]);
+                int yearval;
+                int.TryParse(parts[0], out yearval);
 
                 _act = app;
                 // 82,980,000 ms is about 23 hours, so the licence is checked a little under once a

@@ -175,7 +175,7 @@ namespace QBImportTable
                         {
                             // The tests are not exclusive. One item value that contains several
                             // markers fills every matching slot with the same field.
-                            if (StringContains(itemValue, "MillisecondsBetweenCreationDateTime"))
+                            if (StringContains(itemValue, GetString(59232)))
                             {
                                 // The contact descriptor and FCustom1 are set before the company
                                 // lookup. A field with no company counterpart still keeps its
@@ -184,7 +184,7 @@ namespace QBImportTable
                                 // The marker is removed from the item value, and what remains
                                 // becomes FCustom1. For example, a value of
                                 // "xMillisecondsBetweenCreationDateTime" leaves "x".
-                                FCustom1 = (string)ReplaceText(itemValue, "MillisecondsBetweenCreationDateTime", "");
+                                FCustom1 = (string)ReplaceText(itemValue, GetString(59232), "");
                                 try
                                 {
                                     MapCFD_Custom1 = (CompanyFieldDescriptor)ResolveCompanyFile(fieldName);
