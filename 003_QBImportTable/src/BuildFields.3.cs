@@ -377,7 +377,7 @@ namespace QBImportTable
 				// server and database names held by QBCore._act. If the logon fails, the catch
 				// swallows the error and the next steps continue. Their lookups and creates may
 				// then fail and be skipped one by one.
-				Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.ServerName, QBCore._act.Database.DatabaseName);
+				Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.HostName, QBCore._act.Database.DatabaseName);
 				// The lock is taken again before the second batch makes further schema changes.
 				Framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
 			}
@@ -637,7 +637,7 @@ namespace QBImportTable
 			Framework.LogOff();
 			// If the credentials in the text boxes have been changed since the first logon, this
 			// logon uses the new values.
-			Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.ServerName, QBCore._act.Database.DatabaseName);
+			Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.HostName, QBCore._act.Database.DatabaseName);
 			// Taken again before the third batch of 14 fields.
 			Framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
 			try
@@ -855,7 +855,7 @@ namespace QBImportTable
 			Application.DoEvents();
 			Framework.Database.UnlockDatabase();
 			Framework.LogOff();
-			Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.ServerName, QBCore._act.Database.DatabaseName);
+			Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.HostName, QBCore._act.Database.DatabaseName);
 			// Taken again before the fourth and final batch of 15 fields.
 			Framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
 			try

@@ -30,7 +30,7 @@ namespace QBImportTable
             // of the session QBCore already holds. Every GetCompField and CreateCompField call
             // below depends on this logon having succeeded. If it throws, no try block covers it,
             // so the exception leaves the method before any lock is taken.
-            Framework.LogOn(txt_Username.Text, txt_Password.Text, QBCore._act.Database.DatabaseHost, QBCore._act.Database.DatabaseName);
+            Framework.LogOn(txt_Username.Text, txt_Password.Text, QBCore._act.Database.HostName, QBCore._act.Database.DatabaseName);
             // The Import lock stays in place until UnlockDatabase runs after the first group.
             // Nothing wraps these steps in a finally, so an exception thrown outside the per-field
             // try blocks leaves the database locked and the session logged on.
@@ -229,7 +229,7 @@ namespace QBImportTable
             // This starts a second session with a new logon and lock, and the remaining fields are
             // created under it. The unlock and logoff just above must come first, so the lock and
             // session from the first pass are released before new ones are taken.
-            Framework.LogOn(txt_Username.Text, txt_Password.Text, QBCore._act.Database.DatabaseHost, QBCore._act.Database.DatabaseName);
+            Framework.LogOn(txt_Username.Text, txt_Password.Text, QBCore._act.Database.HostName, QBCore._act.Database.DatabaseName);
             Framework.Database.LockDatabase(DatabaseLockReason.Import);
 
             // From here on, the remaining company-address fields and all legal-address fields go

@@ -23,7 +23,7 @@ namespace QBImportTable
             // The username and password come from this form. The server and database come from the
             // current QBCore._act session, so the schema work runs as a separate logon to the same
             // database.
-            Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.ServerName, QBCore._act.Database.DatabaseName);
+            Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.HostName, QBCore._act.Database.DatabaseName);
             // The SchemaChange lock is held for every create and add below. It is released at the
             // end of the method, and also around the re-logon step.
             Framework.Database.LockDatabase(Act.Framework.DatabaseLockReason.SchemaChange);
@@ -479,7 +479,7 @@ namespace QBImportTable
                 // to it.
                 Framework.Database.UnlockDatabase();
                 Framework.LogOff();
-                Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.ServerName, QBCore._act.Database.DatabaseName);
+                Framework.LogOn(GetControlText(txt_Username), GetControlText(txt_Password), QBCore._act.Database.HostName, QBCore._act.Database.DatabaseName);
                 Framework.Database.LockDatabase(Act.Framework.DatabaseLockReason.SchemaChange);
 
                 try

@@ -147,3 +147,18 @@ namespace QBImportTable
         }
     }
 }
+
+namespace QBImportTable
+{
+    /// <summary>
+    /// The builder's status line: the text shown at once, before the next slow schema call.
+    /// </summary>
+    internal static class StatusLabelExtensions
+    {
+        public static void SetText(this System.Windows.Forms.Control label, string text)
+        {
+            label.Text = text;
+            label.Refresh();
+        }
+    }
+}
