@@ -59,3 +59,34 @@ namespace QBImportTable
         private static void PrepareForm(object form) => Startup.Bootstrapper.WarmUp();
     }
 }
+
+namespace QBImportTable
+{
+    /// <summary>
+    /// Locks a form's controls while a lookup runs: a control is usable only when its flag is set.
+    /// </summary>
+    internal static class _AFT_UI
+    {
+        public static void SetLockdownControl(object control, bool enabled)
+        {
+            if (control is System.Windows.Forms.Control)
+                ((System.Windows.Forms.Control)control).Enabled = enabled;
+            else if (control is System.Windows.Forms.ToolStripItem)
+                ((System.Windows.Forms.ToolStripItem)control).Enabled = enabled;
+        }
+    }
+}
+
+namespace AssemblyInfo
+{
+    /// <summary>
+    /// The plug-in's name, as its message boxes are captioned.
+    /// </summary>
+    internal static class AssemblyHelper
+    {
+        public static string GetLabelA()
+        {
+            return "QSales for Act!";
+        }
+    }
+}

@@ -205,7 +205,7 @@ namespace QBImportTable
         internal static System.Windows.Forms.DialogResult ShowMessageBoxWithButtons(object e, object g, System.Windows.Forms.MessageBoxButtons o, System.Windows.Forms.MessageBoxIcon s) => MessageBox.Show((string)e, (string)g, (MessageBoxButtons)o, (MessageBoxIcon)s);
         internal static System.Windows.Forms.DialogResult ShowFormDialog(object e) => ((System.Windows.Forms.Form)e).ShowDialog();
         internal static void DisposeComponent(object e) => ((System.ComponentModel.Component)e).Dispose();
-        internal static bool IsLaunchAllowed(object e) => CYRITIA_Licensing.SharedFunctions.AllowLaunch((Act.UI.ActApplication)e);
+        internal static bool IsLaunchAllowed(object e) => DorleTro.API.Manager.SharedFunctions.AllowLaunch(((Act.UI.ActApplication)e).ActFramework);
         internal static void SetPropertyDescriptorValue(object e, object g, object o) => ((System.ComponentModel.PropertyDescriptor)e).SetValue((object)g, (object)o);
         /// <summary>
         /// A null string gives DateTime.MinValue rather than an error. Parsing follows the current

@@ -14,6 +14,8 @@ namespace QBImportTable
 
         internal static int GetLength(object text) => ((string)text).Length;
 
+        internal static object RemoveText(object text, object value, object replacement) => ((string)text).Replace((string)value, (string)replacement);
+
         // Puts a value read back from the settings file (or a status text) into the control.
         internal static void SetName(object control, object text) => ((Control)control).Text = (string)text;
 

@@ -238,7 +238,7 @@ namespace QBImportTable
                         for (int h = 0; h <= ItemList.Count - 1; h++)
                         {
                             IORItemRet ItemListItem = (IORItemRet)ItemList.GetAt(h);
-                            if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemGroupRet.ToString())
+                            if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemGroupRet.ToString())
                             {
                                 IItemGroupRet ItemGroup = (IItemGroupRet)ItemListItem.ItemGroupRet;
                                 string Name = ((string)ItemGroup.Name.GetValue()).ToString();
@@ -261,7 +261,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemInventoryAssemblyRet.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemInventoryAssemblyRet.ToString())
                             {
                                 IItemInventoryAssemblyRet ItemIA = (IItemInventoryAssemblyRet)ItemListItem.ItemInventoryAssemblyRet;
                                 string Name = ((string)ItemIA.Name.GetValue()).ToString();
@@ -283,7 +283,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemService.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemServiceRet.ToString())
                             {
                                 IItemServiceRet ItemSR = (IItemServiceRet)ItemListItem.ItemServiceRet;
                                 string Name = ((string)ItemSR.FullName.GetValue()).ToString();
@@ -305,7 +305,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemNonInventory.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemNonInventoryRet.ToString())
                             {
                                 IItemNonInventoryRet ItemNInv = (IItemNonInventoryRet)ItemListItem.ItemNonInventoryRet;
                                 string Name = ((string)ItemNInv.FullName.GetValue()).ToString();
@@ -327,7 +327,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemPayment.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemPaymentRet.ToString())
                             {
                                 IItemPaymentRet ItemPayRet = (IItemPaymentRet)ItemListItem.ItemPaymentRet;
                                 string Name = ((string)ItemPayRet.Name.GetValue()).ToString();
@@ -342,7 +342,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemSalesTax.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemSalesTaxRet.ToString())
                             {
                                 IItemSalesTaxRet ItemPayRet = (IItemSalesTaxRet)ItemListItem.ItemSalesTaxRet;
                                 string Name = ((string)ItemPayRet.Name.GetValue()).ToString();
@@ -357,7 +357,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemOtherCharge.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemOtherChargeRet.ToString())
                             {
                                 IItemOtherChargeRet ItemPayRet = (IItemOtherChargeRet)ItemListItem.ItemOtherChargeRet;
                                 string Name = ((string)ItemPayRet.FullName.GetValue()).ToString();
@@ -395,7 +395,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemDiscount.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemDiscountRet.ToString())
                             {
                                 // Because this is set before the name check, any discount entry
                                 // that comes before the matching item makes the generic line below
@@ -427,7 +427,7 @@ namespace QBImportTable
                                 {
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemSubtotal.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemSubtotalRet.ToString())
                             {
                                 IItemSubtotalRet ItemPayRet = (IItemSubtotalRet)ItemListItem.ItemSubtotalRet;
                                 string Name = ((string)ItemPayRet.Name.GetValue()).ToString();
@@ -446,7 +446,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemInventory.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemInventoryRet.ToString())
                             {
                                 IItemInventoryRet ItemInv = (IItemInventoryRet)ItemListItem.ItemInventoryRet;
                                 string Name = ((string)ItemInv.FullName.GetValue()).ToString();
@@ -468,7 +468,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (ItemListItem.ortype.ToString() == ENORItemRetType.orirtItemSalesTaxGroup.ToString())
+                            else if (ItemListItem.ortype.ToString() == ENORItemRet.orirItemSalesTaxGroupRet.ToString())
                             {
                                 IItemSalesTaxGroupRet ItemStxGrp = (IItemSalesTaxGroupRet)ItemListItem.ItemSalesTaxGroupRet;
                                 string Name = ((string)ItemStxGrp.Name.GetValue()).ToString();
