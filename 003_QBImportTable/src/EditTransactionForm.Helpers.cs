@@ -41,3 +41,17 @@ namespace QBImportTable
         internal static string ReadSharedSetting() => "QSales for Act!";
     }
 }
+
+namespace QBImportTable
+{
+    /// <summary>
+    /// The QuickBooks customer a new transaction is for, read through the sync gateway.
+    /// </summary>
+    internal sealed class CustomerLogic
+    {
+        public DorleTro.Shared.Customers.Customer GetCustomerById(string customerId)
+        {
+            return SyncApiClient.Instance().GetCustomer(customerId);
+        }
+    }
+}

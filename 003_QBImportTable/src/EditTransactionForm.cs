@@ -21,6 +21,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using DorleTro.Shared.Metadata;
 
 
 

@@ -27,7 +27,6 @@ using DorleTro.Shared;
 using QBImportTable.Classes;
 using Act.Framework.InventoryParts;
 using DevExpress.LookAndFeel;
-using VerticalAlignment = System.Windows.Forms.VerticalAlignment;
 
 namespace QBImportTable
 {

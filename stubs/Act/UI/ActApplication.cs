@@ -59,8 +59,8 @@ namespace Act.UI
             ApplicationState = new ActApplicationState(this);
             UILookupManager = new UILookupManager(this);
             UIContactManager = new Contacts.UIContactManager(this);
-            UICompanyManager = new Companies.UICompanyManager(this);
-            UIGroupManager = new Groups.UIGroupManager(this);
+            UICompanyManager = new UICompanyManager(this);
+            UIGroupManager = new UIGroupManager(this);
             UIOpportunityManager = new Opportunities.UIOpportunityManager(this);
             UILayoutDesignerManager = new LayoutDesigner.UILayoutDesignerManager(this);
             InstallationFolder = AppDomain.CurrentDomain.BaseDirectory;
@@ -128,9 +128,9 @@ namespace Act.UI
 
         public Contacts.UIContactManager UIContactManager { get; private set; }
 
-        public Companies.UICompanyManager UICompanyManager { get; private set; }
+        public UICompanyManager UICompanyManager { get; private set; }
 
-        public Groups.UIGroupManager UIGroupManager { get; private set; }
+        public UIGroupManager UIGroupManager { get; private set; }
 
         public Opportunities.UIOpportunityManager UIOpportunityManager { get; private set; }
 

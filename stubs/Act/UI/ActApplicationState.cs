@@ -53,6 +53,15 @@ namespace Act.UI
         /// </summary>
         public ContactList CurrentContactList { get; private set; }
 
+        /// <summary>
+        /// The same, as the lookups pass it with the lookup they came from (which changes nothing
+        /// here).
+        /// </summary>
+        public void SetCurrentContactList(ContactList contacts, object lookup)
+        {
+            SetCurrentContactList(contacts);
+        }
+
         public void SetCurrentContactList(ContactList contacts)
         {
             CurrentContactList = contacts;

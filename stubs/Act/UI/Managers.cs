@@ -69,7 +69,7 @@ namespace Act.UI.Contacts
     }
 }
 
-namespace Act.UI.Companies
+namespace Act.UI
 {
     public partial class UICompanyManager
     {
@@ -100,7 +100,7 @@ namespace Act.UI.Companies
     }
 }
 
-namespace Act.UI.Groups
+namespace Act.UI
 {
     public partial class UIGroupManager
     {
