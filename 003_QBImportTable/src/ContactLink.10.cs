@@ -116,7 +116,7 @@ namespace QBImportTable
         internal object ConnectDataSync(object e) { return FieldFinder.FindContactField((string)e); }
         internal static object GetApplicationState(object e) { return ((ActApplication)e).ApplicationState; }
         internal static object GetCurrentContactList(object e) { return ((ActApplicationState)e).CurrentContactList; }
-        internal static object GetActFramework(object e) { return ((ActApplication)e).ActFramework; }
+        internal object GetActFramework(object e) { return ((ActApplication)e).ActFramework; }
         internal static object GetContactManager(object e) { return ((ActFramework)e).Contacts; }
         /// <summary>
         /// Returns contacts ordered by the given criteria. A null array leaves the ordering to the

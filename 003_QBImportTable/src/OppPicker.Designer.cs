@@ -223,7 +223,7 @@ namespace QBImportTable
 
         internal static object GetControlText(object control) => ((System.Windows.Forms.Control)control).Text;
 
-        internal static object LookupString(int id)
+        internal static string LookupString(int id)
         {
             return global::StringResources.StringTable.xV2yhi8OWS(id);
         }

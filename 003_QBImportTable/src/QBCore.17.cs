@@ -21,7 +21,7 @@ namespace QBImportTable
 			{
 				string itemRetxmlTxt = string.Format(StringResources.StringTable.GetLookupString(63722), Date1, Date2);
 
-				Keystroke.InteropQBFC8.IMsgSetRequest msgSetRequest = this.NewQBMsgSetRequest(sessionManager, 6);
+				Keystroke.InteropQBFC8.IMsgSetRequest msgSetRequest = NewQBMsgSetRequest(sessionManager, 6);
 				// roeContinue lets the remaining requests in the batch run when one of them fails,
 				// so each response must be checked on its own.
 				msgSetRequest.Attributes.OnError = Keystroke.InteropQBFC8.ENRqOnError.roeContinue;

@@ -29,7 +29,7 @@ namespace QBImportTable
                 // Failures while filling the caches are swallowed here, so a failed refresh leaves
                 // the caches as they were. If the item cache was never filled, the cast below
                 // throws and the outer catch returns -1.
-                this.CacheQBItems();
+                CacheQBItems();
             }
             catch
             {

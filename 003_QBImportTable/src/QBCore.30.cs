@@ -365,7 +365,7 @@ namespace QBImportTable
 			Font labelFont = tbPastDueTotal.Font;
 			// Builds a bold copy of the box's current font and keeps its family and size.
 			tbPastDueTotal.Font = new Font(labelFont, FontStyle.Bold);
-			tbPastDueTotal.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+			tbPastDueTotal.TextBoxTextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 
 			// Passing false skips an immediate layout; the explicit PerformLayout that follows
 			// does one layout after all items have been configured.

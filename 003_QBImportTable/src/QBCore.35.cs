@@ -508,7 +508,7 @@ namespace QBImportTable
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDoNotShowPath()
         {
-            return InstallationWizard.DoNotShowPath;
+            return global::QBImportTable.InstallationWizard.DoNotShowPath;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

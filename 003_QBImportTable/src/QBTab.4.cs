@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Act.Shared.Collections;
 using Act.Framework.CustomEntities;
 using Infragistics.Win.UltraWinExplorerBar;
-using webservices;
 using Keystroke.InteropQBFC8;
 using Act.Framework.OptionOperations;
 using Act.Shared.Diagnostics;
@@ -21,7 +20,6 @@ using Microsoft.Win32;
 using Act.Framework.Contacts;
 using System.Linq;
 using QSales.Lic;
-using TELVEREN.Metadata;
 using DevExpress.XtraGrid;
 using System.Drawing.Printing;
 

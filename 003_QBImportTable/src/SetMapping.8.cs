@@ -138,7 +138,7 @@ namespace QBImportTable
 
         internal int AddGridRow(object rows, object values) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Add((object[])values);
 
-        internal static object GetActFramework(object application) => ((Act.UI.ActApplication)application).ActFramework;
+        internal object GetActFramework(object application) => ((Act.UI.ActApplication)application).ActFramework;
 
         internal static object GetContacts(object framework) => ((Act.Framework.ActFramework)framework).Contacts;
 
@@ -159,11 +159,11 @@ namespace QBImportTable
             System.Windows.Forms.Application.DoEvents();
         }
 
-        internal static object GetPickLists(object framework) => ((Act.Framework.ActFramework)framework).PickLists;
+        internal object GetPickLists(object framework) => ((Act.Framework.ActFramework)framework).PickLists;
 
-        internal static object GetPickList5(object pickListManager, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).GetPickList((string)name);
+        internal object GetPickList5(object pickListManager, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).GetPickList((string)name);
 
-        internal static object GetPickListItems(object pickList) => ((Act.Framework.PickLists.PickList)pickList).Items;
+        internal object GetPickListItems(object pickList) => ((Act.Framework.PickLists.PickList)pickList).Items;
 
         /// <summary>
         /// The cast requires a CollectionBase; removing inside a forward loop shifts later items
@@ -177,7 +177,7 @@ namespace QBImportTable
         /// Counts through CollectionBase, so the collection passed must derive from it, not only
         /// expose a Count.
         /// </summary>
-        internal static int GetCount(object collection) => ((System.Collections.CollectionBase)collection).Count;
+        internal int GetCount(object collection) => ((System.Collections.CollectionBase)collection).Count;
 
         internal object GetRow(object rows, int index) => ((System.Windows.Forms.DataGridViewRowCollection)rows)[index];
 
@@ -200,9 +200,9 @@ namespace QBImportTable
 
         internal static object GetTag(object band) => ((System.Windows.Forms.DataGridViewBand)band).Tag;
 
-        internal static object GetPickListItemAt(object items, int index) => ((Act.Framework.PickLists.PickListItemCollection)items)[index];
+        internal object GetPickListItemAt(object items, int index) => ((Act.Framework.PickLists.PickListItemCollection)items)[index];
 
-        internal static object GetItemValue(object item) => ((Act.Framework.PickLists.PickListItem)item).Value;
+        internal object GetItemValue(object item) => ((Act.Framework.PickLists.PickListItem)item).Value;
 
         internal object GetCellAt(object cells, int index) => ((System.Windows.Forms.DataGridViewCellCollection)cells)[index];
 
@@ -240,7 +240,7 @@ namespace QBImportTable
 
         internal static object CreatePickList3(object pickListManager, Act.Framework.PickLists.PickListType type, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).CreatePickList(type, (string)name);
 
-        internal static object GetItemDescription(object item) => ((Act.Framework.PickLists.PickListItem)item).Description;
+        internal object GetItemDescription(object item) => ((Act.Framework.PickLists.PickListItem)item).Description;
 
         /// <summary>
         /// String.Replace throws on a null or empty oldValue; a null newValue removes every match.

@@ -62,7 +62,7 @@ namespace Act.UI
             UICompanyManager = new UICompanyManager(this);
             UIGroupManager = new UIGroupManager(this);
             UIOpportunityManager = new Opportunities.UIOpportunityManager(this);
-            UILayoutDesignerManager = new LayoutDesigner.UILayoutDesignerManager(this);
+            UILayoutDesignerManager = new UILayoutDesignerManager(this);
             InstallationFolder = AppDomain.CurrentDomain.BaseDirectory;
 
             viewPanel = new Panel { Name = "ViewPanel", Dock = DockStyle.Fill };
@@ -134,7 +134,7 @@ namespace Act.UI
 
         public Opportunities.UIOpportunityManager UIOpportunityManager { get; private set; }
 
-        public LayoutDesigner.UILayoutDesignerManager UILayoutDesignerManager { get; private set; }
+        public UILayoutDesignerManager UILayoutDesignerManager { get; private set; }
 
         /// <summary>
         /// The folder the host is installed in.

@@ -35,6 +35,13 @@ namespace Act.UI.LayoutDesigner
             return new LayoutFileInfo { fileName = fileName, layoutType = type };
         }
     }
+}
+
+namespace Act.UI
+{
+    using System.Collections.Generic;
+    using System.IO;
+    using Act.UI.LayoutDesigner;
 
     public partial class UILayoutDesignerManager
     {
@@ -79,6 +86,16 @@ namespace Act.UI.LayoutDesigner
         public void RefreshLayoutLists()
         {
             RefreshAvailableLayouts();
+        }
+
+        /// <summary>
+        /// Adds the page to the tabs of the detail view on show.
+        /// </summary>
+        public void AddTabToCurrentLayout(System.Windows.Forms.TabPage tabPage)
+        {
+            DetailViewBase view = application.CurrentView as DetailViewBase;
+            if (view != null && !view.Tabs.TabPages.Contains(tabPage))
+                view.Tabs.TabPages.Add(tabPage);
         }
     }
 }
