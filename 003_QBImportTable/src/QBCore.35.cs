@@ -506,7 +506,7 @@ namespace QBImportTable
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDoNotShowPath()
+        internal static string GetDoNotShowPath()
         {
             return global::QBImportTable.InstallationWizard.DoNotShowPath;
         }

@@ -96,7 +96,7 @@ namespace QBImportTable
             return string.Format((string)format, arg);
         }
 
-        internal static object GetActApplicationInstance()
+        internal static ActApplication GetActApplicationInstance()
         {
             return ActApplication.Instance;
         }

@@ -87,17 +87,22 @@ namespace Infragistics.Win.UltraWinExplorerBar
             get { return List.Cast<UltraExplorerBarGroup>().FirstOrDefault(g => g.Key == key); }
         }
 
-        public UltraExplorerBarGroup Add(UltraExplorerBarGroup group)
+        /// <summary>
+        /// Adds the group at the end and gives its index.
+        /// </summary>
+        public int Add(UltraExplorerBarGroup group)
         {
             group.Owner = owner;
             List.Add(group);
             owner.Rebuild();
-            return group;
+            return List.Count - 1;
         }
 
         public UltraExplorerBarGroup Add(string key, string text)
         {
-            return Add(new UltraExplorerBarGroup { Key = key, Text = text });
+            UltraExplorerBarGroup group = new UltraExplorerBarGroup { Key = key, Text = text };
+            Add(group);
+            return group;
         }
 
         public void Remove(UltraExplorerBarGroup group)
