@@ -33,7 +33,7 @@ namespace QBImportTable
         private void FillComboBoxes()
         {
             ClassCombo.Properties.Items.AddRange(ConfigItem.Classes);
-            ArAccountCombo.Properties.Items.AddRange(ConfigItem.ArAccounts.Where(a => a.AccountType == "AccountsReceivable").ToList());
+            ArAccountCombo.Properties.Items.AddRange(ConfigItem.ArAccounts.Where(a => a.AccountType == ArAccountType.AccountsReceivable).ToList());
             SalesRepCombo.Properties.Items.AddRange(ConfigItem.SalesRep);
             PaymentComboBox.Properties.Items.AddRange(ConfigItem.Terms);
             ClassComboBox.Properties.Items.AddRange(ConfigItem.CustomerMessages);
