@@ -39,7 +39,7 @@ namespace QBImportTable
                     try
                     {
                         string listId = vendor.ListID.GetValue();
-                        Criteria[] criteria = { new Criteria(LogicalOperator.And, 0, 0, idColumn, OperatorEnum.IsEqualTo, listId) };
+                        Criteria[] criteria = { new Criteria(LogicalOperator.And, 0, 0, idColumn, OperatorEnum.EqualTo, listId) };
                         ContactList contacts = actApplication.ActFramework.Lookups.LookupContactsReplace(criteria, true, true).GetContacts(null);
                         for (int c = 0; c < contacts.Count; c++)
                         {
