@@ -9,8 +9,6 @@ using Act.Framework.Lookups;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
 using Keystroke.InteropQBFC8;
-using Act.UI.Core.Winforms.Controls.DropDown;
-using Act.Windows.Forms.Controls.Dropdown;
 using Act.UI;
 using System.Drawing;
 using DevExpress.XtraGrid.Views.Grid;
@@ -105,7 +103,7 @@ namespace QBImportTable
 		/// <summary>
 		/// Returns the index of the new row. The values fill the cells in column order.
 		/// </summary>
-		internal static int AddGridRow(object rows, object values) => ((DataGridViewRowCollection)rows).Add((object[])values);
+		internal int AddGridRow(object rows, object values) => ((DataGridViewRowCollection)rows).Add((object[])values);
 
 		internal static object GetTableColumns(object table) => ((DataTable)table).Columns;
 

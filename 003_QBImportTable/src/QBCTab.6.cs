@@ -1,50 +1,27 @@
 #region Using directives
-using Act.Database;
-using Act.Diagnostics;
 using Act.Framework;
 using Act.Framework.Actions;
 using Act.Framework.Activities;
 using Act.Framework.Contacts;
 using Act.Framework.Framework;
-using Act.IO.NssData;
 using Act.Shared.Collections;
-using Keystroke.QB2014.Import.LocalDBService;
-using Obj.ActPolicyObjects;
-using QSalesForAct.Commands;
-using Keystroke.Act.Objects;
-using QSalesForAct.SyncCommands;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Net.Http;
 using System.Windows.Forms;
 using Act.UI;
-using Act.UI.Buttons;
-using Act.UI.Docking;
-using Act.UI.Editors;
-using Keystroke.Act.Activities;
-using Keystroke.Act.ActivityPages;
 using Act.Shared.Diagnostics;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using QSalesForAct.SyncService;
 using Act.Framework.Reporting;
 using Act.Framework.Security;
 using Act.Shared;
 using Act.Shared.IO;
-using Keystroke.Act.Activities.ServiceCalls;
-using QSalesForAct.History;
 using QSalesForAct;
-using QSalesForAct.MyPolicyLibrary;
-using Keystroke.Attachments.QBAPI;
 using Newtonsoft.Json;
-using Keystroke.Attachments;
-using Keystroke.Attachments.Common;
-using QSalesForAct.POCreater;
-using QBCTab.QBPayment;
-using Keystroke.QB2014.Import.Companies;
 using Keystroke.InteropQBFC8;
 #endregion
 
@@ -280,7 +257,7 @@ namespace QBImportTable
         {
             // The column changes are saved before the export so that the exported layout includes
             // them.
-            SaveColumnChanges();
+            StoreColumns();
             ExportGridToFile();
         }
 
@@ -292,7 +269,7 @@ namespace QBImportTable
         public void gridView_EndSorting(object sender, System.EventArgs e)
         {
             // Sorting updates only the saved column settings; the layout file is not written here.
-            SaveColumnChanges();
+            StoreColumns();
         }
 
 

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Act.Shared.Collections;
 using Act.Framework.CustomEntities;
 using Infragistics.Win.UltraWinExplorerBar;
-using webservices;
-using Infragistics.Win.UltraWinTree;
 using Keystroke.InteropQBFC8;
 using Act.Framework.OptionOperations;
 using Act.Shared.Diagnostics;
@@ -15,19 +13,15 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Grid;
-using Infragistics.Win.UltraWinListView;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
 using Microsoft.Win32;
 using Act.Framework.Contacts;
 using System.Linq;
 using QSales.Lic;
-using TELVEREN.Metadata;
 using DevExpress.XtraGrid;
 using System.Drawing.Printing;
-using C1.Win.C1FlexGrid;
 
 namespace QBImportTable
 {
@@ -213,7 +207,7 @@ namespace QBImportTable
                     f.ShowDialogForm();
                     // The config is saved as a clone, so SaveConfig works on a separate object
                     // from the one GetConfig returned.
-                    QBImportTable.Classes.MetadataConfigItem parentConfig = (QBImportTable.Classes.MetadataConfigItem)DorleTro.Shared.QSyncUtilities.CloneObject(QBImportTable.Classes.MetadataConfigManager.GetConfig());
+                    DorleTro.Shared.Metadata.MetadataConfigItem parentConfig = (DorleTro.Shared.Metadata.MetadataConfigItem)DorleTro.Shared.QSyncUtilities.CloneObject(QBImportTable.Classes.MetadataConfigManager.GetConfig());
                     new QBImportTable.Classes.MetadataConfigManager().SaveConfig(parentConfig);
                     // The loading dialog is hidden only on success. The finally block still
                     // disposes it.
