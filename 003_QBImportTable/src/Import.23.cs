@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using C1.Win.C1FlexGrid;
 using Infragistics.Win.UltraWinExplorerBar;
 using Keystroke.InteropQBFC8;
 using DevExpress.XtraEditors;
@@ -9,7 +8,6 @@ using System.Data;
 using System.ComponentModel;
 using Act.UI;
 using Act.Framework.Lookups;
-using CYRITIA_Licensing;
 
 namespace QBImportTable
 {
@@ -203,11 +201,11 @@ namespace QBImportTable
         /// and Length is 6, so Substring(0, 2) gives "ab" and Substring(3, 3) gives "txt".
         /// </summary>
         internal static object GetSubstring(object e, int g, int o) => ((string)e).Substring((int)g, (int)o);
-        internal static bool IsLaunchAdminAllowed(object e) => CYRITIA_Licensing.SharedFunctions.AllowLaunchAdmin((Act.UI.ActApplication)e);
+        internal static bool IsLaunchAdminAllowed(object e) => DorleTro.API.Manager.SharedFunctions.AllowLaunchAdmin(((Act.UI.ActApplication)e).ActFramework);
         internal static System.Windows.Forms.DialogResult ShowMessageBoxWithButtons(object e, object g, System.Windows.Forms.MessageBoxButtons o, System.Windows.Forms.MessageBoxIcon s) => MessageBox.Show((string)e, (string)g, (MessageBoxButtons)o, (MessageBoxIcon)s);
         internal static System.Windows.Forms.DialogResult ShowFormDialog(object e) => ((System.Windows.Forms.Form)e).ShowDialog();
         internal static void DisposeComponent(object e) => ((System.ComponentModel.Component)e).Dispose();
-        internal static bool IsLaunchAllowed(object e) => CYRITIA_Licensing.SharedFunctions.AllowLaunch((Act.UI.ActApplication)e);
+        internal static bool IsLaunchAllowed(object e) => DorleTro.API.Manager.SharedFunctions.AllowLaunch(((Act.UI.ActApplication)e).ActFramework);
         internal static void SetPropertyDescriptorValue(object e, object g, object o) => ((System.ComponentModel.PropertyDescriptor)e).SetValue((object)g, (object)o);
         /// <summary>
         /// A null string gives DateTime.MinValue rather than an error. Parsing follows the current

@@ -21,14 +21,12 @@ using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Layout.Events;
-using InfragisticsLicense;
 using Keystroke.InteropQBFC8;
 using QSales.Lic;
 using DorleTro.Shared;
 using QBImportTable.Classes;
 using Act.Framework.InventoryParts;
 using DevExpress.LookAndFeel;
-using VerticalAlignment = System.Windows.Forms.VerticalAlignment;
 
 namespace QBImportTable
 {

@@ -11,7 +11,6 @@ using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
 using Act.UI;
 using Act.UI.Core;
-using Act.UI.Designer.Layout;
 using Microsoft.Win32;
 using QBImportTable.Classes;
 using System;
@@ -507,9 +506,9 @@ namespace QBImportTable
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDoNotShowPath()
+        internal static string GetDoNotShowPath()
         {
-            return InstallationWizard.DoNotShowPath;
+            return global::QBImportTable.InstallationWizard.DoNotShowPath;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

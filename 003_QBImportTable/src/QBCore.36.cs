@@ -10,7 +10,6 @@ namespace QBImportTable
     using Act.Shared.Collections;
     using Act.UI;
     using PrivaNia;
-    using EFF_Licensing;
     using Keystroke.InteropQBFC8;
     using System.ComponentModel;
     using System.Data;
@@ -57,7 +56,7 @@ namespace QBImportTable
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CanLaunchAdminSilently(object application)
         {
-            return SharedFunctions.AllowLaunchAdminSilent((ActApplication)application);
+            return DorleTro.API.Manager.SharedFunctions.AllowLaunchAdminSilent(((ActApplication)application).ActFramework);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

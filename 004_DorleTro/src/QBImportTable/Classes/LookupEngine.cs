@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Act.Framework.Users;
 using Act.Framework.Entities;
-using Act.Framework.Web.DynamicWebSite.Process;
 using Act.Framework.ComponentModel;
 using Act.Framework.MutableEntities;
 using Act.Framework.CustomEntities;
@@ -19,7 +18,7 @@ using DorleTro.API.Manager;
 
 namespace QBImportTable.Classes
 {
-    public class LookupEngine
+    public partial class LookupEngine
     {
         private SqlConnection sqlConn = null;
         private SqlConnection sqlConnSPDB = null;

@@ -124,10 +124,10 @@ namespace DorleTro.API.Manager
 
                 try
                 {
-                    salesLast7_fld = (ContactFieldDescriptor)ConvertFromFed("Last Payment Date");
-                    salesLast14_fld = (ContactFieldDescriptor)ConvertFromFed("Average Sale Amount");
-                    salesLast30_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 31-60 days");
-                    salesLast60_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 61-90 days");
+                    salesLast7_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 7 days");
+                    salesLast14_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 14 days");
+                    salesLast30_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 30 days");
+                    salesLast60_fld = (ContactFieldDescriptor)ConvertFromFed("Sales Last 60 days");
                 }
                 catch { }
 
@@ -259,7 +259,7 @@ namespace DorleTro.API.Manager
                         // are skipped unless pref_IncludePending is set. avgSaleCnt is incremented
                         // here, before the amount is parsed, so a record whose amount fails to
                         // parse still raises the count.
-                        if (transType == DorleTro.Shared.Payments.TransactionType.Standard.ToString() || transType == DorleTro.Shared.Payments.TransactionType.Credit.ToString() || transType == DorleTro.Shared.Payments.TransactionType.Invoice.ToString())
+                        if (transType == DorleTro.Shared.Payments.TransactionType.Standard.ToString() || transType == DorleTro.Shared.Payments.TransactionType.VendorCredit.ToString() || transType == DorleTro.Shared.Payments.TransactionType.Invoice.ToString())
                         {
                             if (rStatus == "False" && (!pref_IncludePending))
                             {
