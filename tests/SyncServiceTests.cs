@@ -127,7 +127,7 @@ namespace Enterprise.Tests
 
         private static Contact ContactNamed(ActFramework framework, string fullName)
         {
-            return framework.Contacts.GetContacts(null).Single(c => c.FullName == fullName);
+            return framework.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null).Single(c => c.FullName == fullName);
         }
 
         private static object Value(ActFramework framework, Contact contact, string field)
@@ -165,7 +165,7 @@ namespace Enterprise.Tests
             // The other contact of the company is linked to the customer by its ListID.
             Assert.Equal("80000001-1", Value(act, ContactNamed(act, "Bob Acme"), "Account"));
             // No contact is made for a customer nobody is linked to.
-            Assert.DoesNotContain(act.Contacts.GetContacts(null), c => c.FullName == "Bea Beta");
+            Assert.DoesNotContain(act.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null), c => c.FullName == "Bea Beta");
         }
 
         [Fact]
@@ -218,8 +218,8 @@ namespace Enterprise.Tests
             Assert.Equal("80000002-1", Value(act, bea, "Account"));
             Assert.Equal("Beta LLC", bea.Company);
             // Linked customers and inactive ones get no new contact.
-            Assert.Single(act.Contacts.GetContacts(null), c => c.FullName == "Ann Acme");
-            Assert.DoesNotContain(act.Contacts.GetContacts(null), c => c.FullName == "Gil Gone");
+            Assert.Single(act.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null), c => c.FullName == "Ann Acme");
+            Assert.DoesNotContain(act.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null), c => c.FullName == "Gil Gone");
         }
 
         [Fact]

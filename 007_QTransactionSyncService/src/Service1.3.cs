@@ -176,7 +176,7 @@ namespace QTransactionSync.Service
         public void BuildCacheActData()
         {
 
-            ContactList ctcs = actFramework.Contacts.GetContacts(null);
+            ContactList ctcs = actFramework.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null);
 
             logger.Log(this.GetType().Name + " - Total Active Records: " + ctcs.Count.ToString());
 

@@ -199,6 +199,8 @@ namespace Act.Framework.Lookups
         _Null_,
         _True_,
         _False_,
+        // The value of an "is not empty" criterion (007).
+        NotEmpty,
     }
 
     /// <summary>The field a criterion tests.</summary>

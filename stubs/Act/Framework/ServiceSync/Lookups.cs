@@ -1,118 +1,20 @@
-// Stand-in for the Act! SDK (Act.Framework.Lookups): contact lookups by field, as the QuickBooks sync
-// service (007) runs them: a criteria column names a contact field, each criterion compares it with a
-// value (equal, contains, not empty), and LookupContactsReplace returns the contacts of the database
-// file that meet every criterion.
+// Stand-in for the Act! SDK (Act.Framework.Lookups): the forms of a contact lookup's result the
+// QuickBooks sync service (007) reads besides GetContacts(sortCriteria).
 namespace Act.Framework.Lookups
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Globalization;
-    using System.Linq;
     using Act.Framework.Contacts;
     using Act.Shared.Collections;
 
-    public enum ValueEnum
-    {
-        Empty,
-        NotEmpty,
-    }
-
-    public partial class CriteriaColumn
-    {
-        internal readonly ContactFieldDescriptor Field;
-
-        internal CriteriaColumn(ContactFieldDescriptor field)
-        {
-            Field = field;
-        }
-    }
-
-    public partial class Criteria
-    {
-        internal readonly LogicalOperator Logical;
-        internal readonly CriteriaColumn Column;
-        internal readonly OperatorEnum Operator;
-        internal readonly object Value;
-
-        public Criteria(LogicalOperator logicalOperator, int openParens, int closeParens, CriteriaColumn column, OperatorEnum op, object value)
-        {
-            Logical = logicalOperator;
-            Column = column;
-            Operator = op;
-            Value = value;
-        }
-
-        internal bool Matches(Contact contact)
-        {
-            object raw = Column.Field.GetValue(contact);
-            string text = raw == null ? "" : Convert.ToString(raw, CultureInfo.InvariantCulture);
-            switch (Operator)
-            {
-                case OperatorEnum.IsNotEmpty:
-                    return text.Trim().Length > 0;
-                case OperatorEnum.Contains:
-                    return text.IndexOf(Convert.ToString(Value, CultureInfo.InvariantCulture) ?? "", StringComparison.OrdinalIgnoreCase) >= 0;
-                default:
-                    return string.Equals(text, Convert.ToString(Value, CultureInfo.InvariantCulture) ?? "", StringComparison.OrdinalIgnoreCase);
-            }
-        }
-    }
-
     public partial class ContactLookup
     {
-        private readonly List<Contact> contacts;
-
-        internal ContactLookup(IEnumerable<Contact> contacts)
+        public ContactList GetContacts()
         {
-            this.contacts = contacts.ToList();
-        }
-
-        public ContactList GetContacts(SortCriteria[] sortCriteria = null)
-        {
-            return new ContactList(ContactManager.Sort(contacts, sortCriteria));
+            return GetContacts(null);
         }
 
         public ContactList GetContactList(SortCriteria[] sortCriteria)
         {
             return GetContacts(sortCriteria);
         }
-    }
-
-    public partial class LookupManager
-    {
-        internal readonly ActFramework Framework;
-
-        internal LookupManager(ActFramework framework)
-        {
-            Framework = framework;
-        }
-
-        public CriteriaColumn GetCriteriaColumn(ContactFieldDescriptor field)
-        {
-            if (field == null)
-            {
-                throw new ArgumentNullException("field");
-            }
-            return new CriteriaColumn(field);
-        }
-
-        /// <summary>Looks the contacts up anew (replacing any earlier lookup): those meeting every
-        /// criterion; the two flags (include users, include private records) take in every contact of
-        /// the file, which has no private records.</summary>
-        public ContactLookup LookupContactsReplace(Criteria[] criteria, bool includeUsers, bool includePrivate)
-        {
-            IEnumerable<Contact> all = Framework.Contacts.AllEntities();
-            return new ContactLookup(all.Where(c => criteria.All(k => k.Matches(c))));
-        }
-    }
-}
-
-namespace Act.Framework
-{
-    using Act.Framework.Lookups;
-
-    public partial class ActFramework
-    {
-        public LookupManager Lookups { get { return new LookupManager(this); } }
     }
 }

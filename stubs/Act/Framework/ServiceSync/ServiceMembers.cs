@@ -2,30 +2,15 @@
 // companies, custom sub-entities, pick lists and products, kept in the database file like the rest.
 namespace Act.Framework.Contacts
 {
-    using System;
-    using System.Linq;
     using Act.Shared.Collections;
 
     public partial class Contact
     {
-        /// <summary>The contact's name (the FULLNAME field).</summary>
-        public string FullName
-        {
-            get { return (string)Fields["FULLNAME", Act.Framework.MutableEntities.FieldNameType.Column]; }
-            set { Fields["FULLNAME", Act.Framework.MutableEntities.FieldNameType.Column] = value; }
-        }
-
         /// <summary>The contact's company name (the COMPANYNAME field).</summary>
         public string Company
         {
             get { return (string)Fields["COMPANYNAME", Act.Framework.MutableEntities.FieldNameType.Column]; }
             set { Fields["COMPANYNAME", Act.Framework.MutableEntities.FieldNameType.Column] = value; }
-        }
-
-        /// <summary>The id of the company the contact is linked to; Guid.Empty when none.</summary>
-        public Guid CompanyID
-        {
-            get { return GetLinkedIds("Company").FirstOrDefault(); }
         }
     }
 
@@ -49,17 +34,6 @@ namespace Act.Framework.Contacts
 namespace Act.Framework.Companies
 {
     using System.Linq;
-    using Act.Framework.Contacts;
-    using Act.Shared.Collections;
-
-    public partial class Company
-    {
-        /// <summary>The contacts linked to this company.</summary>
-        public ContactList GetContacts(SortCriteria[] sortCriteria)
-        {
-            return new ContactList(ContactManager.Sort(Framework.Contacts.AllEntities().Where(c => c.CompanyID == ID), sortCriteria));
-        }
-    }
 
     public partial class CompanyList
     {
@@ -73,8 +47,6 @@ namespace Act.Framework.Companies
 namespace Act.Framework.CustomEntities
 {
     using System.Linq;
-    using Act.Framework.Contacts;
-    using Act.Shared.Collections;
 
     public partial class CustomEntityManager
     {
@@ -82,15 +54,6 @@ namespace Act.Framework.CustomEntities
         public CustomEntityDescriptor[] GetCustomSubEntities(RecordType parent)
         {
             return GetCustomSubEntities().Where(d => d.ParentEntity.ToString() == parent.ToString()).ToArray();
-        }
-    }
-
-    public partial class CustomSubEntity
-    {
-        /// <summary>The contacts this row is linked to.</summary>
-        public ContactList GetContacts(SortCriteria[] sortCriteria)
-        {
-            return Framework.Contacts.GetContactsByID(sortCriteria, GetLinkedIds("Contact"));
         }
     }
 }
