@@ -269,18 +269,25 @@ namespace Enterprise.Tests
         [Fact]
         public void AProfileWhoseActLogonFailsIsReportedAsFailed()
         {
+            const string failure = "Profile sync failed: Invalid user name or password.";
             WriteProfile("wrong");
             var service = new Service1();
             int failuresBefore = (int)Field(service, "batchOffset");
+            int loggedBefore = CountInLogs(failure);
 
             Call(service, "SyncCompanyFiles");
 
             // The failure is counted for the report mail and logged; the EndSession of the session
             // never begun then ends the pass (the code's own handling).
             Assert.True((int)Field(service, "batchOffset") > failuresBefore);
+            Assert.True(CountInLogs(failure) > loggedBefore);
+        }
+
+        private static int CountInLogs(string text)
+        {
             string logFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\BelneRel\QB Transaction Sync";
-            string log = Directory.GetFiles(logFolder).Select(File.ReadAllText).Last(text => text.IndexOf(profile, StringComparison.OrdinalIgnoreCase) >= 0);
-            Assert.Contains("Profile sync failed: Invalid user name or password.", log);
+            return !Directory.Exists(logFolder) ? 0 : Directory.GetFiles(logFolder)
+                .Sum(f => System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(f), System.Text.RegularExpressions.Regex.Escape(text)).Count);
         }
 
         // Each transaction family of the company file has two transactions modified inside the

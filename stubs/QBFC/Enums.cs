@@ -20,7 +20,6 @@ namespace Keystroke.InteropQBFC8
     {
         // The numbers are those the service (007) compares the response types with.
         rtBillQueryRs = 1004,
-        rtBillPaymentCheckQueryRs = 1007,
         rtCheckQueryRs = 1025,
         rtCreditCardChargeQueryRs = 1031,
         rtCreditMemoQueryRs = 1037,

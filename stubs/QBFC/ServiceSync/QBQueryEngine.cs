@@ -35,7 +35,6 @@ namespace Keystroke.InteropQBFC8
             { "Check", new Kind { Type = ENResponseType.rtCheckQueryRs, MakeList = l => new ICheckRetList(l.Select(e => new ICheckRet(e)).ToList()) } },
             { "CreditCardCharge", new Kind { Type = ENResponseType.rtCreditCardChargeQueryRs, MakeList = l => new ICreditCardChargeRetList(l.Select(e => new ICreditCardChargeRet(e)).ToList()) } },
             { "VendorCredit", new Kind { Type = ENResponseType.rtVendorCreditQueryRs, MakeList = l => new IVendorCreditRetList(l.Select(e => new IVendorCreditRet(e)).ToList()) } },
-            { "BillPaymentCheck", new Kind { Type = ENResponseType.rtBillPaymentCheckQueryRs, MakeList = l => new ICheckRetList(l.Select(e => new ICheckRet(e)).ToList()) } },
         };
 
         private sealed class Iterator
