@@ -73,6 +73,9 @@ namespace Enterprise.Tests
                 {
                     key.SetValue(option, "True");
                 }
+                // Written out now: Mono's registry otherwise saves a changed key a few seconds
+                // later, which would bring the key back after Dispose deleted it.
+                key.Flush();
             }
         }
 
@@ -245,6 +248,7 @@ namespace Enterprise.Tests
                     key.SetValue("Port", port.ToString(CultureInfo.InvariantCulture));
                     key.SetValue("From", "sync@example.test");
                     key.SetValue("To", "office@example.test");
+                    key.Flush();
                 }
                 var service = new Service1();
                 Call(service, "SendNotificationEmail");
