@@ -1,9 +1,5 @@
 using System;
-using QBImportTable.Dialogs;
 using QBImportTable.Classes;
-using QBImportTable.Interfaces;
-using QBImportTable.Screens;
-using QBImportTool.Classes;
 using QSales.Lic;
 using Act.Shared.Collections;
 using Act.Framework;
@@ -319,7 +315,7 @@ namespace QTransactionSync.Service
                                                     var customerListID = customer.ListID.GetValue();
                                                     Act.Framework.Lookups.Criteria[] lkc = new Act.Framework.Lookups.Criteria[]
                                                     {
-                                                        new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, 0,fco, Act.Framework.Lookups.OperatorEnum.IsEqualTo, customerListID)
+                                                        new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, 0,fco, Act.Framework.Lookups.OperatorEnum.EqualTo, customerListID)
                                                     };
                                                     // The lookup replaces the current contact lookup.
                                                     // Each customer is found with a fresh query.
