@@ -141,11 +141,6 @@ namespace Act.Framework
         {
             get { RequireStore(); return new SynchronizationManager(this); }
         }
-
-        public LookupManager Lookups
-        {
-            get { RequireStore(); return new LookupManager(this); }
-        }
     }
 
     /// <summary>A condition on custom rows, used by CustomSubEntityManager.GetCustomEntities.</summary>
@@ -187,137 +182,22 @@ namespace Act.Framework
 
 namespace Act.Framework.Lookups
 {
-    using System;
-    using System.Linq;
     using Act.Framework.Contacts;
-    using Act.Framework.MutableEntities;
-    using Act.Shared.Collections;
 
-    /// <summary>Special values a criterion can compare with.</summary>
-    public enum ValueEnum
-    {
-        _Null_,
-        _True_,
-        _False_,
-    }
-
-    /// <summary>The field a criterion tests.</summary>
-    public partial class CriteriaColumn
-    {
-        internal CriteriaColumn(MutableEntityFieldDescriptor field)
-        {
-            Field = field;
-        }
-
-        public MutableEntityFieldDescriptor Field { get; private set; }
-    }
-
-    /// <summary>
-    /// One condition of a lookup. Its logical operator joins it to the next condition (None on the
-    /// last); the parenthesis counts are kept but the conditions are read left to right.
-    /// </summary>
     public partial class Criteria
     {
-        public Criteria(LogicalOperator logicalOperator, int openParens, int closeParens, CriteriaColumn column, OperatorEnum op, object value)
+        /// <summary>A criterion against a special value: no value, yes, or no (a yes/no field).</summary>
+        internal bool MatchesValue(Contact contact, ValueEnum value)
         {
-            LogicalOperator = logicalOperator;
-            OpenParens = openParens;
-            CloseParens = closeParens;
-            Column = column;
-            Operator = op;
-            Value = value;
-        }
-
-        public LogicalOperator LogicalOperator { get; private set; }
-        public int OpenParens { get; private set; }
-        public int CloseParens { get; private set; }
-        public CriteriaColumn Column { get; private set; }
-        public OperatorEnum Operator { get; private set; }
-        public object Value { get; private set; }
-
-        internal bool Matches(MutableEntity entity)
-        {
-            object actual = Column.Field.GetValue(entity);
-            string text = actual == null ? "" : Convert.ToString(actual);
-            switch (Operator)
+            object raw = Column.Field.GetValue(contact);
+            switch (value)
             {
-                case OperatorEnum.IsNotEmpty:
-                    return text.Length > 0;
-                case OperatorEnum.Contains:
-                    return text.IndexOf(Convert.ToString(Value) ?? "", StringComparison.OrdinalIgnoreCase) >= 0;
-                default:
-                    if (Value is ValueEnum)
-                    {
-                        switch ((ValueEnum)Value)
-                        {
-                            case ValueEnum._Null_: return text.Length == 0;
-                            case ValueEnum._True_: return actual is bool && (bool)actual;
-                            default: return !(actual is bool && (bool)actual);
-                        }
-                    }
-                    return string.Equals(text, Convert.ToString(Value), StringComparison.OrdinalIgnoreCase);
+                case ValueEnum._Null_: return raw == null || raw.ToString().Length == 0;
+                case ValueEnum._True_: return raw is bool && (bool)raw;
+                case ValueEnum._False_: return !(raw is bool && (bool)raw);
+                case ValueEnum.Empty: return raw == null || raw.ToString().Trim().Length == 0;
+                default: return raw != null && raw.ToString().Trim().Length > 0;
             }
-        }
-    }
-
-    /// <summary>The contacts a lookup found.</summary>
-    public partial class ContactLookup
-    {
-        private readonly ContactManager contacts;
-        private readonly Guid[] ids;
-
-        internal ContactLookup(ContactManager contacts, Guid[] ids)
-        {
-            this.contacts = contacts;
-            this.ids = ids;
-        }
-
-        public ContactList GetContacts(SortCriteria[] sortCriteria)
-        {
-            return contacts.GetContactsByID(sortCriteria, ids);
-        }
-    }
-
-    public partial class LookupManager
-    {
-        private readonly ActFramework framework;
-
-        internal LookupManager(ActFramework framework)
-        {
-            this.framework = framework;
-        }
-
-        public CriteriaColumn GetCriteriaColumn(MutableEntityFieldDescriptor field)
-        {
-            if (field == null)
-            {
-                throw new ArgumentNullException("field");
-            }
-            return new CriteriaColumn(field);
-        }
-
-        /// <summary>
-        /// The contacts meeting the criteria (a new lookup, replacing the current one).
-        /// </summary>
-        public ContactLookup LookupContactsReplace(Criteria[] criteria, bool includePrivate, bool includeUsers)
-        {
-            Guid[] ids = framework.Contacts.AllEntities().Where(c => Evaluate(criteria, c)).Select(c => c.ID).ToArray();
-            return new ContactLookup(framework.Contacts, ids);
-        }
-
-        private static bool Evaluate(Criteria[] criteria, MutableEntity entity)
-        {
-            if (criteria == null || criteria.Length == 0)
-            {
-                return true;
-            }
-            bool result = criteria[0].Matches(entity);
-            for (int i = 1; i < criteria.Length; i++)
-            {
-                bool next = criteria[i].Matches(entity);
-                result = criteria[i - 1].LogicalOperator == LogicalOperator.Or ? result || next : result && next;
-            }
-            return result;
         }
     }
 }
@@ -343,19 +223,6 @@ namespace Act.Framework.Contacts
 
     public partial class Contact
     {
-        /// <summary>The contact's name (the FULLNAME field).</summary>
-        public string FullName
-        {
-            get { return Convert.ToString(Fields["FULLNAME", Act.Framework.MutableEntities.FieldNameType.Column]); }
-            set { Fields["FULLNAME", Act.Framework.MutableEntities.FieldNameType.Column] = value; }
-        }
-
-        /// <summary>The company the contact is linked to, or Guid.Empty.</summary>
-        public Guid CompanyID
-        {
-            get { return GetLinkedIds("Company").FirstOrDefault(); }
-        }
-
         public CompanyList GetCompanies(SortCriteria[] sortCriteria)
         {
             return Framework.Companies.GetCompaniesByID(sortCriteria, GetLinkedIds("Company"));
@@ -364,8 +231,9 @@ namespace Act.Framework.Contacts
 
     public partial class ContactManager
     {
-        /// <summary>A list holding that one contact, as stored.</summary>
-        public ContactList GetContacts(Contact contact)
+        /// <summary>A list holding that one contact, as stored (generic, so GetContacts(null) keeps
+        /// meaning every contact).</summary>
+        public ContactList GetContacts<TContact>(TContact contact) where TContact : Contact
         {
             return GetContactsByID(null, new[] { contact.ID });
         }
@@ -394,15 +262,6 @@ namespace Act.Framework.Companies
         }
     }
 
-    public partial class Company
-    {
-        /// <summary>The contacts linked to this company.</summary>
-        public ContactList GetContacts(SortCriteria[] sortCriteria)
-        {
-            return new ContactList(ContactManager.Sort(
-                Framework.Contacts.AllEntities().Where(c => c.Record.Links.Any(l => l.ID == ID)), sortCriteria));
-        }
-    }
 }
 
 namespace Act.Framework.CustomEntities
@@ -415,11 +274,6 @@ namespace Act.Framework.CustomEntities
 
     public partial class CustomSubEntity
     {
-        public ContactList GetContacts(SortCriteria[] sortCriteria)
-        {
-            return Framework.Contacts.GetContactsByID(sortCriteria, GetLinkedIds("Contact"));
-        }
-
         /// <summary>Links the row to these companies (written by Update).</summary>
         public void SetCompanies(CompanyList companies)
         {

@@ -15,6 +15,9 @@ namespace Act.Framework.Lookups
     {
         Empty,
         NotEmpty,
+        _Null_,
+        _True_,
+        _False_,
     }
 
     public partial class CriteriaColumn
@@ -53,6 +56,7 @@ namespace Act.Framework.Lookups
                 case OperatorEnum.Contains:
                     return text.IndexOf(Convert.ToString(Value, CultureInfo.InvariantCulture) ?? "", StringComparison.OrdinalIgnoreCase) >= 0;
                 default:
+                    if (Value is ValueEnum) return MatchesValue(contact, (ValueEnum)Value);
                     return string.Equals(text, Convert.ToString(Value, CultureInfo.InvariantCulture) ?? "", StringComparison.OrdinalIgnoreCase);
             }
         }
