@@ -330,7 +330,9 @@ namespace QTransactionSync.Service
                             SessionManager.CloseConnection();
                         // EndSession and CloseConnection run before the COM object is released;
                         // releasing first would leave calls on a dead reference.
-                        Marshal.ReleaseComObject(SessionManager);
+                        // Only a COM object can be released (QBFC's is; a managed stand-in is not).
+                        if (Marshal.IsComObject(SessionManager))
+                            Marshal.ReleaseComObject(SessionManager);
                         SessionManager = null;
                         // Collect, wait for finalizers, collect again so any remaining COM
                         // wrappers are finalized and QuickBooks lets go of the company file before
@@ -422,7 +424,9 @@ namespace QTransactionSync.Service
                 SmtpClient smtpClient = new SmtpClient();
                 // Explicit credentials set below replace the default credentials only when the
                 // auth mode matches.
-                smtpClient.UseDefaultCredentials = true;
+                // Mono has no default (Windows logon) credentials and throws NotImplementedException on
+                // this setter; there the explicit credentials below are the only ones.
+                try { smtpClient.UseDefaultCredentials = true; } catch (NotImplementedException) { }
 
                 if (authMode.ToUpper() == (string)LookupString(1542))
                     smtpClient.Credentials = new NetworkCredential(registryVariable.GetValue((string)LookupString(1554)).ToString(), registryVariable.GetValue((string)LookupString(1574)).ToString());
@@ -475,7 +479,9 @@ namespace QTransactionSync.Service
 
                 // A 1 ms idle time makes the pooled SMTP connection close soon after sending
                 // instead of lingering.
-                smtpClient.ServicePoint.MaxIdleTime = 1;
+                // Mono's SmtpClient has no ServicePoint (NotImplementedException); it closes the
+                // connection after sending anyway.
+                try { smtpClient.ServicePoint.MaxIdleTime = 1; } catch (NotImplementedException) { }
                 smtpClient.Send(message);
                 message.Dispose();
             }
