@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
 using Act.UI;
-using Navigator;
 using Act.Framework.CustomEntities;
 using Act.Framework.Contacts;
 using Act.Framework.Companies;
@@ -121,7 +120,7 @@ namespace QBImportTable
 
                 this.descriptor = descriptor;
 
-                this.actApplication.CurrentCompanyChanged += new EventHandler(OnCurrentCompanyChanged);
+                this.actApplication.CurrentCompanyChanged += new EventHandler(HandleCompanyChanged);
                 // Showing or hiding the tab is handled the same way as a filter change.
                 this.VisibleChanged += new EventHandler(HandleFilterChanged);
                 // State is saved before logoff, while the framework is still usable.

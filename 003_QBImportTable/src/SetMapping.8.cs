@@ -134,11 +134,11 @@ namespace QBImportTable
         /// These helpers take and return object and cast inside, so a caller passing the wrong type
         /// gets an InvalidCastException at run time rather than a compile error.
         /// </summary>
-        internal static object GetGridRows(object grid) => ((System.Windows.Forms.DataGridView)grid).Rows;
+        internal object GetGridRows(object grid) => ((System.Windows.Forms.DataGridView)grid).Rows;
 
-        internal static int AddGridRow(object rows, object values) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Add((object[])values);
+        internal int AddGridRow(object rows, object values) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Add((object[])values);
 
-        internal static object GetActFramework(object application) => ((Act.UI.ActApplication)application).ActFramework;
+        internal object GetActFramework(object application) => ((Act.UI.ActApplication)application).ActFramework;
 
         internal static object GetContacts(object framework) => ((Act.Framework.ActFramework)framework).Contacts;
 
@@ -159,11 +159,11 @@ namespace QBImportTable
             System.Windows.Forms.Application.DoEvents();
         }
 
-        internal static object GetPickLists(object framework) => ((Act.Framework.ActFramework)framework).PickLists;
+        internal object GetPickLists(object framework) => ((Act.Framework.ActFramework)framework).PickLists;
 
-        internal static object GetPickList5(object pickListManager, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).GetPickList((string)name);
+        internal object GetPickList5(object pickListManager, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).GetPickList((string)name);
 
-        internal static object GetPickListItems(object pickList) => ((Act.Framework.PickLists.PickList)pickList).Items;
+        internal object GetPickListItems(object pickList) => ((Act.Framework.PickLists.PickList)pickList).Items;
 
         /// <summary>
         /// The cast requires a CollectionBase; removing inside a forward loop shifts later items
@@ -177,11 +177,11 @@ namespace QBImportTable
         /// Counts through CollectionBase, so the collection passed must derive from it, not only
         /// expose a Count.
         /// </summary>
-        internal static int GetCount(object collection) => ((System.Collections.CollectionBase)collection).Count;
+        internal int GetCount(object collection) => ((System.Collections.CollectionBase)collection).Count;
 
-        internal static object GetRow(object rows, int index) => ((System.Windows.Forms.DataGridViewRowCollection)rows)[index];
+        internal object GetRow(object rows, int index) => ((System.Windows.Forms.DataGridViewRowCollection)rows)[index];
 
-        internal static object GetCells(object row) => ((System.Windows.Forms.DataGridViewRow)row).Cells;
+        internal object GetCells(object row) => ((System.Windows.Forms.DataGridViewRow)row).Cells;
 
         /// <summary>
         /// Looks the cell up by column Name, so renaming a column in InitializeComponent breaks
@@ -189,9 +189,9 @@ namespace QBImportTable
         /// </summary>
         internal static object GetCellByName(object cells, object columnName) => ((System.Windows.Forms.DataGridViewCellCollection)cells)[(string)columnName];
 
-        internal static object GetCellValue(object cell) => ((System.Windows.Forms.DataGridViewCell)cell).Value;
+        internal object GetCellValue(object cell) => ((System.Windows.Forms.DataGridViewCell)cell).Value;
 
-        internal static bool AreEqual(object first, object second)
+        internal bool AreEqual(object first, object second)
         {
             // Both values are cast to string, so a non-string argument throws; two nulls compare
             // equal, and null never equals a non-null string.
@@ -200,11 +200,11 @@ namespace QBImportTable
 
         internal static object GetTag(object band) => ((System.Windows.Forms.DataGridViewBand)band).Tag;
 
-        internal static object GetPickListItemAt(object items, int index) => ((Act.Framework.PickLists.PickListItemCollection)items)[index];
+        internal object GetPickListItemAt(object items, int index) => ((Act.Framework.PickLists.PickListItemCollection)items)[index];
 
-        internal static object GetItemValue(object item) => ((Act.Framework.PickLists.PickListItem)item).Value;
+        internal object GetItemValue(object item) => ((Act.Framework.PickLists.PickListItem)item).Value;
 
-        internal static object GetCellAt(object cells, int index) => ((System.Windows.Forms.DataGridViewCellCollection)cells)[index];
+        internal object GetCellAt(object cells, int index) => ((System.Windows.Forms.DataGridViewCellCollection)cells)[index];
 
         internal static object ConcatStrings(object first, object second)
         {
@@ -215,14 +215,14 @@ namespace QBImportTable
 
         internal static void SetDescription(object item, object description) => ((Act.Framework.PickLists.PickListItem)item).Description = (string)description;
 
-        internal static object ConnectDataSync(object fieldName)
+        internal object ConnectDataSync(object fieldName)
         {
             return PrivaNia.FieldFinder.FindContactField((string)fieldName);
         }
 
         internal static Act.Framework.Database.FieldDataType GetFieldType(object descriptor) => ((Act.Framework.ComponentModel.DBFieldDescriptor)descriptor).ACTFieldType;
 
-        internal static int GetRowCount(object rows) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Count;
+        internal int GetRowCount(object rows) => ((System.Windows.Forms.DataGridViewRowCollection)rows).Count;
 
         internal static object AddPickListItem(object items, object item) => ((Act.Framework.PickLists.PickListItemCollection)items).Add((Act.Framework.PickLists.PickListItem)item);
 
@@ -236,20 +236,20 @@ namespace QBImportTable
         /// Throws if either text or value is null, because of the instance call and the
         /// String.Contains argument check.
         /// </summary>
-        internal static bool ContainsText(object text, object value) => ((string)text).Contains((string)value);
+        internal bool ContainsText(object text, object value) => ((string)text).Contains((string)value);
 
         internal static object CreatePickList3(object pickListManager, Act.Framework.PickLists.PickListType type, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).CreatePickList(type, (string)name);
 
-        internal static object GetItemDescription(object item) => ((Act.Framework.PickLists.PickListItem)item).Description;
+        internal object GetItemDescription(object item) => ((Act.Framework.PickLists.PickListItem)item).Description;
 
         /// <summary>
         /// String.Replace throws on a null or empty oldValue; a null newValue removes every match.
         /// </summary>
-        internal static object ReplaceText(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
+        internal object ReplaceText(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
 
-        internal static void SetTag(object band, object tag) => ((System.Windows.Forms.DataGridViewBand)band).Tag = tag;
+        internal void SetTag(object band, object tag) => ((System.Windows.Forms.DataGridViewBand)band).Tag = tag;
 
-        internal static bool AreNotEqual(object first, object second)
+        internal bool AreNotEqual(object first, object second)
         {
             // Same casts as AreEqual: a non-string argument throws, and null differs from every
             // non-null string.
