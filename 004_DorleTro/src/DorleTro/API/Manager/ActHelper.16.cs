@@ -1,5 +1,7 @@
+using System;
 using Act.Framework;
 using Act.Framework.Contacts;
+using Act.UI;
 
 namespace DorleTro.API.Manager
 {
@@ -28,6 +30,38 @@ namespace DorleTro.API.Manager
         public ActFramework LookupSchema
         {
             get { return ActFwk; }
+        }
+
+        /// <summary>
+        /// The Act! window the session runs in.
+        /// </summary>
+        public ActApplication UIApp
+        {
+            get { return ActApplication.Current; }
+        }
+
+        /// <summary>
+        /// The contacts of the Act! window's current lookup.
+        /// </summary>
+        public ContactList CurrentContactList
+        {
+            get { return UIApp?.ApplicationState.CurrentContactList; }
+        }
+
+        /// <summary>
+        /// Raised for the sales tabs when a custom table is selected or changed in the Act! window;
+        /// nothing in this library raises them.
+        /// </summary>
+        public event EventHandler TableSelected;
+        public event EventHandler TableModified;
+
+        /// <summary>
+        /// The helper bound to an Act! window: the plug-in's tabs reach the helper through the
+        /// current application.
+        /// </summary>
+        public static explicit operator ActHelper(ActApplication application)
+        {
+            return Instance;
         }
     }
 }
