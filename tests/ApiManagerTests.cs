@@ -87,6 +87,37 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ResyncReplacesTheLinesOfAChangedTransaction()
+        {
+            string folder = NewFolder();
+            string db = CopyDatabase(folder);
+            string data = Path.Combine(folder, "syncapi");
+            string today = DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
+            Write(data, "customers.json", "[{\"ListId\":\"C1\",\"Name\":\"Acme\",\"EditSequence\":\"1\"}]");
+            string invoice = "[{\"ListId\":\"INV1\",\"CustomerId\":\"C1\",\"Date\":\"" + today + "\",\"DueDate\":\"" + today + "\",\"TimeModified\":\"MODIFIED\",\"Amount\":AMOUNT,\"Subtotal\":AMOUNT,\"BalanceRemaining\":AMOUNT,\"Items\":[ITEMS]}]";
+            string widget = "{\"ListId\":\"IT1\",\"FullName\":\"Widget\",\"Quantity\":1,\"Price\":10,\"Amount\":10}";
+            string gadget = "{\"ListId\":\"IT2\",\"FullName\":\"Gadget\",\"Quantity\":3,\"Price\":10,\"Amount\":30}";
+            Write(data, Path.Combine("transactions", "invoices.json"), invoice.Replace("MODIFIED", today).Replace("AMOUNT", "10").Replace("ITEMS", widget));
+
+            using (SyncApiProcess api = new SyncApiProcess(data, 50))
+            {
+                ActHelper.Instance.Initialize(LogOn(db), new ConfigItem { Url = api.Url });
+                ActHelper.Instance.StartProcess(CustomerType.Customer, "C1", 30, SyncErrorHandling.Break);
+                // QuickBooks changes the invoice the next day: one line becomes two.
+                Write(data, Path.Combine("transactions", "invoices.json"),
+                    invoice.Replace("MODIFIED", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + "T00:00:00").Replace("AMOUNT", "40").Replace("ITEMS", widget + "," + gadget));
+                ActHelper.Instance.StartProcess(CustomerType.Customer, "C1", 30, SyncErrorHandling.Break);
+            }
+
+            ActFramework check = LogOn(db);
+            Contact jane = check.Contacts.GetContactsByID(null, new[] { JaneId })[0];
+            CustomSubEntity row = Table(check, "CstmQuickBooksSalesData").GetCustomSubEntities(jane, null).Single();
+            Assert.Equal(40m, row.Fields["QB_s_Amount", FieldNameType.Display]);
+            Assert.Equal(new[] { "Gadget", "Widget" }, Table(check, "CstmQuickBooksSalesItems").GetCustomSubEntities(jane, null)
+                .Select(i => (string)i.Fields["QB_d_ItemName", FieldNameType.Display]).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
         public void LaunchChecksFollowTheUserRole()
         {
             string db = CopyDatabase(NewFolder());
