@@ -3,14 +3,16 @@
 // JSON files in a folder.
 //   customers.json, vendors.json        lists of customers / vendors (ListId is the key)
 //   items.json                          the item list
-//   metadata/<list>.json                payment-methods, classes, ar-accounts, item-sales-taxes,
-//                                       tax-codes, reps, terms, customer-messages
+//   metadata/<list>.json                one file per list the client asks for by name under
+//                                       api/metadata/ (paymentmethods, classes, araccounts,
+//                                       itemsalestaxes, taxcodes, salesreps, terms, customermessages)
 //   transactions/<kind>.json            invoices, payments, estimates, creditmemos, salesreceipts,
 //                                       salesorders, checks, bills, creditcardcharges,
 //                                       vendorcredits, purchaseorders (CustomerId ties a
 //                                       transaction to its customer or vendor, Date is its date)
 // Transaction queries are paged: the first answer carries an iteratorID header; sending it back
-// gives the next page, and an empty page ends the run.
+// gives the next page, and an empty page ends the run. The client's key header (X-Api-Key) is
+// not checked. Start: mono SyncApi.exe <port> <data folder> [page size, default 50]
 using System;
 using System.Collections.Generic;
 using System.IO;

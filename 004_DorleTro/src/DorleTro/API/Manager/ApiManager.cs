@@ -57,7 +57,7 @@ namespace DorleTro.API.Manager
         {
             using (HttpRequestMessage request = new HttpRequestMessage(method, baseUrl + relativeUrl))
             {
-                request.Headers.Add("token", apiKey.ToString());
+                request.Headers.Add("X-Api-Key", apiKey.ToString());
                 if (!string.IsNullOrEmpty(IteratorId))
                     request.Headers.Add(StringConstants.HEADER_ITERATORID, IteratorId);
                 if (body != null)
