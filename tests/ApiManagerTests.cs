@@ -87,6 +87,32 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void StartProcessSyncsAVendorsBillsIntoAct()
+        {
+            string folder = NewFolder();
+            string db = CopyDatabase(folder);
+            string data = Path.Combine(folder, "syncapi");
+            string today = DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
+            Write(data, "vendors.json", "[{\"ListId\":\"C1\",\"Name\":\"Parts Co\",\"EditSequence\":\"1\",\"AccountNumber\":\"V-9\",\"SalesRep\":\"PB\"}]");
+            Write(data, Path.Combine("transactions", "bills.json"),
+                "[{\"ListId\":\"BILL1\",\"CustomerId\":\"C1\",\"Date\":\"" + today + "\",\"DueDate\":\"" + today + "\",\"Amount\":70,\"BalanceRemaining\":70,\"Items\":[]," +
+                "\"ExpenseItems\":[{\"Id\":\"E1\",\"AccountName\":\"Freight\",\"Amount\":70,\"Memo\":\"Shipping\"}]}]");
+
+            using (SyncApiProcess api = new SyncApiProcess(data, 50))
+            {
+                ActHelper.Instance.Initialize(LogOn(db), new ConfigItem { Url = api.Url });
+                ActHelper.Instance.StartProcess(CustomerType.Vendor, "C1", 30, SyncErrorHandling.Break);
+            }
+
+            ActFramework check = LogOn(db);
+            Contact jane = check.Contacts.GetContactsByID(null, new[] { JaneId })[0];
+            CustomSubEntity bill = Table(check, "CstmQuickBooksSalesData").GetCustomSubEntities(jane, null).Single();
+            Assert.Equal("Bill", bill.Fields["QB_s_Type", FieldNameType.Display]);
+            Assert.Equal("Freight", Table(check, "CstmQuickBooksSalesItems").GetCustomSubEntities(jane, null).Single().Fields["QB_d_ExpenseAccount", FieldNameType.Display]);
+            Assert.Equal("V-9", Field(check, jane, "QuickBooks Account"));
+        }
+
+        [Fact]
         public void ResyncReplacesTheLinesOfAChangedTransaction()
         {
             string folder = NewFolder();
