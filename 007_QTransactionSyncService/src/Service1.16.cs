@@ -1,9 +1,5 @@
 using System;
-using QBImportTable.Dialogs;
 using QBImportTable.Classes;
-using QBImportTable.Interfaces;
-using QBImportTable.Screens;
-using QBImportTool.Classes;
 using QSales.Lic;
 using Act.Shared.Collections;
 using Act.Framework;
@@ -319,7 +315,7 @@ namespace QTransactionSync.Service
                                                     var customerListID = customer.ListID.GetValue();
                                                     Act.Framework.Lookups.Criteria[] lkc = new Act.Framework.Lookups.Criteria[]
                                                     {
-                                                        new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, 0,fco, Act.Framework.Lookups.OperatorEnum.IsEqualTo, customerListID)
+                                                        new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, 0,fco, Act.Framework.Lookups.OperatorEnum.EqualTo, customerListID)
                                                     };
                                                     // The lookup replaces the current contact lookup.
                                                     // Each customer is found with a fresh query.
@@ -412,7 +408,7 @@ namespace QTransactionSync.Service
                                                                                 // marker string becomes a line break only on write,
                                                                                 // and the comparison uses the raw text.
                                                                                 try { if (MapCFD_Notes.GetValue(Ac).ToString() != notes) { MapCFD_Notes.SetValue(Ac, notes.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } } catch { try { MapCFD_Notes.SetValue(Ac, notes.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } catch { } }
-                                                                                try { if (MapCFD_ShipAddress.GetValue(Ac).ToString() != notes) { MapCFD_ShipAddress.SetValue(Ac, shipAddress.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } } catch { try { MapCFD_ShipAddress.SetValue(Ac, shipAddress.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } catch { } }
+                                                                                try { if (MapCFD_ShipAddress.GetValue(Ac).ToString() != shipAddress) { MapCFD_ShipAddress.SetValue(Ac, shipAddress.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } } catch { try { MapCFD_ShipAddress.SetValue(Ac, shipAddress.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } catch { } }
                                                                                 try { if (fdC_TaxCode.GetValue(Ac).ToString() != SalesTaxCode) { fdC_TaxCode.SetValue(Ac, SalesTaxCode); } } catch { try { fdC_TaxCode.SetValue(Ac, SalesTaxCode); } catch { } }
                                                                                 try { if (fdC_TaxItem.GetValue(Ac).ToString() != SalesItemOption) { fdC_TaxItem.SetValue(Ac, SalesItemOption); } } catch { try { fdC_TaxItem.SetValue(Ac, SalesItemOption); } catch { } }
                                                                                 try { if (fdC_ResaleNum.GetValue(Ac).ToString() != ResaleNumber) { fdC_ResaleNum.SetValue(Ac, ResaleNumber); } } catch { try { fdC_ResaleNum.SetValue(Ac, ResaleNumber); } catch { } }
@@ -585,7 +581,7 @@ namespace QTransactionSync.Service
                                                                 // them.
                                                                 try { if (FD_Contact.GetValue(items[i]).ToString() != contact) { FD_Contact.SetValue(items[i], contact); } } catch { try { FD_Contact.SetValue(items[i], contact); } catch { } }
                                                                 try { if (FD_Notes.GetValue(items[i]).ToString() != notes) { FD_Notes.SetValue(items[i], notes.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } } catch { try { FD_Notes.SetValue(items[i], notes.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } catch { } }
-                                                                try { if (FD_ShipAddress.GetValue(items[i]).ToString() != notes) { FD_ShipAddress.SetValue(items[i], shipAddress.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } } catch { try { FD_ShipAddress.SetValue(items[i], shipAddress.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } catch { } }
+                                                                try { if (FD_ShipAddress.GetValue(items[i]).ToString() != shipAddress) { FD_ShipAddress.SetValue(items[i], shipAddress.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } } catch { try { FD_ShipAddress.SetValue(items[i], shipAddress.Replace(LocalizedStrings.StringResourceLookup.GetString(20008), Environment.NewLine)); } catch { } }
                                                                 try { if (fd_ResaleNum.GetValue(items[i]).ToString() != ResaleNumber) { fd_ResaleNum.SetValue(items[i], ResaleNumber); } } catch { try { fd_ResaleNum.SetValue(items[i], ResaleNumber); } catch { } }
                                                                 try { if (fd_TaxCode.GetValue(items[i]).ToString() != SalesTaxCode) { fd_TaxCode.SetValue(items[i], SalesTaxCode); } } catch { try { fd_TaxCode.SetValue(items[i], SalesTaxCode); } catch { } }
                                                                 try { if (fd_TaxItem.GetValue(items[i]).ToString() != SalesItemOption) { fd_TaxItem.SetValue(items[i], SalesItemOption); } } catch { try { fd_TaxItem.SetValue(items[i], SalesItemOption); } catch { } }

@@ -8,23 +8,12 @@ using System.Windows.Forms;
 using System.Windows;
 using System.Timers;
 
-using Act.Framework.Accounts;
 using Act.Shared.Collections;
-using Act.Framework.Activities;
-using Act.Framework.Addresses;
 using Act.Framework.Contacts;
-using Act.Framework.Cases;
 using Act.Framework.Companies;
 using Act.Framework.CustomEntities;
-using Act.Framework.Documents;
 using Act.Framework.MutableEntities;
-using Act.Framework.Notes;
-using Act.Framework.NonPersons;
 using Act.Framework.Opportunities;
-using Act.Framework.Orders;
-using Act.Framework.Persons;
-using Act.Framework.ProfilingQueries;
-using Act.Framework.Users;
 
 using Keystroke.InteropQBFC8;
 
@@ -163,7 +152,7 @@ namespace QTransactionSync.Service
         public void ClearQBItems()
         {
 
-            logger.LogUser((string)LookupString(2194));
+            logger.Log((string)LookupString(2194));
 
             ProductList prods = actFramework.Products.GetProducts(null);
 
@@ -189,7 +178,7 @@ namespace QTransactionSync.Service
 
             ContactList ctcs = actFramework.Contacts.GetContacts(null);
 
-            logger.LogUser(this.GetType().Name + " - Total Active Records: " + ctcs.Count.ToString());
+            logger.Log(this.GetType().Name + " - Total Active Records: " + ctcs.Count.ToString());
 
             #region Init ContactCache, Get total count of Active Contacts
             ContactCache[] ActCache = new ContactCache[ctcs.Count];
@@ -202,7 +191,7 @@ namespace QTransactionSync.Service
 
             for (int x = 0; x < ActiveContacts; x++)
             {
-                logger.LogUser(string.Format((string)LookupString(2314), x, ActiveContacts));
+                logger.Log(string.Format((string)LookupString(2314), x, ActiveContacts));
 
                 try
                 {
@@ -253,7 +242,7 @@ namespace QTransactionSync.Service
                 #region QBDataQuery
 
 
-                logger.LogUser(this.GetType().Name + " - Starting iResponses");
+                logger.Log(this.GetType().Name + " - Starting iResponses");
 
                 Keystroke.InteropQBFC8.IMsgSetRequest requestMsgSet = sessionManager.CreateMsgSetRequest("UK", 6, 0);
 
@@ -282,7 +271,7 @@ namespace QTransactionSync.Service
 
                 #endregion
 
-                logger.LogUser(this.GetType().Name + " - Starting Cache Mapping");
+                logger.Log(this.GetType().Name + " - Starting Cache Mapping");
 
 
 
@@ -569,12 +558,12 @@ namespace QTransactionSync.Service
 
 
 
-                logger.LogUser(this.GetType().Name + " - Finished Cache Mapping");
+                logger.Log(this.GetType().Name + " - Finished Cache Mapping");
 
             }
             catch (Exception ex)
             {
-                logger.LogUser((string)LookupString(2638) + ex.ToString());
+                logger.Log((string)LookupString(2638) + ex.ToString());
             }
 
         }

@@ -39,8 +39,8 @@ namespace QTransactionSync.Service
                 requestSet = NewQBMsgSetRequest(sessionManager, 6);
                 requestSet.Attributes.OnError = ENRqOnError.roeStop;
                 IMsgSetResponse responseSet;
-                string requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><InvoiceQueryRq>";
-                string endString = "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
+                string requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><CheckQueryRq>";
+                string endString = "</CheckQueryRq></QBXMLMsgsRq></QBXML>";
                 // The caller supplies the filter and the OnError elements, which are placed
                 // between the opening and closing query tags in that order.
                 string requestInvoice = requestQuery + xmlFilter + OnError + endString;
@@ -84,8 +84,8 @@ namespace QTransactionSync.Service
                             {
                                 if (!isFirstIteration)
                                 {
-                                    requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><InvoiceQueryRq iterator=""Continue"" iteratorID=""" + iteratorID + @""">";
-                                    endString = "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
+                                    requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><CheckQueryRq iterator=""Continue"" iteratorID=""" + iteratorID + @""">";
+                                    endString = "</CheckQueryRq></QBXMLMsgsRq></QBXML>";
                                     requestInvoice = requestQuery + xmlFilter + OnError + endString;
                                     responseSet = sessionManager.DoRequestsFromXMLString(requestInvoice);
                                     responseList = responseSet.ResponseList;
@@ -105,7 +105,7 @@ namespace QTransactionSync.Service
                                     ENResponseType responseType = (ENResponseType)response.Type.GetValue();
 
 
-                                    if (responseType == ENResponseType.rtCheckRetList)
+                                    if (responseType == ENResponseType.rtCheckQueryRs)
                                     {
 
 
@@ -157,7 +157,7 @@ namespace QTransactionSync.Service
                                                         CriteriaColumn CID = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
                                                         ContactLookup KeyLookup;
                                                         Criteria[] IDlookupStr = new Criteria[1] { 
-                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.OperatorEquals, QBcustomerID) 
+                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.EqualTo, QBcustomerID) 
                                                                     };
                                                         KeyLookup = actFramework.Lookups.LookupContactsReplace(IDlookupStr, true, true);
                                                         conContactList = KeyLookup.GetContacts(null);
@@ -200,8 +200,8 @@ namespace QTransactionSync.Service
                                                             // repeated with the payee id and the company name,
                                                             // replacing the first result.
                                                             IDlookupStr = new Criteria[2] { 
-                                                                        new Criteria(LogicalOperator.And, 0, 0, CID, OperatorEnum.OperatorEquals, QBcustomerID) ,
-                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.OperatorEquals, BillName)
+                                                                        new Criteria(LogicalOperator.And, 0, 0, CID, OperatorEnum.EqualTo, QBcustomerID) ,
+                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.EqualTo, BillName)
                                                                     };
                                                             KeyLookup = actFramework.Lookups.LookupContactsReplace(IDlookupStr, true, true);
                                                             conContactList = KeyLookup.GetContacts(null);
@@ -261,7 +261,7 @@ namespace QTransactionSync.Service
                                                     CriteriaColumn CID = actFramework.Lookups.GetCriteriaColumn(MatchNameField);
                                                     ContactLookup KeyLookup;
                                                     Criteria[] IDlookupStr = new Criteria[1] { 
-                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.OperatorEquals, QBcustomerID) 
+                                                                        new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.EqualTo, QBcustomerID) 
                                                                     };
                                                     KeyLookup = actFramework.Lookups.LookupContactsReplace(IDlookupStr, true, true);
                                                     conContactList = KeyLookup.GetContacts(null);
