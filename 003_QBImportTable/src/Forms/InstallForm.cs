@@ -123,7 +123,7 @@ namespace QBImportTable.Forms
             if (!DorleTro.API.Manager.SharedFunctions.AllowLaunchAdmin(QBCore._act.ActFramework))
                 return;
 
-            using (FieldBuilderForm frm = new FieldBuilderForm(ActHelper.Instance.ActFwk, false))
+            using (BuildFields frm = new BuildFields())
             {
                 frm.ShowDialog();
 
