@@ -61,7 +61,6 @@ namespace QBImportTable
                 } catch { }
                 try
                 {
-                    InitializeComponent();
 
                     _actApp = actApplication;
                     this.descriptor = descriptor;
