@@ -280,7 +280,7 @@ namespace QBImportTable
         {
             // The column changes are saved before the export so that the exported layout includes
             // them.
-            SaveColumnChanges();
+            StoreColumns();
             ExportGridToFile();
         }
 
@@ -292,7 +292,7 @@ namespace QBImportTable
         public void gridView_EndSorting(object sender, System.EventArgs e)
         {
             // Sorting updates only the saved column settings; the layout file is not written here.
-            SaveColumnChanges();
+            StoreColumns();
         }
 
 
