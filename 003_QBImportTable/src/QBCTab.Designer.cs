@@ -2,10 +2,6 @@ namespace QBImportTable
 {
     partial class QBCTab
     {
-        /// <summary>
-        /// Sub-entity manager of the QuickBooks sales table, set in the constructor.
-        /// </summary>
-        private Act.Framework.CustomEntities.CustomSubEntityManager<Policy> manager;
 
         /// <summary>
         /// Container of the tab's components, disposed with the tab.

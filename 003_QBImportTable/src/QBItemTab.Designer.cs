@@ -2,11 +2,6 @@ namespace QBImportTable
 {
     partial class QBItemTab
     {
-        /// <summary>
-        /// Sub-entity manager of the QuickBooks items table, set in the constructor.
-        /// </summary>
-        private Act.Framework.CustomEntities.CustomSubEntityManager<Policy> manager;
-
         #region Windows Form Designer generated code
 
         /// <summary>

@@ -2,11 +2,6 @@ namespace QBImportTable
 {
     partial class QBTab
     {
-        /// <summary>
-        /// Sub-entity manager of the QuickBooks sales table, set in Initialize.
-        /// </summary>
-        private Act.Framework.CustomEntities.CustomSubEntityManager<Policy> manager;
-
         #region Windows Form Designer generated code
 
         /// <summary>
