@@ -178,7 +178,7 @@ namespace QBImportTable
 
         public void LookupForm_Load(object sender, EventArgs e)
         {
-
+            FillLookupFields();
         }
 
         public void btn_Cancel_Click(object sender, EventArgs e)

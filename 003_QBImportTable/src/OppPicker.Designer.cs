@@ -99,7 +99,7 @@ namespace QBImportTable
             this.ConfirmButton.Size = new System.Drawing.Size(75, 23);
             this.ConfirmButton.TabIndex = 2;
             this.ConfirmButton.Text = "확인";
-            this.ConfirmButton.Click += new System.EventHandler(this.OnRefreshClicked);
+            this.ConfirmButton.Click += new System.EventHandler(this.ConfirmAndSave);
             // 
             // CancelButton
             // 
@@ -108,7 +108,7 @@ namespace QBImportTable
             this.CancelButton.Size = new System.Drawing.Size(75, 23);
             this.CancelButton.TabIndex = 3;
             this.CancelButton.Text = "닫기";
-            this.CancelButton.Click += new System.EventHandler(this.ConfirmAndSave);
+            this.CancelButton.Click += new System.EventHandler(this.OnRefreshClicked);
             // 
             // OptionGroup
             // 
