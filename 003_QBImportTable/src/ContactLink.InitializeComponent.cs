@@ -269,13 +269,20 @@ namespace QBImportTable
             // grid_Contact
             // 
             this.grid_Contact.Name = "grid_Contact";
+            this.grid_Contact.Size = new System.Drawing.Size(760, 220);
+            this.grid_Contact.AllowUserToAddRows = false;
+            this.grid_Contact.AllowUserToDeleteRows = false;
+            this.grid_Contact.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_Contact.MultiSelect = false;
+            this.grid_Contact.TabIndex = 10;
+            flow1.Controls.Add(this.grid_Contact);
             // 
             // simpleButton10
             // 
             this.simpleButton10.Name = "simpleButton10";
             this.simpleButton10.Size = new System.Drawing.Size(90, 23);
             this.simpleButton10.Text = "Close";
-            this.simpleButton10.TabIndex = 10;
+            this.simpleButton10.TabIndex = 11;
             flow1.Controls.Add(this.simpleButton10);
             // 
             // groupBox5
@@ -286,14 +293,14 @@ namespace QBImportTable
             // 
             this.labelControl7.Name = "labelControl7";
             this.labelControl7.AutoSize = true;
-            this.labelControl7.TabIndex = 11;
+            this.labelControl7.TabIndex = 12;
             flow1.Controls.Add(this.labelControl7);
             // 
             // labelControl8
             // 
             this.labelControl8.Name = "labelControl8";
             this.labelControl8.AutoSize = true;
-            this.labelControl8.TabIndex = 12;
+            this.labelControl8.TabIndex = 13;
             flow1.Controls.Add(this.labelControl8);
             // 
             // simpleButton11
@@ -301,14 +308,14 @@ namespace QBImportTable
             this.simpleButton11.Name = "simpleButton11";
             this.simpleButton11.Size = new System.Drawing.Size(90, 23);
             this.simpleButton11.Text = "Link";
-            this.simpleButton11.TabIndex = 13;
+            this.simpleButton11.TabIndex = 14;
             flow1.Controls.Add(this.simpleButton11);
             // 
             // labelControl9
             // 
             this.labelControl9.Name = "labelControl9";
             this.labelControl9.AutoSize = true;
-            this.labelControl9.TabIndex = 14;
+            this.labelControl9.TabIndex = 15;
             flow1.Controls.Add(this.labelControl9);
             // 
             // simpleButton12
@@ -316,14 +323,14 @@ namespace QBImportTable
             this.simpleButton12.Name = "simpleButton12";
             this.simpleButton12.Size = new System.Drawing.Size(90, 23);
             this.simpleButton12.Text = "Skip";
-            this.simpleButton12.TabIndex = 15;
+            this.simpleButton12.TabIndex = 16;
             flow1.Controls.Add(this.simpleButton12);
             // 
             // labelControl10
             // 
             this.labelControl10.Name = "labelControl10";
             this.labelControl10.AutoSize = true;
-            this.labelControl10.TabIndex = 16;
+            this.labelControl10.TabIndex = 17;
             flow1.Controls.Add(this.labelControl10);
             // 
             // groupBox6
@@ -333,6 +340,13 @@ namespace QBImportTable
             // dataGridView4
             // 
             this.dataGridView4.Name = "dataGridView4";
+            this.dataGridView4.Size = new System.Drawing.Size(760, 220);
+            this.dataGridView4.AllowUserToAddRows = false;
+            this.dataGridView4.AllowUserToDeleteRows = false;
+            this.dataGridView4.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView4.MultiSelect = false;
+            this.dataGridView4.TabIndex = 18;
+            flow1.Controls.Add(this.dataGridView4);
             // 
             // dataGridViewTextBoxColumn14
             // 
@@ -369,19 +383,26 @@ namespace QBImportTable
             this.lbl_CompStatus.Name = "lbl_CompStatus";
             this.lbl_CompStatus.AutoSize = true;
             this.lbl_CompStatus.Text = "Comp Status";
-            this.lbl_CompStatus.TabIndex = 17;
+            this.lbl_CompStatus.TabIndex = 19;
             flow2.Controls.Add(this.lbl_CompStatus);
             // 
             // grid_CompMatchData
             // 
             this.grid_CompMatchData.Name = "grid_CompMatchData";
+            this.grid_CompMatchData.Size = new System.Drawing.Size(760, 220);
+            this.grid_CompMatchData.AllowUserToAddRows = false;
+            this.grid_CompMatchData.AllowUserToDeleteRows = false;
+            this.grid_CompMatchData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_CompMatchData.MultiSelect = false;
+            this.grid_CompMatchData.TabIndex = 20;
+            flow2.Controls.Add(this.grid_CompMatchData);
             // 
             // btn_CompProcess
             // 
             this.btn_CompProcess.Name = "btn_CompProcess";
             this.btn_CompProcess.Size = new System.Drawing.Size(90, 23);
             this.btn_CompProcess.Text = "Process";
-            this.btn_CompProcess.TabIndex = 18;
+            this.btn_CompProcess.TabIndex = 21;
             flow2.Controls.Add(this.btn_CompProcess);
             // 
             // btn_CompCancel
@@ -389,7 +410,7 @@ namespace QBImportTable
             this.btn_CompCancel.Name = "btn_CompCancel";
             this.btn_CompCancel.Size = new System.Drawing.Size(90, 23);
             this.btn_CompCancel.Text = "Cancel";
-            this.btn_CompCancel.TabIndex = 19;
+            this.btn_CompCancel.TabIndex = 22;
             flow2.Controls.Add(this.btn_CompCancel);
             // 
             // btn_CompLoadLinkData
@@ -397,7 +418,7 @@ namespace QBImportTable
             this.btn_CompLoadLinkData.Name = "btn_CompLoadLinkData";
             this.btn_CompLoadLinkData.Size = new System.Drawing.Size(118, 23);
             this.btn_CompLoadLinkData.Text = "Load Link Data";
-            this.btn_CompLoadLinkData.TabIndex = 20;
+            this.btn_CompLoadLinkData.TabIndex = 23;
             flow2.Controls.Add(this.btn_CompLoadLinkData);
             // 
             // panel_Company
@@ -409,7 +430,7 @@ namespace QBImportTable
             this.btn_compco.Name = "btn_compco";
             this.btn_compco.Size = new System.Drawing.Size(90, 23);
             this.btn_compco.Text = "Close";
-            this.btn_compco.TabIndex = 21;
+            this.btn_compco.TabIndex = 24;
             flow2.Controls.Add(this.btn_compco);
             // 
             // groupBox2
@@ -421,7 +442,7 @@ namespace QBImportTable
             this.lbl_CompActCompany.Name = "lbl_CompActCompany";
             this.lbl_CompActCompany.AutoSize = true;
             this.lbl_CompActCompany.Text = "Comp Act Company";
-            this.lbl_CompActCompany.TabIndex = 22;
+            this.lbl_CompActCompany.TabIndex = 25;
             flow2.Controls.Add(this.lbl_CompActCompany);
             // 
             // btn_CompLink
@@ -429,7 +450,7 @@ namespace QBImportTable
             this.btn_CompLink.Name = "btn_CompLink";
             this.btn_CompLink.Size = new System.Drawing.Size(90, 23);
             this.btn_CompLink.Text = "Link";
-            this.btn_CompLink.TabIndex = 23;
+            this.btn_CompLink.TabIndex = 26;
             flow2.Controls.Add(this.btn_CompLink);
             // 
             // labelControl5
@@ -437,7 +458,7 @@ namespace QBImportTable
             this.labelControl5.Name = "labelControl5";
             this.labelControl5.AutoSize = true;
             this.labelControl5.Text = "Act! Company:";
-            this.labelControl5.TabIndex = 24;
+            this.labelControl5.TabIndex = 27;
             flow2.Controls.Add(this.labelControl5);
             // 
             // groupBox4
@@ -447,13 +468,20 @@ namespace QBImportTable
             // grid_Company
             // 
             this.grid_Company.Name = "grid_Company";
+            this.grid_Company.Size = new System.Drawing.Size(760, 220);
+            this.grid_Company.AllowUserToAddRows = false;
+            this.grid_Company.AllowUserToDeleteRows = false;
+            this.grid_Company.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_Company.MultiSelect = false;
+            this.grid_Company.TabIndex = 28;
+            flow2.Controls.Add(this.grid_Company);
             // 
             // btn_Skip
             // 
             this.btn_Skip.Name = "btn_Skip";
             this.btn_Skip.Size = new System.Drawing.Size(90, 23);
             this.btn_Skip.Text = "Skip All";
-            this.btn_Skip.TabIndex = 25;
+            this.btn_Skip.TabIndex = 29;
             flow2.Controls.Add(this.btn_Skip);
             // 
             // simpleButton1
@@ -461,7 +489,7 @@ namespace QBImportTable
             this.simpleButton1.Name = "simpleButton1";
             this.simpleButton1.Size = new System.Drawing.Size(90, 23);
             this.simpleButton1.Text = "Skip All";
-            this.simpleButton1.TabIndex = 26;
+            this.simpleButton1.TabIndex = 30;
             flow1.Controls.Add(this.simpleButton1);
             // 
             // dataGridViewTextBoxColumn2
@@ -556,7 +584,7 @@ namespace QBImportTable
             // 
             this.cmb_CompanyActField.Name = "cmb_CompanyActField";
             this.cmb_CompanyActField.Size = new System.Drawing.Size(180, 20);
-            this.cmb_CompanyActField.TabIndex = 27;
+            this.cmb_CompanyActField.TabIndex = 31;
             flow2.Controls.Add(this.cmb_CompanyActField);
             // 
             // cmb_CompanyQBField
@@ -564,7 +592,7 @@ namespace QBImportTable
             this.cmb_CompanyQBField.Name = "cmb_CompanyQBField";
             this.cmb_CompanyQBField.Size = new System.Drawing.Size(180, 20);
             this.cmb_CompanyQBField.Properties.Items.AddRange(new object[] { this.GetResourceString(20812), this.GetResourceString(1192), this.GetResourceString(1352), this.GetResourceString(20830), this.GetResourceString(20850), this.GetResourceString(20882), this.GetResourceString(20910) });
-            this.cmb_CompanyQBField.TabIndex = 28;
+            this.cmb_CompanyQBField.TabIndex = 32;
             flow2.Controls.Add(this.cmb_CompanyQBField);
             // 
             // label2
@@ -572,7 +600,7 @@ namespace QBImportTable
             this.label2.Name = "label2";
             this.label2.AutoSize = true;
             this.label2.Text = "Act! Field";
-            this.label2.TabIndex = 29;
+            this.label2.TabIndex = 33;
             flow2.Controls.Add(this.label2);
             // 
             // label1
@@ -580,7 +608,7 @@ namespace QBImportTable
             this.label1.Name = "label1";
             this.label1.AutoSize = true;
             this.label1.Text = "QuickBooks Field";
-            this.label1.TabIndex = 30;
+            this.label1.TabIndex = 34;
             flow2.Controls.Add(this.label1);
             // 
             // groupBox9
@@ -591,7 +619,7 @@ namespace QBImportTable
             // 
             this.cmb_ContactActField.Name = "cmb_ContactActField";
             this.cmb_ContactActField.Size = new System.Drawing.Size(180, 20);
-            this.cmb_ContactActField.TabIndex = 31;
+            this.cmb_ContactActField.TabIndex = 35;
             flow1.Controls.Add(this.cmb_ContactActField);
             // 
             // cmb_ContactQBField
@@ -599,7 +627,7 @@ namespace QBImportTable
             this.cmb_ContactQBField.Name = "cmb_ContactQBField";
             this.cmb_ContactQBField.Size = new System.Drawing.Size(180, 20);
             this.cmb_ContactQBField.Properties.Items.AddRange(new object[] { this.GetResourceString(20812), this.GetResourceString(1192), this.GetResourceString(1352), this.GetResourceString(20830), this.GetResourceString(20850), this.GetResourceString(20882), this.GetResourceString(20910) });
-            this.cmb_ContactQBField.TabIndex = 32;
+            this.cmb_ContactQBField.TabIndex = 36;
             flow1.Controls.Add(this.cmb_ContactQBField);
             // 
             // label5
@@ -607,7 +635,7 @@ namespace QBImportTable
             this.label5.Name = "label5";
             this.label5.AutoSize = true;
             this.label5.Text = "Act! Field";
-            this.label5.TabIndex = 33;
+            this.label5.TabIndex = 37;
             flow1.Controls.Add(this.label5);
             // 
             // label6
@@ -615,21 +643,21 @@ namespace QBImportTable
             this.label6.Name = "label6";
             this.label6.AutoSize = true;
             this.label6.Text = "QuickBooks Field";
-            this.label6.TabIndex = 34;
+            this.label6.TabIndex = 38;
             flow1.Controls.Add(this.label6);
             // 
             // comboBoxEdit1
             // 
             this.comboBoxEdit1.Name = "comboBoxEdit1";
             this.comboBoxEdit1.Size = new System.Drawing.Size(180, 20);
-            this.comboBoxEdit1.TabIndex = 35;
+            this.comboBoxEdit1.TabIndex = 39;
             flow2.Controls.Add(this.comboBoxEdit1);
             // 
             // comboBoxEdit2
             // 
             this.comboBoxEdit2.Name = "comboBoxEdit2";
             this.comboBoxEdit2.Size = new System.Drawing.Size(180, 20);
-            this.comboBoxEdit2.TabIndex = 36;
+            this.comboBoxEdit2.TabIndex = 40;
             flow2.Controls.Add(this.comboBoxEdit2);
             // 
             // label3
@@ -637,7 +665,7 @@ namespace QBImportTable
             this.label3.Name = "label3";
             this.label3.AutoSize = true;
             this.label3.Text = "Act! Field";
-            this.label3.TabIndex = 37;
+            this.label3.TabIndex = 41;
             flow2.Controls.Add(this.label3);
             // 
             // label4
@@ -645,7 +673,7 @@ namespace QBImportTable
             this.label4.Name = "label4";
             this.label4.AutoSize = true;
             this.label4.Text = "QuickBooks Field";
-            this.label4.TabIndex = 38;
+            this.label4.TabIndex = 42;
             flow2.Controls.Add(this.label4);
             // 
             // radioButton1
@@ -653,7 +681,7 @@ namespace QBImportTable
             this.radioButton1.Name = "radioButton1";
             this.radioButton1.AutoSize = true;
             this.radioButton1.Text = "Current Lookup";
-            this.radioButton1.TabIndex = 39;
+            this.radioButton1.TabIndex = 43;
             flow2.Controls.Add(this.radioButton1);
             // 
             // radioButton2
@@ -661,7 +689,7 @@ namespace QBImportTable
             this.radioButton2.Name = "radioButton2";
             this.radioButton2.AutoSize = true;
             this.radioButton2.Text = "All Companies";
-            this.radioButton2.TabIndex = 40;
+            this.radioButton2.TabIndex = 44;
             flow2.Controls.Add(this.radioButton2);
             // 
             // groupBox7
@@ -673,7 +701,7 @@ namespace QBImportTable
             this.rad_CurrentLookup.Name = "rad_CurrentLookup";
             this.rad_CurrentLookup.AutoSize = true;
             this.rad_CurrentLookup.Text = "Current Lookup";
-            this.rad_CurrentLookup.TabIndex = 41;
+            this.rad_CurrentLookup.TabIndex = 45;
             flow1.Controls.Add(this.rad_CurrentLookup);
             // 
             // rad_AllContacts
@@ -681,7 +709,7 @@ namespace QBImportTable
             this.rad_AllContacts.Name = "rad_AllContacts";
             this.rad_AllContacts.AutoSize = true;
             this.rad_AllContacts.Text = "All Contacts";
-            this.rad_AllContacts.TabIndex = 42;
+            this.rad_AllContacts.TabIndex = 46;
             flow1.Controls.Add(this.rad_AllContacts);
             // 
             // ActGuid
@@ -736,19 +764,26 @@ namespace QBImportTable
             this.lbl_CreateStatus.Name = "lbl_CreateStatus";
             this.lbl_CreateStatus.AutoSize = true;
             this.lbl_CreateStatus.Text = "Create Status";
-            this.lbl_CreateStatus.TabIndex = 43;
+            this.lbl_CreateStatus.TabIndex = 47;
             flow3.Controls.Add(this.lbl_CreateStatus);
             // 
             // grid_QBBuild
             // 
             this.grid_QBBuild.Name = "grid_QBBuild";
+            this.grid_QBBuild.Size = new System.Drawing.Size(760, 220);
+            this.grid_QBBuild.AllowUserToAddRows = false;
+            this.grid_QBBuild.AllowUserToDeleteRows = false;
+            this.grid_QBBuild.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_QBBuild.MultiSelect = false;
+            this.grid_QBBuild.TabIndex = 48;
+            flow3.Controls.Add(this.grid_QBBuild);
             // 
             // btn_QBBuildLoad
             // 
             this.btn_QBBuildLoad.Name = "btn_QBBuildLoad";
             this.btn_QBBuildLoad.Size = new System.Drawing.Size(160, 23);
             this.btn_QBBuildLoad.Text = "Load QuickBooks Data";
-            this.btn_QBBuildLoad.TabIndex = 44;
+            this.btn_QBBuildLoad.TabIndex = 49;
             flow3.Controls.Add(this.btn_QBBuildLoad);
             // 
             // simpleButton3
@@ -756,7 +791,7 @@ namespace QBImportTable
             this.simpleButton3.Name = "simpleButton3";
             this.simpleButton3.Size = new System.Drawing.Size(125, 23);
             this.simpleButton3.Text = "Create Contacts";
-            this.simpleButton3.TabIndex = 45;
+            this.simpleButton3.TabIndex = 50;
             flow3.Controls.Add(this.simpleButton3);
             // 
             // simpleButton2
@@ -764,7 +799,7 @@ namespace QBImportTable
             this.simpleButton2.Name = "simpleButton2";
             this.simpleButton2.Size = new System.Drawing.Size(90, 23);
             this.simpleButton2.Text = "Close";
-            this.simpleButton2.TabIndex = 46;
+            this.simpleButton2.TabIndex = 51;
             flow3.Controls.Add(this.simpleButton2);
             // 
             // btn_SkipCreate
@@ -772,7 +807,7 @@ namespace QBImportTable
             this.btn_SkipCreate.Name = "btn_SkipCreate";
             this.btn_SkipCreate.Size = new System.Drawing.Size(90, 23);
             this.btn_SkipCreate.Text = "Skip";
-            this.btn_SkipCreate.TabIndex = 47;
+            this.btn_SkipCreate.TabIndex = 52;
             flow3.Controls.Add(this.btn_SkipCreate);
             // 
             // btn_QueryFilter
@@ -780,21 +815,21 @@ namespace QBImportTable
             this.btn_QueryFilter.Name = "btn_QueryFilter";
             this.btn_QueryFilter.Size = new System.Drawing.Size(90, 23);
             this.btn_QueryFilter.Text = "Filter";
-            this.btn_QueryFilter.TabIndex = 48;
+            this.btn_QueryFilter.TabIndex = 53;
             flow3.Controls.Add(this.btn_QueryFilter);
             // 
             // label8
             // 
             this.label8.Name = "label8";
             this.label8.AutoSize = true;
-            this.label8.TabIndex = 49;
+            this.label8.TabIndex = 54;
             flow3.Controls.Add(this.label8);
             // 
             // label7
             // 
             this.label7.Name = "label7";
             this.label7.AutoSize = true;
-            this.label7.TabIndex = 50;
+            this.label7.TabIndex = 55;
             flow3.Controls.Add(this.label7);
             // 
             // xtraTabPage4
@@ -811,7 +846,7 @@ namespace QBImportTable
             this.lbl_SLMatch.Name = "lbl_SLMatch";
             this.lbl_SLMatch.AutoSize = true;
             this.lbl_SLMatch.Text = "SLMatch";
-            this.lbl_SLMatch.TabIndex = 51;
+            this.lbl_SLMatch.TabIndex = 56;
             flow4.Controls.Add(this.lbl_SLMatch);
             // 
             // lbl_SLTotal
@@ -819,7 +854,7 @@ namespace QBImportTable
             this.lbl_SLTotal.Name = "lbl_SLTotal";
             this.lbl_SLTotal.AutoSize = true;
             this.lbl_SLTotal.Text = "SLTotal";
-            this.lbl_SLTotal.TabIndex = 52;
+            this.lbl_SLTotal.TabIndex = 57;
             flow4.Controls.Add(this.lbl_SLTotal);
             // 
             // btn_SLLink
@@ -827,7 +862,7 @@ namespace QBImportTable
             this.btn_SLLink.Name = "btn_SLLink";
             this.btn_SLLink.Size = new System.Drawing.Size(90, 23);
             this.btn_SLLink.Text = "Link";
-            this.btn_SLLink.TabIndex = 53;
+            this.btn_SLLink.TabIndex = 58;
             flow4.Controls.Add(this.btn_SLLink);
             // 
             // groupBox11
@@ -839,7 +874,7 @@ namespace QBImportTable
             this.rad_SLCurrentLookup.Name = "rad_SLCurrentLookup";
             this.rad_SLCurrentLookup.AutoSize = true;
             this.rad_SLCurrentLookup.Text = "Current Lookup";
-            this.rad_SLCurrentLookup.TabIndex = 54;
+            this.rad_SLCurrentLookup.TabIndex = 59;
             flow4.Controls.Add(this.rad_SLCurrentLookup);
             // 
             // rad_SLAllContacts
@@ -847,7 +882,7 @@ namespace QBImportTable
             this.rad_SLAllContacts.Name = "rad_SLAllContacts";
             this.rad_SLAllContacts.AutoSize = true;
             this.rad_SLAllContacts.Text = "All Contacts";
-            this.rad_SLAllContacts.TabIndex = 55;
+            this.rad_SLAllContacts.TabIndex = 60;
             flow4.Controls.Add(this.rad_SLAllContacts);
             // 
             // groupBox10
@@ -858,7 +893,7 @@ namespace QBImportTable
             // 
             this.cmb_SLActMatch.Name = "cmb_SLActMatch";
             this.cmb_SLActMatch.Size = new System.Drawing.Size(180, 20);
-            this.cmb_SLActMatch.TabIndex = 56;
+            this.cmb_SLActMatch.TabIndex = 61;
             flow4.Controls.Add(this.cmb_SLActMatch);
             // 
             // cmb_SLQMatch
@@ -866,7 +901,7 @@ namespace QBImportTable
             this.cmb_SLQMatch.Name = "cmb_SLQMatch";
             this.cmb_SLQMatch.Size = new System.Drawing.Size(180, 20);
             this.cmb_SLQMatch.Properties.Items.AddRange(new object[] { this.GetResourceString(20812), this.GetResourceString(1192), this.GetResourceString(1352), this.GetResourceString(20830), this.GetResourceString(20850), this.GetResourceString(20882), this.GetResourceString(20910) });
-            this.cmb_SLQMatch.TabIndex = 57;
+            this.cmb_SLQMatch.TabIndex = 62;
             flow4.Controls.Add(this.cmb_SLQMatch);
             // 
             // label10
@@ -874,7 +909,7 @@ namespace QBImportTable
             this.label10.Name = "label10";
             this.label10.AutoSize = true;
             this.label10.Text = "Act! Field";
-            this.label10.TabIndex = 58;
+            this.label10.TabIndex = 63;
             flow4.Controls.Add(this.label10);
             // 
             // label11
@@ -882,14 +917,14 @@ namespace QBImportTable
             this.label11.Name = "label11";
             this.label11.AutoSize = true;
             this.label11.Text = "QuickBooks Field";
-            this.label11.TabIndex = 59;
+            this.label11.TabIndex = 64;
             flow4.Controls.Add(this.label11);
             // 
             // txt_To
             // 
             this.txt_To.Name = "txt_To";
             this.txt_To.Size = new System.Drawing.Size(180, 20);
-            this.txt_To.TabIndex = 60;
+            this.txt_To.TabIndex = 65;
             flow3.Controls.Add(this.txt_To);
             // 
             // labelControl4
@@ -897,14 +932,14 @@ namespace QBImportTable
             this.labelControl4.Name = "labelControl4";
             this.labelControl4.AutoSize = true;
             this.labelControl4.Text = "To";
-            this.labelControl4.TabIndex = 61;
+            this.labelControl4.TabIndex = 66;
             flow3.Controls.Add(this.labelControl4);
             // 
             // txt_from
             // 
             this.txt_from.Name = "txt_from";
             this.txt_from.Size = new System.Drawing.Size(180, 20);
-            this.txt_from.TabIndex = 62;
+            this.txt_from.TabIndex = 67;
             flow3.Controls.Add(this.txt_from);
             // 
             // labelControl3
@@ -912,7 +947,7 @@ namespace QBImportTable
             this.labelControl3.Name = "labelControl3";
             this.labelControl3.AutoSize = true;
             this.labelControl3.Text = "From";
-            this.labelControl3.TabIndex = 63;
+            this.labelControl3.TabIndex = 68;
             flow3.Controls.Add(this.labelControl3);
             // 
             // chk_Chunk
@@ -920,7 +955,7 @@ namespace QBImportTable
             this.chk_Chunk.Name = "chk_Chunk";
             this.chk_Chunk.AutoSize = true;
             this.chk_Chunk.Text = "Load in chunks";
-            this.chk_Chunk.TabIndex = 64;
+            this.chk_Chunk.TabIndex = 69;
             flow3.Controls.Add(this.chk_Chunk);
             // 
             // chk_Jobs
@@ -928,7 +963,7 @@ namespace QBImportTable
             this.chk_Jobs.Name = "chk_Jobs";
             this.chk_Jobs.AutoSize = true;
             this.chk_Jobs.Text = "Include Jobs";
-            this.chk_Jobs.TabIndex = 65;
+            this.chk_Jobs.TabIndex = 70;
             flow1.Controls.Add(this.chk_Jobs);
             // 
             // chk_LinkJob
@@ -936,14 +971,14 @@ namespace QBImportTable
             this.chk_LinkJob.Name = "chk_LinkJob";
             this.chk_LinkJob.AutoSize = true;
             this.chk_LinkJob.Text = "Link Jobs";
-            this.chk_LinkJob.TabIndex = 66;
+            this.chk_LinkJob.TabIndex = 71;
             flow1.Controls.Add(this.chk_LinkJob);
             // 
             // Prg1
             // 
             this.Prg1.Name = "Prg1";
             this.Prg1.Size = new System.Drawing.Size(300, 18);
-            this.Prg1.TabIndex = 67;
+            this.Prg1.TabIndex = 72;
             flow1.Controls.Add(this.Prg1);
             // 
             // chk_FilterType
@@ -951,14 +986,14 @@ namespace QBImportTable
             this.chk_FilterType.Name = "chk_FilterType";
             this.chk_FilterType.AutoSize = true;
             this.chk_FilterType.Text = "Filter by Type";
-            this.chk_FilterType.TabIndex = 68;
+            this.chk_FilterType.TabIndex = 73;
             flow3.Controls.Add(this.chk_FilterType);
             // 
             // txt_FilterType
             // 
             this.txt_FilterType.Name = "txt_FilterType";
             this.txt_FilterType.Size = new System.Drawing.Size(180, 20);
-            this.txt_FilterType.TabIndex = 69;
+            this.txt_FilterType.TabIndex = 74;
             flow3.Controls.Add(this.txt_FilterType);
             // 
             // dataGridViewTextBoxColumn23
@@ -1006,7 +1041,7 @@ namespace QBImportTable
             // 
             this.ContactGrid.Name = "ContactGrid";
             this.ContactGrid.Size = new System.Drawing.Size(760, 220);
-            this.ContactGrid.TabIndex = 70;
+            this.ContactGrid.TabIndex = 75;
             flow1.Controls.Add(this.ContactGrid);
             // 
             // repositoryComboBox
@@ -1072,7 +1107,7 @@ namespace QBImportTable
             this.contactStatusLabel.Name = "contactStatusLabel";
             this.contactStatusLabel.AutoSize = true;
             this.contactStatusLabel.Text = "contact Status Label";
-            this.contactStatusLabel.TabIndex = 71;
+            this.contactStatusLabel.TabIndex = 76;
             flow1.Controls.Add(this.contactStatusLabel);
             // 
             // ContactLink

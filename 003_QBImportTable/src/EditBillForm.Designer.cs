@@ -305,24 +305,31 @@ namespace QBImportTable
             // dataGridView1
             // 
             this.dataGridView1.Name = "dataGridView1";
-            this.dataGridView1.GridControl = this.gridBill;
-            this.dataGridView1.Name = "dataGridView1";
+            this.dataGridView1.Size = new System.Drawing.Size(760, 220);
+            this.dataGridView1.AllowUserToAddRows = false;
+            this.dataGridView1.AllowUserToDeleteRows = false;
+            this.dataGridView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView1.MultiSelect = false;
+            this.dataGridView1.TabIndex = 21;
+            flow0.Controls.Add(this.dataGridView1);
             // 
             // dataGridViewTextBoxColumn1
             // 
             this.dataGridViewTextBoxColumn1.Name = "dataGridViewTextBoxColumn1";
             this.dataGridViewTextBoxColumn1.HeaderText = "data Grid View Text Box Column1";
+            this.dataGridView1.Columns.Add(this.dataGridViewTextBoxColumn1);
             // 
             // dataGridViewTextBoxColumn2
             // 
             this.dataGridViewTextBoxColumn2.Name = "dataGridViewTextBoxColumn2";
             this.dataGridViewTextBoxColumn2.HeaderText = "data Grid View Text Box Column2";
+            this.dataGridView1.Columns.Add(this.dataGridViewTextBoxColumn2);
             // 
             // txtAmountDue
             // 
             this.txtAmountDue.Name = "txtAmountDue";
             this.txtAmountDue.Size = new System.Drawing.Size(180, 20);
-            this.txtAmountDue.TabIndex = 21;
+            this.txtAmountDue.TabIndex = 22;
             flow0.Controls.Add(this.txtAmountDue);
             // 
             // labelControl9
@@ -330,7 +337,7 @@ namespace QBImportTable
             this.labelControl9.Name = "labelControl9";
             this.labelControl9.AutoSize = true;
             this.labelControl9.Text = "Amount Due";
-            this.labelControl9.TabIndex = 22;
+            this.labelControl9.TabIndex = 23;
             flow0.Controls.Add(this.labelControl9);
             // 
             // panel2
@@ -341,7 +348,7 @@ namespace QBImportTable
             // 
             this.labelControl10.Name = "labelControl10";
             this.labelControl10.AutoSize = true;
-            this.labelControl10.TabIndex = 23;
+            this.labelControl10.TabIndex = 24;
             flow0.Controls.Add(this.labelControl10);
             // 
             // simpleButton5
@@ -349,7 +356,7 @@ namespace QBImportTable
             this.simpleButton5.Name = "simpleButton5";
             this.simpleButton5.Size = new System.Drawing.Size(90, 23);
             this.simpleButton5.Text = "Close";
-            this.simpleButton5.TabIndex = 24;
+            this.simpleButton5.TabIndex = 25;
             flow0.Controls.Add(this.simpleButton5);
             // 
             // popupMenu1
@@ -401,7 +408,7 @@ namespace QBImportTable
             // 
             this.textEdit2.Name = "textEdit2";
             this.textEdit2.Size = new System.Drawing.Size(180, 20);
-            this.textEdit2.TabIndex = 25;
+            this.textEdit2.TabIndex = 26;
             flow2.Controls.Add(this.textEdit2);
             // 
             // simpleButton6
@@ -409,7 +416,7 @@ namespace QBImportTable
             this.simpleButton6.Name = "simpleButton6";
             this.simpleButton6.Size = new System.Drawing.Size(97, 23);
             this.simpleButton6.Text = "Add Expense";
-            this.simpleButton6.TabIndex = 26;
+            this.simpleButton6.TabIndex = 27;
             flow2.Controls.Add(this.simpleButton6);
             // 
             // simpleButton7
@@ -417,14 +424,14 @@ namespace QBImportTable
             this.simpleButton7.Name = "simpleButton7";
             this.simpleButton7.Size = new System.Drawing.Size(118, 23);
             this.simpleButton7.Text = "Remove Expense";
-            this.simpleButton7.TabIndex = 27;
+            this.simpleButton7.TabIndex = 28;
             flow2.Controls.Add(this.simpleButton7);
             // 
             // gridTransLines
             // 
             this.gridTransLines.Name = "gridTransLines";
             this.gridTransLines.Size = new System.Drawing.Size(760, 220);
-            this.gridTransLines.TabIndex = 28;
+            this.gridTransLines.TabIndex = 29;
             flow2.Controls.Add(this.gridTransLines);
             // 
             // gridViewTransLines
@@ -436,56 +443,61 @@ namespace QBImportTable
             // ldCOBgFZhi
             // 
             this.ldCOBgFZhi.Name = "ldCOBgFZhi";
-            this.ldCOBgFZhi.GridControl = this.gridTransLines;
-            this.ldCOBgFZhi.Name = "ldCOBgFZhi";
+            this.ldCOBgFZhi.Size = new System.Drawing.Size(760, 220);
+            this.ldCOBgFZhi.AllowUserToAddRows = false;
+            this.ldCOBgFZhi.AllowUserToDeleteRows = false;
+            this.ldCOBgFZhi.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.ldCOBgFZhi.MultiSelect = false;
+            this.ldCOBgFZhi.TabIndex = 30;
+            flow2.Controls.Add(this.ldCOBgFZhi);
             // 
             // tbMOAqcOQV
             // 
             this.tbMOAqcOQV.Name = "tbMOAqcOQV";
             this.tbMOAqcOQV.Size = new System.Drawing.Size(180, 20);
-            this.tbMOAqcOQV.TabIndex = 29;
+            this.tbMOAqcOQV.TabIndex = 31;
             flow2.Controls.Add(this.tbMOAqcOQV);
             // 
             // fGnezxRFAf
             // 
             this.fGnezxRFAf.Name = "fGnezxRFAf";
             this.fGnezxRFAf.Size = new System.Drawing.Size(180, 20);
-            this.fGnezxRFAf.TabIndex = 30;
+            this.fGnezxRFAf.TabIndex = 32;
             flow2.Controls.Add(this.fGnezxRFAf);
             // 
             // aP8OmfQCHN
             // 
             this.aP8OmfQCHN.Name = "aP8OmfQCHN";
             this.aP8OmfQCHN.Size = new System.Drawing.Size(400, 80);
-            this.aP8OmfQCHN.TabIndex = 31;
+            this.aP8OmfQCHN.TabIndex = 33;
             flow2.Controls.Add(this.aP8OmfQCHN);
             // 
             // oetOutXq05
             // 
             this.oetOutXq05.Name = "oetOutXq05";
             this.oetOutXq05.Size = new System.Drawing.Size(180, 20);
-            this.oetOutXq05.TabIndex = 32;
+            this.oetOutXq05.TabIndex = 34;
             flow2.Controls.Add(this.oetOutXq05);
             // 
             // isYOSUojSI
             // 
             this.isYOSUojSI.Name = "isYOSUojSI";
             this.isYOSUojSI.Size = new System.Drawing.Size(180, 20);
-            this.isYOSUojSI.TabIndex = 33;
+            this.isYOSUojSI.TabIndex = 35;
             flow2.Controls.Add(this.isYOSUojSI);
             // 
             // awrOM0Mmlr
             // 
             this.awrOM0Mmlr.Name = "awrOM0Mmlr";
             this.awrOM0Mmlr.Size = new System.Drawing.Size(180, 20);
-            this.awrOM0Mmlr.TabIndex = 34;
+            this.awrOM0Mmlr.TabIndex = 36;
             flow2.Controls.Add(this.awrOM0Mmlr);
             // 
             // ItTOggV5JH
             // 
             this.ItTOggV5JH.Name = "ItTOggV5JH";
             this.ItTOggV5JH.Size = new System.Drawing.Size(180, 20);
-            this.ItTOggV5JH.TabIndex = 35;
+            this.ItTOggV5JH.TabIndex = 37;
             flow2.Controls.Add(this.ItTOggV5JH);
             // 
             // ft9OxWhXxA
@@ -493,7 +505,7 @@ namespace QBImportTable
             this.ft9OxWhXxA.Name = "ft9OxWhXxA";
             this.ft9OxWhXxA.AutoSize = true;
             this.ft9OxWhXxA.Text = "ft9 Ox Wh Xx A";
-            this.ft9OxWhXxA.TabIndex = 36;
+            this.ft9OxWhXxA.TabIndex = 38;
             flow2.Controls.Add(this.ft9OxWhXxA);
             // 
             // EditBillForm

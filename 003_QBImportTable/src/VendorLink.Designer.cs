@@ -195,6 +195,16 @@ namespace QBImportTable
             // grid_QBBuild
             // 
             this.grid_QBBuild.Name = "grid_QBBuild";
+            System.Windows.Forms.FlowLayoutPanel flow1 = new System.Windows.Forms.FlowLayoutPanel();
+            flow1.Dock = System.Windows.Forms.DockStyle.Fill;
+            flow1.AutoScroll = true;
+            this.grid_QBBuild.Size = new System.Drawing.Size(760, 220);
+            this.grid_QBBuild.AllowUserToAddRows = false;
+            this.grid_QBBuild.AllowUserToDeleteRows = false;
+            this.grid_QBBuild.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_QBBuild.MultiSelect = false;
+            this.grid_QBBuild.TabIndex = 0;
+            flow1.Controls.Add(this.grid_QBBuild);
             // 
             // xtraTabControl1
             // 
@@ -207,27 +217,24 @@ namespace QBImportTable
             this.xtraTabPage1.Name = "xtraTabPage1";
             this.xtraTabPage1.Text = "Contacts";
             this.xtraTabControl1.TabPages.Add(this.xtraTabPage1);
-            System.Windows.Forms.FlowLayoutPanel flow1 = new System.Windows.Forms.FlowLayoutPanel();
-            flow1.Dock = System.Windows.Forms.DockStyle.Fill;
-            flow1.AutoScroll = true;
+            System.Windows.Forms.FlowLayoutPanel flow2 = new System.Windows.Forms.FlowLayoutPanel();
+            flow2.Dock = System.Windows.Forms.DockStyle.Fill;
+            flow2.AutoScroll = true;
             // 
             // xtraTabPage2
             // 
             this.xtraTabPage2.Name = "xtraTabPage2";
             this.xtraTabPage2.Text = "Companies";
             this.xtraTabControl1.TabPages.Add(this.xtraTabPage2);
-            System.Windows.Forms.FlowLayoutPanel flow2 = new System.Windows.Forms.FlowLayoutPanel();
-            flow2.Dock = System.Windows.Forms.DockStyle.Fill;
-            flow2.AutoScroll = true;
+            System.Windows.Forms.FlowLayoutPanel flow3 = new System.Windows.Forms.FlowLayoutPanel();
+            flow3.Dock = System.Windows.Forms.DockStyle.Fill;
+            flow3.AutoScroll = true;
             // 
             // xtraTabPage3
             // 
             this.xtraTabPage3.Name = "xtraTabPage3";
             this.xtraTabPage3.Text = "Create Contacts";
             this.xtraTabControl1.TabPages.Add(this.xtraTabPage3);
-            System.Windows.Forms.FlowLayoutPanel flow3 = new System.Windows.Forms.FlowLayoutPanel();
-            flow3.Dock = System.Windows.Forms.DockStyle.Fill;
-            flow3.AutoScroll = true;
             // 
             // groupBox9
             // 
@@ -238,58 +245,65 @@ namespace QBImportTable
             this.cmb_ContactQBField.Name = "cmb_ContactQBField";
             this.cmb_ContactQBField.Size = new System.Drawing.Size(180, 20);
             this.cmb_ContactQBField.Properties.Items.AddRange(new object[] { "List ID", "Name", "Company Name", "First Last", "Account Number", "Business Phone Number", "Email Address" });
-            this.cmb_ContactQBField.TabIndex = 0;
-            flow1.Controls.Add(this.cmb_ContactQBField);
+            this.cmb_ContactQBField.TabIndex = 1;
+            flow2.Controls.Add(this.cmb_ContactQBField);
             // 
             // cmb_ContactActField
             // 
             this.cmb_ContactActField.Name = "cmb_ContactActField";
             this.cmb_ContactActField.Size = new System.Drawing.Size(180, 20);
-            this.cmb_ContactActField.TabIndex = 1;
-            flow1.Controls.Add(this.cmb_ContactActField);
+            this.cmb_ContactActField.TabIndex = 2;
+            flow2.Controls.Add(this.cmb_ContactActField);
             // 
             // btn_Process
             // 
             this.btn_Process.Name = "btn_Process";
             this.btn_Process.Size = new System.Drawing.Size(90, 23);
             this.btn_Process.Text = "Process";
-            this.btn_Process.TabIndex = 2;
-            flow1.Controls.Add(this.btn_Process);
+            this.btn_Process.TabIndex = 3;
+            flow2.Controls.Add(this.btn_Process);
             // 
             // btn_Cancel
             // 
             this.btn_Cancel.Name = "btn_Cancel";
             this.btn_Cancel.Size = new System.Drawing.Size(90, 23);
             this.btn_Cancel.Text = "Cancel";
-            this.btn_Cancel.TabIndex = 3;
-            flow1.Controls.Add(this.btn_Cancel);
+            this.btn_Cancel.TabIndex = 4;
+            flow2.Controls.Add(this.btn_Cancel);
             // 
             // btn_Close
             // 
             this.btn_Close.Name = "btn_Close";
             this.btn_Close.Size = new System.Drawing.Size(90, 23);
             this.btn_Close.Text = "Close";
-            this.btn_Close.TabIndex = 4;
-            flow1.Controls.Add(this.btn_Close);
+            this.btn_Close.TabIndex = 5;
+            flow2.Controls.Add(this.btn_Close);
             // 
             // simpleButton1
             // 
             this.simpleButton1.Name = "simpleButton1";
             this.simpleButton1.Size = new System.Drawing.Size(90, 23);
             this.simpleButton1.Text = "Skip All";
-            this.simpleButton1.TabIndex = 5;
-            flow1.Controls.Add(this.simpleButton1);
+            this.simpleButton1.TabIndex = 6;
+            flow2.Controls.Add(this.simpleButton1);
             // 
             // lbl_status
             // 
             this.lbl_status.Name = "lbl_status";
             this.lbl_status.AutoSize = true;
-            this.lbl_status.TabIndex = 6;
-            flow1.Controls.Add(this.lbl_status);
+            this.lbl_status.TabIndex = 7;
+            flow2.Controls.Add(this.lbl_status);
             // 
             // grid_MatchData
             // 
             this.grid_MatchData.Name = "grid_MatchData";
+            this.grid_MatchData.Size = new System.Drawing.Size(760, 220);
+            this.grid_MatchData.AllowUserToAddRows = false;
+            this.grid_MatchData.AllowUserToDeleteRows = false;
+            this.grid_MatchData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_MatchData.MultiSelect = false;
+            this.grid_MatchData.TabIndex = 8;
+            flow2.Controls.Add(this.grid_MatchData);
             // 
             // panel_ContactPicker
             // 
@@ -299,35 +313,42 @@ namespace QBImportTable
             // 
             this.lbl_ActContact.Name = "lbl_ActContact";
             this.lbl_ActContact.AutoSize = true;
-            this.lbl_ActContact.TabIndex = 7;
-            flow1.Controls.Add(this.lbl_ActContact);
+            this.lbl_ActContact.TabIndex = 9;
+            flow2.Controls.Add(this.lbl_ActContact);
             // 
             // lbl_ActCompany
             // 
             this.lbl_ActCompany.Name = "lbl_ActCompany";
             this.lbl_ActCompany.AutoSize = true;
-            this.lbl_ActCompany.TabIndex = 8;
-            flow1.Controls.Add(this.lbl_ActCompany);
+            this.lbl_ActCompany.TabIndex = 10;
+            flow2.Controls.Add(this.lbl_ActCompany);
             // 
             // grid_Contact
             // 
             this.grid_Contact.Name = "grid_Contact";
+            this.grid_Contact.Size = new System.Drawing.Size(760, 220);
+            this.grid_Contact.AllowUserToAddRows = false;
+            this.grid_Contact.AllowUserToDeleteRows = false;
+            this.grid_Contact.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_Contact.MultiSelect = false;
+            this.grid_Contact.TabIndex = 11;
+            flow2.Controls.Add(this.grid_Contact);
             // 
             // btn_Link
             // 
             this.btn_Link.Name = "btn_Link";
             this.btn_Link.Size = new System.Drawing.Size(90, 23);
             this.btn_Link.Text = "Link";
-            this.btn_Link.TabIndex = 9;
-            flow1.Controls.Add(this.btn_Link);
+            this.btn_Link.TabIndex = 12;
+            flow2.Controls.Add(this.btn_Link);
             // 
             // simpleButton13
             // 
             this.simpleButton13.Name = "simpleButton13";
             this.simpleButton13.Size = new System.Drawing.Size(90, 23);
             this.simpleButton13.Text = "Close";
-            this.simpleButton13.TabIndex = 10;
-            flow1.Controls.Add(this.simpleButton13);
+            this.simpleButton13.TabIndex = 13;
+            flow2.Controls.Add(this.simpleButton13);
             // 
             // groupBox8
             // 
@@ -338,58 +359,65 @@ namespace QBImportTable
             this.cmb_CompanyQBField.Name = "cmb_CompanyQBField";
             this.cmb_CompanyQBField.Size = new System.Drawing.Size(180, 20);
             this.cmb_CompanyQBField.Properties.Items.AddRange(new object[] { "List ID", "Name", "Company Name", "First Last", "Account Number", "Business Phone Number", "Email Address" });
-            this.cmb_CompanyQBField.TabIndex = 11;
-            flow2.Controls.Add(this.cmb_CompanyQBField);
+            this.cmb_CompanyQBField.TabIndex = 14;
+            flow3.Controls.Add(this.cmb_CompanyQBField);
             // 
             // cmb_CompanyActField
             // 
             this.cmb_CompanyActField.Name = "cmb_CompanyActField";
             this.cmb_CompanyActField.Size = new System.Drawing.Size(180, 20);
-            this.cmb_CompanyActField.TabIndex = 12;
-            flow2.Controls.Add(this.cmb_CompanyActField);
+            this.cmb_CompanyActField.TabIndex = 15;
+            flow3.Controls.Add(this.cmb_CompanyActField);
             // 
             // btn_CompLoadLinkData
             // 
             this.btn_CompLoadLinkData.Name = "btn_CompLoadLinkData";
             this.btn_CompLoadLinkData.Size = new System.Drawing.Size(118, 23);
             this.btn_CompLoadLinkData.Text = "Load Link Data";
-            this.btn_CompLoadLinkData.TabIndex = 13;
-            flow2.Controls.Add(this.btn_CompLoadLinkData);
+            this.btn_CompLoadLinkData.TabIndex = 16;
+            flow3.Controls.Add(this.btn_CompLoadLinkData);
             // 
             // btn_CompProcess
             // 
             this.btn_CompProcess.Name = "btn_CompProcess";
             this.btn_CompProcess.Size = new System.Drawing.Size(90, 23);
             this.btn_CompProcess.Text = "Process";
-            this.btn_CompProcess.TabIndex = 14;
-            flow2.Controls.Add(this.btn_CompProcess);
+            this.btn_CompProcess.TabIndex = 17;
+            flow3.Controls.Add(this.btn_CompProcess);
             // 
             // btn_CompCancel
             // 
             this.btn_CompCancel.Name = "btn_CompCancel";
             this.btn_CompCancel.Size = new System.Drawing.Size(90, 23);
             this.btn_CompCancel.Text = "Cancel";
-            this.btn_CompCancel.TabIndex = 15;
-            flow2.Controls.Add(this.btn_CompCancel);
+            this.btn_CompCancel.TabIndex = 18;
+            flow3.Controls.Add(this.btn_CompCancel);
             // 
             // btn_Skip
             // 
             this.btn_Skip.Name = "btn_Skip";
             this.btn_Skip.Size = new System.Drawing.Size(90, 23);
             this.btn_Skip.Text = "Skip All";
-            this.btn_Skip.TabIndex = 16;
-            flow2.Controls.Add(this.btn_Skip);
+            this.btn_Skip.TabIndex = 19;
+            flow3.Controls.Add(this.btn_Skip);
             // 
             // lbl_CompStatus
             // 
             this.lbl_CompStatus.Name = "lbl_CompStatus";
             this.lbl_CompStatus.AutoSize = true;
-            this.lbl_CompStatus.TabIndex = 17;
-            flow2.Controls.Add(this.lbl_CompStatus);
+            this.lbl_CompStatus.TabIndex = 20;
+            flow3.Controls.Add(this.lbl_CompStatus);
             // 
             // grid_CompMatchData
             // 
             this.grid_CompMatchData.Name = "grid_CompMatchData";
+            this.grid_CompMatchData.Size = new System.Drawing.Size(760, 220);
+            this.grid_CompMatchData.AllowUserToAddRows = false;
+            this.grid_CompMatchData.AllowUserToDeleteRows = false;
+            this.grid_CompMatchData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_CompMatchData.MultiSelect = false;
+            this.grid_CompMatchData.TabIndex = 21;
+            flow3.Controls.Add(this.grid_CompMatchData);
             // 
             // panel_Company
             // 
@@ -399,67 +427,74 @@ namespace QBImportTable
             // 
             this.lbl_CompActCompany.Name = "lbl_CompActCompany";
             this.lbl_CompActCompany.AutoSize = true;
-            this.lbl_CompActCompany.TabIndex = 18;
-            flow2.Controls.Add(this.lbl_CompActCompany);
+            this.lbl_CompActCompany.TabIndex = 22;
+            flow3.Controls.Add(this.lbl_CompActCompany);
             // 
             // grid_Company
             // 
             this.grid_Company.Name = "grid_Company";
+            this.grid_Company.Size = new System.Drawing.Size(760, 220);
+            this.grid_Company.AllowUserToAddRows = false;
+            this.grid_Company.AllowUserToDeleteRows = false;
+            this.grid_Company.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grid_Company.MultiSelect = false;
+            this.grid_Company.TabIndex = 23;
+            flow3.Controls.Add(this.grid_Company);
             // 
             // btn_CompLink
             // 
             this.btn_CompLink.Name = "btn_CompLink";
             this.btn_CompLink.Size = new System.Drawing.Size(90, 23);
             this.btn_CompLink.Text = "Link";
-            this.btn_CompLink.TabIndex = 19;
-            flow2.Controls.Add(this.btn_CompLink);
+            this.btn_CompLink.TabIndex = 24;
+            flow3.Controls.Add(this.btn_CompLink);
             // 
             // btn_compco
             // 
             this.btn_compco.Name = "btn_compco";
             this.btn_compco.Size = new System.Drawing.Size(90, 23);
             this.btn_compco.Text = "Close";
-            this.btn_compco.TabIndex = 20;
-            flow2.Controls.Add(this.btn_compco);
+            this.btn_compco.TabIndex = 25;
+            flow3.Controls.Add(this.btn_compco);
             // 
             // btn_QBBuildLoad
             // 
             this.btn_QBBuildLoad.Name = "btn_QBBuildLoad";
             this.btn_QBBuildLoad.Size = new System.Drawing.Size(181, 23);
             this.btn_QBBuildLoad.Text = "Load QuickBooks Vendors";
-            this.btn_QBBuildLoad.TabIndex = 21;
-            flow3.Controls.Add(this.btn_QBBuildLoad);
+            this.btn_QBBuildLoad.TabIndex = 26;
+            flow1.Controls.Add(this.btn_QBBuildLoad);
             // 
             // lbl_CreateStatus
             // 
             this.lbl_CreateStatus.Name = "lbl_CreateStatus";
             this.lbl_CreateStatus.AutoSize = true;
-            this.lbl_CreateStatus.TabIndex = 22;
-            flow3.Controls.Add(this.lbl_CreateStatus);
+            this.lbl_CreateStatus.TabIndex = 27;
+            flow1.Controls.Add(this.lbl_CreateStatus);
             // 
             // simpleButton3
             // 
             this.simpleButton3.Name = "simpleButton3";
             this.simpleButton3.Size = new System.Drawing.Size(125, 23);
             this.simpleButton3.Text = "Create Contacts";
-            this.simpleButton3.TabIndex = 23;
-            flow3.Controls.Add(this.simpleButton3);
+            this.simpleButton3.TabIndex = 28;
+            flow1.Controls.Add(this.simpleButton3);
             // 
             // btn_SkipCreate
             // 
             this.btn_SkipCreate.Name = "btn_SkipCreate";
             this.btn_SkipCreate.Size = new System.Drawing.Size(90, 23);
             this.btn_SkipCreate.Text = "Skip All";
-            this.btn_SkipCreate.TabIndex = 24;
-            flow3.Controls.Add(this.btn_SkipCreate);
+            this.btn_SkipCreate.TabIndex = 29;
+            flow1.Controls.Add(this.btn_SkipCreate);
             // 
             // simpleButton2
             // 
             this.simpleButton2.Name = "simpleButton2";
             this.simpleButton2.Size = new System.Drawing.Size(90, 23);
             this.simpleButton2.Text = "Close";
-            this.simpleButton2.TabIndex = 25;
-            flow3.Controls.Add(this.simpleButton2);
+            this.simpleButton2.TabIndex = 30;
+            flow1.Controls.Add(this.simpleButton2);
             // 
             // VendorLink
             // 
@@ -489,9 +524,9 @@ namespace QBImportTable
             this.simpleButton1.Click += this.simpleButton1_Click;
             this.grid_CompMatchData.CellDoubleClick += this.grid_CompMatchData_CellDoubleClick;
             this.btn_QBBuildLoad.Click += this.btn_QBBuildLoad_Click;
-            this.xtraTabPage3.Controls.Add(flow3);
-            this.xtraTabPage2.Controls.Add(flow2);
-            this.xtraTabPage1.Controls.Add(flow1);
+            this.xtraTabPage2.Controls.Add(flow3);
+            this.xtraTabPage1.Controls.Add(flow2);
+            this.xtraTabPage3.Controls.Add(flow1);
             this.Controls.Add(flow0);
             this.ClientSize = new System.Drawing.Size(900, 640);
             this.Name = "VendorLink";
