@@ -47,7 +47,7 @@ namespace QBImportTable
                     }
                 }
 
-                CustomEntityList<Policy> rows = manager.GetCustomEntities(null);
+                CustomEntityList<Policy> rows = manager.GetCustomEntities(null, null);
                 toolStripProgressBar1.Properties.Maximum = rows.Count;
                 toolStripProgressBar1.Position = 0;
                 for (int r = 0; r < rows.Count; r++)
@@ -61,7 +61,7 @@ namespace QBImportTable
                         if (lineFields[l] == null)
                             continue;
                         object raw = null;
-                        try { raw = rows[r].CustomEntityFields[lineFields[l], true]; } catch { }
+                        try { raw = rows[r].Fields[lineFields[l], true]; } catch { }
                         string value = raw == null ? "" : raw.ToString();
                         bool lineMatch = value.ToUpper().Contains(valueBoxes[l].Text.ToUpper());
                         if (yesNoBoxes[l].Text == "No")

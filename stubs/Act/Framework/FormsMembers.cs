@@ -21,3 +21,32 @@ namespace Act.Framework.CustomEntities
         }
     }
 }
+
+namespace Act.Framework.Contacts
+{
+    using System;
+
+    public partial class Contact
+    {
+        /// <summary>The contact's first name (the FIRSTNAME field).</summary>
+        public string FirstName
+        {
+            get { return Convert.ToString(Fields["FIRSTNAME", Act.Framework.MutableEntities.FieldNameType.Column]); }
+            set { Fields["FIRSTNAME", Act.Framework.MutableEntities.FieldNameType.Column] = value; }
+        }
+
+        /// <summary>The contact's last name (the LASTNAME field).</summary>
+        public string LastName
+        {
+            get { return Convert.ToString(Fields["LASTNAME", Act.Framework.MutableEntities.FieldNameType.Column]); }
+            set { Fields["LASTNAME", Act.Framework.MutableEntities.FieldNameType.Column] = value; }
+        }
+
+        /// <summary>The contact's company name (the COMPANYNAME field).</summary>
+        public string Company
+        {
+            get { return Convert.ToString(Fields["COMPANYNAME", Act.Framework.MutableEntities.FieldNameType.Column]); }
+            set { Fields["COMPANYNAME", Act.Framework.MutableEntities.FieldNameType.Column] = value; }
+        }
+    }
+}
