@@ -75,7 +75,11 @@ namespace QBImportTable.Forms
             this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButton2 = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButton3 = new DevExpress.XtraEditors.SimpleButton();
+            this.progressPanel = new DevExpress.XtraWaitForm.ProgressPanel();
             this.statusLabel = new DevExpress.XtraEditors.LabelControl();
+            this.formAssistant = new DevExpress.XtraBars.FormAssistant();
+            this.ribbonPage = new DevExpress.XtraBars.Ribbon.RibbonPage();
+            this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
             this.groupControl1 = new DevExpress.XtraEditors.GroupControl();
             this.groupControl2 = new DevExpress.XtraEditors.GroupControl();
             this.policiesDataGridView = new DevExpress.XtraGrid.GridControl();
@@ -269,12 +273,28 @@ namespace QBImportTable.Forms
             this.simpleButton3.TabIndex = 23;
             flow0.Controls.Add(this.simpleButton3);
             // 
+            // progressPanel
+            // 
+            this.progressPanel.Name = "progressPanel";
+            this.progressPanel.Size = new System.Drawing.Size(200, 40);
+            this.progressPanel.TabIndex = 24;
+            flow0.Controls.Add(this.progressPanel);
+            // 
             // statusLabel
             // 
             this.statusLabel.Name = "statusLabel";
             this.statusLabel.AutoSize = true;
-            this.statusLabel.TabIndex = 24;
+            this.statusLabel.TabIndex = 25;
             flow0.Controls.Add(this.statusLabel);
+            // 
+            // formAssistant
+            // 
+            // 
+            // ribbonPage
+            // 
+            // 
+            // ribbonControl
+            // 
             // 
             // groupControl1
             // 

@@ -33,6 +33,7 @@ namespace QBImportTable.Forms
             this.chkOption = new DevExpress.XtraEditors.CheckEdit();
             this.btnTestSettings = new DevExpress.XtraEditors.SimpleButton();
             this.emailTypeTabs = new DevExpress.XtraTab.XtraTabControl();
+            this.formAssistant = new DevExpress.XtraBars.FormAssistant();
             this.tabTemplate = new DevExpress.XtraTab.XtraTabPage();
             this.btnEditTemplate = new DevExpress.XtraEditors.SimpleButton();
             this.btnManageTemplates = new DevExpress.XtraEditors.SimpleButton();
@@ -47,10 +48,12 @@ namespace QBImportTable.Forms
             this.btnAuthorize = new DevExpress.XtraEditors.SimpleButton();
             this.btnAuthProgress = new System.Windows.Forms.Button();
             this.btnDeauthorize = new DevExpress.XtraEditors.SimpleButton();
+            this.authProgress = new DevExpress.XtraWaitForm.ProgressPanel();
             this.tabApi = new DevExpress.XtraTab.XtraTabPage();
             this.btnApiAuthorize = new DevExpress.XtraEditors.SimpleButton();
             this.btnApiProgress = new System.Windows.Forms.Button();
             this.btnApiDeauthorize = new DevExpress.XtraEditors.SimpleButton();
+            this.apiProgress = new DevExpress.XtraWaitForm.ProgressPanel();
             this.SuspendLayout();
             System.Windows.Forms.FlowLayoutPanel flow0 = new System.Windows.Forms.FlowLayoutPanel();
             flow0.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -241,6 +244,9 @@ namespace QBImportTable.Forms
             this.emailTypeTabs.Size = new System.Drawing.Size(880, 560);
             flow1.Controls.Add(this.emailTypeTabs);
             // 
+            // formAssistant
+            // 
+            // 
             // tabTemplate
             // 
             this.tabTemplate.Name = "tabTemplate";
@@ -361,6 +367,14 @@ namespace QBImportTable.Forms
             flow4.Controls.Add(this.btnDeauthorize);
             flow4.SetFlowBreak(this.btnDeauthorize, true);
             // 
+            // authProgress
+            // 
+            this.authProgress.Name = "authProgress";
+            this.authProgress.Size = new System.Drawing.Size(200, 40);
+            this.authProgress.TabIndex = 31;
+            flow4.Controls.Add(this.authProgress);
+            flow4.SetFlowBreak(this.authProgress, true);
+            // 
             // tabApi
             // 
             this.tabApi.Name = "tabApi";
@@ -375,7 +389,7 @@ namespace QBImportTable.Forms
             this.btnApiAuthorize.Name = "btnApiAuthorize";
             this.btnApiAuthorize.Size = new System.Drawing.Size(90, 23);
             this.btnApiAuthorize.Text = "Authorize";
-            this.btnApiAuthorize.TabIndex = 31;
+            this.btnApiAuthorize.TabIndex = 32;
             flow5.Controls.Add(this.btnApiAuthorize);
             flow5.SetFlowBreak(this.btnApiAuthorize, true);
             // 
@@ -384,7 +398,7 @@ namespace QBImportTable.Forms
             this.btnApiProgress.Name = "btnApiProgress";
             this.btnApiProgress.Size = new System.Drawing.Size(90, 23);
             this.btnApiProgress.Text = "...";
-            this.btnApiProgress.TabIndex = 32;
+            this.btnApiProgress.TabIndex = 33;
             flow5.Controls.Add(this.btnApiProgress);
             flow5.SetFlowBreak(this.btnApiProgress, true);
             // 
@@ -393,9 +407,17 @@ namespace QBImportTable.Forms
             this.btnApiDeauthorize.Name = "btnApiDeauthorize";
             this.btnApiDeauthorize.Size = new System.Drawing.Size(97, 23);
             this.btnApiDeauthorize.Text = "Deauthorize";
-            this.btnApiDeauthorize.TabIndex = 33;
+            this.btnApiDeauthorize.TabIndex = 34;
             flow5.Controls.Add(this.btnApiDeauthorize);
             flow5.SetFlowBreak(this.btnApiDeauthorize, true);
+            // 
+            // apiProgress
+            // 
+            this.apiProgress.Name = "apiProgress";
+            this.apiProgress.Size = new System.Drawing.Size(200, 40);
+            this.apiProgress.TabIndex = 35;
+            flow5.Controls.Add(this.apiProgress);
+            flow5.SetFlowBreak(this.apiProgress, true);
             // 
             // UserSettingsForm
             // 
