@@ -506,9 +506,9 @@ namespace QBImportTable
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetDoNotShowPath()
+        internal static string GetDoNotShowPath()
         {
-            return InstallationWizard.DoNotShowPath;
+            return global::QBImportTable.InstallationWizard.DoNotShowPath;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
