@@ -8,3 +8,12 @@ namespace DevExpress.XtraBars.Ribbon
 		public string ApplicationCaption { get; set; }
 	}
 }
+
+namespace DevExpress.XtraTab
+{
+	public partial class XtraTabControl
+	{
+		/// <summary>The tab control's own appearance (back colour and its use flag), as the settings form sets it.</summary>
+		public new DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+	}
+}

@@ -141,7 +141,7 @@ namespace QBImportTable.Forms
             _currentUserSettings.EmailPreferences.SMTPSSL = this.smtpSSLToggle.Checked;
             _currentUserSettings.EmailPreferences.SMTPTLS = this.smtpTLSToggle.Checked;
             // Any choice other than the Exchange radio button is stored as SMTP.
-            _currentUserSettings.EmailPreferences.EmailType = this.exchangeRadioBtn.Checked ? EmailType.EXCHANGE : EmailType.SMTP;
+            _currentUserSettings.EmailPreferences.EmailType = this.exchangeRadioBtn.Checked ? EmailType.Microsoft : EmailType.SMTP;
 
             // The RTF form is stored so the default text keeps its formatting.
             _currentUserSettings.DeliverySettings.DefaultText = defaultBodyInput.RtfText;
