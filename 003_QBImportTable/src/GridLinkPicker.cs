@@ -78,7 +78,7 @@ namespace QBImportTable
                         string fullName = "";
                         string company = "";
                         string type = "Customer";
-                        try { fullName = customerRet.FullName.GetValue(); } catch { try { fullName = customerRet.Name.GetValue(); } catch { } }
+                        try { fullName = customerRet.Name.GetValue(); } catch { }
                         try { company = customerRet.CompanyName.GetValue(); } catch { }
                         try { if (customerRet.ParentRef.ListID.GetValue() != "") type = "Sub-Customer"; } catch { }
                         grid_Customers.Rows.Add(fullName, company, type, customerRet.ListID.GetValue());
