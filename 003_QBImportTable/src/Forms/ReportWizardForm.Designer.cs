@@ -38,8 +38,16 @@ namespace QBImportTable.Forms
 
         // Report state: the table type of the shown data, the Act! window and the rows built.
         private ReportTableType mYH28MJhbX;
-        private Act.UI.ActApplication BUC2AjjXbm;
+        private static Act.UI.ActApplication BUC2AjjXbm { get { return _app; } set { _app = value; } }
         private System.Data.DataTable oKr2ksBGYe;
+
+        /// <summary>
+        /// The Act! window the report runs in (the static constructor keeps it as _app).
+        /// </summary>
+        private static object XfjtYBNOUOpwsTYYcHKI()
+        {
+            return Act.UI.ActApplication.Instance;
+        }
 
         #region Windows Form Designer generated code
 
