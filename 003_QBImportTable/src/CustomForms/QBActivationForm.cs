@@ -5,8 +5,8 @@ namespace QBImportTable.CustomForms
 {
     /// <summary>
     /// Reactivation dialog QBCore opens when the licence expires within 31 days: shows the state QLicenseManager holds (activated or
-    /// not, serial key, expiry) and takes a key, which is handed to QLicenseManager for
-    /// validation. Nothing here grants a licence; the state shown is whatever QLicenseManager
+    /// not, serial key, expiry); Activate runs QLicenseManager's validation, where the licensing
+    /// component takes the key. Nothing here grants a licence; the state shown is whatever QLicenseManager
     /// reports after the attempt.
     /// </summary>
     public partial class QBActivationForm : Form
@@ -18,8 +18,6 @@ namespace QBImportTable.CustomForms
         public DevExpress.XtraEditors.LabelControl lbl_Key;
         public DevExpress.XtraEditors.LabelControl lbl_ExpiryCaption;
         public DevExpress.XtraEditors.LabelControl lbl_Expiry;
-        public DevExpress.XtraEditors.LabelControl lbl_NewKey;
-        public DevExpress.XtraEditors.TextEdit txt_Key;
         public DevExpress.XtraEditors.SimpleButton btn_Activate;
         public DevExpress.XtraEditors.SimpleButton btn_Close;
 
@@ -55,15 +53,11 @@ namespace QBImportTable.CustomForms
         }
 
         /// <summary>
-        /// Hands the key to QLicenseManager's validation and reports the outcome.
+        /// Runs QLicenseManager's validation (the licensing component asks for the key) and reports
+        /// the outcome.
         /// </summary>
         public void btn_Activate_Click(object sender, EventArgs e)
         {
-            if (txt_Key.Text.Trim() == "")
-            {
-                MessageBox.Show("Please enter a license key.");
-                return;
-            }
             QLicenseManager manager = QLicenseManager.GetInstance;
             try
             {
@@ -112,8 +106,6 @@ namespace QBImportTable.CustomForms
             this.lbl_Key = new DevExpress.XtraEditors.LabelControl();
             this.lbl_ExpiryCaption = new DevExpress.XtraEditors.LabelControl();
             this.lbl_Expiry = new DevExpress.XtraEditors.LabelControl();
-            this.lbl_NewKey = new DevExpress.XtraEditors.LabelControl();
-            this.txt_Key = new DevExpress.XtraEditors.TextEdit();
             this.btn_Activate = new DevExpress.XtraEditors.SimpleButton();
             this.btn_Close = new DevExpress.XtraEditors.SimpleButton();
             this.SuspendLayout();
@@ -157,23 +149,9 @@ namespace QBImportTable.CustomForms
             this.lbl_Expiry.Name = "lbl_Expiry";
             this.lbl_Expiry.Size = new System.Drawing.Size(250, 13);
             // 
-            // lbl_NewKey
-            // 
-            this.lbl_NewKey.Location = new System.Drawing.Point(12, 86);
-            this.lbl_NewKey.Name = "lbl_NewKey";
-            this.lbl_NewKey.Size = new System.Drawing.Size(90, 13);
-            this.lbl_NewKey.Text = "Enter Key:";
-            // 
-            // txt_Key
-            // 
-            this.txt_Key.Location = new System.Drawing.Point(110, 83);
-            this.txt_Key.Name = "txt_Key";
-            this.txt_Key.Size = new System.Drawing.Size(250, 20);
-            this.txt_Key.TabIndex = 0;
-            // 
             // btn_Activate
             // 
-            this.btn_Activate.Location = new System.Drawing.Point(204, 116);
+            this.btn_Activate.Location = new System.Drawing.Point(204, 86);
             this.btn_Activate.Name = "btn_Activate";
             this.btn_Activate.Size = new System.Drawing.Size(75, 23);
             this.btn_Activate.TabIndex = 1;
@@ -182,7 +160,7 @@ namespace QBImportTable.CustomForms
             // 
             // btn_Close
             // 
-            this.btn_Close.Location = new System.Drawing.Point(285, 116);
+            this.btn_Close.Location = new System.Drawing.Point(285, 86);
             this.btn_Close.Name = "btn_Close";
             this.btn_Close.Size = new System.Drawing.Size(75, 23);
             this.btn_Close.TabIndex = 2;
@@ -191,15 +169,13 @@ namespace QBImportTable.CustomForms
             // 
             // Licensing
             // 
-            this.ClientSize = new System.Drawing.Size(374, 151);
+            this.ClientSize = new System.Drawing.Size(374, 121);
             this.Controls.Add(this.lbl_StatusCaption);
             this.Controls.Add(this.lbl_Status);
             this.Controls.Add(this.lbl_KeyCaption);
             this.Controls.Add(this.lbl_Key);
             this.Controls.Add(this.lbl_ExpiryCaption);
             this.Controls.Add(this.lbl_Expiry);
-            this.Controls.Add(this.lbl_NewKey);
-            this.Controls.Add(this.txt_Key);
             this.Controls.Add(this.btn_Activate);
             this.Controls.Add(this.btn_Close);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
