@@ -364,9 +364,12 @@ namespace Act.Framework.Contacts
 
     public partial class ContactManager
     {
-        /// <summary>A list holding that one contact, as stored.</summary>
+        /// <summary>A list holding that one contact, as stored; every contact when called with null
+        /// (GetContacts(null), as Act!'s GetContacts(SortCriteria[]) is called).</summary>
         public ContactList GetContacts(Contact contact)
         {
+            if (contact == null)
+                return new ContactList(AllEntities());
             return GetContactsByID(null, new[] { contact.ID });
         }
 
