@@ -54,7 +54,7 @@ namespace QBImportTable
 
                 criterias = new[]
                                 {
-                                    new Criteria(LogicalOperator.And, 0, 0, criteriacolumn, OperatorEnum.IsNotBlank, ValueEnum.None),
+                                    new Criteria(LogicalOperator.And, 0, 0, criteriacolumn, OperatorEnum.IsNotEmpty, ValueEnum.NotEmpty),
                                 };
 
                 lookup = (ContactLookup)LookupContactsReplace2(GetFrameworkLookups(GetActFramework(QBCore._act)), criterias, true, true);

@@ -235,7 +235,7 @@ namespace QBImportTable
                                                             // internal ID field equals the invoice customer's
                                                             // ListID. LookupContactsReplace replaces the current
                                                             // lookup rather than adding to it.
-                                                            Criteria[] criterias = new Criteria[] { new Criteria(LogicalOperator.Null, 0, 0, QB_ID, OperatorEnum.Equals, CustomerID), };
+                                                            Criteria[] criterias = new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QB_ID, OperatorEnum.EqualTo, CustomerID), };
                                                             ContactLookup contactLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criterias, true, true);
                                                             Clist = contactLookup.GetContacts((SortCriteria[])null);
                                                             if (Clist.Count != 0)
@@ -275,7 +275,7 @@ namespace QBImportTable
                                                                 // QuickBooks ID equals the stored parent value. Both
                                                                 // criteria compare against the same internal ID
                                                                 // column.
-                                                                criterias = new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, QB_ID, OperatorEnum.Equals, CustomerID), new Criteria(LogicalOperator.Null, 0, 0, QB_ID, OperatorEnum.Equals, S_QBParentName) };
+                                                                criterias = new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, QB_ID, OperatorEnum.EqualTo, CustomerID), new Criteria(LogicalOperator.None, 0, 0, QB_ID, OperatorEnum.EqualTo, S_QBParentName) };
                                                                 contactLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criterias, true, true);
                                                                 Clist = contactLookup.GetContacts((SortCriteria[])null);
 
@@ -332,7 +332,7 @@ namespace QBImportTable
                                                         }
 
                                                         CriteriaColumn QB_ID = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
-                                                        Criteria[] criterias = new Criteria[] { new Criteria(LogicalOperator.Null, 0, 0, QB_ID, OperatorEnum.Equals, CustomerID), };
+                                                        Criteria[] criterias = new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QB_ID, OperatorEnum.EqualTo, CustomerID), };
                                                         ContactLookup contactLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criterias, true, true);
                                                         Clist = contactLookup.GetContacts((SortCriteria[])null);
                                                         if (Clist.Count == 0) continue;

@@ -151,7 +151,7 @@ namespace QBImportTable
 														CriteriaColumn column = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.QB_ParentQBID);
 														PColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 														Criteria[] criteriaArray1 = new Criteria[1];
-														criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.NONE, 0, 0, PColumn, OperatorEnum.OP_EQ, QBCustomer);
+														criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.None, 0, 0, PColumn, OperatorEnum.EqualTo, QBCustomer);
 														ContactLookup contactlookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray1, true, true);
 														c = contactlookup.GetContacts(null);
 
@@ -195,8 +195,8 @@ namespace QBImportTable
 														if (QBParentID != "")
 														{
 															criteriaArray1 = new Act.Framework.Lookups.Criteria[2];
-															criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.OR, 0, 0, PColumn, OperatorEnum.OP_EQ, QBCustomer);
-															criteriaArray1[1] = new Act.Framework.Lookups.Criteria(LogicalOperator.NONE, 0, 0, PColumn, OperatorEnum.OP_EQ, QBParentID);
+															criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.Or, 0, 0, PColumn, OperatorEnum.EqualTo, QBCustomer);
+															criteriaArray1[1] = new Act.Framework.Lookups.Criteria(LogicalOperator.None, 0, 0, PColumn, OperatorEnum.EqualTo, QBParentID);
 															contactlookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray1, true, true);
 															c = contactlookup.GetContacts(null);
 														}
@@ -251,7 +251,7 @@ namespace QBImportTable
 													CriteriaColumn PColumn;
 													PColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 													Criteria[] criteriaArray1 = new Criteria[1];
-													criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.NONE, 0, 0, PColumn, OperatorEnum.OP_EQ, QBCustomer);
+													criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.None, 0, 0, PColumn, OperatorEnum.EqualTo, QBCustomer);
 													ContactLookup contactlookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray1, true, true);
 													c = contactlookup.GetContacts(null);
 

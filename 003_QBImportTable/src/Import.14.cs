@@ -182,7 +182,7 @@ namespace QBImportTable
                                                         CriteriaColumn InternalColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
                                                         ContactLookup lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None,
-                        0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID) }, true, true);
+                        0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID) }, true, true);
                                                         list = lookup.GetContacts(null);
 
                                                         if (list.Count != 0)
@@ -221,8 +221,8 @@ namespace QBImportTable
                                                             // The first criterion uses Or to join it to the next
                                                             // one, and the last uses None to end the chain.
                                                             lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[]{new Criteria(LogicalOperator.Or,
-                0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID), new Criteria(LogicalOperator.None,
-                0, 0, InternalColumn, OperatorEnum.Equal, Parent_QBID) } , true, true);
+                0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID), new Criteria(LogicalOperator.None,
+                0, 0, InternalColumn, OperatorEnum.EqualTo, Parent_QBID) } , true, true);
                                                             list = lookup.GetContacts(null);
                                                         }
 
@@ -251,7 +251,7 @@ namespace QBImportTable
                                                     CriteriaColumn InternalColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
                                                     ContactLookup lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None,
-0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID) }, true, true);
+0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID) }, true, true);
                                                     list = lookup.GetContacts(null);
                                                     // Without rollup, only contacts whose stored
                                                     // accounting id equals the payee's id are linked.
@@ -600,7 +600,7 @@ namespace QBImportTable
                                                         CriteriaColumn InternalColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
                                                         ContactLookup lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None,
-                        0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID) }, true, true);
+                        0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID) }, true, true);
                                                         list = lookup.GetContacts(null);
 
                                                         if (list.Count != 0)
@@ -640,8 +640,8 @@ namespace QBImportTable
                                                             // The first criterion uses Or to join it to the next
                                                             // one, and the last uses None to end the chain.
                                                             lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[]{new Criteria(LogicalOperator.Or,
-                0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID), new Criteria(LogicalOperator.None,
-                0, 0, InternalColumn, OperatorEnum.Equal, Parent_QBID) } , true, true);
+                0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID), new Criteria(LogicalOperator.None,
+                0, 0, InternalColumn, OperatorEnum.EqualTo, Parent_QBID) } , true, true);
                                                             list = lookup.GetContacts(null);
                                                         }
 
@@ -670,7 +670,7 @@ namespace QBImportTable
                                                     CriteriaColumn InternalColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
                                                     ContactLookup lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None,
-0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID) }, true, true);
+0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID) }, true, true);
                                                     list = lookup.GetContacts(null);
                                                     // Without rollup, only contacts whose stored
                                                     // accounting id equals the vendor's id are linked.

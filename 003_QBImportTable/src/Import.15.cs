@@ -154,7 +154,7 @@ namespace QBImportTable
                                                         // Contacts are matched when the QB internal ID field
                                                         // equals the payee ListID. The lookup can return
                                                         // more than one contact if several share that ID.
-                                                        ContactLookup ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.Equal, payeelisttxt) }, true, true);
+                                                        ContactLookup ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.EqualTo, payeelisttxt) }, true, true);
                                                         payeecontactlist = ContactsToUpdate.GetContacts(null);
                                                         if (payeecontactlist.Count != 0)
                                                         {
@@ -189,7 +189,7 @@ namespace QBImportTable
                                                             // list holds the payee contact plus the parent
                                                             // contact. It replaces the payee-only list from the
                                                             // first lookup.
-                                                            ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, QBIDColumn, OperatorEnum.Equal, payeelisttxt), new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.Equal, thisparent) }, true, true);
+                                                            ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, QBIDColumn, OperatorEnum.EqualTo, payeelisttxt), new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.EqualTo, thisparent) }, true, true);
                                                             payeecontactlist = ContactsToUpdate.GetContacts(null);
 
                                                         }
@@ -214,7 +214,7 @@ namespace QBImportTable
 
 
                                                     CriteriaColumn QBIDColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
-                                                    ContactLookup ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.Equal, payeelisttxt) }, true, true);
+                                                    ContactLookup ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.EqualTo, payeelisttxt) }, true, true);
                                                     payeecontactlist = ContactsToUpdate.GetContacts(null);
 
                                                     // Without a matching contact the transaction is not
@@ -490,7 +490,7 @@ namespace QBImportTable
 
                                                         CriteriaColumn ParentRelationshipColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.QB_ParentQBID);
                                                         CriteriaColumn QBIDColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
-                                                        ContactLookup ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.Equal, payeelisttxt) }, true, true);
+                                                        ContactLookup ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.EqualTo, payeelisttxt) }, true, true);
                                                         payeecontactlist = ContactsToUpdate.GetContacts(null);
                                                         if (payeecontactlist.Count != 0)
                                                         {
@@ -520,7 +520,7 @@ namespace QBImportTable
 
                                                             // The Or join returns both the vendor contact and
                                                             // the parent contact, replacing the earlier result.
-                                                            ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, QBIDColumn, OperatorEnum.Equal, payeelisttxt), new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.Equal, thisparent) }, true, true);
+                                                            ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, QBIDColumn, OperatorEnum.EqualTo, payeelisttxt), new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.EqualTo, thisparent) }, true, true);
                                                             payeecontactlist = ContactsToUpdate.GetContacts(null);
 
                                                         }
@@ -544,7 +544,7 @@ namespace QBImportTable
 
 
                                                     CriteriaColumn QBIDColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
-                                                    ContactLookup ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.Equal, payeelisttxt) }, true, true);
+                                                    ContactLookup ContactsToUpdate = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, QBIDColumn, OperatorEnum.EqualTo, payeelisttxt) }, true, true);
                                                     payeecontactlist = ContactsToUpdate.GetContacts(null);
 
                                                     if (payeecontactlist.Count == 0) continue;

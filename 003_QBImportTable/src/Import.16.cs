@@ -165,7 +165,7 @@ namespace QBImportTable
                                                         CriteriaColumn cc0 = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.QB_ParentQBID);
                                                         CriteriaColumn cc1 = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
-                                                        Criteria[] crits = { new Criteria(LogicalOperator.None, 0, 0, cc1, OperatorEnum.Equal, ListID) };
+                                                        Criteria[] crits = { new Criteria(LogicalOperator.None, 0, 0, cc1, OperatorEnum.EqualTo, ListID) };
                                                         ContactLookup contLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(crits, true, true);
 
                                                         ca5 = contLookup.GetContacts(null);
@@ -207,7 +207,7 @@ namespace QBImportTable
                                                             // ca5 with every contact matching either one.
                                                             // Usually that is the vendor and its parent, but any
                                                             // duplicates of either ID are included too.
-                                                            crits = new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, cc1, OperatorEnum.Equal, ListID), new Criteria(LogicalOperator.None, 0, 0, cc1, OperatorEnum.Equal, ParentQBID) };
+                                                            crits = new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, cc1, OperatorEnum.EqualTo, ListID), new Criteria(LogicalOperator.None, 0, 0, cc1, OperatorEnum.EqualTo, ParentQBID) };
                                                             contLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(crits, true, true);
 
                                                             ca5 = contLookup.GetContacts(null);
@@ -245,7 +245,7 @@ namespace QBImportTable
 
                                                     CriteriaColumn cc1 = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
-                                                    Criteria[] crits = { new Criteria(LogicalOperator.None, 0, 0, cc1, OperatorEnum.Equal, ListID) };
+                                                    Criteria[] crits = { new Criteria(LogicalOperator.None, 0, 0, cc1, OperatorEnum.EqualTo, ListID) };
                                                     ContactLookup contLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(crits, true, true);
 
                                                     ca5 = contLookup.GetContacts(null);

@@ -120,7 +120,7 @@ namespace QBImportTable
 
 											CriteriaColumn crit_QBID;
 											crit_QBID = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
-											Criteria[] criteriaArray = { new Criteria(LogicalOperator.And, 0, 0, crit_QBID, OperatorEnum.IsEqualTo, CustomerID) };
+											Criteria[] criteriaArray = { new Criteria(LogicalOperator.And, 0, 0, crit_QBID, OperatorEnum.EqualTo, CustomerID) };
 											ContactLookup qbLookup;
 											qbLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray, true, true);
 											qbContact = qbLookup.GetContacts(null);
@@ -140,7 +140,7 @@ namespace QBImportTable
 											{
 												// The new criteria match either the customer's own
 												// ID or the parent's ID.
-												criteriaArray = new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, crit_QBID, OperatorEnum.IsEqualTo, CustomerID), new Criteria(LogicalOperator.And, 0, 0, crit_QBID, OperatorEnum.IsEqualTo, ParentID) };
+												criteriaArray = new Criteria[] { new Criteria(LogicalOperator.Or, 0, 0, crit_QBID, OperatorEnum.EqualTo, CustomerID), new Criteria(LogicalOperator.And, 0, 0, crit_QBID, OperatorEnum.EqualTo, ParentID) };
 												qbLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray, true, true);
 												qbContact = qbLookup.GetContacts(null);
 											}
@@ -176,7 +176,7 @@ namespace QBImportTable
                                     {
                                     	try { CustomerID = InvoiceRet.CustomerRef.ListID.GetValue(); } catch { if (DebugTime) { }; continue; }
 				        				CriteriaColumn crit_QBID = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
-										Criteria[] criteriaArray = { new Criteria(LogicalOperator.And, 0, 0, crit_QBID, OperatorEnum.IsEqualTo, CustomerID) };
+										Criteria[] criteriaArray = { new Criteria(LogicalOperator.And, 0, 0, crit_QBID, OperatorEnum.EqualTo, CustomerID) };
 										ContactLookup qbLookup;
 										qbLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray, true, true);
 										qbContact = qbLookup.GetContacts(null);

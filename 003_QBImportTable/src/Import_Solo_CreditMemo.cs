@@ -203,7 +203,7 @@ namespace QBImportTable
                                                         GetCriteriaColumn(QBCore.fd_QBInternalID);
                                                     Act.Framework.Lookups.Criteria[] IDCriteria = new[]{
                         new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, (byte)0, 
-                        (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualsTo, QBID), };
+                        (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualTo, QBID), };
                                                     Act.Framework.Lookups.ContactLookup Lookup =
          actApplication.ActFramework.Lookups.LookupContactsReplace(IDCriteria, true, true);
                                                     Contacts = Lookup.GetContacts(null);
@@ -244,9 +244,9 @@ namespace QBImportTable
                                                     {
                                                         IDCriteria = new[]{
                             new Act.Framework.Lookups.Criteria(LogicalOperator.Or, 0, (byte)0, 
-                            (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualsTo, QBID),
+                            (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualTo, QBID),
                             new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, (byte)0,
-                            (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualsTo, QBParentID), };
+                            (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualTo, QBParentID), };
                                                         Lookup = actApplication.ActFramework.Lookups.
                                                             LookupContactsReplace(IDCriteria, true, true);
                                                         Contacts = Lookup.GetContacts(null);
@@ -303,7 +303,7 @@ namespace QBImportTable
                                                     GetCriteriaColumn(QBCore.fd_QBInternalID);
                                                 Act.Framework.Lookups.Criteria[] IDCriteria = new[]{
                         new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, (byte)0,
-                        (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualsTo, QBID), };
+                        (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualTo, QBID), };
                                                 Act.Framework.Lookups.ContactLookup Lookup =
                                                     actApplication.ActFramework.Lookups.
                                                     LookupContactsReplace(IDCriteria, true, true);

@@ -169,7 +169,7 @@ namespace QBImportTable
                                                                 LogicalOperator.End,
                                                                 0, 0,
                                                                 Col2,
-                                                                OperatorEnum.IsEqualTo,
+                                                                OperatorEnum.EqualTo,
                                                                 VendorID
                                                             )
                                                     }
@@ -234,7 +234,7 @@ namespace QBImportTable
                                                        LogicalOperator.And,
                                                        0, 0,
                                                        Col2,
-                                                     OperatorEnum.IsEqualTo,
+                                                     OperatorEnum.EqualTo,
                                                     VendorID
                                                     ),
                                                   new Criteria
@@ -242,7 +242,7 @@ namespace QBImportTable
                                                        LogicalOperator.End,
                                                        0, 0,
                                                        Col2,
-                                                          OperatorEnum.IsEqualTo,
+                                                          OperatorEnum.EqualTo,
                                                             ParentVendorID
                                                     ),
 
@@ -281,7 +281,7 @@ namespace QBImportTable
                                                                        LogicalOperator.End,
                                                                        0, 0,
                                                                        Col2,
-                                                                     OperatorEnum.IsEqualTo,
+                                                                     OperatorEnum.EqualTo,
                                                                     fd_QBInternalID.GetValue(_act.ApplicationState.CurrentContact).ToString()
                                                                     ),
                                                                             
@@ -336,7 +336,7 @@ namespace QBImportTable
                                                                 LogicalOperator.End,
                                                                 0, 0,
                                                                 Col1,
-                                                                OperatorEnum.IsEqualTo,
+                                                                OperatorEnum.EqualTo,
                                                                 VendorID
                                                             )
                                                     }

@@ -192,7 +192,7 @@ namespace QBImportTable
                                                 ContactLookup C = _act.ActFramework.Lookups.LookupContactsReplace(
                                                     new Criteria[]
                                                     {
-                                                    new Criteria(LogicalOperator.And, 0, 0,   QBInternalIDColumn2,  OperatorEnum.Equal, myVendorRef),
+                                                    new Criteria(LogicalOperator.And, 0, 0,   QBInternalIDColumn2,  OperatorEnum.EqualTo, myVendorRef),
                                                     }, true, true);
                                                 CList = C.GetContacts();
                                                 if (CList.Count != 0)
@@ -227,8 +227,8 @@ namespace QBImportTable
                                                     C = _act.ActFramework.Lookups.LookupContactsReplace(
                                                         new Criteria[]
                                                         {
-                                                            new Criteria(LogicalOperator.Or, 0, 0,   QBInternalIDColumn2,  OperatorEnum.Equal, myVendorRef),
-                                                            new Criteria(LogicalOperator.And, 0, 0,   QBInternalIDColumn2,  OperatorEnum.Equal, myParentQBID),
+                                                            new Criteria(LogicalOperator.Or, 0, 0,   QBInternalIDColumn2,  OperatorEnum.EqualTo, myVendorRef),
+                                                            new Criteria(LogicalOperator.And, 0, 0,   QBInternalIDColumn2,  OperatorEnum.EqualTo, myParentQBID),
                                                         }, true, true);
                                                     CList = C.GetContacts();
                                                     #endregion
@@ -245,7 +245,7 @@ namespace QBImportTable
                                                         C = _act.ActFramework.Lookups.LookupContactsReplace(
                                                             new Criteria[]
                                                                 {
-                                                            new Criteria(LogicalOperator.And, 0, 0,   QBInternalIDColumn2,  OperatorEnum.Equal, fd_QBInternalID.GetValue(_act.ApplicationState.CurrentContact).ToString()),
+                                                            new Criteria(LogicalOperator.And, 0, 0,   QBInternalIDColumn2,  OperatorEnum.EqualTo, fd_QBInternalID.GetValue(_act.ApplicationState.CurrentContact).ToString()),
                                                                 }, true, true);
                                                         CList = C.GetContacts();
                                                     }
@@ -278,7 +278,7 @@ namespace QBImportTable
                                             ContactLookup C = _act.ActFramework.Lookups.LookupContactsReplace(
                                                 new Criteria[]
                                                 {
-                                                        new Criteria(LogicalOperator.And, 0, 0,   QBInternalIDColumn2,  OperatorEnum.Equal, myVendorRef),
+                                                        new Criteria(LogicalOperator.And, 0, 0,   QBInternalIDColumn2,  OperatorEnum.EqualTo, myVendorRef),
                                                 }, true, true);
                                             CList = C.GetContacts();
                                             if (CList.Count == 0)

@@ -135,7 +135,7 @@ namespace QBImportTable
                                                         // QuickBooks internal ID equals the estimate's
                                                         // customer ListID.
                                                         ContactLookup criterialookup = _act.ActFramework.Lookups.LookupContactsReplace(new Criteria[]{
-                                                            new Criteria(LogicalOperator.None, 0, 0, qbid, OperatorEnum.Equal, cust) }, true, true);
+                                                            new Criteria(LogicalOperator.None, 0, 0, qbid, OperatorEnum.EqualTo, cust) }, true, true);
                                                         CList = criterialookup.GetContacts(null);
                                                         if (CList.Count != 0)
                                                         {
@@ -166,8 +166,8 @@ namespace QBImportTable
                                                         if (PQBID != "")
                                                         {
                                                             criterialookup = _act.ActFramework.Lookups.LookupContactsReplace(new Criteria[]{
-                                                                new Criteria(LogicalOperator.Or, 0, 0, qbid, OperatorEnum.Equal, cust),
-                                                                new Criteria(LogicalOperator.None, 0, 0, qbid, OperatorEnum.Equal, PQBID) }, true, true);
+                                                                new Criteria(LogicalOperator.Or, 0, 0, qbid, OperatorEnum.EqualTo, cust),
+                                                                new Criteria(LogicalOperator.None, 0, 0, qbid, OperatorEnum.EqualTo, PQBID) }, true, true);
                                                             CList = criterialookup.GetContacts(null);
                                                         }
                                                         if (CList.Count == 0)
@@ -178,7 +178,7 @@ namespace QBImportTable
                                                                 // that is currently open in the CRM. If that also
                                                                 // finds nothing, the estimate is skipped.
                                                                 criterialookup = _act.ActFramework.Lookups.LookupContactsReplace(new Criteria[]{
-                                                                	new Criteria(LogicalOperator.None, 0, 0, qbid, OperatorEnum.Equal, fd_QBInternalID.GetValue(_act.ApplicationState.CurrentContact).ToString()) }, true, true);
+                                                                	new Criteria(LogicalOperator.None, 0, 0, qbid, OperatorEnum.EqualTo, fd_QBInternalID.GetValue(_act.ApplicationState.CurrentContact).ToString()) }, true, true);
                                                                 CList = criterialookup.GetContacts(null);
                                                             }
                                                             catch { }
@@ -199,7 +199,7 @@ namespace QBImportTable
                                                     }
                                                     CriteriaColumn qbid = _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID);
                                                     ContactLookup criterialookup = _act.ActFramework.Lookups.LookupContactsReplace(new Criteria[]{
-                                                        new Criteria(LogicalOperator.None, 0, 0, qbid, OperatorEnum.Equal, cust) }, true, true);
+                                                        new Criteria(LogicalOperator.None, 0, 0, qbid, OperatorEnum.EqualTo, cust) }, true, true);
                                                     CList = criterialookup.GetContacts(null);
                                                     // Without rollup, an estimate whose customer has no
                                                     // matching contact is skipped.

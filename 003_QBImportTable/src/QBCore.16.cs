@@ -132,7 +132,7 @@ namespace QBImportTable
                                                 // equals this receipt's customer ListID. Each lookup
                                                 // replaces CList, so the list passed in is never
                                                 // used for the record in this branch.
-                                                Criteria[] results = new Criteria[] { new Criteria((byte)0, (byte)0, (byte)0, _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID), OperatorEnum.Equal, CustomerListID2) };
+                                                Criteria[] results = new Criteria[] { new Criteria((byte)0, (byte)0, (byte)0, _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID), OperatorEnum.EqualTo, CustomerListID2) };
 
                                                 ContactLookup lookup = _act.ActFramework.Lookups.LookupContactsReplace(results, true, true);
                                                 CList = lookup.GetContacts();
@@ -168,8 +168,8 @@ namespace QBImportTable
                                                 // receipt.
                                                 if (ParentID != "")
                                                 {
-                                                    results = new Criteria[] { new Criteria(LogicalOperator.Or, (byte)0, (byte)0, _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID), OperatorEnum.Equal, CustomerListID2)
-                                                    ,new Criteria((byte)0, (byte)0, (byte)0, _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID), OperatorEnum.Equal, ParentID) };
+                                                    results = new Criteria[] { new Criteria(LogicalOperator.Or, (byte)0, (byte)0, _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID), OperatorEnum.EqualTo, CustomerListID2)
+                                                    ,new Criteria((byte)0, (byte)0, (byte)0, _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID), OperatorEnum.EqualTo, ParentID) };
                                                     lookup = _act.ActFramework.Lookups.LookupContactsReplace(results, true, true);
                                                     CList = lookup.GetContacts();
                                                 }
@@ -180,7 +180,7 @@ namespace QBImportTable
                                                 {
                                                     try
                                                     {
-                                                        results = new Criteria[] { new Criteria((byte)0, (byte)0, (byte)0, _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID), OperatorEnum.Equal, fd_QBInternalID.GetValue(_act.ApplicationState.CurrentContact).ToString()) };
+                                                        results = new Criteria[] { new Criteria((byte)0, (byte)0, (byte)0, _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID), OperatorEnum.EqualTo, fd_QBInternalID.GetValue(_act.ApplicationState.CurrentContact).ToString()) };
                                                         lookup = _act.ActFramework.Lookups.LookupContactsReplace(results, true, true);
                                                         CList = lookup.GetContacts();
                                                     }
@@ -209,7 +209,7 @@ namespace QBImportTable
                                                 continue;
                                             }
                                             CriteriaColumn RealColumn = _act.ActFramework.Lookups.GetCriteriaColumn(fd_QBInternalID);
-                                            Criteria[] results = new Criteria[] { new Criteria((byte)0, (byte)0, (byte)0, RealColumn, OperatorEnum.Equal, CustomerListID2) };
+                                            Criteria[] results = new Criteria[] { new Criteria((byte)0, (byte)0, (byte)0, RealColumn, OperatorEnum.EqualTo, CustomerListID2) };
                                             ContactLookup lookup = _act.ActFramework.Lookups.LookupContactsReplace(results, true, true);
                                             CList = lookup.GetContacts();
                                             // Skips the receipt when no contact carries this

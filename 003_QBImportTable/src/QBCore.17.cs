@@ -134,7 +134,7 @@ namespace QBImportTable
 													Act.Framework.Lookups.CriteriaColumn ccQBID2 = QBImportTable.QBCore._act.ActFramework.Lookups.GetCriteriaColumn(QBImportTable.QBCore.fd_QBInternalID);
 													Act.Framework.Lookups.Criteria[] critArray = new Act.Framework.Lookups.Criteria[1]
 													{
-													new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.None, 0, 0, ccQBID2, Act.Framework.Lookups.OperatorEnum.Equal, CRef)
+													new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.None, 0, 0, ccQBID2, Act.Framework.Lookups.OperatorEnum.EqualTo, CRef)
 													};
 													Act.Framework.Lookups.ContactLookup tblpol2Lookup = QBImportTable.QBCore._act.ActFramework.Lookups.LookupContactsReplace(critArray, true, true);
 													// CList is reassigned here, replacing the list
@@ -171,8 +171,8 @@ namespace QBImportTable
 													{
 														critArray = new Act.Framework.Lookups.Criteria[2]
 														{
-														new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.Or, 0, 0, ccQBID2, Act.Framework.Lookups.OperatorEnum.Equal, CRef),
-														new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.None, 0, 0, ccQBID2, Act.Framework.Lookups.OperatorEnum.Equal, parentQBID)
+														new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.Or, 0, 0, ccQBID2, Act.Framework.Lookups.OperatorEnum.EqualTo, CRef),
+														new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.None, 0, 0, ccQBID2, Act.Framework.Lookups.OperatorEnum.EqualTo, parentQBID)
 														};
 														tblpol2Lookup = QBImportTable.QBCore._act.ActFramework.Lookups.LookupContactsReplace(critArray, true, true);
 														CList = tblpol2Lookup.GetContacts(null);
@@ -186,7 +186,7 @@ namespace QBImportTable
 														{
 															critArray = new Act.Framework.Lookups.Criteria[1]
 															{
-															new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.None, 0, 0, ccQBID2, Act.Framework.Lookups.OperatorEnum.Equal, QBImportTable.QBCore.fd_QBInternalID.GetValue(QBImportTable.QBCore._act.ApplicationState.CurrentContact).ToString())
+															new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.None, 0, 0, ccQBID2, Act.Framework.Lookups.OperatorEnum.EqualTo, QBImportTable.QBCore.fd_QBInternalID.GetValue(QBImportTable.QBCore._act.ApplicationState.CurrentContact).ToString())
 															};
 															tblpol2Lookup = QBImportTable.QBCore._act.ActFramework.Lookups.LookupContactsReplace(critArray, true, true);
 															CList = tblpol2Lookup.GetContacts(null);
@@ -217,7 +217,7 @@ namespace QBImportTable
 												Act.Framework.Lookups.CriteriaColumn ccQBID3 = QBImportTable.QBCore._act.ActFramework.Lookups.GetCriteriaColumn(QBImportTable.QBCore.fd_QBInternalID);
 												Act.Framework.Lookups.Criteria[] critArray2 = new Act.Framework.Lookups.Criteria[1]
 												{
-												new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.None, 0, 0, ccQBID3, Act.Framework.Lookups.OperatorEnum.Equal, CRef)
+												new Act.Framework.Lookups.Criteria( Act.Framework.Lookups.LogicalOperator.None, 0, 0, ccQBID3, Act.Framework.Lookups.OperatorEnum.EqualTo, CRef)
 												};
 												Act.Framework.Lookups.ContactLookup tblpol2Lookup2 = QBImportTable.QBCore._act.ActFramework.Lookups.LookupContactsReplace(critArray2, true, true);
 												CList = tblpol2Lookup2.GetContacts(null);

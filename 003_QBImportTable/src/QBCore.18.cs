@@ -166,7 +166,7 @@ namespace QBImportTable
                                                 0, // OpenParenthesesCount
                                                 0, // CloseParenthesesCount
                                                 QBTriteriaColumn2,
-                                                OperatorEnum.Equals,
+                                                OperatorEnum.EqualTo,
                                                 QBClient) 
                                             };
 
@@ -222,14 +222,14 @@ namespace QBImportTable
                             0, // OpenParenthesesCount
                             0, // CloseParenthesesCount
                             QBTriteriaColumn2,
-                            OperatorEnum.Equals,
+                            OperatorEnum.EqualTo,
                             QBClient),// Value
                         new Act.Framework.Lookups.Criteria(
                             LogicalOperator.And,
                             0, // OpenParenthesesCount
                             0, // CloseParenthesesCount
                             QBTriteriaColumn2,
-                            OperatorEnum.Equals,
+                            OperatorEnum.EqualTo,
                             qbid)};
 
 
@@ -253,7 +253,7 @@ namespace QBImportTable
                             0, // OpenParenthesesCount
                             0, // CloseParenthesesCount
                             QBTriteriaColumn2,
-                            OperatorEnum.Equals,
+                            OperatorEnum.EqualTo,
                             fd_QBInternalID.GetValue((Contact)_act.ApplicationState.CurrentContact).ToString())};
 
 
@@ -305,7 +305,7 @@ namespace QBImportTable
                                             0, // OpenParenthesesCount
                                             0, // CloseParenthesesCount
                                             QBTriteriaColumn,
-                                            OperatorEnum.Equals,
+                                            OperatorEnum.EqualTo,
                                             QBClient) // Value
                                         };
 

@@ -300,7 +300,7 @@ namespace QBImportTable
 													// against the customer's ListID. Every contact with
 													// that value is updated, and when none match the
 													// customer is skipped with no record created.
-													ContactLookup eez = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, cc, OperatorEnum.Equal, qbcompanyid) }, true, true);
+													ContactLookup eez = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None, 0, 0, cc, OperatorEnum.EqualTo, qbcompanyid) }, true, true);
 
 													dd = eez.GetContacts(null);
 

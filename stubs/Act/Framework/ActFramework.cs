@@ -46,7 +46,10 @@ namespace Act.Framework
 
             Store = store;
             CurrentUser = new User(this, user);
+            Opened(store);
         }
+
+        partial void Opened(ActStore store);
 
         public void LogOff()
         {
