@@ -37,7 +37,7 @@ namespace QBImportTable
             if (selected == null)
                 return;
 
-            var currItem = K0xeRqy4ch.TransactionItems.FirstOrDefault(x => x.ListID == selected.ItemListID);
+            var currItem = K0xeRqy4ch.TransactionItems.FirstOrDefault(x => x.ListId == selected.ItemListID);
             if (currItem != null)
             {
                 // Assumes the grid row handle equals the DataTable row index, which holds only
@@ -51,8 +51,8 @@ namespace QBImportTable
 
                 // Matches a tax code by a substring search of its XML for the item's tax code list
                 // ID; the first code whose XML contains it is used.
-                var value = K0xeRqy4ch.TaxCodes.FirstOrDefault(x => x.XmlData.Contains(currItem.TaxCodeRefListID));
-                row["TaxProfessional"] = value?.TaxRate;
+                var value = K0xeRqy4ch.TaxCodes.FirstOrDefault(x => x.ListId.Contains(currItem.TaxCode));
+                row["TaxProfessional"] = value?.SalesTaxRate;
 
                 // A positive RH_SalesTax1Percent wins over SalesTax1Percent and is shown negated,
                 // e.g. 5 becomes "-5%"; with neither positive the rate falls back to the item's
@@ -107,9 +107,9 @@ namespace QBImportTable
 
             BgKeJghrpF = Record.Fields["ServerRID", FieldNameType.Database] as String;
 
-            fGnezxRFAf.EditValue = K0xeRqy4ch.Classes.FirstOrDefault(x => x.ListID == Record.Fields["ClassReferenceListId", FieldNameType.Database] as string);
-            tbMOAqcOQV.EditValue = K0xeRqy4ch.Terms.FirstOrDefault(x => x.ListID == Record.Fields["TermsRefListId", FieldNameType.Database] as string);
-            awrOM0Mmlr.EditValue = K0xeRqy4ch.CustomerMessages.FirstOrDefault(x => x.ListID == Record.Fields["CustomerMessageRefListId", FieldNameType.Database] as string);
+            fGnezxRFAf.EditValue = K0xeRqy4ch.Classes.FirstOrDefault(x => x.ListId == Record.Fields["ClassReferenceListId", FieldNameType.Database] as string);
+            tbMOAqcOQV.EditValue = K0xeRqy4ch.Terms.FirstOrDefault(x => x.ListId == Record.Fields["TermsRefListId", FieldNameType.Database] as string);
+            awrOM0Mmlr.EditValue = K0xeRqy4ch.CustomerMessages.FirstOrDefault(x => x.ListId == Record.Fields["CustomerMessageRefListId", FieldNameType.Database] as string);
             ItTOggV5JH.EditValue = Record.Fields["ShipDate", FieldNameType.Database] as DateTime?;
             oetOutXq05.EditValue = Record.Fields["TransactionDate", FieldNameType.Database] as DateTime?;
             isYOSUojSI.Text = Record.Fields["PONumber", FieldNameType.Database] as string;

@@ -124,12 +124,12 @@ namespace QBImportTable
                 };
                 frm.Payee = fGnezxRFAf.SelectedItem?.ToString();
                 QBTerm term = tbMOAqcOQV.SelectedItem as QBTerm;
-                frm.Terms = term?.Name;
-                frm.PONumber = awrOM0Mmlr.Text;
+                frm.Term = term?.Name;
+                frm.PoNumber = awrOM0Mmlr.Text;
                 frm.DueDate = ItTOggV5JH.EditValue.AsDate();
-                frm.BillDate = oetOutXq05.EditValue.AsDate();
+                frm.Date = oetOutXq05.EditValue.AsDate();
                 frm.Memo = aP8OmfQCHN.Text;
-                frm.ReferenceNumber = isYOSUojSI.Text;
+                frm.RefNumber = isYOSUojSI.Text;
                 frm.IsTaxInclusive = IsTaxInclusive();
                 // The field holds the form's transaction before the save branch below replaces it
                 // with the stored copy.
@@ -146,9 +146,9 @@ namespace QBImportTable
                             {
                                 AccountName = drex["Account"]?.ToString(),
                                 AllowRemove = (bool)drex["remove"],
-                                Customer = drex["CR"]?.ToString(),
+                                CustomerName = drex["CR"]?.ToString(),
                                 Class = drex["Class"]?.ToString(),
-                                MemoDescription = drex["Memo"]?.ToString(),
+                                Memo = drex["Memo"]?.ToString(),
                                 Amount = Convert.ToDouble(drex["Amt"] ?? 0)
                             };
 
@@ -165,11 +165,11 @@ namespace QBImportTable
                         DorleTro.Shared.Items.TransactionItem item =
                             new TransactionItem
                             {
-                                ItemName = dr["Item"]?.ToString(),
+                                Name = dr["Item"]?.ToString(),
                                 Description = dr["Descr"]?.ToString(),
                                 AllowRemove = (bool)dr["remove"],
                                 Quantity = (dr["Qty"] as double?).GetValueOrDefault(),
-                                UnitCost = (dr["AmtUnitCost"]?.ToString() ?? "0.0").ToDouble(),
+                                Price = (dr["AmtUnitCost"]?.ToString() ?? "0.0").ToDouble(),
                                 TaxCode = dr["TaxCode"]?.ToString(),
                                 ClassificationQbClassName = dr["Class"]?.ToString(),
                                 Amount = (double)(dr["Amount"] as decimal?).GetValueOrDefault()

@@ -63,13 +63,13 @@ namespace QBImportTable {
           }
 
           // The key holds both code and rate, so one code at two rates gives two breakdown rows.
-          String taxCodeKey=taxCode2.Code+String.Format(": {0}",taxCode2.TaxRate);
+          String taxCodeKey=taxCode2.Name+String.Format(": {0}",taxCode2.SalesTaxRate);
           if(!vijeqXSg60.ContainsKey(taxCodeKey)) {
             vijeqXSg60.Add(taxCodeKey,0);
           }
 
           // TaxRate is a percent: 100 at code rate 8 gives 8 tax and 108 toward Total.
-          taxCodeRate=taxCode2.TaxRate/100d;
+          taxCodeRate=taxCode2.SalesTaxRate/100d;
           double taxItemTotal=itemTotal*taxCodeRate;
 
           vijeqXSg60[taxCodeKey]+=taxItemTotal;
@@ -99,12 +99,12 @@ namespace QBImportTable {
             continue;
           }
 
-          String taxCodeKey=taxCode2.Code+String.Format(": {0}",taxCode2.TaxRate);
+          String taxCodeKey=taxCode2.Name+String.Format(": {0}",taxCode2.SalesTaxRate);
           if(!vijeqXSg60.ContainsKey(taxCodeKey)) {
             vijeqXSg60.Add(taxCodeKey,0);
           }
 
-          taxCodeRate=taxCode2.TaxRate/100d;
+          taxCodeRate=taxCode2.SalesTaxRate/100d;
           double taxItemTotal=itemTotal*taxCodeRate;
 
           vijeqXSg60[taxCodeKey]+=taxItemTotal;
@@ -123,7 +123,7 @@ namespace QBImportTable {
 
     private TaxCode metadataTaxCode(String taxCode) {
       // Matching is exact and case-sensitive; the first code found wins.
-      return K0xeRqy4ch.TaxCodes.FirstOrDefault(a => a.Code.Equals(taxCode));
+      return K0xeRqy4ch.TaxCodes.FirstOrDefault(a => a.Name.Equals(taxCode));
     }
 
     private void refreshPivot() {

@@ -204,7 +204,7 @@ namespace QBImportTable
             if (Contact != null)
             {
                 // Get the billing address of the customer record
-                FillAddress(Contact, _customerRecord.BillAddress);
+                FillAddress(Contact, _customerRecord.BillingAddress);
             }
         }
 
@@ -222,11 +222,11 @@ namespace QBImportTable
 
             // Set the values of the Address fields from the Contact object
             // Using the Map Field Descriptors to get the corresponding values for each address field
-            address.Address1 = ActHelper.MapFD_BillA1?.GetValue(contact)?.ToString();
-            address.Address2 = ActHelper.MapFD_BillA2?.GetValue(contact)?.ToString();
-            address.Address3 = ActHelper.MapFD_BillA3?.GetValue(contact)?.ToString();
-            address.Address4 = ActHelper.MapFD_BillA4?.GetValue(contact)?.ToString();
-            address.Address5 = ActHelper.MapFD_BillA5?.GetValue(contact)?.ToString();
+            address.Address1 = ActHelper.Instance.MapFD_BillA1?.GetValue(contact)?.ToString();
+            address.Address2 = ActHelper.Instance.MapFD_BillA2?.GetValue(contact)?.ToString();
+            address.Address3 = ActHelper.Instance.MapFD_BillA3?.GetValue(contact)?.ToString();
+            address.Address4 = ActHelper.Instance.MapFD_BillA4?.GetValue(contact)?.ToString();
+            address.Address5 = ActHelper.Instance.MapFD_BillA5?.GetValue(contact)?.ToString();
 
             // The five parts are always joined in order, one per line, with blank lines kept for
             // empty parts.
@@ -408,7 +408,7 @@ namespace QBImportTable
                     // calls. ListId is the value that ties a row to its source item.
                     gridItem.Id = Guid.NewGuid();
                     gridItem.ListId = account.ListId;
-                    gridItem.Number = account.FullName;
+                    gridItem.Number = account.Name;
                 }
                 else if (item is TaxCode taxCode)
                 {

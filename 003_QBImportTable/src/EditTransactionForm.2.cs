@@ -134,7 +134,7 @@ namespace QBImportTable
                 CurrentTransaction.Term = terms?.Name;
                 CurrentTransaction.CustomerMessage = message?.Name;
 
-                CurrentTransaction.TxnDate = InvoiceDateEdit.DateTime;
+                CurrentTransaction.Date = InvoiceDateEdit.DateTime;
 
                 CurrentTransaction.DueDate = DueDateEdit.DateTime;
 

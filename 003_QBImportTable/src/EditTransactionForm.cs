@@ -182,17 +182,17 @@ namespace QBImportTable
         {
             // The five address lines are always joined with newlines, so empty parts still leave
             // blank lines in the memo.
-            BillingAddressMemo.Text = SelectedCustomer.BillAddress.Addr1 + Environment.NewLine
-                + SelectedCustomer.BillAddress.Addr2 + Environment.NewLine
-                + SelectedCustomer.BillAddress.Addr3 + Environment.NewLine
-                + SelectedCustomer.BillAddress.Addr4 + Environment.NewLine
-                + SelectedCustomer.BillAddress.Addr5;
+            BillingAddressMemo.Text = SelectedCustomer.BillingAddress.Address1 + Environment.NewLine
+                + SelectedCustomer.BillingAddress.Address2 + Environment.NewLine
+                + SelectedCustomer.BillingAddress.Address3 + Environment.NewLine
+                + SelectedCustomer.BillingAddress.Address4 + Environment.NewLine
+                + SelectedCustomer.BillingAddress.Address5;
 
-            ShippingAddressMemo.Text = SelectedCustomer.ShipAddress.Addr1 + Environment.NewLine
-                + SelectedCustomer.ShipAddress.Addr2 + Environment.NewLine
-                + SelectedCustomer.ShipAddress.Addr3 + Environment.NewLine
-                + SelectedCustomer.ShipAddress.Addr4 + Environment.NewLine
-                + SelectedCustomer.ShipAddress.Addr5;
+            ShippingAddressMemo.Text = SelectedCustomer.ShippingAddress.Address1 + Environment.NewLine
+                + SelectedCustomer.ShippingAddress.Address2 + Environment.NewLine
+                + SelectedCustomer.ShippingAddress.Address3 + Environment.NewLine
+                + SelectedCustomer.ShippingAddress.Address4 + Environment.NewLine
+                + SelectedCustomer.ShippingAddress.Address5;
         }
 
 
@@ -325,12 +325,12 @@ namespace QBImportTable
                         // The matched TransactionItem object is written into a string column, so
                         // the DataRow keeps its text form, not the object.
                         row["Item"] = selected;
-                        row["Description"] = selected.ItemDescription;
+                        row["Description"] = selected.Description;
                         // Choosing an item resets quantity to 1. That is why Amount starts equal
                         // to Rate, e.g. a rate of 25.00 gives an amount of 25.00.
                         row["Qty"] = 1;
-                        row["Rate"] = selected.Rate;
-                        row["Amount"] = selected.Rate;
+                        row["Rate"] = selected.Price;
+                        row["Amount"] = selected.Price;
 
                         // Totals are recomputed only after all five cells are written, so they see
                         // the new rate and amount together.

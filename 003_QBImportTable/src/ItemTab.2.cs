@@ -45,7 +45,7 @@ namespace QBImportTable
                         sql = "SELECT * FROM " + ActHelper.Instance.QSalesItemsTable.PhysicalName + " WHERE " + ActHelper.Instance.QSalesItemsTable.PhysicalName + ".[fd_QBInternalID] is not null ";
                         sql += string.Format("AND [fd_TransactionType] <> '{0}'", TransactionType.Payment);
 
-                        DataTable table = lYVtXDujFA.ExecuteSQLLookup(sql).Tables[0];
+                        DataTable table = lYVtXDujFA.LookupRecordsWithQuery(sql).Tables[0];
 
                         bindingSource1.DataSource = table;
                         policiesDataGridView.DataSource = bindingSource1;
@@ -56,7 +56,7 @@ namespace QBImportTable
                         // row is read as the item ID (a Guid) for the second query.
                         sql = string.Format("SELECT * FROM {0} WHERE {1}.[fd_ContactID] = '{2}'", ActHelper.Instance.QSalesItemsTable.PhysicalName, ActHelper.Instance.QSalesItemsTable.PhysicalName, vBotJsHjTX.ApplicationState.CurrentContact.ID);
 
-                        DataTable idTable = lYVtXDujFA.ExecuteSQLLookup(sql).Tables[0];
+                        DataTable idTable = lYVtXDujFA.LookupRecordsWithQuery(sql).Tables[0];
 
                         // Field<Guid> throws if column 0 is not a Guid or is DBNull. That
                         // exception is caught and logged, and the grid keeps its old data.
@@ -86,7 +86,7 @@ namespace QBImportTable
                             // ever lists payments.
                             sql += string.Format(" AND [fd_TransactionType] <> '{0}'", TransactionType.Payment);
 
-                            DataTable table = lYVtXDujFA.ExecuteSQLLookup(sql).Tables[0];
+                            DataTable table = lYVtXDujFA.LookupRecordsWithQuery(sql).Tables[0];
 
                             bindingSource1.DataSource = table;
                             policiesDataGridView.DataSource = bindingSource1;
@@ -147,7 +147,7 @@ namespace QBImportTable
 
                         // Invoices, credit invoices and purchases open the invoice detail view.
                         // Every other type opens the edit form.
-                        if (type == TransactionType.Invoice || type == TransactionType.CreditInvoice || type == TransactionType.Purchase)
+                        if (type == TransactionType.Invoice || type == TransactionType.CreditMemo || type == TransactionType.PurchaseOrder)
                         {
                             using (InvoiceDetailPretty screen = new InvoiceDetailPretty(vBotJsHjTX, ActHelper.Instance.QSalesDataDescriptor, transactionData))
                             {
@@ -156,7 +156,7 @@ namespace QBImportTable
                         }
                         else
                         {
-                            using (EditTransactionForm screen = new EditTransactionForm(item, true, uOhtMSJHxT, type))
+                            using (EditTransactionForm screen = new EditTransactionForm(item, true, uOhtMSJHxT))
                             {
                                 screen.LoadTransaction(transactionData);
                                 screen.ShowDialog();

@@ -145,7 +145,7 @@ namespace QBImportTable.Forms
                 mailManager.EmailType = userConfig.EmailPreferences.EmailType;
 
                 // Nếu tài khoản dùng OAuth, nạp token và làm mới khi đã hết hạn
-                if (mailManager.EmailType != CalviVex.Mail.EmailType.None)
+                if (mailManager.EmailType != CalviVex.Mail.EmailType.SMTP)
                 {
                     // Đọc thông tin OAuth từ Act.FrameWork
                     var oauthManager = new CalviVex.Mail.OAuthManager( AppActive.ActFramework.CurrentDatabase, AppActive.ActFramework.CurrentUser.ID);

@@ -110,7 +110,7 @@ namespace QBImportTable.Forms
                     _item = manager.LoadConfig() ?? new ConfigItem();
 
                     if (!string.IsNullOrEmpty(_item.Url))
-                        ApiManager.GetInstance.Initialize(_item.Url, ActApplication.Instance.ActFramework.CurrentUser.ID, _item.Password);
+                        ApiManager.GetInstance.Configure(_item.Url, ActApplication.Instance.ActFramework.CurrentUser.ID);
                 }
             }
         }
@@ -158,7 +158,7 @@ namespace QBImportTable.Forms
                     _item = manager.LoadConfig() ?? new ConfigItem();
 
                     if (!string.IsNullOrEmpty(_item.Url))
-                        ApiManager.GetInstance.Initialize(_item.Url, ActApplication.Instance.ActFramework.CurrentUser.ID, _item.Password);
+                        ApiManager.GetInstance.Configure(_item.Url, ActApplication.Instance.ActFramework.CurrentUser.ID);
 
                     // A non-empty billing address mapping is taken as proof that mapping was
                     // saved.

@@ -86,7 +86,7 @@ namespace QBImportTable.Forms
             try
             {
                 this.lookupEngine = new LookupEngine();
-                this.lookupEngine.InitTST(this.actApp.ActFramework);
+                this.lookupEngine.Initialize(this.actApp.ActFramework);
                 this.contactList = (ContactList)helper.ActHelper.CurrentContactList;
                 // Starts at -1 and is shown against expectedCount in the status text after each
                 // pass.
@@ -169,10 +169,10 @@ namespace QBImportTable.Forms
                 this.altPhoneEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.AltPhone;
                 this.faxEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.Fax;
                 this.emailEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.Email;
-                this.cityEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.City;
-                this.stateEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.State;
-                this.postalCodeEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.PostalCode;
-                this.countryEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.Country;
+                this.cityEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.BillingAddress.City;
+                this.stateEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.BillingAddress.State;
+                this.postalCodeEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.BillingAddress.PostalCode;
+                this.countryEdit.Text = (this.customerEntity == null) ? null : this.customerEntity.BillingAddress.Country;
                 this.policiesDataGridView.DataSource = this.dataTable;
                 // Columns are built from the first data table bound here, so hiding and choosing
                 // columns happens once; later bindings keep that first choice.
@@ -265,7 +265,7 @@ namespace QBImportTable.Forms
         {
             try
             {
-                string query = this.lookupEngine.QueryString;
+                string query = this.lookupEngine.GetContactSelectQuery();
                 // Single quotes are doubled so a customer name with an apostrophe stays inside the
                 // quoted filter value; a null name becomes an empty filter value.
                 query = string.Concat(query, Resources.ID_CONTACT_LOOKUP_FILTER, (customerName ?? string.Empty).Replace("'", "''"), Resources.ID_CONTACT_LOOKUP_SUFFIX);

@@ -138,7 +138,7 @@ namespace QBImportTable.Forms
             _transactionTypeDataTable.Columns.Add("TransactionType", typeof(string));
 
             #region Add metadata to the payment methods combo box
-            metaData.TransactionItems.Select(x => x.ItemName).ToList()
+            metaData.TransactionItems.Select(x => x.Name).ToList()
                 .ForEach(x => transactionItemsComboBox.Properties.Items.Add(x));
             #endregion
 

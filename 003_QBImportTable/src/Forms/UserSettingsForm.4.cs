@@ -13,6 +13,8 @@ using QBImportTable.Structures;
 using QBImportTable.Classes;
 using CalviVex.Shared.Config;
 using EVLEVAN.Logging;
+using Logger = QBImportTable.Classes.Logger;
+using LogLevel = QBImportTable.Classes.LogLevel;
 using CalviVex.Mail;
 using CalviVex.Shared;
 using QSalesForAct.Forms;
@@ -47,8 +49,8 @@ namespace QBImportTable.Forms
             InitializeComponent();
 
             _actFramework = ActApplication.Instance.ActFramework;
-            // Settings are scoped to the current database and the current user's ID.
-            _userSettingsManager = new UserSettingsManager(_actFramework.CurrentDatabase, _actFramework.CurrentUser.ID);
+            // Settings are kept per user in the file the e-mail wizard reads too.
+            _userSettingsManager = new UserSettingsManager();
 
             DoSkinning();
             DoSpecialInits();
@@ -123,9 +125,9 @@ namespace QBImportTable.Forms
             bool testSMTPCredential = MailManager.Instance.TestSMTPCredential();
             if (!testSMTPCredential)
             {
-                Logger.Instance.Log("Error occured while sending Test email.", LogLevel.ERROR);
+                Logger.GetInstance.Log("Error occured while sending Test email.", LogLevel.ERROR);
                 // LastError may be null, in which case a null message is passed to the log.
-                Logger.Instance.Log(MailManager.Instance.LastError?.Message, LogLevel.ERROR);
+                Logger.GetInstance.Log(MailManager.Instance.LastError, LogLevel.ERROR);
                 DialogResult result = MessageBox.Show("An error occured while trying to authenticate with the specified Email Account. Please verify the address/password and retry", "Invalid Settings", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }

@@ -12,7 +12,7 @@ using EVLEVAN.Logging;
 
 namespace CalviVex.Mail
 {
-    public class MailManager
+    public partial class MailManager
     {
         private const string ComponentUnlockCode = "YOUR_CHILKAT_UNLOCK_CODE";
 

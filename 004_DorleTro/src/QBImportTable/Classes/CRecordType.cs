@@ -10,6 +10,8 @@ namespace QBImportTable.Classes
         Group,
         Company,
         Opportunity,
-        CustomTable
+        CustomTable,
+        // The QuickBooks customer, a record kind of the plug-in's report wizard.
+        Customer
     }
 }

@@ -9,7 +9,7 @@ namespace QBImportTable.Classes
     /// Stored sync configuration; the constructor fills every nested settings object so a new
     /// instance never has null sections.
     /// </summary>
-    public class ConfigItem
+    public partial class ConfigItem
     {
         public bool IsQbo { get; set; }
         public string Url { get; set; }

@@ -5,7 +5,7 @@ namespace DorleTro.Shared.Metadata
     /// <summary>
     /// Configuration item for metadata.
     /// </summary>
-    public class MetadataConfigItem
+    public partial class MetadataConfigItem
     {
         /// <summary>
         /// Every list but Customers is created in the constructor, so callers can add to those

@@ -1,6 +1,6 @@
 namespace DorleTro.Shared.Metadata
 {
-	public class TaxCode : QbItemBase
+	public partial class TaxCode : QbItemBase
 	{
 		public bool Taxable { get; set; }
 		public string Description { get; set; }

@@ -1,6 +1,6 @@
 namespace DorleTro.Shared.Transactions
 {
-	public class ExpenseLineItem
+	public partial class ExpenseLineItem
 	{
 		public string AccountName { get; set; }
 
