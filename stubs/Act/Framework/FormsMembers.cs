@@ -41,12 +41,5 @@ namespace Act.Framework.Contacts
             get { return Convert.ToString(Fields["LASTNAME", Act.Framework.MutableEntities.FieldNameType.Column]); }
             set { Fields["LASTNAME", Act.Framework.MutableEntities.FieldNameType.Column] = value; }
         }
-
-        /// <summary>The contact's company name (the COMPANYNAME field).</summary>
-        public string Company
-        {
-            get { return Convert.ToString(Fields["COMPANYNAME", Act.Framework.MutableEntities.FieldNameType.Column]); }
-            set { Fields["COMPANYNAME", Act.Framework.MutableEntities.FieldNameType.Column] = value; }
-        }
     }
 }
