@@ -20,7 +20,7 @@ namespace Keystroke.InteropQBFC8
 
         internal static CompanyFile Open(string path)
         {
-            return new CompanyFile { Path = path, Document = XDocument.Load(path) };
+            return Registered(new CompanyFile { Path = path, Document = XDocument.Load(path) });
         }
 
         internal string CompanyName

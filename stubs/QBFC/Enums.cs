@@ -35,6 +35,31 @@ namespace Keystroke.InteropQBFC8
         rtVendorCreditQueryRs = 1114,
         rtVendorQueryRs = 1110,
         rtUnknown = 0,
+        // The plug-in's (003) names and requests.
+        rtBillRetList = rtBillQueryRs,
+        rtCheckRetList = rtCheckQueryRs,
+        rtInvoiceRetList = rtInvoiceQueryRs,
+        rtPurchaseOrderQueryRsAll = rtPurchaseOrderQueryRs,
+        rtDataExtDefQueryRs = 1127,
+        rtClassQueryRs = 1013,
+        rtCustomerMsgQueryRs = 1019,
+        rtHostQueryRs = 1059,
+        rtItemSalesTaxQueryRs = 1078,
+        rtSalesRepQueryRs = 1098,
+        rtTermsQueryRs = 1107,
+        rtCustomerAddRs = 1014,
+        rtCustomerModRs = 1016,
+        rtVendorAddRs = 1109,
+        rtInvoiceAddRs = 1068,
+        rtSalesOrderAddRs = 1091,
+        rtSalesReceiptAddRs = 1094,
+        rtEstimateAddRs = 1045,
+        rtCreditMemoAddRs = 1036,
+        rtPurchaseOrderAddRs = 1040,
+        rtDataExtModRs = 1124,
+        rtTxnDisplayAddRs = 1105,
+        rtTxnDisplayModRs = 1106,
+        rtListDisplayModRs = 1084,
     }
 
     public enum ENTxnDisplayModType
@@ -50,6 +75,19 @@ namespace Keystroke.InteropQBFC8
         tdmtSalesOrder,
         tdmtSalesReceipt,
         tdmtVendorCredit,
+        // The plug-in's (003) names.
+        dmtBill = tdmtBill,
+        dmtCheck = tdmtCheck,
+        dmtCreditCardCharge = tdmtCreditCardCharge,
+        dmtCreditMemo = tdmtCreditMemo,
+        tdtCreditMemo = tdmtCreditMemo,
+        dmtEstimate = tdmtEstimate,
+        dmtInvoice = tdmtInvoice,
+        dmtPurchaseOrder = tdmtPurchaseOrder,
+        dmtReceivePayment = tdmtReceivePayment,
+        dmtSalesOrder = tdmtSalesOrder,
+        dmtSalesReceipt = tdmtSalesReceipt,
+        dmtVendorCredit = tdmtVendorCredit,
     }
 
     public enum ENTxnDisplayAddType

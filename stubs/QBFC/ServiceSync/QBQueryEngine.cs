@@ -69,6 +69,8 @@ namespace Keystroke.InteropQBFC8
         {
             string name = rq.Name.LocalName;
             var response = new IResponse { RequestID = (string)rq.Attribute("requestID"), iteratorID = "" };
+            if (AnswerPlugIn(company, rq, response))
+                return response;
             Kind kind;
             string kindName = name.EndsWith("QueryRq", StringComparison.Ordinal) ? name.Substring(0, name.Length - "QueryRq".Length) : null;
             if (kindName == null || !kinds.TryGetValue(kindName, out kind))

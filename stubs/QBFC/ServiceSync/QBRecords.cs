@@ -606,7 +606,11 @@ namespace Keystroke.InteropQBFC8
     }
 
     public enum ENORItemRetType { ItemService, ItemInventory, ItemNonInventory, ItemOtherCharge, ItemInventoryAssembly, ItemGroup, ItemDiscount, ItemSubtotal, ItemPayment, ItemSalesTax, ItemSalesTaxGroup, ItemFixedAsset }
-    public enum ENORItemRet { IIT_Service, IIT_Inventory, IIT_NonInventory, IIT_OtherCharge, IIT_InventoryAssembly, IIT_Group, IIT_Discount, IIT_Subtotal }
+    public enum ENORItemRet { IIT_Service, IIT_Inventory, IIT_NonInventory, IIT_OtherCharge, IIT_InventoryAssembly, IIT_Group, IIT_Discount, IIT_Subtotal,
+        // The plug-in's (003) kinds and names (orirItemXxxRet and ortItemXxxRet, read as text).
+        IIT_Payment, IIT_SalesTax, IIT_SalesTaxGroup,
+        orirItemServiceRet, orirItemInventoryRet, orirItemNonInventoryRet, orirItemOtherChargeRet, orirItemInventoryAssemblyRet, orirItemGroupRet, orirItemDiscountRet, orirItemSubtotalRet, orirItemPaymentRet, orirItemSalesTaxRet, orirItemSalesTaxGroupRet,
+        ortItemServiceRet, ortItemInventoryRet, ortItemNonInventoryRet, ortItemOtherChargeRet, ortItemInventoryAssemblyRet, ortItemGroupRet, ortItemDiscountRet, ortItemSubtotalRet, ortItemPaymentRet, ortItemSalesTaxRet, ortItemSalesTaxGroupRet }
 
     /// <summary>One item of any kind; ortType names the kind, the matching property holds it.</summary>
     public partial class IORItemRet : QBElement
