@@ -44,14 +44,14 @@ namespace QBImportTable
                 bool CCon = RType == RecordType.Contact;
                 if (CCon)
                 {
-                    ContactList Present = QBCore._act.ActFramework.Contacts.GetList(null, Guids);
+                    ContactList Present = QBCore._act.ActFramework.Contacts.GetContactsByID(null, Guids);
                     QBCore._act.UIContactManager.ShowContactList(Present);
                     return;
                 }
                 bool CC = RType == RecordType.Company;
                 if (CC)
                 {
-                    CompanyList Present = QBCore._act.ActFramework.Companies.GetList(null, Guids);
+                    CompanyList Present = QBCore._act.ActFramework.Companies.GetCompaniesByID(null, Guids);
                     // With ComponentsContained set, the company list goes to LookupConC instead of
                     // the company lookup view.
                     if (ComponentsContained)
@@ -59,15 +59,15 @@ namespace QBImportTable
                         LookupConC(Present);
                         return;
                     }
-                    QBCore._act.ActFramework.Lookups.SetCompanyLookup(Present);
+                    QBCore._act.ActFramework.Lookups.LookupCompanies(Present);
                     QBCore._act.UICompanyManager.ShowCompanyList();
                     return;
                 }
                 bool CG = RType == RecordType.Group;
                 if (CG)
                 {
-                    GroupList Present = QBCore._act.ActFramework.Groups.GetList(null, Guids);
-                    QBCore._act.ActFramework.Lookups.SetGroupLookup(Present);
+                    GroupList Present = QBCore._act.ActFramework.Groups.GetGroupsByID(null, Guids);
+                    QBCore._act.ActFramework.Lookups.LookupGroups(Present);
                     QBCore._act.UIGroupManager.ShowGroupList();
                 }
                 return;
@@ -128,7 +128,7 @@ namespace QBImportTable
                 catch
                 {
                 }
-                ContactList New = QBCore._act.ActFramework.Contacts.GetList(null, IDs);
+                ContactList New = QBCore._act.ActFramework.Contacts.GetContactsByID(null, IDs);
                 QBCore._act.UIContactManager.ShowContactList(New);
                 return;
             }
@@ -171,7 +171,7 @@ namespace QBImportTable
                     IDs[z] = Guids[h];
                     z++;
                 }
-                ContactList New = QBCore._act.ActFramework.Contacts.GetList(null, IDs);
+                ContactList New = QBCore._act.ActFramework.Contacts.GetContactsByID(null, IDs);
                 QBCore._act.UIContactManager.ShowContactList(New);
             }
         }

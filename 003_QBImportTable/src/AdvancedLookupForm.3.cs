@@ -67,7 +67,7 @@ namespace QBImportTable
         /// </summary>
         internal static object GetCustomEntityFieldDescriptors7(object target)
         {
-            return ((CustomEntityManager<Policy>)target).GetCustomEntityFieldDescriptors();
+            return ((CustomSubEntityManager<Policy>)target).GetCustomEntityFieldDescriptors();
         }
 
         internal static object GetDisplayName(object target)

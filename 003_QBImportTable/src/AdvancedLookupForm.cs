@@ -142,12 +142,12 @@ namespace QBImportTable
             // The sub-entity manager is fetched again on every call, and its field list is walked
             // from the start each time.
             CustomSubEntityManager<Policy> subEntityManager = ((CustomEntityManager)QBCore._act.ActFramework.CustomEntities).GetSubEntityManager<Policy>(customEntityDescriptor);
-            for (int i = 0; i < subEntityManager.Fields.Length; i++)
+            for (int i = 0; i < subEntityManager.GetFields().Length; i++)
             {
-                bool Processed = ((subEntityManager.Fields[i].DisplayName).Equals(DisplayName));
+                bool Processed = ((subEntityManager.GetFields()[i].DisplayName).Equals(DisplayName));
                 if (Processed)
                 {
-                    return subEntityManager.Fields[i].Name;
+                    return subEntityManager.GetFields()[i].Name;
                 }
             }
             return null;
@@ -191,7 +191,7 @@ namespace QBImportTable
 
             // Only the first count slots hold gathered IDs, so the array is trimmed to count
             // before the second lookup and the unused Guid.Empty slots are left out.
-            contactList = QBCore._act.ActFramework.Contacts.GetContacts(null, TrimGuids(keys, count));
+            contactList = QBCore._act.ActFramework.Contacts.GetContactsByID(null, TrimGuids(keys, count));
 
             QBCore._act.ApplicationWindow.ShowContacts(contactList);
         }

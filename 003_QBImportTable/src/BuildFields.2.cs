@@ -32,12 +32,12 @@ namespace QBImportTable
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string FindOpportunityField(string OppAlias,ActFramework fwk)
 		{ string Ret=null;
-		MutableEntityFieldDescriptor[] FieldDesc=(MutableEntityFieldDescriptor[])fwk.Configuration.OpportunitiesEntityDescriptor.FieldDescriptors;
+		MutableEntityFieldDescriptor[] FieldDesc=(MutableEntityFieldDescriptor[])fwk.Configuration.OpportunitiesEntityDescriptor.GetFieldDescriptors();
 		for(int i=0;i<FieldDesc.Length;i++)
 		{
 		// The first field whose lookup key equals the alias wins. The == comparison is ordinal and
 		// case-sensitive.
-		if(FieldDesc[i].LookupKey == OppAlias)
+		if(FieldDesc[i].Alias == OppAlias)
 		{
 		Ret=(string)FieldDesc[i].DefaultValue;
 		break;
@@ -51,10 +51,10 @@ namespace QBImportTable
 		{ string Ret=null;
 		// Product-line fields are searched the same way as opportunity fields, and a null result
 		// has the same meaning.
-		CustomEntityFieldDescriptor[] FieldDesc=((ProductManager)fwk.ProductManager).OpportunityProductManager.FieldDescriptors as CustomEntityFieldDescriptor[];
+		CustomEntityFieldDescriptor[] FieldDesc=((ProductManager)fwk.Products).OpportunityProductManager.GetFieldDescriptors() as CustomEntityFieldDescriptor[];
 		for(int i=0;i<FieldDesc.Length;i++)
 		{
-		if(FieldDesc[i].LookupKey == OppAlias)
+		if(FieldDesc[i].Alias == OppAlias)
 		{
 		Ret=(string)FieldDesc[i].DefaultValue;
 		break;

@@ -44,7 +44,7 @@ namespace QBImportTable
                     {
                         exists = bb;
                     }
-                    else if (bb.Table.Name == "Toolbox")
+                    else if (bb.TableName == "Toolbox")
                     {
                         exists = bb;
                     }
@@ -95,7 +95,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("SyncKey", "SyncKey", toolboxSettings, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch (Exception ex)
@@ -109,7 +109,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("SyncVersion", "SyncVersion", toolboxSettings, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(10);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(10);
                     Framework.Fields.Add(field);
                 }
                 catch (Exception ex)
@@ -149,7 +149,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("CreditLimit", "CreditLimit", toolboxSettings, Act.Framework.Database.FieldDataType.Decimal);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
+                    field.Attributes[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
                     Framework.Fields.Add(field);
                 }
                 catch (Exception ex)
@@ -163,7 +163,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("DiscountRate", "DiscountRate", toolboxSettings, Act.Framework.Database.FieldDataType.Decimal);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
+                    field.Attributes[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
                     Framework.Fields.Add(field);
                 }
                 catch (Exception ex)
@@ -177,7 +177,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("CountRequired", "CountRequired", toolboxSettings, Act.Framework.Database.FieldDataType.Decimal);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
+                    field.Attributes[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
                     Framework.Fields.Add(field);
                 }
                 catch (Exception ex)
@@ -196,7 +196,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("EntityName", "EntityName", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(250);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(250);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -209,7 +209,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("Contact", "Contact", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -222,7 +222,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("Print1099", "Print1099", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -235,7 +235,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("Telephone", "Telephone", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -248,7 +248,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("Open_Balance", "Open_Balance", exists, Act.Framework.Database.FieldDataType.Decimal);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
+                    field.Attributes[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -261,7 +261,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("Order_limit", "Order_limit", exists, Act.Framework.Database.FieldDataType.Decimal);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
+                    field.Attributes[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -286,7 +286,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("CountRequired", "CountRequired", exists, Act.Framework.Database.FieldDataType.Decimal);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
+                    field.Attributes[Act.Framework.Database.FieldProperty.DecimalPrecision] = new Act.Framework.Database.DecimalPrecisionAttribute(16, 2);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -519,7 +519,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("TaxCode", "TaxCode", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -532,7 +532,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("TaxGroup", "TaxGroup", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -545,7 +545,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("SendVia", "SendVia", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -558,7 +558,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("PriceLevel", "PriceLevel", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -571,7 +571,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("AccountTerms", "AccountTerms", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -584,7 +584,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("Name", "Name", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
@@ -597,7 +597,7 @@ namespace QBImportTable
                     Application.DoEvents();
                     Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("ShippingCarrier", "ShippingCarrier", exists, Act.Framework.Database.FieldDataType.Text);
                     field.AllowBlank = true;
-                    field.Properties[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
+                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch

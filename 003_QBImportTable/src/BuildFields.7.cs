@@ -334,13 +334,13 @@ namespace QBImportTable
 
                 try
                 {
-                    CustomEntityDescriptor[] cedArr = Framework.CustomEntities.GetDescriptors(RecordType.Contact);
+                    CustomEntityDescriptor[] cedArr = Framework.CustomEntities.GetCustomEntityDescriptors(RecordType.Contact);
 
                     // The loop does not stop at a match, so if several descriptors share the
                     // alias, the last one wins.
                     for (int i = 0; i < cedArr.Length; i++)
                     {
-                        if (cedArr[i].GetAlias().Equals("QB_UPDATE_NOTES"))
+                        if (cedArr[i].DisplayName.Equals("QB_UPDATE_NOTES"))
                         {
                             QB_UPDATE_NOTES = cedArr[i];
                         }
@@ -399,9 +399,9 @@ namespace QBImportTable
 
             for (int i = 0; i < fdArr.Length; i++)
             {
-                if (fdArr[i].GetAlias().Equals(OppAlias))
+                if (fdArr[i].Alias.Equals(OppAlias))
                 {
-                    tmp = (string)fdArr[i].GetCaption();
+                    tmp = fdArr[i].DisplayName;
                     break;
                 }
             }
@@ -418,7 +418,7 @@ namespace QBImportTable
 
             for (int i = 0; i < cfdArr.Length; i++)
             {
-                if (cfdArr[i].GetAlias().Equals(F))
+                if (cfdArr[i].Alias.Equals(F))
                 {
                     tmp = cfdArr[i];
                     break;
@@ -437,7 +437,7 @@ namespace QBImportTable
 
             for (int i = 0; i < cfdArr.Length; i++)
             {
-                if (cfdArr[i].GetAlias().Equals(F))
+                if (cfdArr[i].Alias.Equals(F))
                 {
                     tmp = cfdArr[i];
                     break;
@@ -456,9 +456,9 @@ namespace QBImportTable
 
             for (int i = 0; i < cfdt.Length; i++)
             {
-                if (cfdt[i].GetAlias().Equals(DisplayName))
+                if (cfdt[i].Alias.Equals(DisplayName))
                 {
-                    tmp = (string)cfdt[i].GetCaption();
+                    tmp = cfdt[i].DisplayName;
                     break;
                 }
             }

@@ -87,7 +87,7 @@ namespace QBImportTable
 
 		internal static void SetFieldAllowEmpty(object field, bool value)
 		{
-			((FieldDescriptor)field).AllowEmpty = value;
+			((FieldDescriptor)field).AllowBlank = value;
 		}
 
 		internal static void SetFieldIsTracked(object field, bool value)
@@ -211,7 +211,7 @@ namespace QBImportTable
 
 		internal static object CreateSubEntity(object manager, object name, object displayName, ParentEntity parent, bool value, object description)
 		{
-			return ((CustomEntityManager)manager).CreateCustomSubEntity((string)name, (string)displayName, parent, value, (string)description);
+			return ((CustomEntityManager)manager).CreateCustomEntity((string)name, (string)displayName, parent, value, (string)description);
 		}
 
 		internal static object GetLogger()
@@ -258,9 +258,9 @@ namespace QBImportTable
 
 		internal static object GetCustomEntityFields(object manager)
 		{
-			// This cast needs the generic CustomEntityManager<CustomSubEntity>, unlike the
+			// This cast needs the generic CustomSubEntityManager<CustomSubEntity>, unlike the
 			// non-generic manager used by GetCustomSubEntitiesByType and CreateSubEntity.
-			return ((CustomEntityManager<CustomSubEntity>)manager).GetCustomEntityFieldDescriptors();
+			return ((CustomSubEntityManager<CustomSubEntity>)manager).GetCustomEntityFieldDescriptors();
 		}
 
 		internal static void SetDialogDefaultExt(object dialog, object extension)

@@ -38,7 +38,7 @@ namespace QBImportTable
         {
             foreach (CustomEntityFieldDescriptor field in QBCore.QSalesDataTable.GetFields())
             {
-                if (field.GetAlias().Equals(alias))
+                if (field.Alias.Equals(alias))
                     return field;
             }
             return null;
@@ -49,7 +49,7 @@ namespace QBImportTable
         {
             foreach (MutableEntityFieldDescriptor field in framework.Opportunities.GetOpportunityFieldDescriptors())
             {
-                if (field.GetAlias().Equals(alias))
+                if (field.Alias.Equals(alias))
                     return field;
             }
             return null;

@@ -273,7 +273,7 @@ namespace QBImportTable
                 FieldDescriptor = new Act.Framework.Database.FieldDescriptor(Name, Act.Framework.RecordType.Contact, datatype);
                 FieldDescriptor.Index = true;                
                 FieldDescriptor.ReadOnly = false;
-                FieldDescriptor.PrimaryKey = true;
+                FieldDescriptor.IsPrimary = true;
                 Framework.AdvancedCalculatedFields.Add(FieldDescriptor);
             }
             catch { }

@@ -187,7 +187,7 @@ namespace QBImportTable
                     // that copy.
                     string key = JsonEx.Serialize(QBCore._act, Ds4eXearVM, aeAe3lny1x);
                     aeAe3lny1x = JsonEx.Deserialize<Transaction>(QBCore._act, key);
-                    Record = ((CustomEntityManager<CustomSubEntity>)QBCore._act.QSalesDataTable).CreateCustomEntity();
+                    Record = ((CustomSubEntityManager<CustomSubEntity>)QBCore._act.QSalesDataTable).CreateCustomEntity();
                     Record.FillDefaults(QBCore._act, aeAe3lny1x, Contact);
                     QBCore._act.CreateMetadataMemo(aeAe3lny1x, Record, TransactionType.Bill, false);
                     if (saveExit)

@@ -176,7 +176,7 @@ namespace QBImportTable
                                                         ContactLookup contactLookup;
                                                         Criteria[] criteria =
                                                         {
-                                                        new Criteria(LogicalOperator.None, FieldGrouping.None, Group.None, QBID, OperatorEnum.EqualTo, QBEditSequence)
+                                                        new Criteria(LogicalOperator.None, 0, 0, QBID, OperatorEnum.EqualTo, QBEditSequence)
                                                         };
                                                         // Replace-style lookup: each search discards the
                                                         // previous result set instead of adding to it.
@@ -225,8 +225,8 @@ namespace QBImportTable
                                                             // every contact in the family.
                                                             criteria = new[]
                                                             {
-                                                            new Criteria(LogicalOperator.Or, FieldGrouping.None, Group.None, QBID, OperatorEnum.EqualTo, QBEditSequence),
-                                                            new Criteria(LogicalOperator.None, FieldGrouping.None, Group.None, QBID, OperatorEnum.EqualTo, parentID)
+                                                            new Criteria(LogicalOperator.Or, 0, 0, QBID, OperatorEnum.EqualTo, QBEditSequence),
+                                                            new Criteria(LogicalOperator.None, 0, 0, QBID, OperatorEnum.EqualTo, parentID)
                                                         };
                                                             contactLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteria, true, true);
                                                             contacts = contactLookup.GetContacts(null);
@@ -290,7 +290,7 @@ namespace QBImportTable
                                                     ContactLookup contactLookup;
                                                     Criteria[] criteria =
                                                 {
-                                            new Criteria(LogicalOperator.None, FieldGrouping.None, Group.None, QBID, OperatorEnum.EqualTo, QBEditSequence)
+                                            new Criteria(LogicalOperator.None, 0, 0, QBID, OperatorEnum.EqualTo, QBEditSequence)
                                         };
                                                     contactLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteria, true, true);
                                                     contacts = contactLookup.GetContacts(null);

@@ -75,14 +75,14 @@ namespace QBImportTable
         /// </summary>
         public  void ClearQBItems()
         {
-            ProductList productList = (ProductList)actApplication.ActFramework.Products.GetList(null);
+            ProductList productList = (ProductList)actApplication.ActFramework.Products.GetProducts(null);
             // Delete takes an array, so this one-slot array is reused to delete one product per
             // call.
             Product[] products = new Product[1];
             for (int i = 0; i < productList.Count; i++)
             {
                 products[0] = (Product)productList[i];
-                actApplication.ActFramework.Products.Delete(products);
+                actApplication.ActFramework.Products.DeleteProducts(products);
 
             }
         }

@@ -201,7 +201,7 @@ namespace QBImportTable
 
                     foreach (ContactList contactList in envelopes.Select(envelope => envelope.GetContacts(new SortCriteria[0])))
                     {
-                        contactIds.AddRange(contactList.Select(x => (Guid)x.InternalId).ToList());
+                        contactIds.AddRange(contactList.Select(x => x.ID).ToList());
                     }
 
                     ContactList contacts = ActHelper.Instance.ActFwk.Contacts.GetContactsByID(new SortCriteria[0], contactIds.ToArray());
@@ -280,7 +280,7 @@ namespace QBImportTable
             foreach (var entity in entities)
             {
                 ContactList contactList = entity.GetContacts(new SortCriteria[0]);
-                contactIds.AddRange(contactList.Select(x => (Guid)x.InternalId).ToList());
+                contactIds.AddRange(contactList.Select(x => x.ID).ToList());
             }
 
             ContactList contacts = ActHelper.Instance.ActFwk.Contacts.GetContactsByID(new SortCriteria[0],

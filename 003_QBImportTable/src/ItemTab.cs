@@ -170,7 +170,7 @@ namespace QBImportTable
             column.Visible = true;
             column.Name = "col" + field.Name + "Column";
             column.FieldName = field.Name;
-            column.Caption = field.Caption;
+            column.Caption = field.DisplayName;
             gridView.Columns.Add(column);
         }
         private void refreshButton_Click(object sender, EventArgs e)

@@ -148,7 +148,7 @@ namespace QBImportTable
 			string GuidBin2 = CustomEntityFieldName("TLGuidBin1");
 
 			Act.Framework.CustomEntities.CustomSubEntityManager<Policy> fieldCollection = ((Act.Framework.CustomEntities.CustomEntityManager)QBCore._act.ActFramework.CustomEntities).GetSubEntityManager<Policy>(descriptor);
-			Act.Framework.CustomEntities.CustomEntityList<Policy> entL = ((Act.Framework.CustomEntities.CustomEntityManager<Policy>)fieldCollection).GetCustomEntities((Act.Shared.Collections.SortCriteria[])null);
+			Act.Framework.CustomEntities.CustomEntityList<Policy> entL = ((Act.Framework.CustomEntities.CustomSubEntityManager<Policy>)fieldCollection).GetCustomEntities((Act.Shared.Collections.SortCriteria[])null);
 
 			Guid[] Keys = new Guid[entL.Count];
 			Guid[] CompKeys = new Guid[entL.Count];
@@ -531,7 +531,7 @@ namespace QBImportTable
 				Act.Framework.CustomEntities.CustomSubEntityManager<Policy> fieldCollection = ((Act.Framework.CustomEntities.CustomEntityManager)QBCore._act.ActFramework.CustomEntities).GetSubEntityManager<Policy>(descriptor);
 				InternalKeys = TrimGuids(TempKeys, NewCount);
 				Guid[] Gd = new Guid[InternalKeys.Length];
-				Act.Framework.CustomEntities.CustomEntityList<Policy> entL = ((Act.Framework.CustomEntities.CustomEntityManager<Policy>)fieldCollection).GetCustomEntitiesByID(null, InternalKeys);
+				Act.Framework.CustomEntities.CustomEntityList<Policy> entL = ((Act.Framework.CustomEntities.CustomSubEntityManager<Policy>)fieldCollection).GetCustomEntitiesByID(null, InternalKeys);
 				try
 				{
 					for(int i=0;i<InternalKeys.Length;i++)

@@ -43,8 +43,8 @@ namespace QBImportTable
             Policy policy = bindingSource1.Current as Policy;
             // The stored invoice ID is the QuickBooks TxnID used for the display request, not the
             // printed invoice number.
-            string s = policy.GetFieldValue(this.qb_s_InvoiceID, true).ToString();
-            string typeTransaction = policy.GetFieldValue(this.qb_s_Type, true).ToString();
+            string s = policy.GetCustomFieldValue(this.qb_s_InvoiceID, true).ToString();
+            string typeTransaction = policy.GetCustomFieldValue(this.qb_s_Type, true).ToString();
             string id = "";
             try
             {
@@ -176,7 +176,7 @@ namespace QBImportTable
                 try
                 {
                     // Finally check if this is a claims only policy
-                    if (ConvertToBool(policy.GetFieldValue(CustomEntityFieldName("cp_Claims_Only"), true).ToString(), DatabaseBoolConvertStyle.ToStringQueryValue))
+                    if (ConvertToBool(policy.GetCustomFieldValue(CustomEntityFieldName("cp_Claims_Only"), true).ToString(), DatabaseBoolConvertStyle.ToStringQueryValue))
                     {
                         return;
                     }

@@ -132,7 +132,7 @@ namespace QBImportTable
                 // Scans every contact sub-entity and keeps the last one whose display name is
                 // "QBDATA-C". If none matches, the descriptor passed in stays in use, so the
                 // manager, field names and state files fall back to it.
-                foreach (CustomEntityDescriptor desc in (CustomEntityDescriptor[])actApplication.ActFramework.CustomEntities.GetSubEntities(RecordType.Contact))
+                foreach (CustomEntityDescriptor desc in (CustomEntityDescriptor[])actApplication.ActFramework.CustomEntities.GetCustomSubEntities(RecordType.Contact))
                 {
                     if (desc.DisplayName == "QBDATA-C")
                     {

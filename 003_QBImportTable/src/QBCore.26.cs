@@ -581,7 +581,7 @@ namespace QBImportTable
                         // Stores the sales-receipt type code so that a later run takes the
                         // "already created" branch above and can display this receipt.
                         OppObj_.Fields[OppFed("QBBillID"), true] = (string)zaH01Hpopcbp1YGU1OZO(28772);
-                        OppObj_.Status = OpportunityStatus.ClosedWon;
+                        OppObj_.Status = OpportunityStatus.Won;
                         OppObj_.Update();
                     }
 

@@ -237,7 +237,7 @@ namespace QBImportTable
         internal static object CreateQBMsgSetRequest(object e, object g, short o, short s)
                      => ((IQBSessionManager)e).CreateMsgSetRequest((string)g, o, s);
         internal static object GetPolicyFieldDescriptors(object e)
-                     => ((CustomEntityManager<Policy>)e).GetCustomEntityFieldDescriptors();
+                     => ((CustomSubEntityManager<Policy>)e).GetCustomEntityFieldDescriptors();
         internal static object GetMemberName(object e)
                      => ((MemberDescriptor)e).Name;
         internal static object GetCustomEntityFields(object e)

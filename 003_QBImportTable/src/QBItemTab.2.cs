@@ -58,7 +58,7 @@ namespace QBImportTable
 									CustomEntityList<Policy> subEntities = manager.GetCustomSubEntities( contact, null );
 									if ( subEntities != null )
 									{
-										CustomEntityFieldDescriptor[] customFieldDescriptors = manager.GetCustomFieldDescriptors( typeof( Policy ) );                                        
+										CustomEntityFieldDescriptor[] customFieldDescriptors = manager.GetFields();                                        
 										// The table is emptied before refilling, so each load
 										// replaces the grid instead of appending to it. If a
 										// failure happens after this point, the grid stays empty

@@ -21,7 +21,7 @@ namespace QBImportTable
             {
                 CustomEntityDescriptor customEntityDescriptor = this.descriptor;
                 Act.Framework.CustomEntities.CustomSubEntityManager<Policy> customEntityStore = ((Act.Framework.CustomEntities.CustomEntityManager)this.actApplication.ActFramework.CustomEntities).GetSubEntityManager<Policy>(customEntityDescriptor);
-                CustomEntityFieldDescriptor[] temp = (CustomEntityFieldDescriptor[])customEntityStore.FieldDescriptors;
+                CustomEntityFieldDescriptor[] temp = (CustomEntityFieldDescriptor[])customEntityStore.GetFieldDescriptors();
                 int i = 0;
                 // Linear scan for the first field whose DisplayName matches exactly; its Label is
                 // returned. If no field matches, the result is null.
@@ -31,7 +31,7 @@ namespace QBImportTable
                 {
                     if (temp[i].DisplayName == DisplayName)
                     {
-                        att = (string)temp[i].Label;
+                        att = temp[i].DisplayName;
                         break;
                     }
                     else i++;

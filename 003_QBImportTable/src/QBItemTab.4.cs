@@ -48,7 +48,7 @@ namespace QBImportTable
 
         internal static object GetCustomEntities(object framework) => ((Act.Framework.ActFramework)framework).CustomEntities;
 
-        internal static object GetCustomEntityFieldDescriptors8(object manager) => ((Act.Framework.CustomEntities.CustomEntityManager<Policy>)manager).GetCustomEntityFieldDescriptors();
+        internal static object GetCustomEntityFieldDescriptors8(object manager) => ((Act.Framework.CustomEntities.CustomSubEntityManager<Policy>)manager).GetCustomEntityFieldDescriptors();
 
         /// <summary>
         /// Name is the internal field name. DisplayName below is the caption shown to users, and

@@ -166,7 +166,7 @@ namespace QBImportTable
                     return null;
                 }
 
-                Act.Framework.CustomEntities.CustomEntityFieldDescriptor[] fields = subManager.CustomEntityFieldDescriptorCollection.GetCustomEntityFieldDescriptors();
+                Act.Framework.CustomEntities.CustomEntityFieldDescriptor[] fields = subManager.GetCustomEntityFieldDescriptors();
 
                 var found = false;
                 var index = 0;
@@ -207,7 +207,7 @@ namespace QBImportTable
 
                 var subManager = ((Act.Framework.CustomEntities.CustomEntityManager)actApplication.Context.EntityManager).GetSubEntityManager<Policy>(entityDescriptor);
 
-                Act.Framework.CustomEntities.CustomEntityFieldDescriptor[] fields = subManager.CustomEntityFieldDescriptorCollection.GetCustomEntityFieldDescriptors();
+                Act.Framework.CustomEntities.CustomEntityFieldDescriptor[] fields = subManager.GetCustomEntityFieldDescriptors();
 
                 var found = false;
                 var index = 0;
@@ -277,7 +277,7 @@ namespace QBImportTable
                 this.actApplication.CustomEntityDescriptorRemoved += new EventHandler(this.OnEntityChanged);
                 this.contextMenu1.MenuItems.Add("&Copy To Clipboard", new EventHandler(this.OnGridRefresh));
 
-                CustomEntityDescriptor[] customEntityDescriptors = ((CustomEntityManager)this.actApplication.Context.EntityManager).CustomEntityDescriptorCollection.GetCustomEntityDescriptors(RecordType.Contact);
+                CustomEntityDescriptor[] customEntityDescriptors = ((CustomEntityManager)this.actApplication.Context.EntityManager).GetCustomEntityDescriptors(RecordType.Contact);
 
                 // This loop reassigns the constructor parameter, not the field. The manager and
                 // the two alias lookups below use the last descriptor whose display name is
@@ -309,7 +309,7 @@ namespace QBImportTable
                     // visible when its label is not empty.
                     try
                     {
-                        this.Custom1Name = (string)pickList0.PickListItems["Custom 1"].Value;
+                        this.Custom1Name = (string)pickList0.Items["Custom 1"].Value;
                         if (this.Custom1Name != "")
                         {
                             this.gridView.Columns["Custom1"].Caption = this.Custom1Name;
@@ -319,7 +319,7 @@ namespace QBImportTable
                     catch { };
                     try
                     {
-                        this.Custom2Name = (string)pickList0.PickListItems["Custom 2"].Value;
+                        this.Custom2Name = (string)pickList0.Items["Custom 2"].Value;
                         if (this.Custom2Name != "")
                         {
                             this.gridView.Columns["Custom2"].Caption = this.Custom2Name;
@@ -329,7 +329,7 @@ namespace QBImportTable
                     catch { };
                     try
                     {
-                        this.Custom3Name = (string)pickList0.PickListItems["Custom 3"].Value;
+                        this.Custom3Name = (string)pickList0.Items["Custom 3"].Value;
                         if (this.Custom3Name != "")
                         {
                             this.gridView.Columns["Custom3"].Caption = this.Custom3Name;
@@ -339,7 +339,7 @@ namespace QBImportTable
                     catch { };
                     try
                     {
-                        this.Custom4Name = (string)pickList0.PickListItems["Custom 4"].Value;
+                        this.Custom4Name = (string)pickList0.Items["Custom 4"].Value;
                         if (this.Custom4Name != "")
                         {
                             this.gridView.Columns["Custom4"].Caption = this.Custom4Name;
@@ -350,7 +350,7 @@ namespace QBImportTable
 
                     try
                     {
-                        this.Custom5Name = (string)pickList0.PickListItems["Custom 5"].Value;
+                        this.Custom5Name = (string)pickList0.Items["Custom 5"].Value;
                         if (this.Custom5Name != "")
                         {
                             this.gridView.Columns["Custom5"].Caption = this.Custom5Name;

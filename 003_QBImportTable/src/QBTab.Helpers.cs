@@ -43,7 +43,7 @@ namespace QBImportTable
 
         internal static object GetMutableEntityFieldDescriptors3(object manager) => ((MutableEntityManager)manager).GetMutableEntityFieldDescriptors();
 
-        internal static object GetEntityFieldDescriptors(object manager) => ((Act.Framework.Products.OpportunityProductManager)manager).FieldDescriptors;
+        internal static object GetEntityFieldDescriptors(object manager) => ((Act.Framework.Products.OpportunityProductManager)manager).GetFieldDescriptors();
 
         internal static object GetCriteriaColumnFor(object manager, object field) => ((LookupManager)manager).GetCriteriaColumn((ContactFieldDescriptor)field);
 

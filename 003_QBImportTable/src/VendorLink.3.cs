@@ -41,7 +41,7 @@ namespace QBImportTable
                         Guid[] guid1 = { new Guid(grid_CompMatchData.Rows[i].Cells[0].Value.ToString()) };
                         // Column 0 holds the CRM company GUID. Only the first record returned is
                         // used.
-                        Act.Framework.Companies.Company compA = (Act.Framework.Companies.Company)(QBCore._act.ActFramework.Companies.GetByGuids(null, guid1)[0]);
+                        Act.Framework.Companies.Company compA = (Act.Framework.Companies.Company)(QBCore._act.ActFramework.Companies.GetCompaniesByID(null, guid1)[0]);
                         compA.Update();
                         // Column 5 of the row is the accounting ListID that btn_CompLink_Click
                         // copied in. It goes into the company's "Cname" field.
@@ -96,7 +96,7 @@ namespace QBImportTable
                 // row again.
                 tempCGuid = contKey;
                 Guid[] contGuid = { new Guid(contKey) };
-                var cont = (Contact)QBCore._act.ActFramework.Contacts.GetByGuids(null, contGuid)[0];
+                var cont = (Contact)QBCore._act.ActFramework.Contacts.GetContactsByID(null, contGuid)[0];
                 try
                 {
                     lbl_ActCompany.Text = cont.Company;

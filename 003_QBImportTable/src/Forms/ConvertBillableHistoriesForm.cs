@@ -147,7 +147,7 @@ namespace QBImportTable.Forms
                 if (bSkipUserContacts && history.ContactList != null && history.ContactList.Count == 1)
                 {
                     Guid contactId = history.ContactList[0].ID;
-                    if (((IEnumerable<User>)actApp.ActFramework.Users.Users).FirstOrDefault(x => x.ID == contactId) != null)
+                    if (((IEnumerable<User>)actApp.ActFramework.Users.GetUsers()).FirstOrDefault(x => x.ID == contactId) != null)
                         continue;
                 }
 
@@ -425,7 +425,7 @@ namespace QBImportTable.Forms
             // Each history adds one product line. Quantity is 1 and discount is 0, so the total
             // equals the mapped rate. For example, a rate of 75 gives Price 75 and Total 75. The
             // cost comes from the product.
-            OpportunityProduct oppProduct = ((CustomEntityManager<OpportunityProduct>)actApp.ActFramework.Products.OpportunityProductManager).CreateCustomEntity();
+            OpportunityProduct oppProduct = ((CustomSubEntityManager<OpportunityProduct>)actApp.ActFramework.Products.OpportunityProductManager).CreateCustomEntity();
             oppProduct.Cost = prod.Cost;
             oppProduct.SetOpportunities(oppManager.GetOpportunityAsOpportunityList(opp));
             oppProduct.Price = map.Rate;

@@ -168,7 +168,7 @@ namespace QBImportTable.Forms
         {
             if (column == null)
                 return;
-            var gridViewColumn = new GridColumn() { Visible = true, Caption = $"{column.Name} - {column.FriendlyName}" };
+            var gridViewColumn = new GridColumn() { Visible = true, Caption = $"{column.Name} - {column.DisplayName}" };
             gridViewColumn.FieldName = column.Name;
             gridViewColumn.SortMode = column.DataType;
             

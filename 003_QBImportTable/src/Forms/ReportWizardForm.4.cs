@@ -61,7 +61,7 @@ namespace QBImportTable.Forms {
                 return;
             }
             ContactList contacts = (ContactList)BUC2AjjXbm.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], IDs.ToArray());
-            BUC2AjjXbm.ApplicationState.CurrentContactList = contacts;
+            BUC2AjjXbm.ApplicationState.SetCurrentContactList(contacts);
             BUC2AjjXbm.ApplicationWindow.ShowContactList();
             // The contact list is already shown at this point. Answering No keeps the wizard open
             // but does not undo the new list.

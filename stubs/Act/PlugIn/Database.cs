@@ -129,6 +129,10 @@ namespace Act.Framework.Database
             }
         }
 
+        public string HostName { get { return framework.CurrentHost; } }
+
+        public string DatabaseName { get { return framework.CurrentDatabase; } }
+
         public bool IsLocked
         {
             get
@@ -255,14 +259,11 @@ namespace Act.Framework.Database
         public bool ReadOnly { get; set; }
         public bool IsReadOnly { get { return ReadOnly || FieldDataType == FieldDataType.Calculated; } }
         public bool AllowBlank { get; set; }
-        public bool AllowEmpty { get { return AllowBlank; } set { AllowBlank = value; } }
         public bool IsTracked { get; set; }
         public bool IsPrimary { get; set; }
         public bool IsLookup { get; set; }
 
         public FieldDescriptorAttributeCollection Attributes { get; private set; }
-
-        public FieldDescriptorAttributeCollection Properties { get { return Attributes; } }
 
         public void Add(FieldProperty property, FieldDescriptorAttribute attribute)
         {

@@ -170,7 +170,7 @@ namespace Act.Framework.MutableEntities
     }
 
     /// <summary>The records of one table of the database file: descriptors, look-up by id, creation.</summary>
-    public abstract partial class MutableEntityManager<T> where T : MutableEntity
+    public abstract partial class MutableEntityManager<T> : MutableEntityManager where T : MutableEntity
     {
         internal readonly ActFramework Framework;
         internal readonly string Table;

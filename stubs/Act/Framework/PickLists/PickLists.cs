@@ -18,7 +18,7 @@ namespace Act.Framework.PickLists
 
         public string Value { get { return Record.Value; } }
 
-        public string Description { get { return Record.Description; } }
+        public string Description { get { return Record.Description; } set { Record.Description = value; } }
 
         public override string ToString()
         {
