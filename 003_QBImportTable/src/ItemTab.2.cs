@@ -149,7 +149,7 @@ namespace QBImportTable
                         // Every other type opens the edit form.
                         if (type == TransactionType.Invoice || type == TransactionType.CreditMemo || type == TransactionType.PurchaseOrder)
                         {
-                            using (InvoiceDetailPretty screen = new InvoiceDetailPretty(vBotJsHjTX, ActHelper.Instance.QSalesDataDescriptor, transactionData))
+                            using (InvoiceDetailPretty screen = new InvoiceDetailPretty(vBotJsHjTX, ActHelper.Instance.QSalesDataDescriptor, transactionData as Policy))
                             {
                                 screen.ShowDialog();
                             }

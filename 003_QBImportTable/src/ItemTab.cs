@@ -62,7 +62,7 @@ namespace QBImportTable
         {
             // Throws if the current application is not an ActHelper, since the cast is direct.
             ActHelper act = (ActHelper)ActApplication.Current;
-            actApplication = act;
+            actApplication = act.UIApp;
 
             InitializeComponent();
             lookupEngine = new LookupEngine();

@@ -24,7 +24,7 @@ namespace QBImportTable
         // Creating the list before loading defaults gives LoadDefaultMap a place to store its
         // entries; the early return skips all reading below, so nothing from an older run is
         // applied on this path.
-        this.CreatePickList3(this.GetPickLists(this.GetActFramework(QBCore._act)), (PickListType) 1, this.GetResourceString(31526));
+        CreatePickList3(this.GetPickLists(this.GetActFramework(QBCore._act)), (PickListType) 1, this.GetResourceString(31526));
         this.LoadDefaultMap();
         return;
       }

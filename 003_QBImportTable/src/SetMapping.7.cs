@@ -215,25 +215,25 @@ namespace QBImportTable
             // resource joined with the field name, and the description is left empty. The prefix
             // is what the grid pass below searches for.
             if (customFieldCount >= 1)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(59232), customField1), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(59232), customField1), ""));
             if (customFieldCount >= 2)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(59242), customField2), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(59242), customField2), ""));
             if (customFieldCount >= 3)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(59252), customField3), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(59252), customField3), ""));
             if (customFieldCount >= 4)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(59262), customField4), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(59262), customField4), ""));
             if (customFieldCount >= 5)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(59272), customField5), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(59272), customField5), ""));
             if (customFieldCount >= 6)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(62678), customField6), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(62678), customField6), ""));
             if (customFieldCount >= 7)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(62688), customField7), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(62688), customField7), ""));
             if (customFieldCount >= 8)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(62698), customField8), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(62698), customField8), ""));
             if (customFieldCount >= 9)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(62708), customField9), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(62708), customField9), ""));
             if (customFieldCount >= 10)
-                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem(ConcatStrings(GetResourceString(62718), customField10), ""));
+                AddPickListItem(GetPickListItems(pickList_Cust), new PickListItem((string)ConcatStrings(GetResourceString(62718), customField10), ""));
 
             // A single save writes all added items; nothing reaches the database before this call.
             SavePickList(GetPickLists(GetActFramework(QBCore._act)), pickList_Cust);

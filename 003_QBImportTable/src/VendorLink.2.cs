@@ -255,9 +255,9 @@ namespace QBImportTable
         /// </summary>
         public void ProcessLink()
         {
-            // 8310 is used as an index into the Act field descriptors; the field it selects
-            // receives the accounting reference.
-            ContactFieldDescriptor field = (ContactFieldDescriptor)QBCore._act.FieldDescriptors[8310];
+            // The contact field that holds the QuickBooks internal ID (ContactLink writes the same
+            // one) receives the accounting reference.
+            ContactFieldDescriptor field = QBCore.fd_QBInternalID;
             int j = 0;
             while (j < CCache.Length)
             {

@@ -21,8 +21,8 @@ namespace QBImportTable
 
         public void CompProcessLink()
         {
-            ContactFieldDescriptor act_fld2 = (ContactFieldDescriptor)QSales.Fields.Instance.Lookup("Cname");
-            CompanyFieldDescriptor act_fld = (CompanyFieldDescriptor)QSales.Fields.Instance.Lookup("Cname");
+            ContactFieldDescriptor act_fld2 = QBCore.fd_QBInternalID;
+            CompanyFieldDescriptor act_fld = QBCore.fdC_QBInternalID;
             // Rows are indexed by the CompCache position, so the grid must hold at least
             // CompCache.Length rows in that order. A missing row throws, and the outer catch skips
             // it.

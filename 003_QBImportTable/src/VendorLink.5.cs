@@ -29,7 +29,7 @@ namespace QBImportTable
             // never shows up.
             SetDateTimeValue(GetFromModifiedDate(GetVendorListFilter(GetVendorListQuery(QBVendorEndpoint))), ParseDateTime(GetLookupValue(20630)), true);
             SetDateTimeValue(GetToModifiedDate(GetVendorListFilter(GetVendorListQuery(QBVendorEndpoint))), GetCurrentDateTime(), false);
-            responses2 = (IMsgSetResponse)DoRequests(manager, iMsgSetRequest);
+            responses2 = (IMsgSetResponse)DoSessionRequests(manager, iMsgSetRequest);
             BuildresponseList = (IResponseList)GetResponseList(responses2);
             // The session is closed before any processing. Everything after this point works only
             // on the response objects already returned, with no further calls to the accounting

@@ -4,7 +4,6 @@ using System;
 using System.Data;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Constants = DorleTro.API.Manager.Constants;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace QBImportTable.Forms

@@ -9,7 +9,6 @@ using DevExpress.XtraTab;
 using Act.UI;
 using Act.UI.Core;
 using Act.Framework;
-using QBImportTable.Structures;
 using QBImportTable.Classes;
 using CalviVex.Shared.Config;
 using EVLEVAN.Logging;
