@@ -311,7 +311,7 @@ namespace QBImportTable
         /// </summary>
         internal static object GetFieldByName(object target, object arg1, bool arg2)
         {
-            return ((MutableEntity.FieldCollection)target)[((string)arg1), arg2];
+            return ((EntityFieldCollection)target)[((string)arg1), arg2];
         }
 
         /// <summary>

@@ -2,12 +2,9 @@ using System.Data.Common;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Act.Framework;
-using Act.Framework.Controls;
 using Act.Shared;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
-using Act.Shared.Exceptions;
-using Act.Shared.Windows.Forms;
 using Keystroke.InteropQBFC8;
 
 namespace QBImportTable

@@ -12,7 +12,6 @@ using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.Entities;
 using Act.Framework.MutableEntities;
-using Act.Framework.Search;
 using Act.Shared.Collections;
 using DevExpress.XtraGrid.Views.Base;
 using Keystroke.InteropQBFC8;

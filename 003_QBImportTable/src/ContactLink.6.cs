@@ -2,7 +2,6 @@ using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.Companies;
 using Act.Shared.Collections;
-using Act.Shared.Windows.Forms;
 using Act.UI;
 using Keystroke.InteropQBFC8;
 using System;

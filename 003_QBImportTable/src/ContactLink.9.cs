@@ -12,12 +12,10 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Printing = Act.Framework.Printing;
 using Keystroke.InteropQBFC8;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.UI;
-using Act.Framework.Addresses;
 using Act.Framework.Lookups;
 
 

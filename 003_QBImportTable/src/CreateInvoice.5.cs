@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Act.UI;
 using System.Drawing;
-using Act.Shared.Utilities;
 using System.Net.Http;
 using System.Data.Common;
 using Infragistics.Win;

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using Act.Framework;
 using Act.Framework.Contacts;
-using Act.Framework.Fields;
-using Act.Framework.Jobs;
 
 using DevExpress.XtraEditors;
 using PrivaNia;

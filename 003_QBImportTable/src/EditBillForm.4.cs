@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Act.Framework.CustomEntities;
-using Act.Shared.Extensions;
 using DevExpress.XtraEditors;
 using QBImportTable.Classes;
 using DorleTro.API.Manager;

@@ -2,7 +2,6 @@ using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.CSModules.ItemsExplorer;
 using Act.Framework.CustomEntities;
-using Act.Framework.Utilities;
 using Act.UI;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

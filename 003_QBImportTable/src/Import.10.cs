@@ -1,6 +1,5 @@
 using Act.Framework;
 using Act.Framework.CustomEntities;
-using Act.Framework.Maintenance;
 using Act.Framework.Lookups;
 using Act.Framework.Contacts;
 using Act.Shared.Collections;

@@ -6,7 +6,6 @@ using Infragistics.Win;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.Lookups;
-using Act.Framework.UserRights;
 using Act.Framework.CustomEntities;
 
 namespace QBImportTable

@@ -9,7 +9,6 @@ using Act.Framework.Lookups;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.MutableEntities;
-using Act.Framework.Addresses;
 using Act.Framework.CustomEntities;
 using Act.Shared.Collections;
 using System.Net.Http;

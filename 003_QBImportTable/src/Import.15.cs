@@ -8,7 +8,6 @@ using Act.Framework.Lookups;
 using Act.Framework.CustomEntities;
 using Act.Framework.MutableEntities;
 using Act.Shared.Collections;
-using Act.Shared.Windows.Forms;
 using Act.UI.Core;
 using Act.Shared.Diagnostics;
 

@@ -1,5 +1,4 @@
 using Act.Framework;
-using Act.Framework.Authentication;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
 using Act.Framework.Lookups;

@@ -63,7 +63,7 @@ namespace QBImportTable
         {
             // On .NET Framework, Process.Start with a URL opens it in the default browser through
             // the shell.
-            Process.Start("https://support.example/connection");
+            System.Diagnostics.Process.Start("https://support.example/connection");
         }
         #endregion
 

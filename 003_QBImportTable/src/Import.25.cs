@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Act.Framework.CustomerOrders;
 using Act.Framework.Opportunities;
 using Act.Framework;
 using Act.Framework.Contacts;
@@ -25,7 +24,6 @@ using Keystroke.InteropQBFC8;
 using QSales.Lic;
 using DorleTro.Shared;
 using QBImportTable.Classes;
-using Act.Framework.InventoryParts;
 using DevExpress.LookAndFeel;
 
 namespace QBImportTable

@@ -4,26 +4,13 @@ using System.Windows.Forms;
 using Keystroke.InteropQBFC8;
 
 
-using Act.Framework.Adapters;
-using Act.Framework.Communications;
 using Act.Framework.Contacts;
-using Act.Framework.Contracts;
-using Act.Framework.CoreBase;
 using Act.Framework.CustomEntities;
-using Act.Framework.Documents;
-using Act.Framework.EmailList;
 using Act.Framework.Entities;
-using Act.Framework.Extensibility;
-using Act.Framework.Leads;
-using Act.Framework.Library;
-using Act.Framework.Location;
-using Act.Framework.Login;
-using Act.Framework.Results;
 using Act.Framework.Users;
 
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
-using Act.Shared.Windows.Forms;
 
 using Act.UI;
 using Act.UI.Core;

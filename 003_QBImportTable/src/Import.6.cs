@@ -8,16 +8,10 @@ using System.Runtime.CompilerServices;
 using Act.Shared;
 using Act.Shared.Collections;
 using Act.Framework;
-using Act.Framework.Ads;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
-using Act.Framework.Accountability;
 using Act.Framework.Products;
-using Act.Framework.Category;
-using Act.Framework.Sync;
-using Act.Framework.Market;
 using Act.UI;
-using Act.Shared.Windows.Forms;
 
 namespace QBImportTable
 {

@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using Act.Framework;
 using Act.Framework.Activities;
 using Act.Framework.Contacts;
-using Act.Framework.Lookup;
 using Act.Framework.Opportunities;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
-using Act.Shared.Windows.Forms;
 
 using QBImportTable;
 

@@ -443,7 +443,7 @@ namespace QBImportTable
 		{
 			// The flag says whether name is the real field name or the display name; passing the
 			// wrong kind finds a different field or none.
-			return ((MutableEntity.FieldCollection)fields)[(string)name, isRealName];
+			return ((EntityFieldCollection)fields)[(string)name, isRealName];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,8 +1,6 @@
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
-using Act.Framework.CustomerOrders;
 using Act.Framework.Histories;
-using Act.Framework.InventoryParts;
 using Act.Framework.Lookups;
 using Act.Framework.MutableEntities;
 using Act.Framework.Opportunities;
@@ -11,7 +9,6 @@ using Act.Framework.Users;
 using Act.Framework;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
-using Act.Shared.Util;
 using Act.Shared;
 using Act.UI;
 using DevExpress.LookAndFeel;

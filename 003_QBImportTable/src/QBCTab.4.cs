@@ -4,7 +4,6 @@ using Act.Framework.Contacts;
 using Act.Shared;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
-using Act.Shared.Windows.Forms;
 using Act.UI;
 using DevExpress.Data;
 using DevExpress.Utils;

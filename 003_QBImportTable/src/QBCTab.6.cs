@@ -1,9 +1,7 @@
 #region Using directives
 using Act.Framework;
-using Act.Framework.Actions;
 using Act.Framework.Activities;
 using Act.Framework.Contacts;
-using Act.Framework.Framework;
 using Act.Shared.Collections;
 using System;
 using System.ComponentModel;
@@ -16,10 +14,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using Act.Framework.Reporting;
-using Act.Framework.Security;
 using Act.Shared;
-using Act.Shared.IO;
 using QSalesForAct;
 using Newtonsoft.Json;
 using Keystroke.InteropQBFC8;
@@ -176,7 +171,7 @@ namespace QBImportTable
                 try
                 {
                     // Finally check if this is a claims only policy
-                    if (ConvertToBool(policy.GetCustomFieldValue(CustomEntityFieldName("cp_Claims_Only"), true).ToString(), DatabaseBoolConvertStyle.ToStringQueryValue))
+                    if (ConvertToBool(policy.GetCustomFieldValue(CustomEntityFieldName("cp_Claims_Only"), true).ToString(), Act.Framework.Database.DatabaseBoolConvertStyle.ToStringQueryValue))
                     {
                         return;
                     }

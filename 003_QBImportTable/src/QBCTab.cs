@@ -30,7 +30,7 @@ namespace QBImportTable
         /// <summary>
         /// Trace switch
         /// </summary>
-        public static TraceSwitch traceSwitch;
+        public static Act.Shared.Diagnostics.TraceSwitch traceSwitch;
 
         #endregion // STATIC
 

@@ -16,13 +16,10 @@ using DevExpress.Utils.Drawing;
 
 using Act.UI;
 using Act.UI.Core;
-using Act.Shared.Windows.Forms;
 using Act.Framework;
 using Act.Framework.Lookups;
 using Act.Framework.Contacts;
 using Act.Framework.Entities;
-using Act.Framework.EntityRefs;
-using Act.Framework.UserDefinedEntities;
 using Act.Framework.CustomEntities;
 using Act.Shared;
 using Act.Shared.Collections;

@@ -2,19 +2,15 @@ using Act.Framework;
 using Act.Framework.CustomEntities;
 using System;
 using System.Runtime.CompilerServices;
-using Act.Framework.UserInterface;
 using Act.Framework.MutableEntities;
 using Act.Shared;
-using Act.Framework.Reports;
 using Act.Framework.Contacts;
 using Act.Shared.Collections;
-using Act.Shared.Attributes;
 using Act.UI;
 using QBImportTable;
 using Keystroke.InteropQBFC8;
 using DorleTro.Shared;
 using Act.Framework.Lookups;
-using Act.Framework.UserInterface.DataGridView;
 
 namespace QBImportTable
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Forms;
-using Act.Framework.Common;
 using Act.Framework;
 using System.Runtime.CompilerServices;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
 using Act.Framework.MutableEntities;
-using Act.Framework.Transactions;
 using Act.Shared.Collections;
 
 

@@ -6,7 +6,6 @@ using System.Data;
 using Act.UI;
 using Act.Shared.Collections;
 using Act.Framework;
-using Act.Framework.Components;
 using System.ComponentModel;
 using Act.Framework.CustomEntities;
 using Act.Framework.Opportunities;

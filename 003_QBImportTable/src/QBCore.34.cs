@@ -248,7 +248,7 @@ namespace QBImportTable
         /// The boolean flag selects between the two lookup modes of the FieldCollection indexer.
         /// </summary>
         internal static object GetMutableFieldByName(object e, object g, bool o)
-                     => ((MutableEntity.FieldCollection)e)[(string)g, o];
+                     => ((EntityFieldCollection)e)[(string)g, o];
         /// <summary>
         /// Throws IndexOutOfRangeException unless 0 &lt;= g &lt; length.
         /// </summary>

@@ -451,7 +451,7 @@ namespace QBImportTable
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetEntityField(object fields, object name, bool flag, object value)
         {
-            ((MutableEntity.FieldCollection)fields)[(string)name, flag] = value;
+            ((EntityFieldCollection)fields)[(string)name, flag] = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,9 +5,6 @@ using System.Windows.Forms;
 
 using Act.Framework;
 using Act.Framework.Contacts;
-using Act.Framework.Common;
-using Act.Framework.People;
-using Act.Framework.RecentItems;
 using Act.Framework.CustomEntities;
 using Act.Framework.PickLists;
 

@@ -12,14 +12,9 @@ using DevExpress.XtraGrid.Views.Grid;
 using Application = System.Windows.Forms.Application;
 using Act.UI;
 using Msg = System.Windows.Forms.MessageBox;
-using Act.Framework.ActServer;
-using Act.Framework.Sales;
-using Act.Framework.Global;
 using DevExpress.XtraBars;
 using QBImportTable.Forms;
-using Act.Framework.Lists;
 using Act.Framework.Roles;
-using Act.Framework.Common;
 using Act.UI.Core;
 
 namespace QBImportTable

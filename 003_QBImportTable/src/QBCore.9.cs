@@ -3,10 +3,7 @@ using Act.Framework;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
 using Keystroke.InteropQBFC8;
-using Act.Framework.CompanyTypes;
 using Act.Framework.CustomEntities;
-using Act.Framework.Services.Commands.Metadata;
-using Act.Framework.Services.Commands.CustomEntities;
 using System.Windows.Forms;
 using QBImportTable.Services;
 

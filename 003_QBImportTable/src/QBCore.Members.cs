@@ -140,7 +140,7 @@ namespace QBImportTable
         {
             try
             {
-                Process.Start(System.IO.Path.Combine(ReadRegistryString(), "AddOn.exe"));
+                System.Diagnostics.Process.Start(System.IO.Path.Combine(ReadRegistryString(), "AddOn.exe"));
             }
             catch (Exception ex)
             {
@@ -185,7 +185,7 @@ namespace QBImportTable
         /// </summary>
         private static void StartProcess3(string target)
         {
-            Process.Start(target);
+            System.Diagnostics.Process.Start(target);
         }
 
         private static string GetSharedStoreValue()

@@ -1,4 +1,3 @@
-using Act.Framework.Data;
 using DorleTro.API.Manager;
 using System;
 using System.Collections.Generic;

@@ -5,8 +5,6 @@ using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.MutableEntities;
 using System.Windows.Forms;
-using Act.Framework.Policies;
-using Act.Framework.RecordConfiguration;
 using System.Data;
 using Act.Framework.CustomEntities;
 using Keystroke.InteropQBFC8;
@@ -130,7 +128,7 @@ namespace QBImportTable
         /// The field is looked up by name together with the flag. Both must match what the caller
         /// used when the field was defined.
         /// </summary>
-        internal static object GetFieldByNameAndFlag(object fields, object name, bool flag) => ((Act.Framework.MutableEntities.MutableEntity.FieldCollection)fields)[(string)name, flag];
+        internal static object GetFieldByNameAndFlag(object fields, object name, bool flag) => ((Act.Framework.MutableEntities.EntityFieldCollection)fields)[(string)name, flag];
 
         /// <summary>
         /// An index outside 0 to Length - 1 throws IndexOutOfRangeException.

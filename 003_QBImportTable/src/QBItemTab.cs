@@ -7,20 +7,11 @@ using Keystroke.InteropQBFC8;
 using Act.Shared.Diagnostics;
 
 using Act.Framework;
-using Act.Framework.Items;
 using Act.Framework.Contacts;
-using Act.Framework.Jobs;
-using Act.Framework.ItemProcessing;
 using Act.Framework.Companies;
-using Act.Framework.Collections;
-using Act.Framework.Controls;
-using Act.Framework.Contexts;
 using Act.Framework.Preferences;
-using Act.Framework.Lists;
-using Act.Framework.Repositories;
 using Act.Framework.PickLists;
 using Act.Shared.Collections;
-using Act.Shared.Windows.Forms;
 using Act.Framework.CustomEntities;
 
 namespace QBImportTable

@@ -122,7 +122,7 @@ namespace QBImportTable
         {
             // The order of the Add calls below sets the grid's column order. A display name that
             // is missing adds a null entry.
-            List<Act.Framework.MutableEntities.MutableEntityFieldDescriptor> mutableEntityFieldDescriptorList = manager.GetFields().ToList();
+            List<Act.Framework.MutableEntities.MutableEntityFieldDescriptor> mutableEntityFieldDescriptorList = manager.GetFields().ToList<Act.Framework.MutableEntities.MutableEntityFieldDescriptor>();
             this.entityFields = new List<Act.Framework.MutableEntities.MutableEntityFieldDescriptor>();
             this.entityFields.Add(mutableEntityFieldDescriptorList.FirstOrDefault(x => x.DisplayName == "sys_date_added"));
             this.entityFields.Add(mutableEntityFieldDescriptorList.FirstOrDefault(x => x.DisplayName == "qb_s_Type"));

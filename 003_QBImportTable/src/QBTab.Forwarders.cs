@@ -8,15 +8,11 @@ using Act.Framework.Lookups;
 using Act.Framework.MutableEntities;
 using Act.Framework.Opportunities;
 using Act.Framework.PickLists;
-using Act.Framework.Policies;
-using Act.Framework.RecordConfiguration;
 using Act.Framework.Roles;
-using Act.Framework.Search;
 using Act.Framework.Users;
 using Act.Framework;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
-using Act.Shared.Util;
 using Act.Shared;
 using Act.UI.Core;
 using Act.UI;
@@ -124,7 +120,7 @@ namespace QBImportTable
 
         internal static object GetFieldByName(object target, object arg1, bool arg2)
         {
-            return ((MutableEntity.FieldCollection)target)[((string)arg1), arg2];
+            return ((EntityFieldCollection)target)[((string)arg1), arg2];
         }
 
         internal static object GetFolderPath(System.Environment.SpecialFolder e) { return Environment.GetFolderPath(e); }
@@ -182,7 +178,7 @@ namespace QBImportTable
         {
             // Opens the file with its associated program through the shell. The result can be null
             // when no new process is started.
-            return Process.Start((string)fileName);
+            return System.Diagnostics.Process.Start((string)fileName);
         }
 
         internal static bool StringEquals(object e, object g) { return (string)e == (string)g; }

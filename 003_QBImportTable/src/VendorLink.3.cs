@@ -1,7 +1,6 @@
 using Act.Framework;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
-using Act.Framework.Misc;
 using Act.Shared.Collections;
 using Act.UI;
 using DevExpress.XtraEditors;

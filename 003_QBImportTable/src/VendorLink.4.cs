@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Act.Framework.Contacts;
-using Act.Framework.Shared;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
 using Act.UI.Core;

@@ -5,7 +5,6 @@ using Act.Framework.MutableEntities;
 using Act.Framework;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
-using Act.Shared.Util;
 using Act.UI;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;

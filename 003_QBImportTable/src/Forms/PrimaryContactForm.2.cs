@@ -1,5 +1,4 @@
 using Act.Framework.Contacts;
-using Act.Framework.Organizations;
 using System;
 using System.Data;
 using System.Runtime.CompilerServices;

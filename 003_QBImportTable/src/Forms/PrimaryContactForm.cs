@@ -2,7 +2,6 @@ namespace QBImportTable.Forms
 {
     using Act.Framework;
     using Act.Framework.Contacts;
-    using Act.Framework.Core;
     using Act.Framework.MutableEntities;
     using Act.Shared;
     using Act.Shared.Collections;

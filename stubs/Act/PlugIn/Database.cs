@@ -145,6 +145,12 @@ namespace Act.Framework.Database
         }
     }
 
+    /// <summary>How a yes/no value is written as text.</summary>
+    public enum DatabaseBoolConvertStyle
+    {
+        ToStringQueryValue,
+    }
+
     public enum FieldProperty
     {
         Length,

@@ -28,6 +28,18 @@ namespace Act.Framework.MutableEntities
     using System.Linq;
     using Act.Framework.ComponentModel;
 
+    /// <summary>The built-in contact properties a field can hold.</summary>
+    public enum PropertyID
+    {
+        None,
+        FirstName,
+        LastName,
+        Title,
+        Company,
+        Department,
+        Phone,
+    }
+
     public abstract partial class MutableEntityManager : Act.Framework.Entities.EntityManager
     {
         public MutableEntityFieldDescriptor[] GetMutableEntityFieldDescriptors()
@@ -47,11 +59,6 @@ namespace Act.Framework.MutableEntities
             Array.Copy(all, typed, all.Length);
             return (DBFieldDescriptor[])typed;
         }
-
-        public MutableEntityFieldDescriptor[] GetFields()
-        {
-            return (MutableEntityFieldDescriptor[])Descriptors();
-        }
     }
 
     public abstract partial class MutableEntity
@@ -67,6 +74,7 @@ namespace Act.Framework.MutableEntities
 namespace Act.Framework.ComponentModel
 {
     using System;
+    using Act.Framework.MutableEntities;
 
     public abstract partial class DBFieldDescriptor
     {
@@ -74,6 +82,24 @@ namespace Act.Framework.ComponentModel
 
         /// <summary>The value a new record gets: none in the database file.</summary>
         public object DefaultValue { get { return null; } }
+
+        /// <summary>Which built-in contact property the field holds (None for the others).</summary>
+        public PropertyID FieldID
+        {
+            get
+            {
+                switch (Field.Column.ToUpperInvariant())
+                {
+                    case "FIRSTNAME": return PropertyID.FirstName;
+                    case "LASTNAME": return PropertyID.LastName;
+                    case "JOBTITLE": return PropertyID.Title;
+                    case "COMPANYNAME": return PropertyID.Company;
+                    case "DEPARTMENT": return PropertyID.Department;
+                    case "PHONE": return PropertyID.Phone;
+                    default: return PropertyID.None;
+                }
+            }
+        }
 
         /// <summary>The field's definition: its column (Name) in its table.</summary>
         public Act.Framework.Database.FieldDescriptor Definition
@@ -125,7 +151,7 @@ namespace Act.Framework.CustomEntities
 
     public partial class CustomSubEntityManager<T>
     {
-        public new CustomEntityFieldDescriptor[] GetFields()
+        public CustomEntityFieldDescriptor[] GetFields()
         {
             return GetCustomEntityFieldDescriptors();
         }
@@ -135,6 +161,9 @@ namespace Act.Framework.CustomEntities
         {
             return GetCustomEntityFieldDescriptors().FirstOrDefault(f => string.Equals(isRealName ? f.Name : f.DisplayName, name, StringComparison.OrdinalIgnoreCase));
         }
+
+        /// <summary>The Act! products the database is licensed for (its "Product.&lt;name&gt;" preferences).</summary>
+        public ActLicense ActLicense { get { return new ActLicense(Framework); } }
 
         /// <summary>The table's name in the database (what SQL on it names).</summary>
         public string PhysicalName { get { return "TBL_" + Descriptor.Name.ToUpperInvariant(); } }
@@ -162,5 +191,37 @@ namespace Act.Framework.CustomEntities
     {
         /// <summary>The fields a list view of these rows shows.</summary>
         public System.Collections.Generic.List<CustomEntityFieldDescriptor> DataDescriptors { get; } = new System.Collections.Generic.List<CustomEntityFieldDescriptor>();
+    }
+}
+
+namespace Act.Shared
+{
+    /// <summary>Act! add-on products a database can be licensed for.</summary>
+    public enum IntegratableProducts
+    {
+        POLS,
+    }
+}
+
+namespace Act.Framework.CustomEntities
+{
+    using System;
+
+    /// <summary>The add-on products of the database: a product is there when the file's preference "Product.&lt;name&gt;" is "true".</summary>
+    public partial class ActLicense
+    {
+        private readonly ActFramework framework;
+
+        internal ActLicense(ActFramework framework)
+        {
+            this.framework = framework;
+        }
+
+        public bool HasProduct(Act.Shared.IntegratableProducts product)
+        {
+            string value;
+            return framework.RequireStore().Preferences.TryGetValue("Product." + product, out value)
+                && string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using Act.Framework;
 using Act.Framework.Database;
+using Act.Framework.PickLists;
 using IxmeRa.Classes.Picklists;
 using System;
 using System.Collections.Generic;

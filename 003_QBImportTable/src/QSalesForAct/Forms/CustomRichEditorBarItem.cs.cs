@@ -1,4 +1,3 @@
-using Act.Framework.App;
 using DevExpress.XtraRichEdit.Commands;
 using QSalesForAct.Controls;
 using QSalesForAct.Util;
