@@ -269,7 +269,7 @@ namespace QBImportTable
 
             try
             {
-                if (chk_Check.Checked)
+                if (chk_Credit.Checked)
                 {
                     SoloCredit(QSalesTable, FromDt, ToDt, QBSessionManager);
                 }
