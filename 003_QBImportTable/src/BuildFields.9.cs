@@ -348,7 +348,7 @@ namespace QBImportTable
 
 		internal static void DisposeForm(object form, bool disposing)
 		{
-			((XtraForm)form).Dispose(disposing);
+			((BuildFields)form).Dispose(disposing);
 		}
 
 		/// <summary>

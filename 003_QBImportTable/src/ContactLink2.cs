@@ -357,7 +357,7 @@ namespace QBImportTable
 
 		internal static void DisposeResource(object resource) => ((IDisposable)resource).Dispose();
 
-		internal static void DisposeForm(object form, bool disposing) => ((DevExpress.XtraEditors.XtraForm)form).Dispose(disposing);
+		internal static void DisposeForm(object form, bool disposing) => ((ContactLink)form).Dispose(disposing);
 
 		/// <summary>
 		/// BeginInit must be followed by EndInit, or the component keeps deferring its

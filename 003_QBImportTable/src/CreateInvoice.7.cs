@@ -229,7 +229,7 @@ namespace QBImportTable
         /// Dispose(true) also releases the managed components. It is meant for the form's own
         /// Dispose override.
         /// </summary>
-        internal static void DisposeForm(object e, bool g) => ((XtraForm)e).Dispose(g);
+        internal static void DisposeForm(object e, bool g) => ((CreateInvoice)e).Dispose(g);
 
         /// <summary>
         /// Each SuspendControlLayout needs a matching ResumeControlLayout. Without the resume,

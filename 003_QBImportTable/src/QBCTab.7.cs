@@ -41,7 +41,7 @@ namespace QBImportTable {
 		/// managed children as well, false only unmanaged state, so callers must keep that meaning.
 		/// </summary>
 		internal static void DisposeContainer(object target, bool disposing) {
-			((ContainerControl)target).Dispose(disposing);
+			((QBCTab)target).Dispose(disposing);
 		}
 
 		/// <summary>

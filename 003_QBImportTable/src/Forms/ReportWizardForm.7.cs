@@ -82,7 +82,7 @@ namespace QBImportTable.Forms
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisposeForm(object form, bool disposing)
         {
-            ((DevExpress.XtraEditors.XtraForm)form).Dispose(disposing);
+            ((ReportWizardForm)form).Dispose(disposing);
         }
 
         /// <summary>
