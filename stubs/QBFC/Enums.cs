@@ -29,7 +29,7 @@ namespace Keystroke.InteropQBFC8
         rtItemQueryRs = 1064,
         rtPurchaseOrderQueryRs = 1041,
         rtReceivePaymentQueryRs = 1089,
-        rtSalesOrderQueryRs = 1092,
+        rtSalesOrderQueryRs = 1154, // the number the plug-in (003, QBCore.18) compares with
         rtSalesReceiptQueryRs = 1095,
         rtVendorCreditQueryRs = 1114,
         rtVendorQueryRs = 1110,
