@@ -82,7 +82,7 @@ namespace QBImportTable.Classes
         public void GenerateDocument(string templatePath, string outputFilePath, CustomSubEntity en)
         {
             RichEditDocumentServer server = new RichEditDocumentServer();
-            server.LoadDocument(templatePath, DocumentFormat.Doc);
+            server.LoadDocument(templatePath, DevExpress.XtraRichEdit.DocumentFormat.Doc);
 
             string typeValue = en.Fields["TransactionType", FieldNameType.Alias] as string;
             // This throws if the field is missing or names no TransactionType member.
@@ -223,7 +223,7 @@ namespace QBImportTable.Classes
             // The header placeholders are replaced in the saved HTML text, not in the document.
             // Each one must therefore come out of the HTML export as one unbroken run of text, or
             // it is left as is.
-            server.SaveDocument(outputFilePath, DocumentFormat.Html);
+            server.SaveDocument(outputFilePath, DevExpress.XtraRichEdit.DocumentFormat.Html);
 
             string html = File.ReadAllText(outputFilePath, Encoding.UTF8);
 
@@ -246,10 +246,10 @@ namespace QBImportTable.Classes
             server.Dispose();
         }
 
-        public static void ConvertFileToPDF(string outputFilePath, DocumentFormat format)
+        public static void ConvertFileToPDF(string outputFilePath, DevExpress.XtraRichEdit.DocumentFormat format)
         {
             RichEditDocumentServer server = new RichEditDocumentServer();
-            server.LoadDocument(outputFilePath, DocumentFormat.Html);
+            server.LoadDocument(outputFilePath, DevExpress.XtraRichEdit.DocumentFormat.Html);
 
             PdfExportOptions options = new PdfExportOptions();
             options.DocumentOptions.Author = "Example Author";

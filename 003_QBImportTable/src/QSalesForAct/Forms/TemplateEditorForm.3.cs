@@ -25,7 +25,7 @@ namespace QSalesForAct.Forms
 
         public EmailDeliveryMethod DeliveryMethod { get; set; }
 
-        public void LoadTemplate(string path, DocumentFormat format)
+        public void LoadTemplate(string path, DevExpress.XtraRichEdit.DocumentFormat format)
         {
             LoadDocument(path, format);
             FileName = path;
