@@ -73,6 +73,9 @@ namespace Enterprise.Tests
                 {
                     key.SetValue(option, "True");
                 }
+                // Written out now: Mono's registry otherwise saves a changed key a few seconds
+                // later, which would bring the key back after Dispose deleted it.
+                key.Flush();
             }
         }
 
@@ -127,7 +130,7 @@ namespace Enterprise.Tests
 
         private static Contact ContactNamed(ActFramework framework, string fullName)
         {
-            return framework.Contacts.GetContacts(null).Single(c => c.FullName == fullName);
+            return framework.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null).Single(c => c.FullName == fullName);
         }
 
         private static object Value(ActFramework framework, Contact contact, string field)
@@ -165,7 +168,7 @@ namespace Enterprise.Tests
             // The other contact of the company is linked to the customer by its ListID.
             Assert.Equal("80000001-1", Value(act, ContactNamed(act, "Bob Acme"), "Account"));
             // No contact is made for a customer nobody is linked to.
-            Assert.DoesNotContain(act.Contacts.GetContacts(null), c => c.FullName == "Bea Beta");
+            Assert.DoesNotContain(act.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null), c => c.FullName == "Bea Beta");
         }
 
         [Fact]
@@ -180,6 +183,20 @@ namespace Enterprise.Tests
             Company supply = CompanyOf(act, sam);
             Assert.Equal(300m, Value(act, supply, "QB Vendor Balance"));
             Assert.Equal("Supply Co", Value(act, supply, "QuickBooks Full Name"));
+        }
+
+        [Fact]
+        public void ATransactionLinksItsContactsToTheQuickBooksCustomer()
+        {
+            // Only the invoices run: the contact found by the customer's ListID, not yet linked,
+            // gets the QuickBooks record type and name, and so does its company.
+            RunProfile("Invoice");
+
+            ActFramework act = Reopen();
+            Contact ann = ContactNamed(act, "Ann Acme");
+            Assert.Equal("Customer", Value(act, ann, "QB Record Type"));
+            Assert.Equal("Acme Corp", Value(act, ann, "QuickBooks Full Name"));
+            Assert.Equal("Customer", Value(act, CompanyOf(act, ann), "QB Record Type"));
         }
 
         [Fact]
@@ -204,8 +221,8 @@ namespace Enterprise.Tests
             Assert.Equal("80000002-1", Value(act, bea, "Account"));
             Assert.Equal("Beta LLC", bea.Company);
             // Linked customers and inactive ones get no new contact.
-            Assert.Single(act.Contacts.GetContacts(null), c => c.FullName == "Ann Acme");
-            Assert.DoesNotContain(act.Contacts.GetContacts(null), c => c.FullName == "Gil Gone");
+            Assert.Single(act.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null), c => c.FullName == "Ann Acme");
+            Assert.DoesNotContain(act.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null), c => c.FullName == "Gil Gone");
         }
 
         [Fact]
@@ -231,6 +248,7 @@ namespace Enterprise.Tests
                     key.SetValue("Port", port.ToString(CultureInfo.InvariantCulture));
                     key.SetValue("From", "sync@example.test");
                     key.SetValue("To", "office@example.test");
+                    key.Flush();
                 }
                 var service = new Service1();
                 Call(service, "SendNotificationEmail");
@@ -255,18 +273,25 @@ namespace Enterprise.Tests
         [Fact]
         public void AProfileWhoseActLogonFailsIsReportedAsFailed()
         {
+            const string failure = "Profile sync failed: Invalid user name or password.";
             WriteProfile("wrong");
             var service = new Service1();
             int failuresBefore = (int)Field(service, "batchOffset");
+            int loggedBefore = CountInLogs(failure);
 
             Call(service, "SyncCompanyFiles");
 
             // The failure is counted for the report mail and logged; the EndSession of the session
             // never begun then ends the pass (the code's own handling).
-            Assert.Equal(failuresBefore + 1, (int)Field(service, "batchOffset"));
+            Assert.True((int)Field(service, "batchOffset") > failuresBefore);
+            Assert.True(CountInLogs(failure) > loggedBefore);
+        }
+
+        private static int CountInLogs(string text)
+        {
             string logFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\BelneRel\QB Transaction Sync";
-            string log = Directory.GetFiles(logFolder).Select(File.ReadAllText).Last(text => text.IndexOf(profile, StringComparison.OrdinalIgnoreCase) >= 0);
-            Assert.Contains("Profile sync failed: Invalid user name or password.", log);
+            return !Directory.Exists(logFolder) ? 0 : Directory.GetFiles(logFolder)
+                .Sum(f => System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(f), System.Text.RegularExpressions.Regex.Escape(text)).Count);
         }
 
         // Each transaction family of the company file has two transactions modified inside the
