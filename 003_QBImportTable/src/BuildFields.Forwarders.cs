@@ -30,7 +30,7 @@ namespace QBImportTable
     // One-line forwarders the class calls, in the shape of the same-named ones in the other classes.
     partial class BuildFields
     {
-        internal static object GetControlText(object control)
+        internal static string GetControlText(object control)
         {
             // A null control throws NullReferenceException here, because the cast passes null
             // through and the member access then fails.

@@ -20,8 +20,12 @@ namespace Act.Framework
 
     public partial class ActFramework
     {
-        /// <summary>The database files opened in this process, by server and database name.</summary>
-        private static readonly Dictionary<string, string> OpenedFiles = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>
+        /// The databases open in this process, by file and by server and database name. Sessions the
+        /// plug-in opens by name share the data of the session that opened the file first, so what
+        /// one writes the other sees (and a save by one does not undo the other's changes).
+        /// </summary>
+        private static readonly Dictionary<string, ActStore> OpenStores = new Dictionary<string, ActStore>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// Logs on to the database <paramref name="databaseName"/> on <paramref name="hostName"/>:
@@ -29,37 +33,65 @@ namespace Act.Framework
         /// </summary>
         public void LogOn(string userName, string password, string hostName, string databaseName)
         {
-            string path;
-            lock (OpenedFiles)
+            ActStore store;
+            lock (OpenStores)
             {
-                if (!OpenedFiles.TryGetValue(hostName + "|" + databaseName, out path))
+                if (!OpenStores.TryGetValue(hostName + "|" + databaseName, out store))
                 {
                     throw new FileNotFoundException("No Act! database " + databaseName + " on " + hostName + ".");
                 }
             }
-            LogOn(path, userName, password);
+            LogOnShared(store, userName, password);
         }
 
         /// <summary>Logs on to the database file <paramref name="bookName"/> in the folder <paramref name="dataPath"/>.</summary>
         public void LogonToDatabase(string userName, string password, string bookName, string dataPath)
         {
-            LogOn(Path.Combine(dataPath ?? "", bookName ?? ""), userName, password);
+            string path = Path.GetFullPath(Path.Combine(dataPath ?? "", bookName ?? ""));
+            ActStore store;
+            lock (OpenStores)
+            {
+                OpenStores.TryGetValue(path, out store);
+            }
+            if (store == null)
+            {
+                LogOn(path, userName, password);
+                return;
+            }
+            LogOnShared(store, userName, password);
         }
 
-        /// <summary>Notes the file a logon opened, so a later logon by server and database name finds it.</summary>
+        /// <summary>Signs on to an open database as LogOn does: an unknown user or a wrong password throws InvalidLogonException.</summary>
+        private void LogOnShared(ActStore store, string userName, string password)
+        {
+            UserRecord user = store.FindUser(userName);
+            if (user == null || !string.Equals(user.Password, password ?? "", StringComparison.Ordinal))
+            {
+                throw new InvalidLogonException("Invalid user name or password.");
+            }
+            LogOff();
+            Store = store;
+            CurrentUser = new Act.Framework.Users.User(this, user);
+        }
+
+        /// <summary>Notes the database a logon opened (the first session of a file keeps it).</summary>
         partial void Opened(ActStore store)
         {
-            lock (OpenedFiles)
+            lock (OpenStores)
             {
-                OpenedFiles[CurrentHost + "|" + store.Name] = Path.GetFullPath(store.Path);
+                string path = Path.GetFullPath(store.Path);
+                if (!OpenStores.ContainsKey(path))
+                {
+                    OpenStores[path] = store;
+                    OpenStores[CurrentHost + "|" + store.Name] = store;
+                }
             }
         }
 
-        /// <summary>Reads the database file again (another session may have written it).</summary>
+        /// <summary>Reads the database file again (another program may have written it).</summary>
         public void Refresh()
         {
-            ActStore store = RequireStore();
-            Store = ActStore.Open(store.Path);
+            RequireStore().Reload();
         }
 
         public bool IsDatabaseOpen()
@@ -88,6 +120,34 @@ namespace Act.Framework
         {
             FieldRecord field = RequireStore().Fields.FirstOrDefault(f => f.IsCustom && string.Equals(f.Column, name, StringComparison.OrdinalIgnoreCase));
             return field == null ? null : field.DisplayName;
+        }
+    }
+
+    internal sealed partial class ActStore
+    {
+        /// <summary>Replaces the data in memory with the file's, keeping this object (the sessions sharing it see the new data).</summary>
+        internal void Reload()
+        {
+            ActStore file = Open(Path);
+            lock (sync)
+            {
+                Name = file.Name;
+                Users.Clear();
+                Users.AddRange(file.Users);
+                Tables.Clear();
+                Tables.AddRange(file.Tables);
+                Fields.Clear();
+                Fields.AddRange(file.Fields);
+                Records.Clear();
+                Records.AddRange(file.Records);
+                PickLists.Clear();
+                PickLists.AddRange(file.PickLists);
+                Preferences.Clear();
+                foreach (KeyValuePair<string, string> p in file.Preferences)
+                {
+                    Preferences[p.Key] = p.Value;
+                }
+            }
         }
     }
 }
