@@ -192,17 +192,6 @@ namespace Act.Framework.Database
         public string HostName { get { return framework.CurrentHost; } }
 
         public string DatabaseName { get { return framework.CurrentDatabase; } }
-
-        public bool IsLocked
-        {
-            get
-            {
-                lock (Locks)
-                {
-                    return Locks.ContainsKey(System.IO.Path.GetFullPath(framework.RequireStore().Path));
-                }
-            }
-        }
     }
 
     /// <summary>How a yes/no value is written as text.</summary>
@@ -305,17 +294,23 @@ namespace Act.Framework.Database
             AllowBlank = true;
         }
 
-        internal FieldDescriptor(FieldRecord field)
+        /// <summary>A field the table has, with its length and the id of its pick list (Guid.Empty: none).</summary>
+        internal FieldDescriptor(FieldRecord field, Guid pickListID)
             : this(field.Column, field.DisplayName, field.Table, ParseType(field.Type))
         {
             if (field.Length > 0)
             {
                 Attributes[FieldProperty.Length] = new LengthAttribute(field.Length);
             }
-            if (field.PickList != null)
+            if (pickListID != Guid.Empty)
             {
-                Attributes[FieldProperty.PickList] = new PickListAttribute(Guid.Empty);
+                Attributes[FieldProperty.PickList] = new PickListAttribute(pickListID);
             }
+        }
+
+        internal FieldDescriptor(FieldRecord field)
+            : this(field, Guid.Empty)
+        {
         }
 
         public string Name { get; private set; }
@@ -406,7 +401,14 @@ namespace Act.Framework.Database
         /// <summary>The fields of a custom table.</summary>
         public FieldDescriptor[] GetFields(CustomEntityDescriptor table)
         {
-            return framework.RequireStore().FieldsOf(table.Name).Select(f => new FieldDescriptor(f)).ToArray();
+            ActStore store = framework.RequireStore();
+            return store.FieldsOf(table.Name).Select(f => new FieldDescriptor(f, PickListID(store, f.PickList))).ToArray();
+        }
+
+        private static Guid PickListID(ActStore store, string name)
+        {
+            PickListRecord list = name == null ? null : store.PickLists.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
+            return list == null ? Guid.Empty : list.ID;
         }
     }
 }

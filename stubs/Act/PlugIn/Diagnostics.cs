@@ -42,12 +42,6 @@ namespace Act.Shared.Diagnostics
         public TraceCategory Category { get; private set; }
 
         public bool TraceError { get { return level.TraceError; } }
-
-        public bool TraceWarning { get { return level.TraceWarning; } }
-
-        public bool TraceInfo { get { return level.TraceInfo; } }
-
-        public bool TraceVerbose { get { return level.TraceVerbose; } }
     }
 
     public static partial class Trace

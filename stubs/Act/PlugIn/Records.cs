@@ -502,13 +502,13 @@ namespace Act.Framework.Histories
 
     public partial class History
     {
-        /// <summary>The contacts the history is linked to (setting it stages new links, written by Update).</summary>
+        /// <summary>The contacts the history is linked to.</summary>
         public ContactList ContactList
         {
             get { return Framework.Contacts.GetContactsByID(null, GetLinkedIds("Contact")); }
-            set { SetLinkedIds("Contact", value.Select(c => c.ID)); }
         }
 
+        /// <summary>The opportunities the history is linked to (setting it stages new links, written by Update).</summary>
         public OpportunityList OpportunityList
         {
             get { return Framework.Opportunities.GetOpportunitiesByID(null, GetLinkedIds("Opportunity")); }
