@@ -235,14 +235,15 @@ namespace Keystroke.InteropQBFC8
                     ret.Add(new XElement("TxnDate", System.DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)));
                 if (body.Element("RefNumber") == null)
                     ret.Add(new XElement("RefNumber", next.ToString(CultureInfo.InvariantCulture)));
-                double subtotal = 0;
+                double subtotal = 0, previous = 0;
                 foreach (XElement field in body.Elements())
                 {
                     string n = field.Name.LocalName;
                     if (n.EndsWith("LineAdd", StringComparison.Ordinal) || n.EndsWith("LineGroupAdd", StringComparison.Ordinal))
                     {
-                        XElement line = Line(company, field, ret.Elements().Count(e => e.Name.LocalName.Contains("Line")) + 1);
-                        subtotal += Number(line, "Amount");
+                        XElement line = Line(company, field, ret.Elements().Count(e => e.Name.LocalName.Contains("Line")) + 1, previous);
+                        previous = Number(line, "Amount");
+                        subtotal += previous;
                         ret.Add(line);
                     }
                     else
@@ -271,8 +272,9 @@ namespace Keystroke.InteropQBFC8
         }
 
         /// <summary>A returned line from an added one: a new TxnLineID, references completed, the
-        /// amount worked out from quantity and rate where it was not given.</summary>
-        private static XElement Line(XDocument company, XElement add, int number)
+        /// amount worked out where it was not given: quantity times rate, or a rate percent of the
+        /// line above.</summary>
+        private static XElement Line(XDocument company, XElement add, int number, double previous)
         {
             string n = add.Name.LocalName;
             var line = new XElement(n.Substring(0, n.Length - 3) + "Ret", new XElement("TxnLineID", number.ToString("X", CultureInfo.InvariantCulture) + "-" + NewEditSequence()));
@@ -283,6 +285,8 @@ namespace Keystroke.InteropQBFC8
                 double quantity = line.Element("Quantity") == null ? 1 : Number(line, "Quantity");
                 line.Add(new XElement("Amount", Money(quantity * Number(line, "Rate"))));
             }
+            else if (line.Element("Amount") == null && line.Element("RatePercent") != null)
+                line.Add(new XElement("Amount", Money(previous * Number(line, "RatePercent") / 100)));
             return line;
         }
 
