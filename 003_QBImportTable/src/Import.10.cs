@@ -60,12 +60,12 @@ namespace QBImportTable
                 // iterator attribute; QuickBooks still returns an iteratorID and remaining count
                 // that the continuation requests below rely on. Changing the page size changes how
                 // many round trips a large range needs but not which invoices are read.
-                x1 = "<?qbxml version=\"" + QBCore.QBXMLVersion + "\"?><QBXML><QBXMLMsgsRq onError=\"stopOnError\"><InvoiceQueryRq requestID = \"6\"><MaxReturned>5</MaxReturned> <ModifiedDateRangeFilter><FromModifiedDate>";
+                x1 = QBCore.QBXMLVersion + "<QBXML><QBXMLMsgsRq onError=\"stopOnError\"><InvoiceQueryRq requestID = \"6\"><MaxReturned>5</MaxReturned> ";
                 // IncludeLineItem must stay true because the line item columns below are built
                 // from ORInvoiceLineRetList. IncludeRetElement limits which elements come back in
                 // the response, so a field read later in this method that is not returned fails
                 // its GetValue and falls into its catch default.
-                x3 = "</ToModifiedDate></ModifiedDateRangeFilter><IncludeLineItem>true</IncludeLineItem><IncludeLinkedTxn>false</IncludeLinkedTxn><IncludeRetElement>LineItemLinkedTxn</IncludeRetElement>" + "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
+                x3 = "<IncludeLineItem>true</IncludeLineItem><IncludeLinkedTxn>false</IncludeLinkedTxn><IncludeRetElement>LineItemLinkedTxn</IncludeRetElement>" + "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
 
 
                 string xmlBuild = x1 + Date1 + Date2 + x3;
@@ -118,8 +118,8 @@ namespace QBImportTable
                                 {
                                     try
                                     {
-                                        x1 = string.Format("<?qbxml version=\"{0}\"?><QBXML><QBXMLMsgsRq onError=\"stopOnError\"><InvoiceQueryRq iterator =\"Continue\" iteratorID =\"{1}\"><MaxReturned>5</MaxReturned> <ModifiedDateRangeFilter><FromModifiedDate>", QBCore.QBXMLVersion, iteratorID);
-                                        x3 = "</ToModifiedDate></ModifiedDateRangeFilter><IncludeLineItem>true</IncludeLineItem><IncludeLinkedTxn>false</IncludeLinkedTxn><IncludeRetElement>LineItemLinkedTxn</IncludeRetElement>" + "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
+                                        x1 = string.Format("{0}<QBXML><QBXMLMsgsRq onError=\"stopOnError\"><InvoiceQueryRq iterator =\"Continue\" iteratorID =\"{1}\"><MaxReturned>5</MaxReturned> ", QBCore.QBXMLVersion, iteratorID);
+                                        x3 = "<IncludeLineItem>true</IncludeLineItem><IncludeLinkedTxn>false</IncludeLinkedTxn><IncludeRetElement>LineItemLinkedTxn</IncludeRetElement>" + "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
 
                                         xmlBuild = x1 + Date1 + Date2 + x3;
                                         responseMsgSet = sessionManager.DoRequestsFromXMLString(xmlBuild);

@@ -35,7 +35,7 @@ namespace QBImportTable
 			
 
 				IMsgSetResponse responseMsgSet;
-				string str = "<?xml version=\"1.0\"?><?qbxml version=\"" + QBCore.QBXMLVersion + "\"?><QBXML><QBXMLMsgsRq onError=\"stopOnError\"><SalesReceiptQueryRq " +
+				string str = "<?xml version=\"1.0\"?>" + QBCore.QBXMLVersion + "<QBXML><QBXMLMsgsRq onError=\"stopOnError\"><SalesReceiptQueryRq " +
 					"requestID=\"1\"><ActiveStatus>All</ActiveStatus>" + Date1 + "" + Date2 + "</SalesReceiptQueryRq></QBXMLMsgsRq></QBXML>";
 
 				responseMsgSet = sessionManager.DoRequestsFromXMLString(str);
@@ -65,7 +65,7 @@ namespace QBImportTable
 									// the same filters as the opening query, or the accounting
 									// system starts a new result set instead of handing back the
 									// next page.
-									str = "<?xml version=\"1.0\"?><?qbxml version=\"" + QBCore.QBXMLVersion + "\"?><QBXML><QBXMLMsgsRq onError=\"stopOnError\">" + 
+									str = "<?xml version=\"1.0\"?>" + QBCore.QBXMLVersion + "<QBXML><QBXMLMsgsRq onError=\"stopOnError\">" + 
 										"<SalesReceiptQueryRq iterator=\"" + ((iterator)) + "\" iteratorID=\"" + ((((iterator)))) 
 										+ "\"><ActiveStatus>All</ActiveStatus>" + Date1 + "" + Date2 + "</SalesReceiptQueryRq></QBXMLMsgsRq></QBXML>";
 									responseMsgSet = sessionManager.DoRequestsFromXMLString(str);

@@ -42,7 +42,7 @@ namespace QBImportTable
                 Keystroke.InteropQBFC8.IMsgSetResponse responseMsgSet;
 
                 // Header and footer XML remains the same for future requests
-                string header = "<?xml version=\"1.0\" ?><?qbxml version=\"" + QBCore.QBXMLVersion + "\"?>\r\n<QBXML>\r\n<QBXMLMsgsRq onError=\"stopOnError\">\r\n<CreditCardChargeQueryRq>\r\n";
+                string header = "<?xml version=\"1.0\" ?>" + QBCore.QBXMLVersion + "\r\n<QBXML>\r\n<QBXMLMsgsRq onError=\"stopOnError\">\r\n<CreditCardChargeQueryRq>\r\n";
                 string footer = "</CreditCardChargeQueryRq>\r\n</QBXMLMsgsRq>\r\n</QBXML>";
 
                 // Request
@@ -400,7 +400,7 @@ namespace QBImportTable
                 Keystroke.InteropQBFC8.IMsgSetResponse responseMsgSet;
 
                 // Header and footer XML remains the same for future requests
-                string header = "<?xml version=\"1.0\" ?><?qbxml version=\"" + QBCore.QBXMLVersion + "\"?>\r\n<QBXML>\r\n<QBXMLMsgsRq onError=\"stopOnError\">\r\n<VendorCreditQueryRq>\r\n";
+                string header = "<?xml version=\"1.0\" ?>" + QBCore.QBXMLVersion + "\r\n<QBXML>\r\n<QBXMLMsgsRq onError=\"stopOnError\">\r\n<VendorCreditQueryRq>\r\n";
                 string footer = "</VendorCreditQueryRq>\r\n</QBXMLMsgsRq>\r\n</QBXML>";
 
                 // Request

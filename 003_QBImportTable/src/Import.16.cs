@@ -39,7 +39,7 @@ namespace QBImportTable
                 // be complete, well-formed filter elements in the order the PurchaseOrderQueryRq
                 // schema expects. MaxReturned of 5 makes each round trip return at most five
                 // orders, and the iterator pages through the rest.
-                String msg = "<?xml version=\"1.0\"?><?qbxml version=\"" + QBCore.QBXMLVersion + "\"?>" +
+                String msg = "<?xml version=\"1.0\"?>" + QBCore.QBXMLVersion + "" +
                             "<QBXML><QBXMLMsgsRq onError=\"continueOnError\">" +
                             "<PurchaseOrderQueryRq iterator=\"Start\"><MaxReturned>5</MaxReturned>";
 
@@ -77,7 +77,7 @@ namespace QBImportTable
                                     // response and repeat the same date filters. Changing the
                                     // filters between pages would not match the iterator that was
                                     // started.
-                                    msg = "<?xml version=\"1.0\"?><?qbxml version=\"" + QBCore.QBXMLVersion + "\"?>" +
+                                    msg = "<?xml version=\"1.0\"?>" + QBCore.QBXMLVersion + "" +
                                                 "<QBXML><QBXMLMsgsRq onError=\"continueOnError\">" +
                                                 "<PurchaseOrderQueryRq iterator=\"Continue\" iteratorID=\"" + iterID + "\"><MaxReturned>5</MaxReturned>";
 

@@ -42,7 +42,7 @@ namespace QBImportTable
             // Continue template below must keep the same cap and filters, or later pages would
             // differ from the first.
             string RequestGetHalf = @"<?xml version=""1.0""?>
-     <?qbxml version=""{0}""?>
+     {0}
      <QBXML>
    <QBXMLMsgsRq onError=""continueOnError"">
      <CreditMemoQueryRq metaData=""MetaDataAndResponseData"" iterator=""Start"" >
@@ -83,7 +83,7 @@ namespace QBImportTable
 
 
                                 RequestGetHalf = @"<?xml version=""1.0""?>
-    <?qbxml version=""{0}""?>
+    {0}
     <QBXML>
      <QBXMLMsgsRq onError=""continueOnError"">
    <CreditMemoQueryRq iterator=""Continue"" iteratorID=""{1}"">

@@ -59,7 +59,7 @@ namespace QBImportTable
 					// Date1 and Date2 are pasted in raw between this opening tag and the tail.
 					// Together they must supply the modified-date filter and leave a
 					// ToModifiedDate element open for the tail to close. They are not escaped.
-					aa = "<?qbxml version=\"" + QBCore.QBXMLVersion + "\"?><QBXML><QBXMLMsgsRq onError=\"stopOnError\"><CustomerQueryRq  iterator=\"Start\"  iteratorID=\"12\" requestID=\"1\">";
+					aa = "" + QBCore.QBXMLVersion + "<QBXML><QBXMLMsgsRq onError=\"stopOnError\"><CustomerQueryRq  iterator=\"Start\"  iteratorID=\"12\" requestID=\"1\">";
 					string tail = "</ToModifiedDate><ORCustomerListQuery></ORCustomerListQuery></CustomerQueryRq></QBXMLMsgsRq></QBXML>";
 					query = aa + Date1 + Date2 + tail;
 
@@ -94,7 +94,7 @@ namespace QBImportTable
 										// A Continue request must reuse the iteratorID returned by
 										// the first response, not the "12" sent with Start. Date1
 										// and Date2 are sent again unchanged.
-										aa = "<?qbxml version=\"" + QBCore.QBXMLVersion + "\"?><QBXML><QBXMLMsgsRq onError=\"stopOnError\"><CustomerQueryRq  iterator=\"Continue\"  iteratorID=\"" + iter + "\" requestID=\"1\">";
+										aa = "" + QBCore.QBXMLVersion + "<QBXML><QBXMLMsgsRq onError=\"stopOnError\"><CustomerQueryRq  iterator=\"Continue\"  iteratorID=\"" + iter + "\" requestID=\"1\">";
 										tail = "</ToModifiedDate><ORCustomerListQuery></ORCustomerListQuery></CustomerQueryRq></QBXMLMsgsRq></QBXML>";
 										query = aa + Date1 + Date2 + tail;
 

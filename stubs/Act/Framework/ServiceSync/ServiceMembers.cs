@@ -78,10 +78,11 @@ namespace Act.Framework.CustomEntities
 
     public partial class CustomEntityManager
     {
-        /// <summary>The sub-entity tables whose parent is the given record type.</summary>
+        /// <summary>The sub-entity tables whose parent is the given record type (all of them for
+        /// RecordType.Undefined, as the plug-in asks).</summary>
         public CustomEntityDescriptor[] GetCustomSubEntities(RecordType parent)
         {
-            return GetCustomSubEntities().Where(d => d.ParentEntity.ToString() == parent.ToString()).ToArray();
+            return GetCustomSubEntities().Where(d => parent == RecordType.Undefined || d.ParentEntity.ToString() == parent.ToString()).ToArray();
         }
     }
 
