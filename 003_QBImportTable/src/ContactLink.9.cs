@@ -12,12 +12,10 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Printing = Act.Framework.Printing;
 using Keystroke.InteropQBFC8;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.UI;
-using Act.Framework.Addresses;
 using Act.Framework.Lookups;
 
 
@@ -54,7 +52,7 @@ namespace QBImportTable
 
                 criterias = new[]
                                 {
-                                    new Criteria(LogicalOperator.And, 0, 0, criteriacolumn, OperatorEnum.IsNotBlank, ValueEnum.None),
+                                    new Criteria(LogicalOperator.And, 0, 0, criteriacolumn, OperatorEnum.IsNotEmpty, ValueEnum.NotEmpty),
                                 };
 
                 lookup = (ContactLookup)LookupContactsReplace2(GetFrameworkLookups(GetActFramework(QBCore._act)), criterias, true, true);

@@ -6,7 +6,6 @@ using Infragistics.Win;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.Lookups;
-using Act.Framework.UserRights;
 using Act.Framework.CustomEntities;
 
 namespace QBImportTable
@@ -151,7 +150,7 @@ namespace QBImportTable
 														CriteriaColumn column = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.QB_ParentQBID);
 														PColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 														Criteria[] criteriaArray1 = new Criteria[1];
-														criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.NONE, 0, 0, PColumn, OperatorEnum.OP_EQ, QBCustomer);
+														criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.None, 0, 0, PColumn, OperatorEnum.EqualTo, QBCustomer);
 														ContactLookup contactlookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray1, true, true);
 														c = contactlookup.GetContacts(null);
 
@@ -195,8 +194,8 @@ namespace QBImportTable
 														if (QBParentID != "")
 														{
 															criteriaArray1 = new Act.Framework.Lookups.Criteria[2];
-															criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.OR, 0, 0, PColumn, OperatorEnum.OP_EQ, QBCustomer);
-															criteriaArray1[1] = new Act.Framework.Lookups.Criteria(LogicalOperator.NONE, 0, 0, PColumn, OperatorEnum.OP_EQ, QBParentID);
+															criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.Or, 0, 0, PColumn, OperatorEnum.EqualTo, QBCustomer);
+															criteriaArray1[1] = new Act.Framework.Lookups.Criteria(LogicalOperator.None, 0, 0, PColumn, OperatorEnum.EqualTo, QBParentID);
 															contactlookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray1, true, true);
 															c = contactlookup.GetContacts(null);
 														}
@@ -251,7 +250,7 @@ namespace QBImportTable
 													CriteriaColumn PColumn;
 													PColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 													Criteria[] criteriaArray1 = new Criteria[1];
-													criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.NONE, 0, 0, PColumn, OperatorEnum.OP_EQ, QBCustomer);
+													criteriaArray1[0] = new Act.Framework.Lookups.Criteria(LogicalOperator.None, 0, 0, PColumn, OperatorEnum.EqualTo, QBCustomer);
 													ContactLookup contactlookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteriaArray1, true, true);
 													c = contactlookup.GetContacts(null);
 

@@ -9,7 +9,6 @@ using Act.Framework.Lookups;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.MutableEntities;
-using Act.Framework.Addresses;
 using Act.Framework.CustomEntities;
 using Act.Shared.Collections;
 using System.Net.Http;
@@ -176,7 +175,7 @@ namespace QBImportTable
                                                         ContactLookup contactLookup;
                                                         Criteria[] criteria =
                                                         {
-                                                        new Criteria(LogicalOperator.None, FieldGrouping.None, Group.None, QBID, OperatorEnum.Equal, QBEditSequence)
+                                                        new Criteria(LogicalOperator.None, 0, 0, QBID, OperatorEnum.EqualTo, QBEditSequence)
                                                         };
                                                         // Replace-style lookup: each search discards the
                                                         // previous result set instead of adding to it.
@@ -225,8 +224,8 @@ namespace QBImportTable
                                                             // every contact in the family.
                                                             criteria = new[]
                                                             {
-                                                            new Criteria(LogicalOperator.Or, FieldGrouping.None, Group.None, QBID, OperatorEnum.Equal, QBEditSequence),
-                                                            new Criteria(LogicalOperator.None, FieldGrouping.None, Group.None, QBID, OperatorEnum.Equal, parentID)
+                                                            new Criteria(LogicalOperator.Or, 0, 0, QBID, OperatorEnum.EqualTo, QBEditSequence),
+                                                            new Criteria(LogicalOperator.None, 0, 0, QBID, OperatorEnum.EqualTo, parentID)
                                                         };
                                                             contactLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteria, true, true);
                                                             contacts = contactLookup.GetContacts(null);
@@ -290,7 +289,7 @@ namespace QBImportTable
                                                     ContactLookup contactLookup;
                                                     Criteria[] criteria =
                                                 {
-                                            new Criteria(LogicalOperator.None, FieldGrouping.None, Group.None, QBID, OperatorEnum.Equal, QBEditSequence)
+                                            new Criteria(LogicalOperator.None, 0, 0, QBID, OperatorEnum.EqualTo, QBEditSequence)
                                         };
                                                     contactLookup = actApplication.ActFramework.Lookups.LookupContactsReplace(criteria, true, true);
                                                     contacts = contactLookup.GetContacts(null);

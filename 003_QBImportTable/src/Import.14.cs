@@ -7,12 +7,9 @@ using System.Xml.Serialization;
 using Act.Framework.Contacts;
 using Act.Framework;
 using Act.Framework.CustomEntities;
-using Act.Framework.Documents;
 using Act.Shared;
 using Act.Framework.MutableEntities;
-using Act.Framework.FileAttachments;
 using Act.Shared.Collections;
-using Act.Shared.Print;
 using Act.UI;
 using Act.UI.Core;
 using QBImportTable;
@@ -20,7 +17,6 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Act.Framework.Lookups;
 using DevExpress.XtraGrid.Views.Layout.Events;
-using Act.Framework.Constants;
 using Keystroke.InteropQBFC8;
 using System.Linq;
 using System.Xml.Schema;
@@ -182,7 +178,7 @@ namespace QBImportTable
                                                         CriteriaColumn InternalColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
                                                         ContactLookup lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None,
-                        0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID) }, true, true);
+                        0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID) }, true, true);
                                                         list = lookup.GetContacts(null);
 
                                                         if (list.Count != 0)
@@ -221,8 +217,8 @@ namespace QBImportTable
                                                             // The first criterion uses Or to join it to the next
                                                             // one, and the last uses None to end the chain.
                                                             lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[]{new Criteria(LogicalOperator.Or,
-                0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID), new Criteria(LogicalOperator.None,
-                0, 0, InternalColumn, OperatorEnum.Equal, Parent_QBID) } , true, true);
+                0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID), new Criteria(LogicalOperator.None,
+                0, 0, InternalColumn, OperatorEnum.EqualTo, Parent_QBID) } , true, true);
                                                             list = lookup.GetContacts(null);
                                                         }
 
@@ -251,7 +247,7 @@ namespace QBImportTable
                                                     CriteriaColumn InternalColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
                                                     ContactLookup lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None,
-0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID) }, true, true);
+0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID) }, true, true);
                                                     list = lookup.GetContacts(null);
                                                     // Without rollup, only contacts whose stored
                                                     // accounting id equals the payee's id are linked.
@@ -600,7 +596,7 @@ namespace QBImportTable
                                                         CriteriaColumn InternalColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
                                                         ContactLookup lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None,
-                        0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID) }, true, true);
+                        0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID) }, true, true);
                                                         list = lookup.GetContacts(null);
 
                                                         if (list.Count != 0)
@@ -640,8 +636,8 @@ namespace QBImportTable
                                                             // The first criterion uses Or to join it to the next
                                                             // one, and the last uses None to end the chain.
                                                             lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[]{new Criteria(LogicalOperator.Or,
-                0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID), new Criteria(LogicalOperator.None,
-                0, 0, InternalColumn, OperatorEnum.Equal, Parent_QBID) } , true, true);
+                0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID), new Criteria(LogicalOperator.None,
+                0, 0, InternalColumn, OperatorEnum.EqualTo, Parent_QBID) } , true, true);
                                                             list = lookup.GetContacts(null);
                                                         }
 
@@ -670,7 +666,7 @@ namespace QBImportTable
                                                     CriteriaColumn InternalColumn = actApplication.ActFramework.Lookups.GetCriteriaColumn(QBCore.fd_QBInternalID);
 
                                                     ContactLookup lookup = actApplication.ActFramework.Lookups.LookupContactsReplace(new Criteria[] { new Criteria(LogicalOperator.None,
-0, 0, InternalColumn, OperatorEnum.Equal, Entity_QBID) }, true, true);
+0, 0, InternalColumn, OperatorEnum.EqualTo, Entity_QBID) }, true, true);
                                                     list = lookup.GetContacts(null);
                                                     // Without rollup, only contacts whose stored
                                                     // accounting id equals the vendor's id are linked.

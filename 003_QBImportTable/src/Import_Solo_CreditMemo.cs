@@ -5,14 +5,12 @@ using System.Timers;
 using Act.Shared;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
-using Act.Shared.Windows.Forms;
 using Act.Framework;
 using Act.Framework.CustomEntities;
 using Act.Framework.Preferences;
 using Act.Framework.Lookups;
 using Act.Framework.Contacts;
 using Act.Framework.MutableEntities;
-using Act.Framework.Schema;
 using Act.UI.Core;
 using DevExpress.XtraEditors;
 using Keystroke.InteropQBFC8;
@@ -203,7 +201,7 @@ namespace QBImportTable
                                                         GetCriteriaColumn(QBCore.fd_QBInternalID);
                                                     Act.Framework.Lookups.Criteria[] IDCriteria = new[]{
                         new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, (byte)0, 
-                        (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualsTo, QBID), };
+                        (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualTo, QBID), };
                                                     Act.Framework.Lookups.ContactLookup Lookup =
          actApplication.ActFramework.Lookups.LookupContactsReplace(IDCriteria, true, true);
                                                     Contacts = Lookup.GetContacts(null);
@@ -244,9 +242,9 @@ namespace QBImportTable
                                                     {
                                                         IDCriteria = new[]{
                             new Act.Framework.Lookups.Criteria(LogicalOperator.Or, 0, (byte)0, 
-                            (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualsTo, QBID),
+                            (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualTo, QBID),
                             new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, (byte)0,
-                            (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualsTo, QBParentID), };
+                            (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualTo, QBParentID), };
                                                         Lookup = actApplication.ActFramework.Lookups.
                                                             LookupContactsReplace(IDCriteria, true, true);
                                                         Contacts = Lookup.GetContacts(null);
@@ -303,7 +301,7 @@ namespace QBImportTable
                                                     GetCriteriaColumn(QBCore.fd_QBInternalID);
                                                 Act.Framework.Lookups.Criteria[] IDCriteria = new[]{
                         new Act.Framework.Lookups.Criteria(LogicalOperator.And, 0, (byte)0,
-                        (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualsTo, QBID), };
+                        (CriteriaColumn)MatchFieldColumn, OperatorEnum.EqualTo, QBID), };
                                                 Act.Framework.Lookups.ContactLookup Lookup =
                                                     actApplication.ActFramework.Lookups.
                                                     LookupContactsReplace(IDCriteria, true, true);

@@ -2,19 +2,15 @@ using Act.Framework;
 using Act.Framework.CustomEntities;
 using System;
 using System.Runtime.CompilerServices;
-using Act.Framework.UserInterface;
 using Act.Framework.MutableEntities;
 using Act.Shared;
-using Act.Framework.Reports;
 using Act.Framework.Contacts;
 using Act.Shared.Collections;
-using Act.Shared.Attributes;
 using Act.UI;
 using QBImportTable;
 using Keystroke.InteropQBFC8;
 using DorleTro.Shared;
 using Act.Framework.Lookups;
-using Act.Framework.UserInterface.DataGridView;
 
 namespace QBImportTable
 {
@@ -166,7 +162,7 @@ namespace QBImportTable
                                                 0, // OpenParenthesesCount
                                                 0, // CloseParenthesesCount
                                                 QBTriteriaColumn2,
-                                                OperatorEnum.Equals,
+                                                OperatorEnum.EqualTo,
                                                 QBClient) 
                                             };
 
@@ -222,14 +218,14 @@ namespace QBImportTable
                             0, // OpenParenthesesCount
                             0, // CloseParenthesesCount
                             QBTriteriaColumn2,
-                            OperatorEnum.Equals,
+                            OperatorEnum.EqualTo,
                             QBClient),// Value
                         new Act.Framework.Lookups.Criteria(
                             LogicalOperator.And,
                             0, // OpenParenthesesCount
                             0, // CloseParenthesesCount
                             QBTriteriaColumn2,
-                            OperatorEnum.Equals,
+                            OperatorEnum.EqualTo,
                             qbid)};
 
 
@@ -253,7 +249,7 @@ namespace QBImportTable
                             0, // OpenParenthesesCount
                             0, // CloseParenthesesCount
                             QBTriteriaColumn2,
-                            OperatorEnum.Equals,
+                            OperatorEnum.EqualTo,
                             fd_QBInternalID.GetValue((Contact)_act.ApplicationState.CurrentContact).ToString())};
 
 
@@ -305,7 +301,7 @@ namespace QBImportTable
                                             0, // OpenParenthesesCount
                                             0, // CloseParenthesesCount
                                             QBTriteriaColumn,
-                                            OperatorEnum.Equals,
+                                            OperatorEnum.EqualTo,
                                             QBClient) // Value
                                         };
 

@@ -237,7 +237,7 @@ namespace QBImportTable
         internal static object CreateQBMsgSetRequest(object e, object g, short o, short s)
                      => ((IQBSessionManager)e).CreateMsgSetRequest((string)g, o, s);
         internal static object GetPolicyFieldDescriptors(object e)
-                     => ((CustomEntityManager<Policy>)e).GetCustomEntityFieldDescriptors();
+                     => ((CustomSubEntityManager<Policy>)e).GetCustomEntityFieldDescriptors();
         internal static object GetMemberName(object e)
                      => ((MemberDescriptor)e).Name;
         internal static object GetCustomEntityFields(object e)
@@ -248,7 +248,7 @@ namespace QBImportTable
         /// The boolean flag selects between the two lookup modes of the FieldCollection indexer.
         /// </summary>
         internal static object GetMutableFieldByName(object e, object g, bool o)
-                     => ((MutableEntity.FieldCollection)e)[(string)g, o];
+                     => ((EntityFieldCollection)e)[(string)g, o];
         /// <summary>
         /// Throws IndexOutOfRangeException unless 0 &lt;= g &lt; length.
         /// </summary>
