@@ -40,8 +40,8 @@ namespace QBImportTable
                 // DoRequestsFromXMLString carries its own envelope.
                 mrq.Attributes.OnError = ENRqOnError.roeRollback;
                 IMsgSetResponse mresult;
-                string mprefix = "<QBXML><QBXMLMsgsRq " + QBCore.QBXMLVersion + ">";
-                string mpostfix = "</QBXMLMsgsRq></QBXML>";
+                string mprefix = QBCore.QBXMLVersion + "<QBXML><QBXMLMsgsRq onError=\"stopOnError\"><ReceivePaymentQueryRq>";
+                string mpostfix = "</ReceivePaymentQueryRq></QBXMLMsgsRq></QBXML>";
                 // Date1 and Date2 are concatenated with no separator, so together they must form
                 // the complete query element body.
                 string mpassed = mprefix + Date1 + Date2 + mpostfix;

@@ -28,7 +28,7 @@ namespace Keystroke.InteropQBFC8
         rtInvoiceQueryRs = 1069,
         rtItemQueryRs = 1064,
         rtPurchaseOrderQueryRs = 1041,
-        rtReceivePaymentQueryRs = 1089,
+        rtReceivePaymentQueryRs = 1093, // the number the plug-in (003, Import.13) compares with
         rtSalesOrderQueryRs = 1154, // the number the plug-in (003, QBCore.18) compares with
         rtSalesReceiptQueryRs = 1095,
         rtVendorCreditQueryRs = 1114,
