@@ -58,7 +58,7 @@ namespace QBImportTable
 
         internal static int GetOpportunityProductCount(object products)
         {
-            return ((List<OpportunityProduct>)products).Count;
+            return ((Act.Framework.CustomEntities.CustomEntityList<OpportunityProduct>)products).Count;
         }
 
         internal static object GetResponseStatusMessage(object response) => ((IResponse)response).StatusMessage;

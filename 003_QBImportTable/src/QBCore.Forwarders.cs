@@ -104,7 +104,7 @@ namespace QBImportTable
 
         internal static int GetOpportunityProductCount(object products)
         {
-            return ((List<OpportunityProduct>)products).Count;
+            return ((CustomEntityList<OpportunityProduct>)products).Count;
         }
 
         internal static object GetOpportunityProductName(object product)

@@ -269,6 +269,8 @@ namespace Act.Framework
             new[] { "Opportunity", "NAME", "Opportunity Name", "Character" },
             new[] { "Opportunity", "STATUS", "Status", "Character" },
             new[] { "Opportunity", "TOTAL", "Total", "Currency" },
+            new[] { "Opportunity", "ESTIMATEDCLOSEDATE", "Estimated Close Date", "DateTime" },
+            new[] { "Opportunity", "ACTUALCLOSEDATE", "Actual Close Date", "DateTime" },
             new[] { "Product", "NAME", "Name", "Character" },
             new[] { "Product", "ITEMNUMBER", "Item Number", "Character" },
             new[] { "Product", "PRICE", "Price", "Currency" },

@@ -278,9 +278,10 @@ namespace Act.Framework.Opportunities
             set { SetLinkedIds("Stage", value == null ? new Guid[0] : new[] { value.ID }); }
         }
 
+        /// <summary>The ACTUALCLOSEDATE field; year 9999 (DateTime.MaxValue) when the opportunity has none.</summary>
         public DateTime ActualCloseDate
         {
-            get { return Convert.ToDateTime(Fields["ACTUALCLOSEDATE", FieldNameType.Column] ?? DateTime.MinValue); }
+            get { return Convert.ToDateTime(Fields["ACTUALCLOSEDATE", FieldNameType.Column] ?? DateTime.MaxValue); }
             set { Fields["ACTUALCLOSEDATE", FieldNameType.Column] = value; }
         }
 
