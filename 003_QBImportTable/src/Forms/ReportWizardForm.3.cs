@@ -170,7 +170,7 @@ namespace QBImportTable.Forms
                 return;
             var gridViewColumn = new GridColumn() { Visible = true, Caption = $"{column.Name} - {column.DisplayName}" };
             gridViewColumn.FieldName = column.Name;
-            gridViewColumn.SortMode = column.DataType;
+            gridViewColumn.SortMode = DevExpress.XtraGrid.ColumnSortMode.Value;
             
             gridView.Columns.Add(gridViewColumn);
         }

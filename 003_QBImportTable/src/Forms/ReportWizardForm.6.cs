@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraWizard;
 using QBImportTable;
-using QBImportTable.StringExtentions;
 using EVLEVAN.Logging;
 using Act.Framework.CustomEntities;
 using Act.Framework.Contacts;
@@ -19,7 +18,6 @@ using QBImportTable.Classes;
 using Act.Framework;
 using Act.UI;
 using DorleTro.API.Manager;
-using DorleTro.API.Manager.Entities;
 using Newtonsoft.Json;
 using Act.Framework.MutableEntities;
 

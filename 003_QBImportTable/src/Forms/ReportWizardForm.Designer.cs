@@ -1,3 +1,5 @@
+using QBImportTable.Enums;
+
 namespace QBImportTable.Forms
 {
     partial class ReportWizardForm
@@ -28,13 +30,17 @@ namespace QBImportTable.Forms
         private DevExpress.XtraEditors.CheckEdit checkFilterByItems { get { return this.itemsOptionCheck; } }
         private DevExpress.XtraEditors.DateEdit dateFrom { get { return this.fromDateEdit; } }
         private DevExpress.XtraEditors.DateEdit dateTo { get { return this.toDateEdit; } }
-        private DevExpress.XtraGrid.GridControl cbl2m311f7 { get { return this.policiesDataGridView; } }
         private System.ComponentModel.IContainer oGH2E7vhFZ { get { return this.components; } }
 
         /// <summary>
         /// Rows picked for the selection filter; empty until a selection is made.
         /// </summary>
         private System.Data.DataTable selectionTable = new System.Data.DataTable();
+
+        /// <summary>
+        /// Binding between the report's rows and the grid (FillData).
+        /// </summary>
+        private System.Windows.Forms.BindingSource cbl2m311f7 = new System.Windows.Forms.BindingSource();
 
         // Report state: the table type of the shown data, the Act! window and the rows built.
         private ReportTableType mYH28MJhbX;
