@@ -11,8 +11,9 @@ namespace Act.Framework
         Product,
         Individual,
         Global,
-        Contacts,
-        Companies,
-        Groups,
+        // The plural names the lookup form sets are the same kinds its results are compared with.
+        Contacts = Contact,
+        Companies = Company,
+        Groups = Group,
     }
 }
