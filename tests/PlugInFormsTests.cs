@@ -87,6 +87,38 @@ namespace Enterprise.Tests
             app.Dispose();
         }
 
+        [Fact]
+        public void CreateQBAddsTheContactAsACustomerAndLinksIt()
+        {
+            string db = Database(records => { });
+            string company = Path.Combine(Path.GetDirectoryName(db), "Company.qbw");
+            File.WriteAllText(company, "<?xml version=\"1.0\" encoding=\"utf-8\"?><QBCompany name=\"Books\"/>");
+            Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", company);
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+            plugin.SetupDescriptor();
+            app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { SamId })[0];
+            app.ShowView(new ContactDetailView(app));
+
+            List<string> shown;
+            DialogResult result;
+            using (CreateQB create = new CreateQB())
+            {
+                create.Show();
+                Assert.Equal("Sam Standard", create.cmb_CustomerName.Text);
+                shown = WithMessageBoxes(() => create.btn_Create_Click(create, EventArgs.Empty), DialogResult.No);
+                result = create.DialogResult;
+            }
+
+            Assert.Equal(new[] { "The Customer has been created. Would you like to open it in Quickbooks?" }, shown);
+            Assert.Equal(DialogResult.OK, result);
+            XElement customer = XDocument.Load(company).Root.Elements("CustomerRet").Single();
+            Assert.Equal("Sam Standard", (string)customer.Element("Name"));
+            Contact sam = app.ActFramework.Contacts.GetContactsByID(null, new[] { SamId })[0];
+            Assert.Equal((string)customer.Element("ListID"), QBCore.fd_QBInternalID.GetValue(sam));
+            app.Dispose();
+        }
+
         /// <summary>A row of a custom table linked to a contact, with one value.</summary>
         private static XElement Row(string table, string id, Guid contact, string column = null, string value = null)
         {
@@ -127,6 +159,35 @@ namespace Enterprise.Tests
             typeof(QBCore).GetField("configItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, new ConfigManager().LoadConfig());
             typeof(QBCore).GetMethod("RunStartupTask", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             return plugin;
+        }
+
+        /// <summary>Runs the action and returns the texts of the message boxes it showed (each
+        /// answered by a timer: the given button, else closed), as PlugInTests does.</summary>
+        private static List<string> WithMessageBoxes(Action action, DialogResult answer = DialogResult.None)
+        {
+            var shown = new List<string>();
+            var seen = new HashSet<Form>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        if (seen.Add(box))
+                        {
+                            shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                            Button button = box.Controls.OfType<Button>().FirstOrDefault(b => answer != DialogResult.None && (b.DialogResult == answer || b.Text.Replace("&", "") == answer.ToString()));
+                            if (button != null)
+                                button.PerformClick();
+                            else
+                                box.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
         }
     }
 }

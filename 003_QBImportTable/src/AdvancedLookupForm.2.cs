@@ -41,14 +41,14 @@ namespace QBImportTable
             if (C)
             {
                 InternalKeys = EntityGuids;
-                bool CCon = RType == RecordType.Contact;
+                bool CCon = RType == RecordType.Contacts;
                 if (CCon)
                 {
                     ContactList Present = QBCore._act.ActFramework.Contacts.GetContactsByID(null, Guids);
                     QBCore._act.UIContactManager.ShowContactList(Present);
                     return;
                 }
-                bool CC = RType == RecordType.Company;
+                bool CC = RType == RecordType.Companies;
                 if (CC)
                 {
                     CompanyList Present = QBCore._act.ActFramework.Companies.GetCompaniesByID(null, Guids);
@@ -63,7 +63,7 @@ namespace QBImportTable
                     QBCore._act.UICompanyManager.ShowCompanyList();
                     return;
                 }
-                bool CG = RType == RecordType.Group;
+                bool CG = RType == RecordType.Groups;
                 if (CG)
                 {
                     GroupList Present = QBCore._act.ActFramework.Groups.GetGroupsByID(null, Guids);
@@ -78,7 +78,7 @@ namespace QBImportTable
             bool P = LookupMode == "<unreadable 2>";
             if (P)
             {
-                bool CP = RType == RecordType.Contact;
+                bool CP = RType == RecordType.Contacts;
                 if (!CP)
                 {
                     return;
@@ -138,7 +138,7 @@ namespace QBImportTable
             {
                 return;
             }
-            bool AC = RType == RecordType.Contact;
+            bool AC = RType == RecordType.Contacts;
             if (AC)
             {
                 // The keys are appended, not merged, so an ID present in both arrays appears

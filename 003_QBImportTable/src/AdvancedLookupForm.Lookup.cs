@@ -80,9 +80,9 @@ namespace QBImportTable
                     Guid record = Guid.Empty;
                     try
                     {
-                        if (RType == Act.Framework.RecordType.Company)
+                        if (RType == Act.Framework.RecordType.Companies)
                             record = rows[r].GetCompanies(null)[0].ID;
-                        else if (RType == Act.Framework.RecordType.Group)
+                        else if (RType == Act.Framework.RecordType.Groups)
                             record = rows[r].GetGroups(null)[0].ID;
                         else
                             record = rows[r].GetContacts(null)[0].ID;

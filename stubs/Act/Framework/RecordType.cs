@@ -11,9 +11,8 @@ namespace Act.Framework
         Product,
         Individual,
         Global,
-        // The plural names the lookup form sets are the same kinds its results are compared with.
-        Contacts = Contact,
-        Companies = Company,
-        Groups = Group,
+        Contacts,
+        Companies,
+        Groups,
     }
 }
