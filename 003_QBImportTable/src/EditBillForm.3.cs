@@ -120,7 +120,7 @@ namespace QBImportTable
             SetAmount((double)amount.GetValueOrDefault());
 
             var custManager = new ActHelper();
-            var dtls = custManager.GetTransactionItems(Record.RId);
+            var dtls = custManager.GetTransactionItems(Record.ID);
 
             // With no details the header stays loaded and both grids remain empty.
             if (dtls == null)

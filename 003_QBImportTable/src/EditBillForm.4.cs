@@ -167,7 +167,7 @@ namespace QBImportTable
                                 Name = dr["Item"]?.ToString(),
                                 Description = dr["Descr"]?.ToString(),
                                 AllowRemove = (bool)dr["remove"],
-                                Quantity = (dr["Qty"] as double?).GetValueOrDefault(),
+                                Quantity = (int)(dr["Qty"] as double?).GetValueOrDefault(),
                                 Price = (dr["AmtUnitCost"]?.ToString() ?? "0.0").ToDouble(),
                                 TaxCode = dr["TaxCode"]?.ToString(),
                                 ClassificationQbClassName = dr["Class"]?.ToString(),
@@ -186,7 +186,7 @@ namespace QBImportTable
                     // that copy.
                     string key = JsonEx.Serialize(QBCore._act, Ds4eXearVM, aeAe3lny1x);
                     aeAe3lny1x = JsonEx.Deserialize<Transaction>(QBCore._act, key);
-                    Record = ((CustomSubEntityManager<CustomSubEntity>)QBCore._act.QSalesDataTable).CreateCustomEntity();
+                    Record = ((CustomSubEntityManager<CustomSubEntity>)ActHelper.Instance.QSalesDataTable).CreateCustomEntity();
                     Record.FillDefaults(QBCore._act, aeAe3lny1x, Contact);
                     QBCore._act.CreateMetadataMemo(aeAe3lny1x, Record, TransactionType.Bill, false);
                     if (saveExit)
@@ -268,8 +268,8 @@ namespace QBImportTable
                 // The title suffix marks that the form is now working on a saved bill.
                 Text = Text + " [CL]";
 
-                K0xeRqy4ch = new DorleTro.API.Manager.MetaDataConfigManager(QBCore._act.ActFwk).GetConfigItem() ?? new MetadataConfigItem();
-                ConfigManager cm = new ConfigManager(QBCore._act.ActFwk);
+                K0xeRqy4ch = new DorleTro.API.Manager.MetaDataConfigManager(ActHelper.Instance.ActFwk).GetConfigItem() ?? new MetadataConfigItem();
+                ConfigManager cm = new ConfigManager(ActHelper.Instance.ActFwk);
                 l5UeT6RFwf = cm.GetConfigItem() ?? new ConfigItem();
 
                 InitDefaults();

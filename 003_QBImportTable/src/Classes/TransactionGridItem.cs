@@ -5,7 +5,7 @@ namespace QBImportTable.Classes {
     /// Every IConvertible member hands off to Number, so the row converts exactly as its number
     /// string would, and a null Number makes each conversion throw.
     /// </summary>
-    public class TransactionGridItem : IConvertible {        
+    public partial class TransactionGridItem : IConvertible {        
         public Guid Id { get; set; }
         public string ListId { get; set; }
         public string Number { get; set; }
