@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.CSharp;
 using System.IO;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Grid.Handler;
 using DevExpress.XtraGrid.Columns;
 
 namespace QBImportTable

@@ -14,7 +14,6 @@ using DorleTro.Shared.Metadata;
 using DorleTro.Shared.Items;
 using DorleTro.Shared.Transactions;
 using DorleTro.Shared.Customers;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid;
 using Act.UI.Core;
 

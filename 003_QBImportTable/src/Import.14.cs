@@ -16,7 +16,6 @@ using QBImportTable;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Act.Framework.Lookups;
-using DevExpress.XtraGrid.Views.Layout.Events;
 using Keystroke.InteropQBFC8;
 using System.Linq;
 using System.Xml.Schema;

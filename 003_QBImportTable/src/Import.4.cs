@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Keystroke;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting.Native.LayoutAdjustment;
 
 namespace QBImportTable
 {

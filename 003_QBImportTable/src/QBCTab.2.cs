@@ -5,10 +5,6 @@ using System.Windows.Forms;
 using Act.Shared.Diagnostics;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraEditors.Drawing;
-using DevExpress.Utils.Drawing;
-using DevExpress.Skins;
 
 namespace QBImportTable
 {

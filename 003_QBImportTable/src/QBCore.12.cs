@@ -18,7 +18,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Net.Http;
 using Newtonsoft.Json;
-using DevExpress.XtraSplashScreen;
 
 
 using Act.UI;

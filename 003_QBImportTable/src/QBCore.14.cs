@@ -12,7 +12,6 @@ using Microsoft.Win32;
 
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Menu;
-using DevExpress.Utils.Drawing;
 
 using Act.UI;
 using Act.UI.Core;

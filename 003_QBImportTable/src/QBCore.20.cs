@@ -9,7 +9,6 @@ using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
 using Act.UI;
-using DevExpress.Data.Filtering;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 

@@ -12,7 +12,6 @@ using System.Timers;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
-using DevExpress.XtraPrinting.Native;
 
 namespace QBImportTable
 {

@@ -11,7 +11,6 @@ using Act.UI;
 using Act.Framework.Activities;
 using Act.Framework.CustomEntities;
 using Act.Framework.Lookups;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraBars;
 using System.Net.Http;
 using Newtonsoft.Json;

@@ -11,13 +11,11 @@ using Act.Framework.MutableEntities;
 using Act.Shared.Diagnostics;
 using Act.UI;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.ViewInfo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraEditors.ButtonPanel;
 
 namespace QBImportTable
 {

@@ -21,30 +21,14 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraGrid.Registrator;
 
 using Keystroke.InteropQBFC8;
 
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Container;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Internal;
 using DevExpress.XtraGrid;
-using DevExpress.Utils.Editors;
 using DevExpress.Utils;
-using DevExpress.XtraEditors.Filtering;
-using DevExpress.XtraEditors.Registrator;
-using DevExpress.Utils.Drawing;
-using DevExpress.XtraGrid.Scrolling;
-using DevExpress.XtraGrid.Views.Grid.Drawing;
-using DevExpress.XtraGrid.Filter;
-using DevExpress.XtraGrid.Columns.Serializer;
-using DevExpress.XtraGrid.Editors;
-using DevExpress.XtraEditors.Filter;
-using DevExpress.XtraEditors.Filtering.Templates;
-using DevExpress.XtraEditors.Filtering.Templates.CriteriaToControlConverters;
-using DevExpress.XtraEditors.Filtering.ExpressionEditorForms;
-using DevExpress.Data.Filtering;
 using Newtonsoft.Json;
 using System.Net.Http;
 namespace QBImportTable

@@ -7,7 +7,6 @@ using Act.Framework.Contacts;
 using Act.Shared.Collections;
 using Act.Shared.Diagnostics;
 using Act.UI.Core;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Infragistics.Win.UltraWinExplorerBar;

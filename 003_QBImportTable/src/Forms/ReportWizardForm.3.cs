@@ -9,7 +9,6 @@ using System.IO;
 using System.Windows.Forms;
 using Act.Framework.MutableEntities;
 using DevExpress.Export;
-using DevExpress.Export.Xl;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraPrinting;

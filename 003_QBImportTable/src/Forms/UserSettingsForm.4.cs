@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraLayout;
 using DevExpress.XtraTab;
 using Act.UI;
 using Act.UI.Core;

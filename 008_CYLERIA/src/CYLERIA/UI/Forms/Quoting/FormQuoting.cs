@@ -26,7 +26,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.Export;
-using DevExpress.Printing;
 using Newtonsoft.Json;
 using Act4Quote;
 using CYLERIA.Utils.Quoting;

@@ -7,7 +7,6 @@ using Act.Shared.Containers;
 using CYLERIA.Utils.Company;
 using CYLERIA.Utils.ReportUnits;
 using CYLERIA.Utils.Quoting;
-using DevExpress.XtraPrintingLinks;
 using Act.Framework;
 using DevExpress.XtraPrinting;
 using Act.Framework.Collections;
