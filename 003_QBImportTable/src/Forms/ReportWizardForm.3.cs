@@ -9,7 +9,6 @@ using System.IO;
 using System.Windows.Forms;
 using Act.Framework.MutableEntities;
 using DevExpress.Export;
-using DevExpress.Export.Xl;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraPrinting;
@@ -170,7 +169,7 @@ namespace QBImportTable.Forms
                 return;
             var gridViewColumn = new GridColumn() { Visible = true, Caption = $"{column.Name} - {column.DisplayName}" };
             gridViewColumn.FieldName = column.Name;
-            gridViewColumn.SortMode = column.DataType;
+            gridViewColumn.SortMode = DevExpress.XtraGrid.ColumnSortMode.Value;
             
             gridView.Columns.Add(gridViewColumn);
         }
