@@ -159,7 +159,7 @@ namespace ActQuickBooksSync
 
             // The contact field is looked up by its literal name. If the field is missing, the
             // cast or the later GetValue call fails.
-            c_CFid = (ContactFieldDescriptor)FieldFinder.FindContactField("QUICKBOOKSTABLE");
+            c_CFid = (ContactFieldDescriptor)FieldFinder.FindContactField(QBCore.fd_QB_Listid);
 
             // For an empty contact list the loop does nothing and the array has length 0.
             for (int i = 0; i < cntCount; i++)
@@ -188,7 +188,7 @@ namespace ActQuickBooksSync
             compCount = complist.Count;
             // Here the company field is found through FieldFinder.CompFed, while contacts use
             // FindContactField.
-            comp_CFid = (CompanyFieldDescriptor)FieldFinder.CompFed("QUICKBOOKSTABLE");
+            comp_CFid = (CompanyFieldDescriptor)FieldFinder.CompFed(QBCore.fd_QB_Listid);
             CompanyEntries = new CompanyEntry[complist.Count];
             for (int i = 0; i < compCount; i++)
             {
@@ -1198,7 +1198,7 @@ namespace ActQuickBooksSync
             cntlist = QBCore._act.ActFramework.Contacts.GetContactAsContactList(QBCore._act.ApplicationState.CurrentContact);
             ContactEntries = new ContactEntry[cntlist.Count];
             cntCount = cntlist.Count;
-            c_CFid = (ContactFieldDescriptor)FieldFinder.FindContactField("QUICKBOOKSTABLE");
+            c_CFid = (ContactFieldDescriptor)FieldFinder.FindContactField(QBCore.fd_QB_Listid);
 
             for (int i = 0; i < cntCount; i++)
             {
@@ -1219,7 +1219,7 @@ namespace ActQuickBooksSync
             complist = QBCore._act.ActFramework.Companies.GetCompanies((SortCriteria[])null);
             CompanyEntries = new CompanyEntry[complist.Count];
             compCount = complist.Count;
-            comp_CFid = (CompanyFieldDescriptor)FieldFinder.CompFed("QUICKBOOKSTABLE");
+            comp_CFid = (CompanyFieldDescriptor)FieldFinder.CompFed(QBCore.fd_QB_Listid);
 
             for (int i = 0; i < compCount; i++)
             {

@@ -40,12 +40,14 @@ namespace Act.Framework.PickLists
         public PickListItem Add(PickListItem item)
         {
             Record.Items.Add(item.Record);
+            InnerList.Add(item);
             return item;
         }
 
-        public void Clear()
+        public new void Clear()
         {
             Record.Items.Clear();
+            InnerList.Clear();
         }
     }
 

@@ -26,20 +26,26 @@ namespace Act.Framework.PickLists
         }
     }
 
-    public partial class PickListItemCollection : IEnumerable<PickListItem>
+    /// <summary>The items of a pick list: a CollectionBase (as the plug-in counts and removes them)
+    /// holding the list's items, each change written through to the list.</summary>
+    public partial class PickListItemCollection : CollectionBase, IEnumerable<PickListItem>
     {
         internal readonly PickListRecord Record;
 
         internal PickListItemCollection(PickListRecord record)
         {
             Record = record;
+            foreach (PickListItemRecord item in record.Items)
+            {
+                InnerList.Add(new PickListItem(item));
+            }
         }
 
-        public int Count { get { return Record.Items.Count; } }
+        public new int Count { get { return Record.Items.Count; } }
 
         public PickListItem this[int index] { get { return new PickListItem(Record.Items[index]); } }
 
-        public IEnumerator<PickListItem> GetEnumerator()
+        public new IEnumerator<PickListItem> GetEnumerator()
         {
             return Record.Items.Select(i => new PickListItem(i)).GetEnumerator();
         }
@@ -47,6 +53,11 @@ namespace Act.Framework.PickLists
         IEnumerator IEnumerable.GetEnumerator()
         {
             return GetEnumerator();
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            Record.Items.RemoveAt(index);
         }
     }
 
