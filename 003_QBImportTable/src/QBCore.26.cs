@@ -265,7 +265,7 @@ namespace QBImportTable
                         for (int f = 0; f <= QBOListItems.Count - 1; f++)
                         {
                             IORItemRet OItem = QBOListItems.GetAt(f);
-                            if (OItem.ortype.ToString() == "ItemGroup")
+                            if (OItem.ortype.ToString() == "orirItemGroupRet")
                             {
                                 IItemGroupRet GItem = OItem.ItemGroupRet;
                                 string StrTemp = GItem.Name.GetValue();
@@ -283,7 +283,7 @@ namespace QBImportTable
                                 }
 
                             }
-                            else if (OItem.ortype.ToString() == "ItemInventoryAssembly")
+                            else if (OItem.ortype.ToString() == "orirItemInventoryAssemblyRet")
                             {
                                 IItemInventoryAssemblyRet InvItem = OItem.ItemInventoryAssemblyRet;
                                 string StrTemp = InvItem.Name.GetValue();
@@ -306,7 +306,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (OItem.ortype.ToString() == "ItemService")
+                            else if (OItem.ortype.ToString() == "orirItemServiceRet")
                             {
                                 IItemServiceRet ServItem = OItem.ItemServiceRet;
                                 string StrTemp = ServItem.FullName.GetValue();
@@ -325,7 +325,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (OItem.ortype.ToString() == "ItemNonInventory")
+                            else if (OItem.ortype.ToString() == "orirItemNonInventoryRet")
                             {
                                 IItemNonInventoryRet NonItem = OItem.ItemNonInventoryRet;
                                 string StrTemp = NonItem.FullName.GetValue();
@@ -344,7 +344,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (OItem.ortype.ToString() == "ItemPayment")
+                            else if (OItem.ortype.ToString() == "orirItemPaymentRet")
                             {
                                 IItemPaymentRet PaymItem = OItem.ItemPaymentRet;
                                 string StrTemp = PaymItem.Name.GetValue();
@@ -358,7 +358,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (OItem.ortype.ToString() == "ItemSalesTax")
+                            else if (OItem.ortype.ToString() == "orirItemSalesTaxRet")
                             {
                                 IItemSalesTaxRet SalesTaxItem = OItem.ItemSalesTaxRet;
                                 string StrTemp = SalesTaxItem.Name.GetValue();
@@ -369,7 +369,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (OItem.ortype.ToString() == "ItemOtherCharge")
+                            else if (OItem.ortype.ToString() == "orirItemOtherChargeRet")
                             {
                                 IItemOtherChargeRet OClItem = OItem.ItemOtherChargeRet;
                                 string StrTemp = OClItem.FullName.GetValue();
@@ -406,7 +406,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (OItem.ortype.ToString() == "ItemDiscount")
+                            else if (OItem.ortype.ToString() == "orirItemDiscountRet")
                             {
                                 try
                                 {
@@ -435,7 +435,7 @@ namespace QBImportTable
 
                                 }
                             }
-                            else if (OItem.ortype.ToString() == "ItemSubtotal")
+                            else if (OItem.ortype.ToString() == "orirItemSubtotalRet")
                             {
                                 IItemSubtotalRet SubTotItem = OItem.ItemSubtotalRet;
                                 string StrTemp = SubTotItem.Name.GetValue();
@@ -452,7 +452,7 @@ namespace QBImportTable
                                 }
 
                             }
-                            else if (OItem.ortype.ToString() == "ItemInventory")
+                            else if (OItem.ortype.ToString() == "orirItemInventoryRet")
                             {
                                 IItemInventoryRet InvItem = OItem.ItemInventoryRet;
                                 string StrTemp = InvItem.FullName.GetValue();
@@ -471,7 +471,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (OItem.ortype.ToString() == "ItemSalesTaxGroup")
+                            else if (OItem.ortype.ToString() == "orirItemSalesTaxGroupRet")
                             {
                                 IItemSalesTaxGroupRet NonItem = OItem.ItemSalesTaxGroupRet;
                                 string StrTemp = NonItem.Name.GetValue();
@@ -547,7 +547,7 @@ namespace QBImportTable
                     // Success is detected by the status text containing a "0" character, not by
                     // the numeric status code. On failure the session is not ended before
                     // returning.
-                    if (!response.ResponseList.GetAt(0).StatusMessage.ToUpper().Contains("0"))
+                    if (!response.ResponseList.GetAt(0).StatusMessage.ToUpper().Contains("STATUS OK"))
                     {
                         MessageBox.Show("Error when adding the Invoice");
                         MessageBox.Show(response.ResponseList.GetAt(0).StatusMessage);
