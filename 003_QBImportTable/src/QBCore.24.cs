@@ -58,7 +58,7 @@ namespace QBImportTable
                                 // The break only runs when the read and ToString both succeed, so
                                 // contacts whose value throws are skipped. If none succeed, an
                                 // empty string is stored.
-                                SalesRepName = GetPropertyDescriptorValue(ConnectToEds("QBListID"), contacts[i]).ToString();
+                                SalesRepName = GetPropertyDescriptorValue(ConnectToEds(fd_QB_Listid), contacts[i]).ToString();
                                 break;
                             }
                             catch { }
@@ -232,7 +232,7 @@ namespace QBImportTable
                         {
 
                             IORItemRet Item = (IORItemRet)QBItemList.GetAt(j);
-                            if (GetItemRetType(Item).ToString().Equals("ItemGroupRet"))
+                            if (GetItemRetType(Item).ToString().Equals("orirItemGroupRet"))
                             {
                                 IItemGroupRet AssemblyItemGroupRet = Item.ItemGroupRet;
 
@@ -254,7 +254,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemServiceRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemServiceRet"))
                             {
                                 IItemServiceRet ItemService = Item.ItemServiceRet;
                                 string TempName = (String)ItemService.FullName.GetValue();
@@ -281,7 +281,7 @@ namespace QBImportTable
 
                                 }
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemNonInventoryRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemNonInventoryRet"))
                             {
                                 IItemNonInventoryRet ItemNonInventoryRet = Item.ItemNonInventoryRet;
                                 String TempName = (String)ItemNonInventoryRet.FullName.GetValue();
@@ -305,7 +305,7 @@ namespace QBImportTable
                                 }
 
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemInventoryAssemblyRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemInventoryAssemblyRet"))
                             {
                                 IItemInventoryAssemblyRet ItemInventoryAssemblyRet = Item.ItemInventoryAssemblyRet;
                                 String TempName = (String)ItemInventoryAssemblyRet.Name.GetValue();
@@ -329,7 +329,7 @@ namespace QBImportTable
 
                                 }
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemPaymentRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemPaymentRet"))
                             {
                                 IItemPaymentRet ItemPaymentRet = Item.ItemPaymentRet;
                                 String TempName = (String)ItemPaymentRet.Name.GetValue();
@@ -345,7 +345,7 @@ namespace QBImportTable
 
                                 }
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemSalesTaxRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemSalesTaxRet"))
                             {
                                 IItemSalesTaxRet ItemSalesTaxRet = Item.ItemSalesTaxRet;
                                 String TempName = (String)ItemSalesTaxRet.Name.GetValue();
@@ -358,7 +358,7 @@ namespace QBImportTable
 
                                 }
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemOtherChargeRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemOtherChargeRet"))
                             {
 
                                 IItemOtherChargeRet ItemOtherChargeRet = Item.ItemOtherChargeRet;
@@ -408,7 +408,7 @@ namespace QBImportTable
                                 }
 
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemDiscountRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemDiscountRet"))
                             {
                                 // Any error reading a discount item is swallowed, and the scan
                                 // moves on to the next item.
@@ -437,7 +437,7 @@ namespace QBImportTable
 
                                 }
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemSubtotalRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemSubtotalRet"))
                             {
                                 IItemSubtotalRet ItemSubtotalRet = Item.ItemSubtotalRet;
                                 String TempName = (String)ItemSubtotalRet.Name.GetValue();
@@ -457,7 +457,7 @@ namespace QBImportTable
                                 }
 
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemInventoryRet")) // Item is inventory part
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemInventoryRet")) // Item is inventory part
                             {
                                 IItemInventoryRet ItemInventoryRet = Item.ItemInventoryRet;
                                 String TempName = (String)ItemInventoryRet.FullName.GetValue();
@@ -480,7 +480,7 @@ namespace QBImportTable
 
                                 }
                             }
-                            else if (GetItemRetType(Item).ToString().Equals("ItemSalesTaxGroupRet"))
+                            else if (GetItemRetType(Item).ToString().Equals("orirItemSalesTaxGroupRet"))
                             {
                                 IItemSalesTaxGroupRet ItemSalesTaxGroupRet = Item.ItemSalesTaxGroupRet;
                                 String TempName = (String)ItemSalesTaxGroupRet.Name.GetValue();

@@ -31,9 +31,9 @@ namespace QBImportTable
 
         internal static object GetRatePriceLevelPercent(object e) => ((IORRatePriceLevel)e).RatePercent;
 
-        internal static object GetRateValue(object e) => ((IORRate)e).Rate;
+        internal static object GetRateValue(object e) => ((IORRateAdd)e).Rate;
 
-        internal static object GetRateRatePercent(object e) => ((IORRate)e).RatePercent;
+        internal static object GetRateRatePercent(object e) => ((IORRateAdd)e).RatePercent;
 
         internal static object GetMarkupRatePercent(object e) => ((IORMarkupRate)e).MarkupRatePercent;
 
