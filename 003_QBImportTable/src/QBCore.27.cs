@@ -237,7 +237,7 @@ namespace QBImportTable
                         for (int quickBooksIndex = 0; quickBooksIndex <= GetItemRetCount(allItemRetd) - 1; quickBooksIndex++)
                         {
                             IORItemRet itemRet = (IORItemRet)GetItemRetAt(allItemRetd, quickBooksIndex);
-                            if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemGroup"))
+                            if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemGroupRet"))
                             {
                                 IItemGroupRet igi = (IItemGroupRet)GetItemRetItemGroup(itemRet);
                                 // Names are compared only on their first 64 characters. For
@@ -257,7 +257,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemInventoryAssembly"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemInventoryAssemblyRet"))
                             {
                                 IItemInventoryAssemblyRet itib = (IItemInventoryAssemblyRet)GetItemRetInventoryAssembly(itemRet);
                                 string _elementtoadd1 = (string)GetStringTypeValue(GetInventoryAssemblyName(itib)); if (GetStringLength(_elementtoadd1) > 64) _elementtoadd = (string)SubstringText(_elementtoadd1, 0, 64); else _elementtoadd = _elementtoadd1;
@@ -277,7 +277,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemService"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemServiceRet"))
                             {
                                 IItemServiceRet itis = (IItemServiceRet)GetItemRetService(itemRet);
                                 string _elementtoadd2 = (string)GetStringTypeValue(GetItemServiceFullName(itis)); if (GetStringLength(_elementtoadd2) > 64) _elementtoadd = (string)SubstringText(_elementtoadd2, 0, 64); else _elementtoadd = _elementtoadd2;
@@ -294,7 +294,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemNonInventory"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemNonInventoryRet"))
                             {
                                 IItemNonInventoryRet itin = (IItemNonInventoryRet)GetItemRetNonInventory(itemRet);
                                 string _elementtoadd3 = (string)GetStringTypeValue(GetNonInventoryFullName(itin)); if (GetStringLength(_elementtoadd3) > 64) _elementtoadd = (string)SubstringText(_elementtoadd3, 0, 64); else _elementtoadd = _elementtoadd3;
@@ -311,7 +311,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemPayment"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemPaymentRet"))
                             {
                                 IItemPaymentRet itip = (IItemPaymentRet)GetItemRetPayment(itemRet);
                                 string _elementtoadd4 = (string)GetStringTypeValue(GetPaymentName(itip)); if (GetStringLength(_elementtoadd4) > 64) _elementtoadd = (string)SubstringText(_elementtoadd4, 0, 64); else _elementtoadd = _elementtoadd4;
@@ -324,7 +324,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemSalesTax"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemSalesTaxRet"))
                             {
                                 IItemSalesTaxRet itst = (IItemSalesTaxRet)GetItemRetSalesTax(itemRet);
                                 string _elementtoadd5 = (string)GetStringTypeValue(GetSalesTaxName(itst)); if (GetStringLength(_elementtoadd5) > 64) _elementtoadd = (string)SubstringText(_elementtoadd5, 0, 64); else _elementtoadd = _elementtoadd5;
@@ -334,7 +334,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemOtherCharge"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemOtherChargeRet"))
                             {
                                 IItemOtherChargeRet itoc = (IItemOtherChargeRet)GetItemRetOtherCharge(itemRet);
                                 string _elementtoadd6 = (string)GetStringTypeValue(GetOtherChargeFullName(itoc)); if (GetStringLength(_elementtoadd6) > 64) _elementtoadd = (string)SubstringText(_elementtoadd6, 0, 64); else _elementtoadd = _elementtoadd6;
@@ -366,7 +366,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemDiscount"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemDiscountRet"))
                             {
                                 try
                                 {
@@ -393,7 +393,7 @@ namespace QBImportTable
                                 {
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemSubtotal"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemSubtotalRet"))
                             {
                                 IItemSubtotalRet itit = (IItemSubtotalRet)GetItemRetSubtotal(itemRet);
                                 string _elementtoadd8 = (string)GetStringTypeValue(GetSubtotalName(itit)); if (GetStringLength(_elementtoadd8) > 64) _elementtoadd = (string)SubstringText(_elementtoadd8, 0, 64); else _elementtoadd = _elementtoadd8;
@@ -408,7 +408,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemInventory"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemInventoryRet"))
                             {
                                 IItemInventoryRet itii = (IItemInventoryRet)GetItemRetInventory(itemRet);
                                 string _elementtoadd9 = (string)GetStringTypeValue(GetInventoryFullName(itii)); if (GetStringLength(_elementtoadd9) > 64) _elementtoadd = (string)SubstringText(_elementtoadd9, 0, 64); else _elementtoadd = _elementtoadd9;
@@ -425,7 +425,7 @@ namespace QBImportTable
                                     break;
                                 }
                             }
-                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "itemSalesTaxGroup"))
+                            else if (AreStringsEqual(GetItemRetType(itemRet).ToString(), "orirItemSalesTaxGroupRet"))
                             {
                                 IItemSalesTaxGroupRet ittg = (IItemSalesTaxGroupRet)GetItemRetSalesTaxGroup(itemRet);
                                 string _elementtoadd10 = (string)GetStringTypeValue(GetSalesTaxGroupName(ittg)); if (GetStringLength(_elementtoadd10) > 64) _elementtoadd = (string)SubstringText(_elementtoadd10, 0, 64); else _elementtoadd = _elementtoadd10;
@@ -498,7 +498,7 @@ namespace QBImportTable
                     // All accumulated lines are sent in one request. The result is judged only by
                     // the first response in the list.
                     IMsgSetResponse responseSet = (IMsgSetResponse)sessionManager1.DoRequests(msgsetRequest2);
-                    if (!StringContains(ToUpperText(GetResponseStatusMessage(GetResponseAt(GetResponseList(responseSet), 0))), "Info"))
+                    if (!StringContains(ToUpperText(GetResponseStatusMessage(GetResponseAt(GetResponseList(responseSet), 0))), "STATUS OK"))
                     {
                         ShowMessage("No response for ");
                         ShowMessage(GetResponseStatusMessage(GetResponseAt(GetResponseList(responseSet), 0)));
