@@ -1,18 +1,9 @@
-using System;
-
 namespace ValueConverter
 {
-    // String table of LanguageSelector: the id is the byte offset of the text in the table.
+    // String table of LanguageSelector. The product's texts are hidden and not shipped, so a look-up gives
+    // back its id's marker.
     internal static class bdK7Z0nfYNt5RxiClA
     {
-        internal static object IVprvxxXa4 (int id)
-        {
-            switch (id)
-            {
-                case 0: return "fr";
-                case 8: return "fr-CA";
-                default: throw new ArgumentOutOfRangeException (nameof (id));
-            }
-        }
+        internal static object IVprvxxXa4 (int id) => "S" + id;
     }
 }
