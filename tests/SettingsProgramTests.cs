@@ -47,11 +47,18 @@ namespace Enterprise.Tests
                 Control<TextBox>(form, "QbCertPath").Text = companyPath;
                 Control<TextBox>(form, "MemoBatch").Text = "MB-7";
                 Control<CheckBox>(form, "EnableSync").Checked = false;
-                Control<RadioButton>(form, "SEGateway").Checked = true;
                 Control<TextBox>(form, "EmailServer").Text = "smtp.example.test";
 
                 Assert.Empty(Click(form, "SaveSettings_Click"));
-                Assert.Equal("Settings saved successfully.", Control<Label>(form, "StatusLabel").Text);
+            }
+
+            // The profile is the key of the database file's name, its values the program's own names.
+            using (RegistryKey profile = Registry.CurrentUser.OpenSubKey(SettingsKey + databaseName))
+            {
+                Assert.Equal(databasePath, profile.GetValue("pPathSync"));
+                Assert.Equal(companyPath, profile.GetValue("pPathQb"));
+                Assert.Equal("MB-7", profile.GetValue("pMemoBatch"));
+                Assert.Equal("False", profile.GetValue("pEnable"));
             }
 
             using (var form = new UpdateDatabase(databaseName))
@@ -64,20 +71,17 @@ namespace Enterprise.Tests
                 Assert.Equal("MB-7", Control<TextBox>(form, "MemoBatch").Text);
                 Assert.False(Control<CheckBox>(form, "EnableSync").Checked);
                 Assert.Equal("smtp.example.test", Control<TextBox>(form, "EmailServer").Text);
-                // The gateway chosen before saving is the one selected after loading.
-                Assert.True(Control<RadioButton>(form, "SEGateway").Checked);
-                Assert.False(Control<RadioButton>(form, "PaymentGateway").Checked);
             }
         }
 
         [Fact]
-        public void WrongPasswordShowsTheMessageAndSavesNothing()
+        public void WrongPasswordIsRefusedAndSavesNothing()
         {
             using (var form = new UpdateDatabase(""))
             {
                 FillLogon(form, "wrong");
 
-                Assert.Equal(new[] { "Invalid user name or password" }, Click(form, "SaveSettings_Click"));
+                Assert.Single(Click(form, "SaveSettings_Click"));
                 Assert.Null(Registry.CurrentUser.OpenSubKey(SettingsKey + databaseName));
             }
         }

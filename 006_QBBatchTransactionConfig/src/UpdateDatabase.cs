@@ -1060,7 +1060,7 @@ namespace QBBatchTransactionConfig
                 try { RetrieveAccount.Checked = Convert.ToBoolean(regKey.GetValue("pRetrieveAcc").ToString()); } catch { }
 
                 try { UseSecureEmail.Checked = Convert.ToBoolean(regKey.GetValue("pUseSecEmail").ToString()); } catch { }
-                try { SEGateway.Checked = !Convert.ToBoolean(regKey.GetValue("pSEGateway").ToString()); } catch { }
+                try { SEGateway.Checked = Convert.ToBoolean(regKey.GetValue("pSEGateway").ToString()); } catch { }
 
                 try { EmailServer.Text = regKey.GetValue("pEmailServer").ToString(); } catch { }
                 try { EmailPort.Text = regKey.GetValue("pPortEmail").ToString(); } catch { }

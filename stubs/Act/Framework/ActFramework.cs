@@ -41,7 +41,7 @@ namespace Act.Framework
             UserRecord user = store.FindUser(userName);
             if (user == null || !string.Equals(user.Password, password ?? "", StringComparison.Ordinal))
             {
-                throw new InvalidLogonException("Invalid user name or password.");
+                throw new InvalidLogonException("Logon refused: no such user in this database, or the password does not match.");
             }
 
             Store = store;
