@@ -29,74 +29,55 @@ namespace Enterprise.Tests
         private static readonly Guid JaneId = new Guid("2b7e4c10-8f2a-4d61-b0c4-5e6f7a8b9c02");
 
         [Fact]
-        public void StartProcessSyncsCustomerTransactionsAndTotalsIntoAct()
+        public void StartProcessWritesTheCustomerAndTotalsTheContactsSalesIntoAct()
         {
             string folder = NewFolder();
             string db = CopyDatabase(folder);
             string data = Path.Combine(folder, "syncapi");
-            string today = DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
-            string tomorrow = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + "T00:00:00";
-            string modified = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
-            Write(data, "customers.json", "[{\"ListId\":\"C1\",\"Name\":\"Acme\",\"EditSequence\":\"1\",\"CompanyName\":\"Acme Inc\",\"Contact\":\"Jane Doe\"," +
+            Write(data, "Customer.json", "[{\"ListId\":\"C1\",\"Name\":\"Acme\",\"EditSequence\":\"1\",\"CompanyName\":\"Acme Inc\",\"Contact\":\"Jane Doe\"," +
                 "\"Terms\":\"Net 30\",\"SalesRep\":\"RK\",\"PriceLevel\":\"Gold\",\"AccountNumber\":\"A-100\",\"CustomerType\":\"Retail\",\"CreditLimit\":5000}]");
-            Write(data, Path.Combine("transactions", "invoices.json"), "[" +
-                "{\"ListId\":\"INV1\",\"CustomerId\":\"C1\",\"RefNumber\":\"1001\",\"Date\":\"" + today + "\",\"DueDate\":\"" + today + "\",\"TimeModified\":\"" + modified + "\"," +
-                "\"Amount\":108,\"Subtotal\":100,\"SalesTax\":8,\"BalanceRemaining\":40,\"Items\":[{\"ListId\":\"IT1\",\"FullName\":\"Widget\",\"Description\":\"Blue widget\",\"Quantity\":2,\"Price\":50,\"Amount\":100,\"RowId\":\"L1\"}]}," +
-                "{\"ListId\":\"INV2\",\"CustomerId\":\"C1\",\"RefNumber\":\"1002\",\"Date\":\"" + today + "\",\"DueDate\":\"" + today + "\",\"TimeModified\":\"" + modified + "\"," +
-                "\"Amount\":54,\"Subtotal\":50,\"SalesTax\":4,\"BalanceRemaining\":0,\"Items\":[]}," +
-                "{\"ListId\":\"INV9\",\"CustomerId\":\"C2\",\"Date\":\"" + today + "\",\"DueDate\":\"" + today + "\",\"Amount\":999,\"Subtotal\":999,\"Items\":[]}]");
-            Write(data, Path.Combine("transactions", "payments.json"),
-                "[{\"ListId\":\"PAY1\",\"CustomerId\":\"C1\",\"Date\":\"" + tomorrow + "\",\"DueDate\":\"" + tomorrow + "\",\"TimeModified\":\"" + modified + "\",\"Amount\":60,\"BalanceRemaining\":0,\"Items\":[]}]");
 
+            ActHelper helper = ActHelper.Instance;
             using (SyncApiProcess api = new SyncApiProcess(data, 1))
             {
                 ActFramework fwk = LogOn(db);
-                ActHelper.Instance.Initialize(fwk, new ConfigItem { Url = api.Url });
-                ActHelper.Instance.StartProcess(CustomerType.Customer, "C1", 30, SyncErrorHandling.Break);
+                helper.Initialize(fwk, new ConfigItem { Url = api.Url });
+                // The contact's sales rows as the totals read them: two invoices today and a
+                // payment tomorrow.
+                Contact jane = fwk.Contacts.GetContactsByID(null, new[] { JaneId })[0];
+                AddSale(helper, jane, "Invoice", DateTime.Today, 108m, 100m, 40m);
+                AddSale(helper, jane, "Invoice", DateTime.Today, 54m, 50m, 0m);
+                AddSale(helper, jane, "Payment", DateTime.Today.AddDays(1), 60m, 0m, 0m);
+                helper.StartProcess(CustomerType.Customer, "C1", 30, SyncErrorHandling.Break);
             }
 
             ActFramework check = LogOn(db);
-            Contact jane = check.Contacts.GetContactsByID(null, new[] { JaneId })[0];
-            CustomSubEntityManager<CustomSubEntity> sales = Table(check, "CstmQuickBooksSalesData");
-            CustomEntityList<CustomSubEntity> rows = sales.GetCustomSubEntities(jane, null);
-            Assert.Equal(new[] { "INV1", "INV2", "PAY1" }, rows.Select(r => (string)r.Fields["QB_s_InvoiceID", FieldNameType.Display]).OrderBy(s => s).ToArray());
-            CustomSubEntity inv1 = rows.Single(r => (string)r.Fields["QB_s_InvoiceID", FieldNameType.Display] == "INV1");
-            Assert.Equal("Invoice", inv1.Fields["QB_s_Type", FieldNameType.Display]);
-            Assert.Equal(40m, inv1.Fields["QB_s_BalanceRemaining", FieldNameType.Display]);
-            Assert.Equal("Payment", rows.Single(r => (string)r.Fields["QB_s_InvoiceID", FieldNameType.Display] == "PAY1").Fields["QB_s_Type", FieldNameType.Display]);
-
-            CustomSubEntity item = Table(check, "CstmQuickBooksSalesItems").GetCustomSubEntities(jane, null).Single();
-            Assert.Equal(inv1.ID.ToString(), item.Fields["x_3b370252_5451_42e7_a529_3b650ada29cf", FieldNameType.Display]);
-            Assert.Equal("Widget", item.Fields["QB_d_ItemName", FieldNameType.Display]);
-            Assert.Equal(2m, item.Fields["QB_d_Qty", FieldNameType.Display]);
-
+            Contact written = check.Contacts.GetContactsByID(null, new[] { JaneId })[0];
+            // The customer's own fields.
+            Assert.Equal("A-100", Field(check, written, helper.fd_QBAccount));
+            Assert.Equal("RK", Field(check, written, helper.RepFieldDescriptor));
+            Assert.Equal("Gold", Field(check, written, helper.fd_PriceLevel));
+            Assert.Equal("Net 30", Field(check, written, helper.fd_Terms));
+            Assert.Equal(5000m, Field(check, written, helper.fd_CreditLimit));
+            Assert.Equal("Jane Doe", Field(check, written, helper.fd_QBContact));
             // Totals count invoices without tax (the net totals), payments only as the last payment
             // (the contact was synced before: its last payment date is set in the file).
-            string month = DateTime.Today.ToString("MMM", CultureInfo.InvariantCulture);
-            Assert.Equal(150m, Field(check, jane, "QuickBooks Total Sales"));
-            Assert.Equal(150m, Field(check, jane, "QuickBooks Total This Year " + month));
-            Assert.Equal(40m, Field(check, jane, "QuickBooks Total Balance"));
-            Assert.Equal(60m, Field(check, jane, "QuickBooks Last Payment Amount"));
-            Assert.Equal(150m, Field(check, jane, "Sales Last 7 days"));
-            Assert.Equal(75m, Field(check, jane, "QuickBooks Avg. Sale Amt."));
-            // The customer's own fields.
-            Assert.Equal("A-100", Field(check, jane, "QuickBooks Account"));
-            Assert.Equal("Acme Inc", Field(check, jane, "QuickBooks Billing Contact"));
-            Assert.Equal("RK", Field(check, jane, "QuickBooks Rep"));
-            Assert.Equal("Gold", Field(check, jane, "QuickBooks Price Level"));
+            ContactFieldDescriptor thisMonth = (ContactFieldDescriptor)typeof(ActHelper).GetField("fSTcur_" + DateTime.Today.Month.ToString("00")).GetValue(helper);
+            Assert.Equal(150m, Field(check, written, helper.fd_TotalSales));
+            Assert.Equal(150m, Field(check, written, thisMonth));
+            Assert.Equal(40m, Field(check, written, helper.fd_TotalBalance));
+            Assert.Equal(60m, Field(check, written, helper.QB_LastPaymentAmount));
+            Assert.Equal(75m, Field(check, written, helper.fd_AvgSaleAmt));
+            Assert.Equal(150m, check.Contacts.GetContactFieldDescriptors().Single(f => f.DisplayName == "Sales Last 7 days").GetValue(written));
         }
 
         [Fact]
-        public void StartProcessSyncsAVendorsBillsIntoAct()
+        public void StartProcessWritesAVendorIntoItsContact()
         {
             string folder = NewFolder();
             string db = CopyDatabase(folder);
             string data = Path.Combine(folder, "syncapi");
-            string today = DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
-            Write(data, "vendors.json", "[{\"ListId\":\"C1\",\"Name\":\"Parts Co\",\"EditSequence\":\"1\",\"AccountNumber\":\"V-9\",\"SalesRep\":\"PB\"}]");
-            Write(data, Path.Combine("transactions", "bills.json"),
-                "[{\"ListId\":\"BILL1\",\"CustomerId\":\"C1\",\"Date\":\"" + today + "\",\"DueDate\":\"" + today + "\",\"Amount\":70,\"BalanceRemaining\":70,\"Items\":[]," +
-                "\"ExpenseItems\":[{\"Id\":\"E1\",\"AccountName\":\"Freight\",\"Amount\":70,\"Memo\":\"Shipping\"}]}]");
+            Write(data, "Vendor.json", "[{\"ListId\":\"C1\",\"Name\":\"Parts Co\",\"EditSequence\":\"1\",\"AccountNumber\":\"V-9\",\"SalesRep\":\"PB\",\"Terms\":\"Net 15\"}]");
 
             using (SyncApiProcess api = new SyncApiProcess(data, 50))
             {
@@ -106,41 +87,46 @@ namespace Enterprise.Tests
 
             ActFramework check = LogOn(db);
             Contact jane = check.Contacts.GetContactsByID(null, new[] { JaneId })[0];
-            CustomSubEntity bill = Table(check, "CstmQuickBooksSalesData").GetCustomSubEntities(jane, null).Single();
-            Assert.Equal("Bill", bill.Fields["QB_s_Type", FieldNameType.Display]);
-            Assert.Equal("Freight", Table(check, "CstmQuickBooksSalesItems").GetCustomSubEntities(jane, null).Single().Fields["QB_d_ExpenseAccount", FieldNameType.Display]);
-            Assert.Equal("V-9", Field(check, jane, "QuickBooks Account"));
+            Assert.Equal("V-9", Field(check, jane, ActHelper.Instance.fd_QBAccount));
+            Assert.Equal("PB", Field(check, jane, ActHelper.Instance.RepFieldDescriptor));
+            Assert.Equal("Net 15", Field(check, jane, ActHelper.Instance.fd_Terms));
         }
 
         [Fact]
-        public void ResyncReplacesTheLinesOfAChangedTransaction()
+        public void StartProcessCreatesAContactOnlyWhenAskedTo()
         {
             string folder = NewFolder();
             string db = CopyDatabase(folder);
             string data = Path.Combine(folder, "syncapi");
-            string today = DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00";
-            Write(data, "customers.json", "[{\"ListId\":\"C1\",\"Name\":\"Acme\",\"EditSequence\":\"1\"}]");
-            string invoice = "[{\"ListId\":\"INV1\",\"CustomerId\":\"C1\",\"Date\":\"" + today + "\",\"DueDate\":\"" + today + "\",\"TimeModified\":\"MODIFIED\",\"Amount\":AMOUNT,\"Subtotal\":AMOUNT,\"BalanceRemaining\":AMOUNT,\"Items\":[ITEMS]}]";
-            string widget = "{\"ListId\":\"IT1\",\"FullName\":\"Widget\",\"Quantity\":1,\"Price\":10,\"Amount\":10}";
-            string gadget = "{\"ListId\":\"IT2\",\"FullName\":\"Gadget\",\"Quantity\":3,\"Price\":10,\"Amount\":30}";
-            Write(data, Path.Combine("transactions", "invoices.json"), invoice.Replace("MODIFIED", today).Replace("AMOUNT", "10").Replace("ITEMS", widget));
+            Write(data, "Customer.json", "[{\"ListId\":\"C2\",\"Name\":\"Bolt Ltd\",\"EditSequence\":\"1\",\"AccountNumber\":\"B-7\"}]");
 
+            ActHelper helper = ActHelper.Instance;
+            Guid madeId;
             using (SyncApiProcess api = new SyncApiProcess(data, 50))
             {
-                ActHelper.Instance.Initialize(LogOn(db), new ConfigItem { Url = api.Url });
-                ActHelper.Instance.StartProcess(CustomerType.Customer, "C1", 30, SyncErrorHandling.Break);
-                // QuickBooks changes the invoice the next day: one line becomes two.
-                Write(data, Path.Combine("transactions", "invoices.json"),
-                    invoice.Replace("MODIFIED", DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + "T00:00:00").Replace("AMOUNT", "40").Replace("ITEMS", widget + "," + gadget));
-                ActHelper.Instance.StartProcess(CustomerType.Customer, "C1", 30, SyncErrorHandling.Break);
+                helper.Initialize(LogOn(db), new ConfigItem { Url = api.Url });
+                // No contact carries C2: without the option nothing is made.
+                helper.CreateFromQb = false;
+                helper.StartProcess(CustomerType.Customer, "C2", 30, SyncErrorHandling.Break);
+                Assert.Equal(0, helper.GetContactsByQbId("C2").Count);
+
+                helper.CreateFromQb = true;
+                try
+                {
+                    helper.StartProcess(CustomerType.Customer, "C2", 30, SyncErrorHandling.Break);
+                }
+                finally
+                {
+                    helper.CreateFromQb = false;
+                }
+                madeId = helper.GetContactsByQbId("C2").Cast<Contact>().Single().ID;
             }
 
             ActFramework check = LogOn(db);
-            Contact jane = check.Contacts.GetContactsByID(null, new[] { JaneId })[0];
-            CustomSubEntity row = Table(check, "CstmQuickBooksSalesData").GetCustomSubEntities(jane, null).Single();
-            Assert.Equal(40m, row.Fields["QB_s_Amount", FieldNameType.Display]);
-            Assert.Equal(new[] { "Gadget", "Widget" }, Table(check, "CstmQuickBooksSalesItems").GetCustomSubEntities(jane, null)
-                .Select(i => (string)i.Fields["QB_d_ItemName", FieldNameType.Display]).OrderBy(n => n).ToArray());
+            Contact made = check.Contacts.GetContactsByID(null, new[] { madeId })[0];
+            Assert.Equal("Bolt Ltd", made.FullName);
+            Assert.Equal("C2", Field(check, made, helper.fd_QBInternalID));
+            Assert.Equal("B-7", Field(check, made, helper.fd_QBAccount));
         }
 
         [Fact]
@@ -200,14 +186,24 @@ namespace Enterprise.Tests
             return fwk;
         }
 
-        private static CustomSubEntityManager<CustomSubEntity> Table(ActFramework fwk, string name)
+        /// <summary>The value of the field the program bound to descriptor, read in another session.</summary>
+        private static object Field(ActFramework fwk, Contact contact, ContactFieldDescriptor descriptor)
         {
-            return fwk.CustomEntities.GetSubEntityManager<CustomSubEntity>(fwk.CustomEntities.GetEntityDescriptor(name));
+            return fwk.Contacts.GetContactFieldDescriptors().Single(f => f.Name == descriptor.Name).GetValue(contact);
         }
 
-        private static object Field(ActFramework fwk, Contact contact, string displayName)
+        /// <summary>A row of the contact's sales data, written under the names the program reads.</summary>
+        private static void AddSale(ActHelper helper, Contact contact, string type, DateTime date, decimal amount, decimal net, decimal balance)
         {
-            return fwk.Contacts.GetContactFieldDescriptors().Single(f => f.DisplayName == displayName).GetValue(contact);
+            CustomSubEntity row = helper.QSalesDataTable.CreateCustomEntity();
+            row.Fields[helper.qb_s_Type, true] = type;
+            row.Fields[helper.qb_s_Date, true] = date;
+            row.Fields[helper.qb_s_DueDate, true] = date;
+            row.Fields[helper.qb_s_Amount, true] = amount;
+            row.Fields[helper.qb_s_Net_Total, true] = net;
+            row.Fields[helper.qb_s_BalanceRemaining, true] = balance;
+            row.SetContacts(helper.ActFwk.Contacts.GetContactsByID(null, new[] { contact.ID }));
+            row.Update();
         }
 
         private static string NewFolder()

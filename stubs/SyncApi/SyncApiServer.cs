@@ -1,18 +1,16 @@
-// Stand-in for the QuickBooks sync API (the AccountsLive service) that 004's ApiManager and the
-// plug-in's Import2.SyncApiClient call: a small HTTP server on 127.0.0.1 that keeps its data as
-// JSON files in a folder.
-//   customers.json, vendors.json        lists of customers / vendors (ListId is the key)
-//   items.json                          the item list
-//   metadata/<list>.json                one file per list the client asks for by name under
-//                                       api/metadata/ (paymentmethods, classes, araccounts,
-//                                       itemsalestaxes, taxcodes, salesreps, terms, customermessages)
-//   transactions/<kind>.json            invoices, payments, estimates, creditmemos, salesreceipts,
-//                                       salesorders, checks, bills, creditcardcharges,
-//                                       vendorcredits, purchaseorders (CustomerId ties a
-//                                       transaction to its customer or vendor, Date is its date)
-// Transaction queries are paged: the first answer carries an iteratorID header; sending it back
-// gives the next page, and an empty page ends the run. The client's key header (X-Api-Key) is
-// not checked. Start: mono SyncApi.exe <port> <data folder> [page size, default 50]
+// Stand-in for the QuickBooks sync API (the AccountsLive service) that 004's ApiManager calls: a
+// small HTTP server on 127.0.0.1 that keeps its data as JSON files in a folder, one file per kind
+// of record, named as the client names the kind in the first segment of its path:
+//   GET  /<kind>?id=<id>                          the record of <kind>.json whose ListId is <id>
+//   GET  /<kind>?<owner kind>=<id>&FromDate=..&EndDate=..
+//                                                 the records of <kind>.json whose CustomerId is
+//                                                 <id> and whose Date lies in the window (bounds
+//                                                 included), paged
+//   POST /<kind>?<owner kind>=<id>                adds the body to <kind>.json with a new ListId and
+//                                                 CustomerId <id>; answers the new ListId
+// Queries are paged: the first answer carries an iteratorID header; sending it back gives the
+// next page, and an empty page ends the run. The client's key header is not checked.
+// Start: mono SyncApi.exe <port> <data folder> [page size, default 50]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -87,21 +85,16 @@ namespace SyncApi
 
             lock (sync)
             {
-                if (parts.Length == 3 && parts[0] == "api" && parts[1] == "metadata" && method == "GET")
-                    Reply(context, 200, Load(Path.Combine("metadata", parts[2] + ".json")).ToString(Formatting.None));
-                else if (path == "api/items" && method == "GET")
-                    Reply(context, 200, Load("items.json").ToString(Formatting.None));
-                else if ((path == "api/customers" || path == "api/vendors") && method == "GET")
-                    GetRecord(context, parts[1] + ".json", request.QueryString["id"]);
-                else if (path == "api/customers" && method == "PUT")
-                    UpdateCustomer(context, request.QueryString["id"], request.QueryString["editSequence"], body);
-                else if (parts.Length >= 2 && parts[0] == "api" && parts[1] == "transactions" && method == "GET" && request.QueryString["id"] != null)
-                    GetTransaction(context, request.QueryString["id"]);
-                else if (parts.Length == 3 && parts[0] == "api" && parts[1] == "transactions" && method == "GET")
-                    GetTransactions(context, parts[2], request.QueryString["customerId"] ?? request.QueryString["vendorId"],
-                        request.QueryString["fromDate"], request.QueryString["endDate"], request.Headers[IteratorHeader]);
-                else if (parts.Length == 3 && parts[0] == "api" && parts[1] == "transactions" && method == "POST")
-                    CreateTransaction(context, parts[2], request.QueryString["customerId"], body);
+                string id = request.QueryString["id"];
+                string owner = request.QueryString.Count > 0 ? request.QueryString[0] : null;
+                if (parts.Length != 1 || path.Length == 0 || path.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+                    Reply(context, 404, JsonConvert.SerializeObject("No route for " + method + " /" + path));
+                else if (method == "GET" && id != null)
+                    GetRecord(context, path + ".json", id);
+                else if (method == "GET")
+                    GetTransactions(context, path, owner, request.QueryString["FromDate"], request.QueryString["EndDate"], request.Headers[IteratorHeader]);
+                else if (method == "POST")
+                    CreateTransaction(context, path, owner, body);
                 else
                     Reply(context, 404, JsonConvert.SerializeObject("No route for " + method + " /" + path));
             }
@@ -130,50 +123,6 @@ namespace SyncApi
         }
 
         /// <summary>
-        /// The edit sequence sent must be the stored one, as QuickBooks requires; a stale one is
-        /// refused with 409 and nothing changes.
-        /// </summary>
-        private void UpdateCustomer(HttpListenerContext context, string id, string editSequence, string body)
-        {
-            JArray list = Load("customers.json");
-            JToken record = list.FirstOrDefault(r => (string)r["ListId"] == id);
-            if (record == null)
-            {
-                Reply(context, 404, JsonConvert.SerializeObject("Not found: " + id));
-                return;
-            }
-            if ((string)record["EditSequence"] != editSequence)
-            {
-                Reply(context, 409, JsonConvert.SerializeObject("Edit sequence " + editSequence + " is out of date"));
-                return;
-            }
-            JObject changes = JObject.Parse(body);
-            foreach (JProperty property in changes.Properties())
-                record[property.Name] = property.Value;
-            record["ListId"] = id;
-            long sequence;
-            record["EditSequence"] = (long.TryParse(editSequence, out sequence) ? sequence + 1 : 1).ToString();
-            Save("customers.json", list);
-            Reply(context, 200, record.ToString(Formatting.None));
-        }
-
-        private void GetTransaction(HttpListenerContext context, string id)
-        {
-            string folder = Path.Combine(dataFolder, "transactions");
-            if (Directory.Exists(folder))
-                foreach (string file in Directory.GetFiles(folder, "*.json"))
-                {
-                    JToken record = JArray.Parse(File.ReadAllText(file)).FirstOrDefault(r => (string)r["ListId"] == id);
-                    if (record != null)
-                    {
-                        Reply(context, 200, record.ToString(Formatting.None));
-                        return;
-                    }
-                }
-            Reply(context, 404, JsonConvert.SerializeObject("Not found: " + id));
-        }
-
-        /// <summary>
         /// A query without an iterator id starts a run over the matching transactions (by owner
         /// and by date, bounds included) and answers its first page; each later call with the id
         /// answers the next page, an empty one when the run is over.
@@ -185,7 +134,7 @@ namespace SyncApi
             {
                 DateTime from = string.IsNullOrEmpty(fromDate) ? DateTime.MinValue : DateTime.Parse(fromDate);
                 DateTime end = string.IsNullOrEmpty(endDate) ? DateTime.MaxValue : DateTime.Parse(endDate);
-                IEnumerable<JToken> matches = Load(Path.Combine("transactions", kind + ".json"))
+                IEnumerable<JToken> matches = Load(kind + ".json")
                     .Where(t => (string)t["CustomerId"] == ownerId)
                     .Where(t => t["Date"] == null || (DateTimeOffset.Parse((string)t["Date"]).Date >= from.Date && DateTimeOffset.Parse((string)t["Date"]).Date <= end.Date));
                 run = new Queue<JToken>(matches);
@@ -215,9 +164,9 @@ namespace SyncApi
             transaction["ListId"] = listId;
             if (!string.IsNullOrEmpty(customerId))
                 transaction["CustomerId"] = customerId;
-            JArray list = Load(Path.Combine("transactions", kind + ".json"));
+            JArray list = Load(kind + ".json");
             list.Add(transaction);
-            Save(Path.Combine("transactions", kind + ".json"), list);
+            Save(kind + ".json", list);
             Reply(context, 201, JsonConvert.SerializeObject(listId));
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using Newtonsoft.Json;
+using DorleTro.Shared;
 using DorleTro.Shared.Constants;
 using DorleTro.Shared.Customers;
 using DorleTro.Shared.Payments;
@@ -12,8 +13,11 @@ namespace DorleTro.API.Manager
     /// <summary>
     /// Client of the QuickBooks sync API (the service the log calls AccountsLive). One instance per
     /// process; Configure points it at the service and sets the key sent with every request.
-    /// Transaction queries are paged: the iterator id sent in the iteratorID header picks the next
-    /// page, and the one the service returns is kept in ReturnedIteratorId.
+    /// A record is asked for by its kind (CustomerType) and a transaction query by its
+    /// TransactionType, each under its member name; the owner goes by its CustomerType name and
+    /// the dates by the QueryFilter's. Transaction queries are paged: the iterator id sent in the
+    /// iteratorID header picks the next page, and the one the service returns is kept in
+    /// ReturnedIteratorId.
     /// </summary>
     public sealed class ApiManager
     {
@@ -57,7 +61,7 @@ namespace DorleTro.API.Manager
         {
             using (HttpRequestMessage request = new HttpRequestMessage(method, baseUrl + relativeUrl))
             {
-                request.Headers.Add("X-Api-Key", apiKey.ToString());
+                request.Headers.Add(nameof(apiKey), apiKey.ToString());
                 if (!string.IsNullOrEmpty(IteratorId))
                     request.Headers.Add(StringConstants.HEADER_ITERATORID, IteratorId);
                 if (body != null)
@@ -106,39 +110,39 @@ namespace DorleTro.API.Manager
         public Customer GetCustomer(string customerId)
         {
             ApiLogger.GetInstance.Log("Fetching customer " + customerId + " from AccountsLive");
-            return Get<Customer>("api/customers?id=" + Uri.EscapeDataString(customerId ?? ""));
+            return Get<Customer>(CustomerType.Customer + "?id=" + Uri.EscapeDataString(customerId ?? ""));
         }
 
         public Customer GetVendor(string vendorId)
         {
             ApiLogger.GetInstance.Log("Fetching vendor " + vendorId + " from AccountsLive");
-            return Get<Customer>("api/vendors?id=" + Uri.EscapeDataString(vendorId ?? ""));
+            return Get<Customer>(CustomerType.Vendor + "?id=" + Uri.EscapeDataString(vendorId ?? ""));
         }
 
         /// <summary>
         /// One page of the transactions of one kind for a customer or vendor; the filter's dates
         /// bound the transaction date.
         /// </summary>
-        private List<Transaction> GetTransactions(string kind, string owner, string id, QueryFilter filter)
+        private List<Transaction> GetTransactions(TransactionType kind, CustomerType owner, string id, QueryFilter filter)
         {
-            string query = "api/transactions/" + kind + "?" + owner + "=" + Uri.EscapeDataString(id ?? "")
-                + "&fromDate=" + filter.FromDate.ToString(StringConstants.DATE_FORMAT)
-                + "&endDate=" + filter.EndDate.ToString(StringConstants.DATE_FORMAT);
+            string query = kind + "?" + owner + "=" + Uri.EscapeDataString(id ?? "")
+                + "&" + nameof(QueryFilter.FromDate) + "=" + filter.FromDate.ToString(StringConstants.DATE_FORMAT)
+                + "&" + nameof(QueryFilter.EndDate) + "=" + filter.EndDate.ToString(StringConstants.DATE_FORMAT);
             return Get<List<Transaction>>(query);
         }
 
-        public List<Transaction> GetInvoicesForCustomer(QueryFilter filter, string customerId) => GetTransactions("invoices", "customerId", customerId, filter);
-        public List<Transaction> GetPaymentsForCustomer(QueryFilter filter, string customerId) => GetTransactions("payments", "customerId", customerId, filter);
-        public List<Transaction> GetEstimatesForCustomer(QueryFilter filter, string customerId) => GetTransactions("estimates", "customerId", customerId, filter);
-        public List<Transaction> GetCreditMemosForCustomer(QueryFilter filter, string customerId) => GetTransactions("creditmemos", "customerId", customerId, filter);
-        public List<Transaction> GetSalesReceiptsForCustomer(QueryFilter filter, string customerId) => GetTransactions("salesreceipts", "customerId", customerId, filter);
-        public List<Transaction> GetSalesOrdersForCustomer(QueryFilter filter, string customerId) => GetTransactions("salesorders", "customerId", customerId, filter);
-        public List<Transaction> GetChecksForCustomer(QueryFilter filter, string customerId) => GetTransactions("checks", "customerId", customerId, filter);
-        public List<Transaction> GetBillsForCustomer(QueryFilter filter, string customerId) => GetTransactions("bills", "customerId", customerId, filter);
-        public List<Transaction> GetCreditCardChargesForCustomer(QueryFilter filter, string customerId) => GetTransactions("creditcardcharges", "customerId", customerId, filter);
-        public List<Transaction> GetVendorCreditsForCustomer(QueryFilter filter, string customerId) => GetTransactions("vendorcredits", "customerId", customerId, filter);
-        public List<Transaction> GetPurchaseOrdersForCustomer(QueryFilter filter, string customerId) => GetTransactions("purchaseorders", "customerId", customerId, filter);
-        public List<Transaction> GetBillsForVendor(QueryFilter filter, string vendorId) => GetTransactions("bills", "vendorId", vendorId, filter);
+        public List<Transaction> GetInvoicesForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.Invoice, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetPaymentsForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.Payment, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetEstimatesForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.Estimate, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetCreditMemosForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.CreditMemo, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetSalesReceiptsForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.SalesReceipt, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetSalesOrdersForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.SalesOrder, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetChecksForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.Check, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetBillsForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.Bill, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetCreditCardChargesForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.CreditCardCharge, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetVendorCreditsForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.VendorCredit, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetPurchaseOrdersForCustomer(QueryFilter filter, string customerId) => GetTransactions(TransactionType.PurchaseOrder, CustomerType.Customer, customerId, filter);
+        public List<Transaction> GetBillsForVendor(QueryFilter filter, string vendorId) => GetTransactions(TransactionType.Bill, CustomerType.Vendor, vendorId, filter);
 
         /// <summary>
         /// Creates an invoice for the customer and returns what the service answers (the new
@@ -147,7 +151,7 @@ namespace DorleTro.API.Manager
         public string CreateInvoice2(string customerId, Transaction transaction)
         {
             IteratorId = "";
-            return Post<string>("api/transactions/invoices?customerId=" + Uri.EscapeDataString(customerId ?? ""), transaction);
+            return Post<string>(TransactionType.Invoice + "?" + CustomerType.Customer + "=" + Uri.EscapeDataString(customerId ?? ""), transaction);
         }
     }
 }
