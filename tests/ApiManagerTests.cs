@@ -1,15 +1,12 @@
 using System;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
-using Act.Framework.MutableEntities;
 using DorleTro.API.Manager;
 using DorleTro.Shared;
 using DorleTro.Shared.Metadata;
