@@ -39,7 +39,7 @@ namespace DorleTro.API.Manager
                 DateTime ToDate = GetCurrentTime().AddYears(5);
 
                 Customer c = null;
-                // Parent ids are looked up as customers and Child ids as vendors. Any other type
+                // Customer ids are looked up as customers and Vendor ids as vendors. Any other type
                 // leaves c null.
                 if (cType == CustomerType.Customer)
                     c = (Customer)FetchCustomerById(GetApiManagerInstance(), QBIDs);
@@ -59,7 +59,7 @@ namespace DorleTro.API.Manager
                     {
                         LogMessage(logger, "Contact not found in AccountsLive.  Creating from QuickBooks.");
                         // This path reads the name from c. For a customer type that is neither
-                        // Parent nor Child, c is null here.
+                        // Customer nor Vendor, c is null here.
                         Act.Framework.Contacts.Contact contact = (Act.Framework.Contacts.Contact)NewContact(ReadContacts(ActFwk));
                         SetContactFullName(contact, ReadItemName(c));
                         SetDescriptorValue(fd_QBInternalID, contact, QBIDs);
@@ -796,7 +796,7 @@ namespace DorleTro.API.Manager
                         string cPriceLevel_ = "";
                         string cQBAccount_ = "";
                         string cParentQBID_ = "";
-                        // The vendor branch syncs fewer fields than Parent: it has no tax, job,
+                        // The vendor branch syncs fewer fields than Customer: it has no tax, job,
                         // notes or shipping.
                         string cName_ = "";
 
@@ -865,7 +865,7 @@ namespace DorleTro.API.Manager
 
                                         try
                                         {
-                                            // In the Child branch a null stored value makes
+                                            // In the Vendor branch a null stored value makes
                                             // ToString throw, so empty fields are always filled by
                                             // the write in the catch.
                                             if (GetDescriptorValue(QBC_CustomerName, _c).ToString() != cName_)
@@ -1079,7 +1079,7 @@ namespace DorleTro.API.Manager
 
                         // Vendors sync only payment, check, bill and credit card charge
                         // transactions, and forceRefresh is always false here. The flag only
-                        // affects Parent syncs.
+                        // affects Customer syncs.
                         if (chk_Payments) SyncTransactions(CustomerType.Vendor, oList, FromDate, ToDate, QBIDs, TransactionType.Payment, false);
 
                         if (chk_Check) SyncTransactions(CustomerType.Vendor, oList, FromDate, ToDate, QBIDs, TransactionType.Check, false);
@@ -1091,7 +1091,7 @@ namespace DorleTro.API.Manager
                 }
 
                 // Totals and customer contacts are refreshed only when the list holds data
-                // records. This runs for both Parent and Child.
+                // records. This runs for both Customer and Vendor.
                 if (oList != null && CountDataRecords(oList) > 0)
                 {
                     // QBDays is widened to 365 * 5 = 1825 days before the totals and contact sync
@@ -1100,7 +1100,7 @@ namespace DorleTro.API.Manager
                     QBDays = 365 * 5;
 
                     TableTotal(oList);
-                    // c is the accounting record fetched above. For the Child branch it is the
+                    // c is the accounting record fetched above. For the Vendor branch it is the
                     // vendor fetched again there.
                     SyncCustomerContacts(c, oList);
                 }

@@ -255,7 +255,7 @@ namespace DorleTro.API.Manager
                         }
                         catch { }
 
-                        // Only Standard, Credit and Invoice records count as sales. Inactive ones
+                        // Only Standard, VendorCredit and Invoice records count as sales. Inactive ones
                         // are skipped unless pref_IncludePending is set. avgSaleCnt is incremented
                         // here, before the amount is parsed, so a record whose amount fails to
                         // parse still raises the count.

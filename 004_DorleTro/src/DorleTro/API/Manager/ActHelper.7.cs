@@ -48,8 +48,8 @@ namespace DorleTro.API.Manager
 				int max;
 
 				// Paging loop. It ends only when a fetch returns no transactions, whether the list
-				// is empty or null. A null list comes back for a customer type other than CUSTOMER
-				// or VENDOR, or for a transaction type with no query, so those cases end after one
+				// is empty or null. A null list comes back for a customer type other than Customer
+				// or Vendor, or for a transaction type with no query, so those cases end after one
 				// pass.
 				do
 				{
