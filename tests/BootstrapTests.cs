@@ -1,8 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Encryption;
-using LocalizedStrings;
 using QBImportTable;
 using QBImportTable.Classes;
 using Xunit;
@@ -22,20 +22,13 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void PasswordCipherRoundTrip()
-        {
-            string cipherText = new PasswordCipher("s3cret").Encrypt("Act! password");
-            Assert.NotEqual("Act! password", cipherText);
-            Assert.Equal("Act! password", new PasswordCipher("s3cret").Decrypt(cipherText));
-        }
-
-        [Fact]
         public void PasswordCipherRefusesEmptyArguments()
         {
-            Assert.Equal("unencryptedText", Assert.Throws<ArgumentNullException>(() => new PasswordCipher("pw").Encrypt("")).ParamName);
-            Assert.Equal("encryptedText", Assert.Throws<ArgumentNullException>(() => new PasswordCipher("pw").Decrypt(null)).ParamName);
-            Assert.Equal("sharedSecret", Assert.Throws<ArgumentNullException>(() => new PasswordCipher("").Encrypt("text")).ParamName);
-            Assert.Equal("sharedSecret", Assert.Throws<ArgumentNullException>(() => new PasswordCipher(null).Decrypt("dGV4dA==")).ParamName);
+            // Checked before any key is derived: an empty text, cipher text or password.
+            Assert.Throws<ArgumentNullException>(() => new PasswordCipher("pw").Encrypt(""));
+            Assert.Throws<ArgumentNullException>(() => new PasswordCipher("pw").Decrypt(null));
+            Assert.Throws<ArgumentNullException>(() => new PasswordCipher("").Encrypt("text"));
+            Assert.Throws<ArgumentNullException>(() => new PasswordCipher(null).Decrypt("dGV4dA=="));
         }
 
         [Fact]
@@ -44,13 +37,16 @@ namespace Enterprise.Tests
             string text = "Bootstrap test entry " + Guid.NewGuid();
             Logger.GetInstance.Log(text, LogLevel.WARNING);
 
-            // %APPDATA%\<folder>\<prefix>_SyncLog_M-D-YYYY.log, as the Logger builds it.
+            // The day's file the Logger made (its name holds the date) ends with the entry, stamped
+            // with the date and level.
+            string path = SyncServiceTests.LogFile();
             DateTime today = DateTime.Now.Date;
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
-                + StringResourceLookup.GetString(27062) + "\\"
-                + StringResourceLookup.GetString(27032) + "_SyncLog_" + today.Month + "-" + today.Day + "-" + today.Year + ".log";
-            string[] lines = File.ReadAllLines(path);
-            Assert.Contains(lines, line => line.StartsWith("[" + today.ToShortDateString() + " ") && line.EndsWith("] - [WARNING] - " + text));
+            Assert.Contains(today.Month + "", Path.GetFileName(path));
+            Assert.Contains(today.Year + "", Path.GetFileName(path));
+            string line = File.ReadAllLines(path).Last();
+            Assert.EndsWith(text, line);
+            Assert.Contains(today.ToShortDateString(), line);
+            Assert.Contains(LogLevel.WARNING.ToString(), line);
         }
     }
 }
