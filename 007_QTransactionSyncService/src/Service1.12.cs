@@ -22,7 +22,7 @@ namespace QTransactionSync.Service
         /// <summary>
         /// Copies sales receipts from the accounting package into the custom sub-entity manager o,
         /// attaching each one to its matched contacts. The strings s and t are placed as-is inside
-        /// the CustomerQueryRq element, so together they must form that element's body. u must be
+        /// the SalesReceiptQueryRq element, so together they must form that element's body. u must be
         /// an open session. Per-receipt failures are swallowed so the rest of the batch still runs.
         /// NoInlining keeps this method as its own stack frame.
         /// </summary>

@@ -17,7 +17,7 @@ namespace QTransactionSync.Service
             {
                 try
                 {
-                    // Only rows whose fourth cell text is exactly "2576" are processed. An empty
+                    // Only rows whose fourth cell text equals string 2576 are processed. An empty
                     // cell makes ToString throw; the outer catch then skips only that row, and the
                     // loop carries on.
                     if ((grid_QBBuild.Rows[iRow].Cells[3].Value.ToString() == (string)LookupString(2576)))

@@ -452,10 +452,10 @@ namespace QTransactionSync.Service {
                                     if (nameLength + descrLength > 252) {
                                         ss2 = ss2.Substring(0, subtractor);
                                     }
-                                    // The row holds cost in column 2 and price in column 3, so
-                                    // price is passed before cost here. decimal.Parse reads the
-                                    // double's text, so a value printed in exponent form can throw
-                                    // and cost an attempt.
+                                    // Cost (column 2) then price (column 3), in the order of
+                                    // CreateProduct's parameters. decimal.Parse reads the double's
+                                    // text, so a value printed in exponent form can throw and cost
+                                    // an attempt.
                                     Product newProduct = (Product)actFramework.Products.CreateProduct(ss2.ToString(), ss1.ToString(), decimal.Parse(dtActivity.Rows[i][2].ToString()), decimal.Parse(dtActivity.Rows[i][3].ToString()));
                                     problem = false;
                                 } catch {

@@ -40,7 +40,7 @@ namespace QTransactionSync.Service
                 // The raw request carries its own onError attribute, so continueOnError applies to
                 // the XML sent below, whatever the message set above is set to.
                 string header = string.Format(@"<?xml version='1.0' encoding='utf-8'?><?qbxml version='{0}'?><QBXML><QBXMLMsgsRq onError='continueOnError'><EstimateQueryRq>", QBXMLVersion);
-                string footer = @"<IncludeLineItems>true</IncludeLineItems></EstimateQueryRq></QBXMLMsgsRq></QBXML>";
+                string footer = @"</EstimateQueryRq></QBXMLMsgsRq></QBXML>";
                 // QBLoginName and ApplicationName are placed verbatim between the header and
                 // footer, so together they must form the qbXML request body, such as the first
                 // estimate query. They are not credentials added to the envelope.
