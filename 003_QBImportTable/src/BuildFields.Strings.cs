@@ -3,9 +3,7 @@ namespace QBImportTable
     public partial class BuildFields
     {
         /// <summary>
-        /// BuildFields.3 reads its field names and status texts as Conversions.ToString(id): string
-        /// look-ups (bound by the decompiler to Visual Basic's Conversions), answered here from the
-        /// plug-in's string table.
+        /// The product's texts are hidden and not shipped, so a look-up gives back its id's marker.
         /// </summary>
         private static class Conversions
         {

@@ -1,8 +1,7 @@
 namespace QBImportTable
 {
     /// <summary>
-    /// The numbered strings the Import form loads. The product's texts are hidden and not shipped, so a
-    /// look-up gives back its id's marker.
+    /// The product's texts are hidden and not shipped, so a look-up gives back its id's marker.
     /// </summary>
     internal static class ComDLL
     {

@@ -250,7 +250,7 @@ namespace QBImportTable
             // 
             this.labelControl2.Name = "labelControl2";
             this.labelControl2.AutoSize = true;
-            this.labelControl2.Text = "Act! Company:";
+            this.labelControl2.Text = "Company:";
             this.labelControl2.TabIndex = 8;
             flow1.Controls.Add(this.labelControl2);
             // 
@@ -457,7 +457,7 @@ namespace QBImportTable
             // 
             this.labelControl5.Name = "labelControl5";
             this.labelControl5.AutoSize = true;
-            this.labelControl5.Text = "Act! Company:";
+            this.labelControl5.Text = "Company:";
             this.labelControl5.TabIndex = 27;
             flow2.Controls.Add(this.labelControl5);
             // 
@@ -721,7 +721,7 @@ namespace QBImportTable
             // dataGridViewTextBoxColumn1
             // 
             this.dataGridViewTextBoxColumn1.Name = "dataGridViewTextBoxColumn1";
-            this.dataGridViewTextBoxColumn1.HeaderText = "Act! Company";
+            this.dataGridViewTextBoxColumn1.HeaderText = "Company";
             this.grid_CompMatchData.Columns.Add(this.dataGridViewTextBoxColumn1);
             // 
             // dataGridViewComboBoxColumn1

@@ -105,7 +105,7 @@ namespace QBImportTable
             // 
             this.labelControl1.Name = "labelControl1";
             this.labelControl1.AutoSize = true;
-            this.labelControl1.Text = "Job Name";
+            this.labelControl1.Text = "Job";
             this.labelControl1.TabIndex = 5;
             flow0.Controls.Add(this.labelControl1);
             // 

@@ -14,7 +14,8 @@ namespace QBImportTable
 {
     /// <summary>
     /// The sales orders of the import window into the QuickBooks table, in the same way as
-    /// SoloEstimate brings the estimates (Import.11), from a SalesOrderQueryRq.
+    /// SoloEstimate brings the estimates (Import.11); the request is built from the look-ups of the
+    /// plug-in's own sales-order query (QBCore.SoloSalesOrder).
     /// </summary>
     public partial class Import : Form
     {
@@ -28,8 +29,8 @@ namespace QBImportTable
 	        IMsgSetRequest requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
 	        requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
 	        IMsgSetResponse responseMsgSet;
-			string qbVers = String.Format("<?xml version=\"1.0\" encoding=\"utf-8\"?>{0}<QBXML><QBXMLMsgsRq onError=\"continueOnError\"><SalesOrderQueryRq requestID=\"1\" iterator=\"Start\" MaxReturned=\"100\">", QBCore.QBXMLVersion);
-			string qbEnd = "<IncludeLineItems>true</IncludeLineItems></SalesOrderQueryRq></QBXMLMsgsRq></QBXML>";
+			string qbVers = StringTable.GetString(66876);
+			string qbEnd = StringTable.GetString(64234) + StringTable.GetString(67136);
 			// Date1 and Date2 are put into the request text as given, with nothing escaped. They
 			// must already be complete request fragments.
 			string qbRequestXML = qbVers + Date1 + Date2 + qbEnd;
@@ -61,8 +62,8 @@ namespace QBImportTable
 					{
 						if (!list1)
 						{
-							qbVers = String.Format("<?xml version=\"1.0\" encoding=\"utf-8\"?>{0}<QBXML><QBXMLMsgsRq onError=\"continueOnError\"><SalesOrderQueryRq requestID=\"1\" iterator=\"Continue\" iteratorID=\"{1}\" MaxReturned=\"100\">", QBCore.QBXMLVersion, iteratorID);
-							qbEnd = "<IncludeLineItems>true</IncludeLineItems></SalesOrderQueryRq></QBXMLMsgsRq></QBXML>";
+							qbVers = StringTable.GetString(66876);
+							qbEnd = StringTable.GetString(64234) + StringTable.GetString(67136);
 							qbRequestXML = qbVers + Date1 + Date2 + qbEnd;
 							responseMsgSet = sessionManager.DoRequestsFromXMLString(qbRequestXML);
 							responseList = responseMsgSet.ResponseList;

@@ -85,7 +85,7 @@ namespace QBImportTable
         public const string fd_QB_PhoneNumber2 = "QuickBooks Alt Phone";
         public const string fd_QB_AltPhoneNumber3 = "QuickBooks Fax";
         public const string fd_QB_AltContact = "QuickBooks Alt Contact";
-        public const string fd_QB_Notes = "QuickBooks Notes";
+        public const string fd_QB_Notes = "QuickBooks Customer Notes";
         public const string fd_QB_Courtesy = "QuickBooks Salutation";
         public const string fd_QB_BCK = "QuickBooks Account Number";
 

@@ -137,7 +137,7 @@ namespace QBImportTable.Forms
         }
 
         /// <summary>
-        /// The SMTP page's Test Settings: the same connection and sign-in checks OK makes before
+        /// The SMTP page's test button: the same connection and sign-in checks OK makes before
         /// it saves.
         /// </summary>
         private void FirstModeButton_Click(object sender, EventArgs e)
@@ -157,7 +157,7 @@ namespace QBImportTable.Forms
             else if (!manager.TestSMTPCredential())
                 MessageBox.Show("An error occured while trying to authenticate with the specified Email Account. Please verify the address/password and retry", "Invalid Settings", MessageBoxButtons.OK, MessageBoxIcon.Error);
             else
-                MessageBox.Show("The settings are valid.", "Test Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("The settings are valid.", "Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         // The Office 365 and Gmail pages' sign-in, sign-out and test buttons: their OAuth code is in

@@ -1,7 +1,7 @@
 namespace IdLookup
 {
     /// <summary>
-    /// The same string table under the name some forms use.
+    /// The product's texts are hidden and not shipped, so a look-up gives back its id's marker.
     /// </summary>
     internal static class Resolver
     {

@@ -1,8 +1,7 @@
 namespace StringResources
 {
     /// <summary>
-    /// The plug-in's string table; every look-up of the plug-in, under whatever name its class calls it,
-    /// leads here. The product's texts are hidden and not shipped, so a look-up gives back its id's marker.
+    /// The product's texts are hidden and not shipped, so a look-up gives back its id's marker.
     /// </summary>
     internal static class StringTable
     {
