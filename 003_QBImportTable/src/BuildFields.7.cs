@@ -328,7 +328,7 @@ namespace QBImportTable
                     CreateCharField("QB_SOType", 60);    // 60
                 }
 
-                // Stays null when no contact custom entity has the alias QB_UPDATE_NOTES, and then
+                // Stays null when no contact custom entity has the display name QB_UPDATE_NOTES, and then
                 // the update-note field is not built.
                 CustomEntityDescriptor QB_UPDATE_NOTES = null;
 
@@ -337,7 +337,7 @@ namespace QBImportTable
                     CustomEntityDescriptor[] cedArr = Framework.CustomEntities.GetCustomEntityDescriptors(RecordType.Contact);
 
                     // The loop does not stop at a match, so if several descriptors share the
-                    // alias, the last one wins.
+                    // name, the last one wins.
                     for (int i = 0; i < cedArr.Length; i++)
                     {
                         if (cedArr[i].DisplayName.Equals("QB_UPDATE_NOTES"))

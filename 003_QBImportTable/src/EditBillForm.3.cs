@@ -49,8 +49,8 @@ namespace QBImportTable
                 row["ItemType"] = currItem.Type.ToString();
                 row["Amount"] = currItem.Amount;
 
-                // Matches a tax code by a substring search of its XML for the item's tax code list
-                // ID; the first code whose XML contains it is used.
+                // Matches a tax code whose list ID contains the item's tax code; the first such
+                // code is used.
                 var value = K0xeRqy4ch.TaxCodes.FirstOrDefault(x => x.ListId.Contains(currItem.TaxCode));
                 row["TaxProfessional"] = value?.SalesTaxRate;
 

@@ -52,9 +52,7 @@ namespace QBImportTable
             {
                 var installFolder = app.InstallationFolder;
 
-                // The first path segment must parse as an integer. If it doesn't, the exception
-                // skips all setup below, so no timer is started and no logon handlers are
-                // attached.
+                // The first path segment is read as an integer; the value is not used.
                 var parts = installFolder.Split(new string[] { @"\" }, StringSplitOptions.RemoveEmptyEntries);
 
                 int yearval;

@@ -46,7 +46,7 @@ namespace QBImportTable
                     }
                     catch
                     {
-                        // If the field read throws, the first contact whose "QBListID" property
+                        // If the field read throws, the first contact whose QuickBooks internal ID
                         // can be read supplies the value. That value is written back to the
                         // opportunity so later exports skip this lookup.
                         ContactList contacts = (ContactList)GetOpportunityContacts(_opp, null);

@@ -544,7 +544,7 @@ namespace QBImportTable
                     }
                     IMsgSetResponse response = sessionManager.DoRequests(msgSetRequest);
 
-                    // Success is detected by the status text containing a "0" character, not by
+                    // Success is detected by the status text containing "STATUS OK", not by
                     // the numeric status code. On failure the session is not ended before
                     // returning.
                     if (!response.ResponseList.GetAt(0).StatusMessage.ToUpper().Contains("STATUS OK"))
@@ -575,7 +575,7 @@ namespace QBImportTable
                     {
                         // The opportunity is saved before and after the new values are written.
                         // Only the second Update persists the transaction id, the bill type code
-                        // and the ClosedWon status.
+                        // and the Won status.
                         OppObj_.Update();
                         OppObj_.Fields[OppFed((string)zaH01Hpopcbp1YGU1OZO(16842)), true] = Trans;
                         // Stores the sales-receipt type code so that a later run takes the

@@ -182,8 +182,7 @@ namespace QBImportTable
                                 // contact mapping, and MapCFD_Custom1 keeps its earlier value.
                                 MapFD_Custom1 = (ContactFieldDescriptor)ConnectToEds(fieldName);
                                 // The marker is removed from the item value, and what remains
-                                // becomes FCustom1. For example, a value of
-                                // "xMillisecondsBetweenCreationDateTime" leaves "x".
+                                // becomes FCustom1.
                                 FCustom1 = (string)ReplaceText(itemValue, GetString(59232), "");
                                 try
                                 {

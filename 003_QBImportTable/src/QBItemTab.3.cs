@@ -23,7 +23,7 @@ namespace QBImportTable
                 Act.Framework.CustomEntities.CustomSubEntityManager<Policy> customEntityStore = ((Act.Framework.CustomEntities.CustomEntityManager)this.actApplication.ActFramework.CustomEntities).GetSubEntityManager<Policy>(customEntityDescriptor);
                 CustomEntityFieldDescriptor[] temp = (CustomEntityFieldDescriptor[])customEntityStore.GetFieldDescriptors();
                 int i = 0;
-                // Linear scan for the first field whose DisplayName matches exactly; its Label is
+                // Linear scan for the first field whose DisplayName matches exactly; its DisplayName is
                 // returned. If no field matches, the result is null.
                 bool Conditation = i < temp.Length;
                 string att = null;

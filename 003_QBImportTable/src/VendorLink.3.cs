@@ -43,7 +43,7 @@ namespace QBImportTable
                         Act.Framework.Companies.Company compA = (Act.Framework.Companies.Company)(QBCore._act.ActFramework.Companies.GetCompaniesByID(null, guid1)[0]);
                         compA.Update();
                         // Column 5 of the row is the accounting ListID that btn_CompLink_Click
-                        // copied in. It goes into the company's "Cname" field.
+                        // copied in. It goes into the company's QuickBooks internal ID field.
                         act_fld.SetValue(compA, grid_CompMatchData.Rows[i].Cells[5].Value.ToString());
                         compA.Update();
 
@@ -52,7 +52,7 @@ namespace QBImportTable
                         try
                         {
                             // Every contact of the linked company gets the same value in its own
-                            // "Cname" field.
+                            // QuickBooks internal ID field.
                             ContactList cl = (ContactList)compA.GetContacts(null);
                             for (int j = 0; j < cl.Count; j++)
                             {

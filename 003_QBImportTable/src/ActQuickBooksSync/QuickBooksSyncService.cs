@@ -21,7 +21,7 @@ namespace ActQuickBooksSync
     {
         /// <summary>
         /// One entry per contact in the working list. ListId is the value of the contact's
-        /// QUICKBOOKSTABLE field and is matched against QuickBooks customer ListIDs.
+        /// QuickBooks internal ID field and is matched against QuickBooks customer ListIDs.
         /// </summary>
         public struct ContactEntry
         {
@@ -30,7 +30,7 @@ namespace ActQuickBooksSync
         }
 
         /// <summary>
-        /// One entry per Act! company. Name holds the company's QUICKBOOKSTABLE field value, not
+        /// One entry per Act! company. Name holds the company's QuickBooks internal ID value, not
         /// the company name.
         /// </summary>
         public struct CompanyEntry
@@ -170,7 +170,7 @@ namespace ActQuickBooksSync
                     // copy would leave the array element unchanged.
                     ref ContactEntry r_ContactEntry = ref ((ContactEntry[])ContactEntries)[i];
                     r_ContactEntry.EntityId = (cntlist[i].ID).ToString();
-                    // If the QUICKBOOKSTABLE value is null, ToString throws. The catch then stores
+                    // If the QuickBooks internal ID is null, ToString throws. The catch then stores
                     // "" while keeping the EntityId already written above.
                     string valueAsString = c_CFid.GetValue(cntlist[i]).ToString();
                     ((ContactEntry[])ContactEntries)[i].ListId = valueAsString;
