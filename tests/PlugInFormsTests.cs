@@ -3,17 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.Framework.CustomEntities;
-using Act.Framework.MutableEntities;
 using Act.UI;
 using QBImportTable;
-using QBImportTable.Classes;
 using Xunit;
+using static Enterprise.Tests.PlugInTests;
 
 namespace Enterprise.Tests
 {
@@ -25,9 +23,6 @@ namespace Enterprise.Tests
     [Collection("ApiManager")]
     public class PlugInFormsTests
     {
-        private static readonly Guid JaneId = new Guid("2b7e4c10-8f2a-4d61-b0c4-5e6f7a8b9c02");
-        private static readonly Guid SamId = new Guid("9d3f5e21-7a4b-4c8d-9e0f-1a2b3c4d5e03");
-
         [Fact]
         public void CompanyDetailViewGetsTheQuickBooksTabsWithTheCompanysItemLines()
         {
@@ -144,50 +139,6 @@ namespace Enterprise.Tests
             string db = Path.Combine(folder, "QSales.xml");
             doc.Save(db);
             return db;
-        }
-
-        /// <summary>
-        /// The plug-in loaded and logged on (refused by the licence check), then what the logon runs
-        /// behind the check, as PlugInTests starts it.
-        /// </summary>
-        private static QBCore Start(ActApplication app, string db)
-        {
-            QBCore plugin = new QBCore();
-            plugin.OnLoad(app);
-            app.LogOn(db, "Admin", "secret");
-            plugin.SetupToolbar();
-            typeof(QBCore).GetField("configItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, new ConfigManager().LoadConfig());
-            typeof(QBCore).GetMethod("RunStartupTask", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            return plugin;
-        }
-
-        /// <summary>Runs the action and returns the texts of the message boxes it showed (each
-        /// answered by a timer: the given button, else closed), as PlugInTests does.</summary>
-        private static List<string> WithMessageBoxes(Action action, DialogResult answer = DialogResult.None)
-        {
-            var shown = new List<string>();
-            var seen = new HashSet<Form>();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        if (seen.Add(box))
-                        {
-                            shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                            Button button = box.Controls.OfType<Button>().FirstOrDefault(b => answer != DialogResult.None && (b.DialogResult == answer || b.Text.Replace("&", "") == answer.ToString()));
-                            if (button != null)
-                                button.PerformClick();
-                            else
-                                box.Close();
-                        }
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return shown;
         }
     }
 }
