@@ -155,7 +155,7 @@ namespace QBImportTable
                 // The company and contact lookups both search for the same display name "qbeURL".
                 // Either one is null when that entity has no such field.
                 QBID = CompFed("qbeURL");
-                QBcID = ConFed("qbeURL");
+                QBcID = ConFed("QuickBooks Internal ID");
 
                 // Runs last, since it depends on the descriptor chosen above. Any exception in the
                 // constructor is swallowed, so a half-built tab can still appear with null fields.

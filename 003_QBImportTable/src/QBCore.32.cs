@@ -165,16 +165,16 @@ namespace QBImportTable
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void btn_LookupParentJob_ButtonClick(object sender, EventArgs e)
 		{
-			// The shared Lookup button's text selects the jobs or parents search. Any other title
+			// The button's own text selects the jobs or parents search. Any other title
 			// ignores the click.
-			bool btn_Lookup_IsJobs = btn_Lookup.Text == QBImportTable.Strings.Title_LookupJobs;
+			bool btn_Lookup_IsJobs = btn_LookupParentJob.Text == QBImportTable.Strings.Title_LookupJobs;
 			if (btn_Lookup_IsJobs)
 			{
 				tsmi_LookupJobs_Click(sender, e);
 				return;
 			}
 
-			bool btn_Lookup_IsParents = btn_Lookup.Text == QBImportTable.Strings.Title_LookupParents;
+			bool btn_Lookup_IsParents = btn_LookupParentJob.Text == QBImportTable.Strings.Title_LookupParents;
 			if (!btn_Lookup_IsParents)
 			{
 				return;
@@ -195,7 +195,7 @@ namespace QBImportTable
 			ContactList Filteredlist = null;
 			try
 			{
-				btn_Lookup.Text = QBImportTable.Strings.Title_LookupJobs;
+				btn_LookupParentJob.Text = QBImportTable.Strings.Title_LookupJobs;
 
 				// Finds jobs by matching other contacts' parent ID against this contact's internal
 				// ID. A null ID throws here, and the empty catch below ends the click with no
@@ -238,7 +238,7 @@ namespace QBImportTable
 
 			try
 			{
-				btn_Lookup.Text = QBImportTable.Strings.Title_LookupParents;
+				btn_LookupParentJob.Text = QBImportTable.Strings.Title_LookupParents;
 
 				// This is the reverse of the jobs search: this contact's parent ID is matched
 				// against internal IDs.

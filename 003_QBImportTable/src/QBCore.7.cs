@@ -250,34 +250,34 @@ namespace QBImportTable
             oTxnDisplayAdd = (ITxnDisplayAdd)oReqMsgSet.AppendTxnDisplayAddRq();
             oTxnDisplayAdd.EntityRef.ListID.SetValue(strQBInternalID);
 
-            // The transaction type is chosen by matching the button caption exactly, including the
-            // ampersand mnemonic; if the caption changes, no branch matches and no type is set
-            // before the request is sent.
-            if (btn_CreateTransaction.Text == "&Create Estimate")
+            // The transaction type is chosen by matching the button caption the menu items set
+            // exactly; if the caption changes, no branch matches and no type is set before the
+            // request is sent.
+            if (btn_CreateTransaction.Text == "Create Estimate")
             {
                 oTxnDisplayAdd.TxnDisplayAddType.SetValue(ENTxnDisplayAddType.tdatEstimate);
             }
-            else if (btn_CreateTransaction.Text == "&Create Invoice")
+            else if (btn_CreateTransaction.Text == tsmi_CreateInvoice.Text)
             {
                 oTxnDisplayAdd.TxnDisplayAddType.SetValue(ENTxnDisplayAddType.tdatInvoice);
             }
-            else if (btn_CreateTransaction.Text == "&Create Sales Receipt")
+            else if (btn_CreateTransaction.Text == "Create Sales Receipt")
             {
                 oTxnDisplayAdd.TxnDisplayAddType.SetValue(ENTxnDisplayAddType.tdatSalesReceipt);
             }
-            else if (btn_CreateTransaction.Text == "&Create Sales Order")
+            else if (btn_CreateTransaction.Text == "Create Sales Order")
             {
                 oTxnDisplayAdd.TxnDisplayAddType.SetValue(ENTxnDisplayAddType.tdatSalesOrder);
             }
-            else if (btn_CreateTransaction.Text == "&Create Receive Payment")
+            else if (btn_CreateTransaction.Text == "Receive Payment")
             {
                 oTxnDisplayAdd.TxnDisplayAddType.SetValue(ENTxnDisplayAddType.tdatReceivePayment);
             }
-            else if (btn_CreateTransaction.Text == "&Create Credit Memo")
+            else if (btn_CreateTransaction.Text == "Create Credit Memo")
             {
                 oTxnDisplayAdd.TxnDisplayAddType.SetValue(ENTxnDisplayAddType.tdatCreditMemo);
             }
-            else if (btn_CreateTransaction.Text == "&Create Purchase Order")
+            else if (btn_CreateTransaction.Text == "Create Purchase Order")
             {
                 oTxnDisplayAdd.TxnDisplayAddType.SetValue(ENTxnDisplayAddType.tdatPurchaseOrder);
 

@@ -14,7 +14,7 @@ namespace QBImportTable
         public const string Message_QBToAct_PullingData = "The QuickBooks customers are being brought into Act!.";
         public const string Title_LookupJobs = "Child &Jobs";
         public const string Title_LookupParents = "Parent &Customers";
-        public const string Title_LookupItems = "QB &Items";
+        public const string Title_LookupItems = "QB It&ems";
         public const string Title_LookupTransaction = "QB &Transactions";
         public const string Exception_GroupLookupCanceledorNotFound = "No matching records were found.";
     }

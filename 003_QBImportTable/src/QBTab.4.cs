@@ -50,7 +50,7 @@ namespace QBImportTable
 
                 try
                 {
-                    ContactFieldDescriptor idOfNQInvoice = FindContactField("Invoices.Policy Number");
+                    ContactFieldDescriptor idOfNQInvoice = FindContactField("QuickBooks Internal ID");
                     contactQBId = idOfNQInvoice.GetValue(_actApp.ApplicationState.CurrentContact).ToString();
                 }
                 catch { }

@@ -5,7 +5,9 @@
 //   amounts and totals worked out, references completed from the lists; Mod requests (customer)
 //   change the entry after checking its edit sequence; DataExtMod sets a custom field of an entry.
 //   Each change is saved to the company file.
-// - TxnDisplayAdd/Mod and ListDisplayMod (QuickBooks' own windows) are acknowledged and change nothing.
+// - TxnDisplayAdd/Mod and ListDisplayMod (QuickBooks' own windows) are acknowledged and change nothing;
+//   the transaction or entry they name must be in the file (else error 3120, as QuickBooks answers) and
+//   the window QuickBooks would open is written to .NET Trace ("QuickBooks window: " and the request).
 // - Queries of terms, classes, sales reps, customer messages, sales-tax items, custom-field
 //   definitions and the host; name filters (NameFilter/NameRangeFilter) on list queries.
 using System;
@@ -80,7 +82,7 @@ namespace Keystroke.InteropQBFC8
             try
             {
                 if (name == "TxnDisplayAddRq" || name == "TxnDisplayModRq" || name == "ListDisplayModRq")
-                    return Done(response, name, null);
+                    return Display(company, rq, response);
                 if (name == "DataExtModRq")
                     return Changed(company, response, name, SetDataExt(company, rq.Element("DataExtMod")));
                 if (name == "TermsQueryRq")
@@ -109,6 +111,18 @@ namespace Keystroke.InteropQBFC8
             if (name.EndsWith("QueryRq", StringComparison.Ordinal))
                 ApplyNameFilter(company, rq);
             return false;
+        }
+
+        /// <summary>Acknowledges a request for one of QuickBooks' own windows on a transaction or list
+        /// entry of the file (TxnID, or the EntityRef/ListID of a new transaction).</summary>
+        private static bool Display(XDocument company, XElement rq, IResponse response)
+        {
+            string id = (string)rq.Element("TxnID") ?? (string)rq.Element("ListID") ?? (string)rq.Element("EntityRef")?.Element("ListID");
+            string idName = rq.Element("TxnID") != null ? "TxnID" : "ListID";
+            if (string.IsNullOrEmpty(id) || !company.Root.Elements().Any(e => (string)e.Element(idName) == id))
+                throw new QBRequestError(3120, "Object \"" + id + "\" specified in the request cannot be found.");
+            System.Diagnostics.Trace.WriteLine("QuickBooks window: " + rq.ToString(SaveOptions.DisableFormatting));
+            return Done(response, rq.Name.LocalName, null);
         }
 
         private sealed class QBRequestError : Exception

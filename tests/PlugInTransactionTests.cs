@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Act.Framework;
+using Act.Framework.Contacts;
+using Act.UI;
+using QBImportTable;
+using Xunit;
+using static Enterprise.Tests.PlugInTests;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// The plug-in's (003) transaction jobs on its toolbar and QuickBooks tabs, from its start as in
+    /// <see cref="PlugInTests"/>, on the database and company file made for them (tests/data/003/trans).
+    /// </summary>
+    [Collection("ApiManager")]
+    public class PlugInTransactionTests
+    {
+        private static readonly Guid JimId = new Guid("3c8d5e21-7a4b-4c8d-9e0f-1a2b3c4d5e05");
+        private static readonly Guid KimId = new Guid("4d9e6f32-8b5c-4d9e-8f10-2b3c4d5e6f06");
+        private static readonly Guid Invoice1 = new Guid("a1000000-0000-4000-8000-000000000001");
+        private static readonly Guid Estimate1 = new Guid("a1000000-0000-4000-8000-000000000002");
+
+        [Theory]
+        [InlineData(true, "3001-EST1", "Estimate")]
+        [InlineData(false, null, "The current contact is not linked to QuickBooks.")]
+        public void GoToTransactionOpensTheFocusedRowInQuickBooks(bool linked, string txnId, string expected)
+        {
+            List<string> shown = null;
+            List<XElement> windows = OnCompanyFile(app =>
+            {
+                QBTab tab = ContactTab(app, linked ? JaneId : SamId, Invoice1, Estimate1);
+                tab.gridView.FocusedRowHandle = 1;
+                shown = WithMessageBoxes(() => tab.btn_GotoInvoice_Click(tab.btn_GotoInvoice, EventArgs.Empty));
+            });
+
+            if (linked)
+            {
+                Assert.Empty(shown);
+                XElement window = Assert.Single(windows);
+                Assert.Equal("TxnDisplayModRq", window.Name.LocalName);
+                Assert.Equal(txnId, (string)window.Element("TxnID"));
+                Assert.Contains(expected, (string)window.Element("TxnDisplayModType"));
+            }
+            else
+            {
+                Assert.Equal(new[] { expected }, shown);
+                Assert.Empty(windows);
+            }
+        }
+
+        [Fact]
+        public void CreateTransactionOpensANewOneForTheLinkedCustomer()
+        {
+            var shown = new List<string>();
+            List<XElement> windows = OnCompanyFile(app =>
+            {
+                QBCore plugin = Plugin(app, JaneId);
+                shown.AddRange(WithMessageBoxes(() => plugin.btn_CreateTransaction.PerformButtonClick()));
+                shown.AddRange(WithMessageBoxes(() => plugin.tsmi_CreateEstimate.PerformClick()));
+                app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { SamId })[0];
+                shown.AddRange(WithMessageBoxes(() => plugin.btn_CreateTransaction.PerformButtonClick()));
+            });
+
+            Assert.Equal(new[] { "The current contact is not linked to a QuickBooks record." }, shown);
+            Assert.Equal(new[] { "C1", "C1" }, windows.Select(w => (string)w.Element("EntityRef").Element("ListID")).ToArray());
+            Assert.Contains("Invoice", (string)windows[0].Element("TxnDisplayAddType"));
+            Assert.Contains("Estimate", (string)windows[1].Element("TxnDisplayAddType"));
+        }
+
+        /// <summary>The plug-in started on a copy of the database, the given contact current on its
+        /// detail view, and its field descriptors set up as the logon does.</summary>
+        private static QBCore Plugin(ActApplication app, Guid contact)
+        {
+            QBCore plugin = Start(app, Copy("Act.xml"));
+            WithMessageBoxes(() => plugin.SetupDescriptor());
+            app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { contact })[0];
+            app.ShowView(new ContactDetailView(app));
+            return plugin;
+        }
+
+        /// <summary>The contact's QuickBooks tab (not shown: showing it loads its grid through Act!'s OLE
+        /// DB provider, which Mono lacks). The rows it would show (the records' ids) are given here.</summary>
+        private static QBTab ContactTab(ActApplication app, Guid contact, params Guid[] rows)
+        {
+            QBCore plugin = Plugin(app, contact);
+            plugin.AddTabToDetailView();
+            QBTab tab = ((ContactDetailView)app.CurrentView).Tabs.TabPages.Cast<TabPage>().SelectMany(p => p.Controls.OfType<QBTab>()).Single();
+            System.Data.DataTable table = new System.Data.DataTable();
+            table.Columns.Add("ID", typeof(Guid));
+            foreach (Guid row in rows)
+            {
+                table.Rows.Add(row);
+            }
+            tab.bindingSource1.DataSource = table;
+            tab.policiesDataGridView.DataSource = tab.bindingSource1;
+            return tab;
+        }
+
+        /// <summary>Runs the job with the company file made for these tests open in the QuickBooks
+        /// stand-in; returns the QuickBooks windows the stand-in acknowledged (their requests).</summary>
+        private static List<XElement> OnCompanyFile(Action<ActApplication> job)
+        {
+            Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", Copy("Company.qbw"));
+            var windows = new WindowListener();
+            Trace.Listeners.Add(windows);
+            ActApplication app = new ActApplication();
+            try
+            {
+                job(app);
+            }
+            finally
+            {
+                app.Dispose();
+                Trace.Listeners.Remove(windows);
+                Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", null);
+            }
+            return windows.Requests;
+        }
+
+        private sealed class WindowListener : TraceListener
+        {
+            public readonly List<XElement> Requests = new List<XElement>();
+
+            public override void Write(string message)
+            {
+            }
+
+            public override void WriteLine(string message)
+            {
+                const string prefix = "QuickBooks window: ";
+                if (message.StartsWith(prefix, StringComparison.Ordinal))
+                {
+                    Requests.Add(XElement.Parse(message.Substring(prefix.Length)));
+                }
+            }
+        }
+
+        /// <summary>A copy of a file of tests/data/003/trans in a new folder.</summary>
+        private static string Copy(string name)
+        {
+            string source = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(source, "data", "003", "trans")))
+            {
+                source = Path.GetDirectoryName(source.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            string copy = Path.Combine(NewFolder(), name);
+            File.Copy(Path.Combine(source, "data", "003", "trans", name), copy);
+            return copy;
+        }
+    }
+}
