@@ -73,6 +73,67 @@ namespace Enterprise.Tests
             Assert.Contains("Estimate", (string)windows[1].Element("TxnDisplayAddType"));
         }
 
+        [Fact]
+        public void LookupTransactionListsTheContactsOfTheMatchingRecords()
+        {
+            ActApplication app = new ActApplication();
+            try
+            {
+                QBCore plugin = Plugin(app, KimId);
+                var shown = new List<string>();
+                foreach (string value in new[] { "INV-9", "INV-1" })
+                {
+                    using (Timer lookup = new Timer { Interval = 100 })
+                    {
+                        lookup.Tick += (s, e) => Application.OpenForms.OfType<LookupTrans>().Where(f => f.btn_Lookup.Enabled).ToList().ForEach(f =>
+                        {
+                            if (f.txt_Lookup.Text == value)
+                            {
+                                f.Close();
+                                return;
+                            }
+                            f.txt_Lookup.Text = value;
+                            f.btn_Lookup.PerformClick();
+                        });
+                        lookup.Start();
+                        shown.AddRange(WithMessageBoxes(() => plugin.tsmi_LookupTransaction.PerformClick()));
+                    }
+                }
+
+                Assert.Equal(new[] { "Lookup Value Not Found" }, shown);
+                Assert.Equal(new[] { JaneId, JimId }, app.ApplicationState.CurrentContactList.Cast<Contact>().Select(c => c.ID).OrderBy(id => id.ToString()).ToArray());
+            }
+            finally
+            {
+                app.Dispose();
+            }
+        }
+
+        [Fact]
+        public void LookupJobsAndParentsListTheLinkedCustomersJobsOrParent()
+        {
+            ActApplication app = new ActApplication();
+            try
+            {
+                QBCore plugin = Plugin(app, JaneId);
+                Func<Guid[]> listed = () => app.ApplicationState.CurrentContactList.Cast<Contact>().Select(c => c.ID).ToArray();
+                Action<Guid> current = id => app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { id })[0];
+
+                Assert.Empty(WithMessageBoxes(() => plugin.btn_LookupParentJob.PerformButtonClick()));
+                Assert.Equal(new[] { JimId }, listed());
+                current(JimId);
+                Assert.Empty(WithMessageBoxes(() => plugin.tsmi_LookupParents.PerformClick()));
+                Assert.Equal(new[] { JaneId }, listed());
+                current(KimId);
+                Assert.Equal(new[] { "No matching records were found." }, WithMessageBoxes(() => plugin.btn_LookupParentJob.PerformButtonClick()));
+                Assert.Equal(new[] { JaneId }, listed());
+            }
+            finally
+            {
+                app.Dispose();
+            }
+        }
+
         /// <summary>The plug-in started on a copy of the database, the given contact current on its
         /// detail view, and its field descriptors set up as the logon does.</summary>
         private static QBCore Plugin(ActApplication app, Guid contact)
