@@ -8,6 +8,7 @@ using System.Xml.Linq;
 using Act.Framework;
 using Act.Framework.Contacts;
 using Act.UI;
+using Microsoft.Win32;
 using QBImportTable;
 using Xunit;
 using static Enterprise.Tests.PlugInTests;
@@ -132,6 +133,63 @@ namespace Enterprise.Tests
             {
                 app.Dispose();
             }
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ExportWritesTheItemTabsRowsUnderTheActFolder(bool withRows)
+        {
+            string actFolder = NewFolder();
+            using (RegistryKey act = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Wow6432Node\Act!"))
+            {
+                act.SetValue("Install_Dir", actFolder + Path.DirectorySeparatorChar);
+            }
+            ActApplication app = new ActApplication();
+            try
+            {
+                QBCore plugin = Plugin(app, withRows ? JaneId : SamId);
+                plugin.AddTabToDetailView();
+                TabControl tabs = ((ContactDetailView)app.CurrentView).Tabs;
+                app.Show();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "QuickBooks Item");
+                QBItemTab tab = tabs.SelectedTab.Controls.OfType<QBItemTab>().Single();
+
+                Assert.Empty(WithMessageBoxes(() => tab.btn_Export.PerformClick()));
+            }
+            finally
+            {
+                app.Dispose();
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Wow6432Node\Act!", false);
+            }
+
+            string[] written = Directory.GetFiles(actFolder);
+            if (!withRows)
+            {
+                Assert.Empty(written);
+                return;
+            }
+            string[] lines = File.ReadAllLines(Assert.Single(written));
+            Assert.Equal(3, lines.Length);
+            Assert.True(InOrder(lines[0], "InvNumber", "InvDate", "ItemNum", "ItemDesc", "Qty", "Price", "Amount"), lines[0]);
+            string[][] rows = { new[] { "Widget", "Widgets", "Blue widget", "4", "27" }, new[] { "Consulting", "Services", "Consulting hour", "2", "20" } };
+            Assert.Equal(rows.Length, rows.Count(row => lines.Skip(1).Any(line => InOrder(line, row))));
+        }
+
+        /// <summary>Whether the line holds the values in this order.</summary>
+        private static bool InOrder(string line, params string[] values)
+        {
+            int at = 0;
+            foreach (string value in values)
+            {
+                at = line.IndexOf(value, at, StringComparison.Ordinal);
+                if (at < 0)
+                {
+                    return false;
+                }
+                at += value.Length;
+            }
+            return true;
         }
 
         /// <summary>The plug-in started on a copy of the database, the given contact current on its

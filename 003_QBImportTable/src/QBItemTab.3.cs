@@ -23,15 +23,15 @@ namespace QBImportTable
                 Act.Framework.CustomEntities.CustomSubEntityManager<Policy> customEntityStore = ((Act.Framework.CustomEntities.CustomEntityManager)this.actApplication.ActFramework.CustomEntities).GetSubEntityManager<Policy>(customEntityDescriptor);
                 CustomEntityFieldDescriptor[] temp = (CustomEntityFieldDescriptor[])customEntityStore.GetFieldDescriptors();
                 int i = 0;
-                // Linear scan for the first field whose DisplayName matches exactly; its Label is
-                // returned. If no field matches, the result is null.
+                // Linear scan for the first field whose DisplayName matches exactly; its name is
+                // returned, as the callers read the field by it. If no field matches, the result is null.
                 bool Conditation = i < temp.Length;
                 string att = null;
                 while (Conditation)
                 {
                     if (temp[i].DisplayName == DisplayName)
                     {
-                        att = temp[i].DisplayName;
+                        att = (string)temp[i].Name;
                         break;
                     }
                     else i++;
