@@ -192,6 +192,44 @@ namespace Enterprise.Tests
             return true;
         }
 
+        [Fact]
+        public void DoubleClickOnTheCompanyTabShowsTheTransaction()
+        {
+            var seen = new List<string>();
+            ActApplication app = new ActApplication();
+            try
+            {
+                QBCore plugin = Plugin(app, JaneId);
+                app.ApplicationState.CurrentCompany = app.ActFramework.Companies.GetCompanies(null)[0];
+                app.ShowView(new CompanyDetailView(app));
+                plugin.AddCompanyTabToDetailView();
+                TabControl tabs = ((CompanyDetailView)app.CurrentView).Tabs;
+                app.Show();
+                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "QuickBooks");
+                QBCTab tab = tabs.SelectedTab.Controls.OfType<QBCTab>().Single();
+                using (Timer reader = new Timer { Interval = 100 })
+                {
+                    reader.Tick += (s, e) => Application.OpenForms.OfType<InvoiceDetailPretty>().ToList().ForEach(f =>
+                    {
+                        seen.Add(string.Join("|", f.txt_InvoiceNumber.Text, f.txt_Terms.Text, f.txt_PO.Text, f.txt_InvoiceTotal.Text, f.txt_BalRemain.Text));
+                        f.Close();
+                    });
+                    reader.Start();
+                    foreach (int row in new[] { 1, 0 })
+                    {
+                        tab.bindingSource1.Position = row;
+                        tab.policiesDataGridView_DoubleClick(tab.policiesDataGridView, EventArgs.Empty);
+                    }
+                }
+            }
+            finally
+            {
+                app.Dispose();
+            }
+
+            Assert.Equal(new[] { "EST-1|Net 15|PO-8|$40.00|$0.00", "INV-1|Net 30|PO-7|$108.00|$40.00" }, seen);
+        }
+
         /// <summary>The plug-in started on a copy of the database, the given contact current on its
         /// detail view, and its field descriptors set up as the logon does.</summary>
         private static QBCore Plugin(ActApplication app, Guid contact)
