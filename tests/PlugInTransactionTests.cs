@@ -111,6 +111,43 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void LookupItemsListsTheContactsOfTheRowsMeetingTheCriteria()
+        {
+            ActApplication app = new ActApplication();
+            try
+            {
+                QBCore plugin = Plugin(app, KimId);
+                var shown = new List<string>();
+                foreach (string value in new[] { "INV-9", "inv-1" })
+                {
+                    using (Timer lookup = new Timer { Interval = 100 })
+                    {
+                        lookup.Tick += (s, e) => Application.OpenForms.OfType<AdvancedLookupForm>().Where(f => f.btn_Lookup.Enabled).ToList().ForEach(f =>
+                        {
+                            if (f.LookupValue1.Text == value)
+                            {
+                                f.Close();
+                                return;
+                            }
+                            f.LookupField_Line1.Text = "QBPokey";
+                            f.LookupValue1.Text = value;
+                            f.btn_Lookup.PerformClick();
+                        });
+                        lookup.Start();
+                        shown.AddRange(WithMessageBoxes(() => plugin.tsmi_LookupItems.PerformClick()));
+                    }
+                }
+
+                Assert.Equal(new[] { "No matching records were found." }, shown);
+                Assert.Equal(new[] { JaneId, JimId }, app.ApplicationState.CurrentContactList.Cast<Contact>().Select(c => c.ID).OrderBy(id => id.ToString()).ToArray());
+            }
+            finally
+            {
+                app.Dispose();
+            }
+        }
+
+        [Fact]
         public void LookupJobsAndParentsListTheLinkedCustomersJobsOrParent()
         {
             ActApplication app = new ActApplication();
