@@ -236,14 +236,7 @@ namespace Enterprise.Tests
             ActApplication app = new ActApplication();
             try
             {
-                QBCore plugin = Plugin(app, JaneId);
-                app.ApplicationState.CurrentCompany = app.ActFramework.Companies.GetCompanies(null)[0];
-                app.ShowView(new CompanyDetailView(app));
-                plugin.AddCompanyTabToDetailView();
-                TabControl tabs = ((CompanyDetailView)app.CurrentView).Tabs;
-                app.Show();
-                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "QuickBooks");
-                QBCTab tab = tabs.SelectedTab.Controls.OfType<QBCTab>().Single();
+                QBCTab tab = CompanyTab(app);
                 using (Timer reader = new Timer { Interval = 100 })
                 {
                     reader.Tick += (s, e) => Application.OpenForms.OfType<InvoiceDetailPretty>().ToList().ForEach(f =>
@@ -265,6 +258,20 @@ namespace Enterprise.Tests
             }
 
             Assert.Equal(new[] { "EST-1|Net 15|PO-8|$40.00|$0.00", "INV-1|Net 30|PO-7|$108.00|$40.00" }, seen);
+        }
+
+        /// <summary>The QuickBooks tab of the current contact's company (Jane's, Acme), shown: it
+        /// lists the records of the company's first linked contact.</summary>
+        private static QBCTab CompanyTab(ActApplication app)
+        {
+            QBCore plugin = Plugin(app, JaneId);
+            app.ApplicationState.CurrentCompany = app.ActFramework.Companies.GetCompanies(null)[0];
+            app.ShowView(new CompanyDetailView(app));
+            plugin.AddCompanyTabToDetailView();
+            TabControl tabs = ((CompanyDetailView)app.CurrentView).Tabs;
+            app.Show();
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "QuickBooks");
+            return tabs.SelectedTab.Controls.OfType<QBCTab>().Single();
         }
 
         /// <summary>The plug-in started on a copy of the database, the given contact current on its
