@@ -134,7 +134,7 @@ namespace Enterprise.Tests
                             f.btn_Lookup.PerformClick();
                         });
                         lookup.Start();
-                        shown.AddRange(WithMessageBoxes(() => plugin.tsmi_LookupItems.PerformClick()));
+                        shown.AddRange(WithMessageBoxes(() => (value == "INV-9" ? (Action)plugin.btn_Lookup.PerformButtonClick : plugin.tsmi_LookupItems.PerformClick)()));
                     }
                 }
 

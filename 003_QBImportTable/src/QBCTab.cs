@@ -152,8 +152,8 @@ namespace QBImportTable
                 qb_s_InvoiceID = ConFedTab(descriptor, "InvoiceID");
                 qb_s_Type = ConFedTab(descriptor, "Type");
 
-                // The company and contact lookups both search for the same display name "qbeURL".
-                // Either one is null when that entity has no such field.
+                // The company lookup searches for the display name "qbeURL", the contact lookup for the
+                // field a contact's link is written to. Either one is null when there is no such field.
                 QBID = CompFed("qbeURL");
                 QBcID = ConFed("QuickBooks Internal ID");
 
