@@ -235,9 +235,10 @@ namespace QBImportTable
 
         public void btn_CreateLink_ButtonClick(object sender, EventArgs e)
         {
-            // Same caption-based dispatch as the convert button: "Link Customer:Job" or "Link
-            // Vendor" pick the action, and any other caption returns without doing anything.
-            bool _blcust = btn_CreateLink.Text == "Link Customer:Job";
+            // Same caption-based dispatch as the convert button: "Link Customer:Job" (or the
+            // customer item's own caption, which the button starts with) or "Link Vendor" pick the
+            // action, and any other caption returns without doing anything.
+            bool _blcust = btn_CreateLink.Text == "Link Customer:Job" || btn_CreateLink.Text == tsmi_CreateLinkCustomerJob.Text;
             if (_blcust == true) // Customer
             {
                 tsmi_CreateLinkCustomerJob_Click(sender, e);

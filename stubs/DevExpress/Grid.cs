@@ -176,8 +176,18 @@ namespace DevExpress.XtraGrid
 			{
 				return;
 			}
-			this.mainView.Bind(this.BoundList);
+			object list = this.BoundList;
+			if (list == null && this.dataSource is DataSet set)
+			{
+				// A DataSet inside BeginInit adds its tables only at its EndInit, which may come after
+				// the grid's: the grid binds when the table arrives.
+				set.Tables.CollectionChanged -= OnTablesChanged;
+				set.Tables.CollectionChanged += OnTablesChanged;
+			}
+			this.mainView.Bind(list);
 		}
+
+		private void OnTablesChanged(object sender, CollectionChangeEventArgs e) => Bind();
 
 		public void ExportToXlsx(string filePath) => this.MainView.ExportToXlsx(filePath);
 

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Act.Framework;
+using Act.Framework.Companies;
+using Act.Framework.Contacts;
+using Act.UI;
+using QBImportTable;
+using Xunit;
+using static Enterprise.Tests.PlugInTests;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// The plug-in's (003) jobs that link Act! records to QuickBooks customers, jobs and vendors, run
+    /// from the plug-in's toolbar on a database and a company file made for them (tests/data/003/link).
+    /// </summary>
+    [Collection("ApiManager")]
+    public class PlugInLinkTests
+    {
+        private static readonly Guid JaneId = new Guid("2b7e4c10-8f2a-4d61-b0c4-5e6f7a8b9c02");
+        private static readonly Guid BobId = new Guid("3c8f5d21-9b4a-4e72-a1d5-6f7a8b9c0d03");
+        private static readonly Guid PaperCoId = new Guid("7a0c5e2b-1d3f-4a6b-8c9d-0e1f2a3b4c11");
+
+        [Fact]
+        public void CreateLinkClearsTheOldLinkAndLinksTheContactToTheChosenJob()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId);
+                shown = WithMessageBoxes(() => Drive(() => plugin.btn_CreateLink.PerformButtonClick(),
+                    Step<CreateLink>(f => f.btn_Link.PerformClick()),
+                    Step<AdvancedLink>(f =>
+                    {
+                        f.gridView1.ClearSelection();
+                        f.btn_Link.PerformClick();
+                        f.txt_CustomerName.Text = "Acme";
+                        f.btn_Search.PerformClick();
+                        f.gridView1.ClearSelection();
+                        Application.DoEvents();
+                        f.gridView1.SelectRow(Enumerable.Range(0, f.gridView1.RowCount).Single(r => Convert.ToString(f.gridView1.GetRowCellValue(r, "QBID")) == "C2"));
+                        f.btn_Link.PerformClick();
+                    })), DialogResult.Yes);
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            Assert.Equal(new[] { "This record already has the match key. Would you like to overwrite this link?", "Please select a customer to link.", "Link complete." }, shown);
+            ActFramework check = LogOn(db);
+            Contact jane = check.Contacts.GetContactsByID(null, new[] { JaneId })[0];
+            Assert.Equal("C2", Field(check, jane, "QuickBooks Internal ID"));
+            Assert.Equal("C1", Field(check, jane, "QuickBooks Parent Internal ID"));
+            Assert.Equal("Sub-Customer", Field(check, jane, "QuickBooks Type"));
+            Assert.Equal("Roof", Field(check, jane, "QuickBooks Billing Contact"));
+        }
+
+        // ---- helpers ----
+
+        /// <summary>A form step: run once on the first shown form of type T.</summary>
+        private static KeyValuePair<Type, Action<Form>> Step<T>(Action<T> act) where T : Form
+        {
+            return new KeyValuePair<Type, Action<Form>>(typeof(T), f => act((T)f));
+        }
+
+        /// <summary>Runs start; each form of a step's type that it opens (modal or not) gets the step
+        /// run on it once, from the message loop.</summary>
+        private static void Drive(Action start, params KeyValuePair<Type, Action<Form>>[] steps)
+        {
+            var done = new HashSet<Form>();
+            Exception failure = null;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    if (Environment.GetEnvironmentVariable("LINK_DEBUG") != null) Console.Error.WriteLine(string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Visible + ":" + f.Text)));
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !done.Contains(f)).ToList())
+                    {
+                        foreach (var step in steps.Where(x => x.Key == form.GetType()))
+                        {
+                            done.Add(form);
+                            form.BeginInvoke(new Action(() =>
+                            {
+                                try
+                                {
+                                    step.Value(form);
+                                }
+                                catch (Exception ex)
+                                {
+                                    failure = failure ?? ex;
+                                    form.Close();
+                                }
+                            }));
+                        }
+                    }
+                };
+                timer.Start();
+                start();
+            }
+            if (failure != null)
+            {
+                throw new InvalidOperationException("A step failed", failure);
+            }
+        }
+
+        /// <summary>The plug-in started on the database, the company file open in QuickBooks and
+        /// the contact shown.</summary>
+        private static QBCore Open(ActApplication app, string db, Guid contact)
+        {
+            Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", Path.Combine(Path.GetDirectoryName(db), "Company.qbw"));
+            QBCore plugin = Start(app, db);
+            plugin.SetupDescriptor();
+            app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { contact })[0];
+            app.ShowView(new ContactDetailView(app));
+            return plugin;
+        }
+
+        private static void Close(ActApplication app)
+        {
+            app.Dispose();
+            Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", null);
+        }
+
+        /// <summary>The link test data (tests/data/003/link) copied to a new folder; returns the
+        /// database file, and the company file beside it.</summary>
+        private static string LinkData(out string company)
+        {
+            string folder = NewFolder();
+            string source = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(source, "data", "003", "link")))
+            {
+                source = Path.GetDirectoryName(source.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            source = Path.Combine(source, "data", "003", "link");
+            string db = Path.Combine(folder, "QSales.xml");
+            File.Copy(Path.Combine(source, "ActDatabase.xml"), db);
+            company = Path.Combine(folder, "Company.qbw");
+            File.Copy(Path.Combine(source, "Company.qbw"), company);
+            return db;
+        }
+
+        private static XElement[] Rets(string company, string kind)
+        {
+            return XDocument.Load(company).Root.Elements(kind + "Ret").ToArray();
+        }
+    }
+}
