@@ -62,6 +62,96 @@ namespace Enterprise.Tests
             Assert.Equal("Roof", Field(check, jane, "QuickBooks Billing Contact"));
         }
 
+        [Fact]
+        public void CreateLinkVendorLinksTheContactToTheChosenVendor()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, BobId, "Job");
+                shown = WithMessageBoxes(() => Drive(() => plugin.tsmi_CreateLinkVendor.PerformClick(),
+                    Step<CreateLinkVendor>(f => f.btn_Link.PerformClick()),
+                    Step<AdvancedLinkVendor>(f =>
+                    {
+                        f.gridView1.ClearSelection();
+                        f.btn_Link.PerformClick();
+                        f.txt_CustomerName.Text = "Supply";
+                        f.btn_Search.PerformClick();
+                        Application.DoEvents();
+                        f.gridView1.ClearSelection();
+                        f.gridView1.SelectRow(Enumerable.Range(0, f.gridView1.RowCount).Single(r => Convert.ToString(f.gridView1.GetRowCellValue(r, "QBID")) == "V2"));
+                        f.btn_Link.PerformClick();
+                    })));
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            Assert.Equal(new[] { "Select Vendor", "Vendor linked." }, shown);
+            ActFramework check = LogOn(db);
+            Assert.Equal("V2", Field(check, check.Contacts.GetContactsByID(null, new[] { BobId })[0], "QuickBooks Internal ID"));
+        }
+
+        [Fact]
+        public void CreateQBVendorAddsTheContactAsAVendorAndLinksIt()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId, "Job");
+                shown = WithMessageBoxes(() => Drive(() => plugin.tsmi_CreateLinkVendor.PerformClick(),
+                    Step<CreateLinkVendor>(f => f.btn_Create.PerformClick()),
+                    Step<CreateQBVendor>(f =>
+                    {
+                        f.cmb_CustomerName.Text = "";
+                        f.btn_Create.PerformClick();
+                        f.cmb_CustomerName.Text = "Jane Doe";
+                        f.btn_Create.PerformClick();
+                    })), DialogResult.Yes);
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            Assert.Equal(new[] { "Please enter a Vendor Name.", "The Vendor has been created. Would you like to open it in Quickbooks?" }, shown);
+            XElement vendor = Rets(company, "Vendor").Single(v => (string)v.Element("Name") == "Jane Doe");
+            Assert.Equal(3, Rets(company, "Vendor").Length);
+            ActFramework check = LogOn(db);
+            Assert.Equal((string)vendor.Element("ListID"), Field(check, check.Contacts.GetContactsByID(null, new[] { JaneId })[0], "PrimaryContactFullName"));
+        }
+
+        [Fact]
+        public void CreateQBVendorUnderANameInUseSaysItWasNotCreated()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, BobId, "Job");
+                shown = WithMessageBoxes(() => Drive(() => plugin.tsmi_CreateLinkVendor.PerformClick(),
+                    Step<CreateLinkVendor>(f => f.btn_Create.PerformClick()),
+                    Step<CreateQBVendor>(f =>
+                    {
+                        f.cmb_CustomerName.Text = "Paper Co";
+                        f.btn_Create.PerformClick();
+                    })), DialogResult.Yes);
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            Assert.Equal(new[] { "The Vendor could not be created in Quickbooks." }, shown);
+            Assert.Equal(2, Rets(company, "Vendor").Length);
+        }
+
         // ---- helpers ----
 
         /// <summary>A form step: run once on the first shown form of type T.</summary>
@@ -111,14 +201,14 @@ namespace Enterprise.Tests
         }
 
         /// <summary>The plug-in started on the database, the company file open in QuickBooks and
-        /// the contact shown.</summary>
-        private static QBCore Open(ActApplication app, string db, Guid contact)
+        /// the contact shown in a view of the given name (the vendor link runs in a job view).</summary>
+        private static QBCore Open(ActApplication app, string db, Guid contact, string view = "ContactDetailView")
         {
             Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", Path.Combine(Path.GetDirectoryName(db), "Company.qbw"));
             QBCore plugin = Start(app, db);
             plugin.SetupDescriptor();
             app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { contact })[0];
-            app.ShowView(new ContactDetailView(app));
+            app.ShowView(new ContactDetailView(app) { Name = view });
             return plugin;
         }
 

@@ -613,10 +613,6 @@ namespace QBImportTable
                         }
                     }
                 }
-                // EndSession and CloseConnection are called a second time on the same session. Any
-                // exception this raises is caught below and reported as a failure to finalise.
-                QBSession.EndSession();
-                QBSession.CloseConnection();
 
             }
             catch
@@ -657,9 +653,9 @@ namespace QBImportTable
             catch
             {
             }
-            // The offer to open the vendor depends only on the flag. It is still shown when no
-            // ListID was found, and the display request is then sent with an empty ListID.
-            if (!Created)
+            // The offer to open the vendor needs the new vendor's ListID: when none was found, the
+            // vendor was not created.
+            if (!Created && VendorID != "")
             {
                 DialogResult Answer = MessageBox.Show(this, "The Vendor has been created. Would you like to open it in Quickbooks?", "Create Vendor", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign);
                 if (Answer == System.Windows.Forms.DialogResult.Yes)

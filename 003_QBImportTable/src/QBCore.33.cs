@@ -281,8 +281,9 @@ namespace QBImportTable
             CreateLinkVendor _createcustomer = new CreateLinkVendor();
             _createcustomer.StartPosition = FormStartPosition.CenterScreen;
             // The vendor dialog's result is ignored; the view is refreshed whether or not a link
-            // was made.
-            _createcustomer.ShowDialog();
+            // was made. Outside a job view the dialog closes itself (and is disposed) as it is made.
+            if (!_createcustomer.IsDisposed)
+                _createcustomer.ShowDialog();
             _createcustomer.Dispose();
             RefreshView6(_act, GetCurrentView(_act).ToString());
         }
