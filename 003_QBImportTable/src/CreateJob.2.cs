@@ -235,8 +235,6 @@ namespace QBImportTable
                         }
                     }
                 }
-                qbSessionManager_SCU.EndSession();
-                qbSessionManager_SCU.CloseConnection();
             }
             catch
             {

@@ -279,9 +279,6 @@ namespace QBImportTable
 
                     i++;
                 }
-
-                sessionManager.EndSession();
-                sessionManager.CloseConnection();
             }
             catch
             {
