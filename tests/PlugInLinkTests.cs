@@ -152,6 +152,90 @@ namespace Enterprise.Tests
             Assert.Equal(2, Rets(company, "Vendor").Length);
         }
 
+        [Fact]
+        public void LinkWizardCreatesActContactsForTheCustomersMarkedToCreate()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId);
+                shown = WithMessageBoxes(() => Drive(() => plugin.LinkWizard(""),
+                    Step<ContactLink>(f =>
+                    {
+                        f.xtraTabControl1.SelectedTabPage = f.xtraTabPage3;
+                        Application.DoEvents();
+                        f.btn_QueryFilter.PerformClick();
+                        f.chk_Jobs.Checked = true;
+                        f.btn_QBBuildLoad.PerformClick();
+                        DataGridViewRow[] rows = f.grid_QBBuild.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToArray();
+                        Assert.Equal(new[] { "C1", "C2" }, rows.Select(r => Convert.ToString(r.Cells[0].Value)).OrderBy(x => x).ToArray());
+                        DataGridViewRow acme = rows.Single(r => Convert.ToString(r.Cells[0].Value) == "C1");
+                        object create = acme.Cells[3].Value;
+                        f.btn_SkipCreate.PerformClick();
+                        acme.Cells[3].Value = create;
+                        f.simpleButton3.PerformClick();
+                        f.Close();
+                    }),
+                    Step<QueryFilter>(f =>
+                    {
+                        f.chk_DateFilter.Checked = true;
+                        f.dtm_Start.DateTime = new DateTime(2019, 1, 1);
+                        f.dtm_End.DateTime = DateTime.Now.AddDays(1);
+                        f.btn_OK.PerformClick();
+                    })));
+            }
+            finally
+            {
+                ContactLink.FilterDate = false;
+                Close(app);
+            }
+
+            Assert.Empty(shown);
+            ActFramework check = LogOn(db);
+            Contact[] created = check.Contacts.GetContacts(null).Cast<Contact>().Where(c => (Field(check, c, "QuickBooks Internal ID") as string ?? "").StartsWith("C")).Where(c => c.ID != JaneId && c.FullName != "Ada Admin").ToArray();
+            Contact al = Assert.Single(created);
+            Assert.Equal("Al Acme", al.FullName);
+            Assert.Equal("Acme Inc", al.Company);
+            Assert.Equal("C1", Field(check, al, "QuickBooks Internal ID"));
+        }
+
+        [Fact]
+        public void LinkWizardKeepsItsMatchSettings()
+        {
+            string db = LinkData(out string company);
+            string settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LinkSettings.ini");
+            ActApplication app = new ActApplication();
+            string chosen = null;
+            string[] loaded = null;
+            try
+            {
+                File.Delete(settings);
+                QBCore plugin = Open(app, db, JaneId);
+                Drive(() => plugin.LinkWizard(""), Step<ContactLink>(f =>
+                {
+                    f.rad_CurrentLookup.Checked = true;
+                    chosen = (string)f.cmb_ContactQBField.Properties.Items[2];
+                    f.cmb_ContactQBField.Text = chosen;
+                    f.cmb_ContactActField.Text = "Company";
+                    f.Close();
+                }));
+                Drive(() => plugin.LinkWizard(""), Step<ContactLink>(f =>
+                {
+                    loaded = new[] { f.rad_CurrentLookup.Checked.ToString(), f.cmb_ContactQBField.Text, f.cmb_ContactActField.Text };
+                    f.Close();
+                }));
+            }
+            finally
+            {
+                File.Delete(settings);
+                Close(app);
+            }
+
+            Assert.Equal(new[] { "True", chosen, "Company" }, loaded);
+        }
+
         // ---- helpers ----
 
         /// <summary>A form step: run once on the first shown form of type T.</summary>
