@@ -236,6 +236,49 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "True", chosen, "Company" }, loaded);
         }
 
+        [Fact]
+        public void LinkVendorWizardLinksMatchedAndPickedCompaniesToVendors()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId);
+                Drive(() => plugin.LinkVendorWizard(""), Step<VendorLink>(f =>
+                {
+                    f.xtraTabControl1.SelectedTabPage = f.xtraTabPage2;
+                    Application.DoEvents();
+                    f.cmb_CompanyActField.Text = "Company";
+                    f.cmb_CompanyQBField.Text = "Company Name";
+                    f.btn_CompLoadLinkData.PerformClick();
+                    DataGridViewRow nobody = f.grid_CompMatchData.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "Nobody Ltd");
+                    f.grid_CompMatchData_CellDoubleClick(f.grid_CompMatchData, new DataGridViewCellEventArgs(1, nobody.Index));
+                    Application.DoEvents();
+                    f.grid_Company.ClearSelection();
+                    f.grid_Company.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[6].Value == "V2").Selected = true;
+                    f.btn_CompLink.PerformClick();
+                    f.btn_CompProcess.PerformClick();
+                    f.Close();
+                }));
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            ActFramework check = LogOn(db);
+            Company paper = check.Companies.GetCompaniesByID(null, new[] { PaperCoId })[0];
+            Assert.Equal("V1", QBCoreField(check, paper));
+            Assert.Equal("V1", Field(check, check.Contacts.GetContactsByID(null, new[] { BobId })[0], "QuickBooks Internal ID"));
+            Company[] others = check.Companies.GetCompanies(null).Cast<Company>().Where(c => c.ID != PaperCoId).OrderBy(c => c.Name).ToArray();
+            Assert.Equal(new[] { "", "V2" }, others.Select(c => QBCoreField(check, c) ?? "").ToArray());
+        }
+
+        private static string QBCoreField(ActFramework fwk, Company company)
+        {
+            return (string)fwk.Companies.GetCompanyFieldDescriptors().Single(f => f.DisplayName == "QuickBooks Internal ID").GetValue(company);
+        }
+
         // ---- helpers ----
 
         /// <summary>A form step: run once on the first shown form of type T.</summary>

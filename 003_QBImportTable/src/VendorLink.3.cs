@@ -35,7 +35,8 @@ namespace QBImportTable
                 {
                     // Only rows marked "✓" are written. "Skipped" rows and blank rows are left
                     // unchanged.
-                    if (grid_CompMatchData.Rows[i].Cells[2].Value.ToString() == "✓")
+                    // Rows the match marked "Link" and rows picked by hand ("✓") are both linked.
+                    if (grid_CompMatchData.Rows[i].Cells[2].Value.ToString() == "✓" || grid_CompMatchData.Rows[i].Cells[2].Value.ToString() == "Link")
                     {
                         Guid[] guid1 = { new Guid(grid_CompMatchData.Rows[i].Cells[0].Value.ToString()) };
                         // Column 0 holds the CRM company GUID. Only the first record returned is
