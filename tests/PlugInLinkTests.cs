@@ -297,7 +297,6 @@ namespace Enterprise.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    if (Environment.GetEnvironmentVariable("LINK_DEBUG") != null) Console.Error.WriteLine(string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Visible + ":" + f.Text)));
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !done.Contains(f)).ToList())
                     {
                         foreach (var step in steps.Where(x => x.Key == form.GetType()))
