@@ -235,9 +235,10 @@ namespace QBImportTable
 
         public void btn_CreateLink_ButtonClick(object sender, EventArgs e)
         {
-            // Same caption-based dispatch as the convert button: "Link Customer:Job" or "Link
-            // Vendor" pick the action, and any other caption returns without doing anything.
-            bool _blcust = btn_CreateLink.Text == "Link Customer:Job";
+            // Same caption-based dispatch as the convert button: "Link Customer:Job" (or the
+            // customer item's own caption, which the button starts with) or "Link Vendor" pick the
+            // action, and any other caption returns without doing anything.
+            bool _blcust = btn_CreateLink.Text == "Link Customer:Job" || btn_CreateLink.Text == tsmi_CreateLinkCustomerJob.Text;
             if (_blcust == true) // Customer
             {
                 tsmi_CreateLinkCustomerJob_Click(sender, e);
@@ -280,8 +281,9 @@ namespace QBImportTable
             CreateLinkVendor _createcustomer = new CreateLinkVendor();
             _createcustomer.StartPosition = FormStartPosition.CenterScreen;
             // The vendor dialog's result is ignored; the view is refreshed whether or not a link
-            // was made.
-            _createcustomer.ShowDialog();
+            // was made. Outside a job view the dialog closes itself (and is disposed) as it is made.
+            if (!_createcustomer.IsDisposed)
+                _createcustomer.ShowDialog();
             _createcustomer.Dispose();
             RefreshView6(_act, GetCurrentView(_act).ToString());
         }
