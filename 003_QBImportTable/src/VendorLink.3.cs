@@ -33,9 +33,8 @@ namespace QBImportTable
                 Application.DoEvents();
                 try
                 {
-                    // Only rows marked "✓" are written. "Skipped" rows and blank rows are left
-                    // unchanged.
-                    // Rows the match marked "Link" and rows picked by hand ("✓") are both linked.
+                    // Rows the match marked "Link" and rows picked by hand ("✓") are both linked;
+                    // "Skipped" rows and blank rows are left unchanged.
                     if (grid_CompMatchData.Rows[i].Cells[2].Value.ToString() == "✓" || grid_CompMatchData.Rows[i].Cells[2].Value.ToString() == "Link")
                     {
                         Guid[] guid1 = { new Guid(grid_CompMatchData.Rows[i].Cells[0].Value.ToString()) };
