@@ -109,7 +109,7 @@ namespace Act4Quote
 			SetTemplateTableFontSize(templateItem, bodyFontTextBox.Font.Size);
 			SetTemplateTitleFont(templateItem, headerFontTextBox.Font.Name);
 			SetTemplateTitleFontSize(templateItem, headerFontTextBox.Font.Size);
-			SetTemplateQuotePrefix(templateItem, KfXYPTpewy.Text);
+			SetTemplateQuotePrefix(templateItem, quotePrefixTextBox.Text);
 			SetTemplateSuffix(templateItem, customerNameTextBox.Text);
 			SetTemplateSaleTaxNumber(templateItem, addressTextBox.Text);
 			Configuration.TemplateList.Add(templateItem);
@@ -149,7 +149,7 @@ namespace Act4Quote
 				alignmentBox.Text = imagePath;
 			}
 			codeBox.Text = footerText;
-			KfXYPTpewy.Text = quotePrefix;
+			quotePrefixTextBox.Text = quotePrefix;
 			addressTextBox.Text = saleTaxNumber;
 			phoneTextBox.Text = disclaimerText;
 			descriptionBox.Text = emailContact;

@@ -65,13 +65,13 @@ namespace Act4Quote
             return ((Control)control).Text;
         }
 
-        internal static object LoadItem(int id)
+        internal static string LoadItem(int id)
         {
             // This returns the result of DecryptString for the given id.
             return Cryptography.Hashing.CryptoHelper.DecryptString(id);
         }
 
-        internal static object GetLocalizedString(object selector, object key)
+        internal static string GetLocalizedString(object selector, object key)
         {
             return ((LanguageSelector)selector).GetString((string)key);
         }
@@ -91,44 +91,44 @@ namespace Act4Quote
             return Color.Black;
         }
 
-        internal static object LoadConfiguration(object file)
+        internal static ConfigurationItem LoadConfiguration(object file)
         {
             return ((QuoteSettingsStorage.ConfigurationFile)file).LoadConfiguration();
         }
 
-        internal static object GetImagePath(object item)
+        internal static string GetImagePath(object item)
         {
             // The template getters and setters further down mirror these item fields one for one,
             // so a new item field needs a matching template field.
             return ((ConfigurationItem)item).imagePath;
         }
 
-        internal static object GetFooterText(object item)
+        internal static string GetFooterText(object item)
         {
             return ((ConfigurationItem)item).footerText;
         }
 
-        internal static object GetQuotePrefix(object item)
+        internal static string GetQuotePrefix(object item)
         {
             return ((ConfigurationItem)item).quoteProffix;
         }
 
-        internal static object GetSaleTaxNumber(object item)
+        internal static string GetSaleTaxNumber(object item)
         {
             return ((ConfigurationItem)item).saleTaxNumber;
         }
 
-        internal static object GetDisclaimerText(object item)
+        internal static string GetDisclaimerText(object item)
         {
             return ((ConfigurationItem)item).disclaimerText;
         }
 
-        internal static object GetEmailContact(object item)
+        internal static string GetEmailContact(object item)
         {
             return ((ConfigurationItem)item).emailcontant;
         }
 
-        internal static object GetSuffix(object item)
+        internal static string GetSuffix(object item)
         {
             return ((ConfigurationItem)item).Suffix;
         }
@@ -197,7 +197,7 @@ namespace Act4Quote
             ((Control)control).ForeColor = color;
         }
 
-        internal static object GetTitleFont(object item)
+        internal static string GetTitleFont(object item)
         {
             return ((ConfigurationItem)item).titleFont;
         }
@@ -212,7 +212,7 @@ namespace Act4Quote
             ((Control)control).Font = (Font)font;
         }
 
-        internal static object GetTableFont(object item)
+        internal static string GetTableFont(object item)
         {
             return ((ConfigurationItem)item).tableFont;
         }
@@ -276,7 +276,7 @@ namespace Act4Quote
             ((DataGridViewColumn)column).SortMode = sortMode;
         }
 
-        internal static object GetCurrencyName(object currency)
+        internal static string GetCurrencyName(object currency)
         {
             return ((CurrencyObject)currency).Name;
         }
@@ -695,6 +695,41 @@ namespace Act4Quote
         internal static object GetTemplateDisclaimerText(object template)
         {
             return ((ConfigurationItem.TemplateItem)template).disclaimerText;
+        }
+
+        internal static object GetTemplateEmailContact(object template)
+        {
+            return ((ConfigurationItem.TemplateItem)template).emailcontant;
+        }
+
+        internal static int GetTemplateColorName(object template)
+        {
+            return ((ConfigurationItem.TemplateItem)template).colorName;
+        }
+
+        internal static int GetTemplateFontColor(object template)
+        {
+            return ((ConfigurationItem.TemplateItem)template).FontColor;
+        }
+
+        internal static object GetTemplateTitleFont(object template)
+        {
+            return ((ConfigurationItem.TemplateItem)template).titleFont;
+        }
+
+        internal static float GetTemplateTitleFontSize(object template)
+        {
+            return ((ConfigurationItem.TemplateItem)template).titlefontSize;
+        }
+
+        internal static object GetTemplateTableFont(object template)
+        {
+            return ((ConfigurationItem.TemplateItem)template).tableFont;
+        }
+
+        internal static float GetTemplateTableFontSize(object template)
+        {
+            return ((ConfigurationItem.TemplateItem)template).tablefontSize;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Act4Quote
             this.secondaryButton = new System.Windows.Forms.Button();
             this.browseImageButton = new System.Windows.Forms.Button();
             this.alignmentBox = new System.Windows.Forms.TextBox();
-            this.currencyTextBox = new System.Windows.Forms.TextBox();
+            this.quotePrefixTextBox = new System.Windows.Forms.TextBox();
             this.currencyLabel = new System.Windows.Forms.Label();
             this.taxLabel = new System.Windows.Forms.Label();
             this.addressTextBox = new System.Windows.Forms.TextBox();
@@ -23,7 +23,7 @@ namespace Act4Quote
             this.colorDialog = new System.Windows.Forms.ColorDialog();
             this.foreColorBox = new System.Windows.Forms.TextBox();
             this.pickHeaderColorButton = new System.Windows.Forms.Button();
-            this.pickBackColorButton = new System.Windows.Forms.Button();
+            this.pickFontColorButton = new System.Windows.Forms.Button();
             this.backColorBox = new System.Windows.Forms.TextBox();
             this.fontDialog = new System.Windows.Forms.FontDialog();
             this.pickFontButton = new System.Windows.Forms.Button();
@@ -144,12 +144,12 @@ namespace Act4Quote
             this.alignmentBox.TabIndex = 1;
             this.alignmentBox.Tag = "";
             // 
-            // currencyTextBox
+            // quotePrefixTextBox
             // 
-            this.currencyTextBox.Location = new System.Drawing.Point(9, 237);
-            this.currencyTextBox.Name = "currencyTextBox";
-            this.currencyTextBox.Size = new System.Drawing.Size(134, 20);
-            this.currencyTextBox.TabIndex = 4;
+            this.quotePrefixTextBox.Location = new System.Drawing.Point(9, 237);
+            this.quotePrefixTextBox.Name = "quotePrefixTextBox";
+            this.quotePrefixTextBox.Size = new System.Drawing.Size(134, 20);
+            this.quotePrefixTextBox.TabIndex = 4;
             // 
             // currencyLabel
             // 
@@ -223,15 +223,15 @@ namespace Act4Quote
             this.pickHeaderColorButton.UseVisualStyleBackColor = true;
             this.pickHeaderColorButton.Click += new System.EventHandler(this.PickColorClick);
             // 
-            // pickBackColorButton
+            // pickFontColorButton
             // 
-            this.pickBackColorButton.Location = new System.Drawing.Point(631, 119);
-            this.pickBackColorButton.Name = "pickBackColorButton";
-            this.pickBackColorButton.Size = new System.Drawing.Size(39, 26);
-            this.pickBackColorButton.TabIndex = 17;
-            this.pickBackColorButton.Text = "&...";
-            this.pickBackColorButton.UseVisualStyleBackColor = true;
-            this.pickBackColorButton.Click += new System.EventHandler(this.PickFontClick);
+            this.pickFontColorButton.Location = new System.Drawing.Point(631, 119);
+            this.pickFontColorButton.Name = "pickFontColorButton";
+            this.pickFontColorButton.Size = new System.Drawing.Size(39, 26);
+            this.pickFontColorButton.TabIndex = 17;
+            this.pickFontColorButton.Text = "&...";
+            this.pickFontColorButton.UseVisualStyleBackColor = true;
+            this.pickFontColorButton.Click += new System.EventHandler(this.PickFontClick);
             // 
             // backColorBox
             // 
@@ -322,14 +322,14 @@ namespace Act4Quote
             this.generalTab.Controls.Add(this.browseImageButton);
             this.generalTab.Controls.Add(this.alignmentBox);
             this.generalTab.Controls.Add(this.pickHeaderFontButton);
-            this.generalTab.Controls.Add(this.currencyTextBox);
+            this.generalTab.Controls.Add(this.quotePrefixTextBox);
             this.generalTab.Controls.Add(this.headerFontTextBox);
             this.generalTab.Controls.Add(this.languageLabel);
             this.generalTab.Controls.Add(this.customerLabel);
             this.generalTab.Controls.Add(this.currencyLabel);
             this.generalTab.Controls.Add(this.pickFontButton);
             this.generalTab.Controls.Add(this.taxLabel);
-            this.generalTab.Controls.Add(this.pickBackColorButton);
+            this.generalTab.Controls.Add(this.pickFontColorButton);
             this.generalTab.Controls.Add(this.addressTextBox);
             this.generalTab.Controls.Add(this.backColorBox);
             this.generalTab.Controls.Add(this.phoneTextBox);
@@ -361,7 +361,7 @@ namespace Act4Quote
             this.applyButton.TabIndex = 31;
             this.applyButton.Text = "P&age";
             this.applyButton.UseVisualStyleBackColor = true;
-            this.applyButton.Click += new System.EventHandler(this.ApplySettings);
+            this.applyButton.Click += new System.EventHandler(this.SaveTemplate);
             // 
             // languageComboBox
             // 

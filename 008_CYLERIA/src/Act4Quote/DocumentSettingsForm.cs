@@ -10,7 +10,7 @@ namespace Act4Quote
     {
         private QuoteSettingsStorage.ConfigurationFile configStore;
         private ConfigurationItem Configuration;
-        private LanguageSelector languageSelector = new LanguageSelector();
+        private LanguageSelector languageSelector = LanguageSelector.GetInstance();
         private System.ComponentModel.IContainer components = null;
         private PictureBox previewPicture;
         private Label titleLabel;

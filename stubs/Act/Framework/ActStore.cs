@@ -278,6 +278,11 @@ namespace Act.Framework
             new[] { "History", "REGARDING", "Regarding", "Character" },
             new[] { "History", "DETAILS", "Details", "Memo" },
             new[] { "History", "STARTDATE", "Date", "DateTime" },
+            new[] { "History", "ENDDATE", "End Date", "DateTime" },
+            new[] { "History", "HISTORYTYPEID", "Type", "Number" },
+            new[] { "History", "MANAGEUSERID", "Record Manager", "Character" },
+            new[] { "History", "CREATEUSERID", "Create User", "Character" },
+            new[] { "History", "ATTACHMENT", "Attachment", "Character" },
         };
 
         private static IEnumerable<XElement> Children(XElement root, string list, string item)

@@ -41,6 +41,7 @@ namespace Act.Framework.SupplementalFiles
     public enum SupplementalType
     {
         Documents,
+        Attachments,
         ldml,
     }
 

@@ -265,7 +265,7 @@ namespace Act.Framework.Database
     /// A field to add to a table (built-in record type or custom table), or one the table has.
     /// FieldDescriptorManager.Add writes a new one to the database file.
     /// </summary>
-    public partial class FieldDescriptor
+    public partial class FieldDescriptor : DescriptorBase
     {
         internal readonly string Table;
 
@@ -298,6 +298,7 @@ namespace Act.Framework.Database
         internal FieldDescriptor(FieldRecord field, Guid pickListID)
             : this(field.Column, field.DisplayName, field.Table, ParseType(field.Type))
         {
+            Alias = field.Alias;
             if (field.Length > 0)
             {
                 Attributes[FieldProperty.Length] = new LengthAttribute(field.Length);
@@ -313,7 +314,6 @@ namespace Act.Framework.Database
         {
         }
 
-        public string Name { get; private set; }
         public string DisplayName { get; private set; }
         public FieldDataType FieldDataType { get; private set; }
         public bool Index { get; set; }

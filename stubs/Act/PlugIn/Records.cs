@@ -521,18 +521,22 @@ namespace Act.Framework.Histories
             get { return Convert.ToInt32(Fields["HISTORYTYPEID", FieldNameType.Column] ?? 0); }
         }
 
+        /// <summary>The history's type: one of the file's history types, or a system type (by its id).</summary>
         public HistoryType HistoryType
         {
             get
             {
                 int id = HistoryTypeID;
-                return Framework.Histories.AllHistoryTypes().FirstOrDefault(t => t.HistoryTypeId == id);
+                return Framework.Histories.AllHistoryTypes().FirstOrDefault(t => t.HistoryTypeId == id)
+                    ?? (Enum.IsDefined(typeof(SystemHistoryType), id) ? new HistoryType((SystemHistoryType)id) : null);
             }
+            set { Fields["HISTORYTYPEID", FieldNameType.Column] = value.HistoryTypeId; }
         }
 
         public DateTime StartTime
         {
             get { return Convert.ToDateTime(Fields["STARTDATE", FieldNameType.Column] ?? DateTime.MinValue); }
+            set { Fields["STARTDATE", FieldNameType.Column] = value; }
         }
 
         /// <summary>The names of the linked contacts.</summary>

@@ -34,7 +34,7 @@ namespace Act.Framework.MutableEntities
         public bool IsNew { get { return !Framework.RequireStore().Records.Contains(Record); } }
 
         /// <summary>The values by field name: Fields[name, true] by real name, Fields[name, false] by display name.</summary>
-        public EntityFieldCollection Fields { get { return fields ?? (fields = new EntityFieldCollection(this)); } }
+        public EntityFieldCollection Fields { get { return fields ?? (fields = new FieldCollection(this)); } }
 
         /// <summary>Writes the staged values and links to the database file.</summary>
         public virtual void Update()

@@ -31,12 +31,12 @@ namespace CYLERIA.UI.Forms.Quoting
 		}
 
 		/// <summary>
-		/// Looks a product field descriptor up by exact Name and throws if none matches.
+		/// Looks an opportunity field descriptor up by exact Name and throws if none matches.
 		/// </summary>
 		private MutableEntityFieldDescriptor FindMutableField(string name)
 		{
 			MutableEntityFieldDescriptor fd = null;
-			fd = application.ActFramework.Opportunities.GetProductFieldDescriptors().FirstOrDefault(f => f.Name == name);
+			fd = application.ActFramework.Opportunities.GetMutableEntityFieldDescriptors().FirstOrDefault(f => f.Name == name);
 			if (fd == null)
 				throw new Exception("don't find this field:" + name);
 
@@ -54,7 +54,6 @@ namespace CYLERIA.UI.Forms.Quoting
 			{
 				MessageBox.Show("This opportunity has no products.", Resources.MessageCaptions.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				Close();
-				ComputeTotal();
 				return;
 			}
 

@@ -4,25 +4,10 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Act.Framework.ActQuery;
-using Act.Framework.Mail;
-using Act.Framework.Web;
-using Act.Shared.Common;
-using Act.Shared.Data;
-using Act.Shared.Drawing.Image;
-using Act.UI.Common;
-using Act.UI.Grid;
-using Act.UI.Image;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraRichEdit;
-using CYLERIA.Logic.Common;
-using CYLERIA.Shared.Data;
 using CYLERIA.Shared.Data.Helpers;
-using CYLERIA.Shared.Obj.Quoting;
-using CYLERIA.Shared.Repo.Administration;
-using CYLERIA.UI.Common;
-using CYLERIA.UI.Common.Controls.Grid;
 
 namespace CYLERIA.UI.Forms.Quoting
 {
@@ -30,50 +15,51 @@ namespace CYLERIA.UI.Forms.Quoting
         : XtraForm
     {
         /// <summary>
-        /// Each column binds by FieldName, so these names must match the property names of the rows
-        /// bound to detailsGridView.
+        /// Each column binds by FieldName, so these names must match the columns of quoteTable
+        /// bound to detailsGridView ("ID" holds the quantity, "Bitmap" the discount, "Edit.." the
+        /// line total).
         /// </summary>
         private void BuildGridColumns()
         {
             GridColumn colEditTypePhoto = new GridColumn();
-            colEditTypePhoto.FieldName = "EditTypePhoto";
-            colEditTypePhoto.Caption = "EditTypePhoto";
+            colEditTypePhoto.FieldName = "Name";
+            colEditTypePhoto.Caption = "Product";
             colEditTypePhoto.Visible = true;
             detailsGridView.Columns.Add(colEditTypePhoto);
 
             GridColumn colWidth = new GridColumn();
-            colWidth.FieldName = "Width";
-            colWidth.Caption = "Width";
+            colWidth.FieldName = "ID";
+            colWidth.Caption = "Quantity";
             colWidth.Visible = true;
             detailsGridView.Columns.Add(colWidth);
 
             GridColumn colHeight = new GridColumn();
-            colHeight.FieldName = "Height";
-            colHeight.Caption = "Height";
+            colHeight.FieldName = "Cost";
+            colHeight.Caption = "Cost";
             colHeight.Visible = true;
             detailsGridView.Columns.Add(colHeight);
 
             GridColumn colResolution = new GridColumn();
-            colResolution.FieldName = "Resolution";
-            colResolution.Caption = "Resolution";
+            colResolution.FieldName = "Price";
+            colResolution.Caption = "Price";
             colResolution.Visible = true;
             detailsGridView.Columns.Add(colResolution);
 
             GridColumn colWatermark = new GridColumn();
-            colWatermark.FieldName = "Watermark";
-            colWatermark.Caption = "Watermark";
+            colWatermark.FieldName = "Bitmap";
+            colWatermark.Caption = "Discount";
             colWatermark.Visible = true;
             detailsGridView.Columns.Add(colWatermark);
 
             GridColumn colResize = new GridColumn();
-            colResize.FieldName = "Resize";
-            colResize.Caption = "Resize";
+            colResize.FieldName = "Edit..";
+            colResize.Caption = "Total";
             colResize.Visible = true;
             detailsGridView.Columns.Add(colResize);
 
             GridColumn colAspectRatio = new GridColumn();
-            colAspectRatio.FieldName = "AspectRatio";
-            colAspectRatio.Caption = "AspectRatio";
+            colAspectRatio.FieldName = "Select";
+            colAspectRatio.Caption = "Select";
             colAspectRatio.Visible = true;
             detailsGridView.Columns.Add(colAspectRatio);
         }

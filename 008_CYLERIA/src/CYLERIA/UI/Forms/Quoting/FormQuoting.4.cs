@@ -15,6 +15,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using DocumentFormat = DevExpress.XtraRichEdit.DocumentFormat;
+using Process = System.Diagnostics.Process;
 
 namespace CYLERIA.UI.Forms.Quoting
 {
@@ -146,30 +147,30 @@ namespace CYLERIA.UI.Forms.Quoting
 				for (int i = 0; i < this.quoteTable.Rows.Count; i++)
 				{
 					DataRow row = this.quoteTable.Rows[i];
-					if (i != items.Count - 1)
+					if (i != this.quoteTable.Rows.Count - 1)
 					{
 						server.Document.Tables[1].Rows.Append();
 					}
 					// Line items start at row 4 of the items table, below the header rows that are
 					// formatted above.
 					currentPos = server.Document.Tables[1].Rows[4 + i].Cells[0].ContentRange.Start;
-					// Quantity is parsed as an integer, so a fractional or empty quantity throws
-					// and the export fails.
-					server.Document.InsertText(currentPos, int.Parse(row["Quantity"].ToString()).ToString());
+					// Quantity (the "ID" column) is parsed as an integer, so a fractional or empty
+					// quantity throws and the export fails.
+					server.Document.InsertText(currentPos, int.Parse(row["ID"].ToString()).ToString());
 					currentPos = server.Document.Tables[1].Rows[4 + i].Cells[1].ContentRange.Start;
-					range = server.Document.InsertText(currentPos, row["Product"].ToString());
+					range = server.Document.InsertText(currentPos, row["Name"].ToString());
 					ApplyParagraphAlignment(server, range, ParagraphAlignment.Left);
 					currentPos = server.Document.Tables[1].Rows[4 + i].Cells[2].ContentRange.Start;
-					range = server.Document.InsertText(currentPos, string.Format("${0}", row["UnitPrice"]));
+					range = server.Document.InsertText(currentPos, string.Format("${0}", row["Price"]));
 					ApplyParagraphAlignment(server, range, ParagraphAlignment.Right);
 					// The line total is unit price times quantity in decimal, so 3 units at 19.99
 					// give 59.97 with no rounding error.
-					decimal lineTotal = decimal.Parse(row["UnitPrice"].ToString()) * decimal.Parse(row["Quantity"].ToString());
+					decimal lineTotal = decimal.Parse(row["Price"].ToString()) * decimal.Parse(row["ID"].ToString());
 					total += lineTotal;
 					currentPos = server.Document.Tables[1].Rows[4 + i].Cells[3].ContentRange.Start;
 					range = server.Document.InsertText(currentPos, string.Format("${0}", lineTotal));
 					ApplyParagraphAlignment(server, range, ParagraphAlignment.Right);
-					bool? taxable = row["Taxable"] as bool?;
+					bool? taxable = row["Select"] as bool?;
 					if (taxable.HasValue && taxable.Value)
 					{
 						// taxableSubTotal is the sum of all enabled tax rates, so a taxable line
@@ -246,7 +247,7 @@ namespace CYLERIA.UI.Forms.Quoting
 					{
 						if ((b >= 5) && (b != 6) && (b != server.Document.Tables[2].Rows.Count - 1) && (b != server.Document.Tables[2].Rows.Count - 2))
 						{
-							foreach (var row in server.Document.Tables[0].Rows[b].Cells)
+							foreach (var row in server.Document.Tables[2].Rows[b].Cells)
 							{
 								row.Borders.Left.LineStyle = TableBorderLineStyle.Single;
 								row.Borders.Right.LineStyle = TableBorderLineStyle.Single;

@@ -91,7 +91,7 @@ namespace CYLERIA.UI.Forms.Quoting
                     // The e-mail gets a copy named from the file name text, and the copy is
                     // deleted once the e-mail dialog closes. If the dialog throws, the copy stays,
                     // since only the form is disposed in finally.
-                    string text = Path.Combine(folderPath, string.Concat("Quote", ToSafeFileName(fileNameEdit.Text), "pdf"));
+                    string text = Path.Combine(folderPath, string.Concat("Quote", ToSafeFileName(fileNameEdit.Text), ".pdf"));
                     CopyFile(pdfPath, text);
                     SetOpportunity(formQuotingEmail, opportunity);
                     SetEmail(formQuotingEmail, GetValidEmailAddress((Contact)contactComboBox.SelectedItem));
@@ -118,7 +118,7 @@ namespace CYLERIA.UI.Forms.Quoting
         void SaveOpportunityFields()
         {
             SetPropertyValue(FindMutableField(GetString(502)), opportunity, fileNameEdit.Text);
-            SetPropertyValue(FindMutableField(GetString(358)), opportunity, iRtec3IjQE.Value);
+            SetPropertyValue(FindMutableField(GetString(358)), opportunity, taxSpinEdit.Value);
             SetPropertyValue(FindMutableField(GetString(418)), opportunity, discountSpinEdit.Value);
             SetPropertyValue(FindMutableField(GetString(554)), opportunity, optionsComboBox.Text);
             // The expiry date is written as both the estimated and the actual close date.
@@ -160,7 +160,7 @@ namespace CYLERIA.UI.Forms.Quoting
             SetOpportunityList(history, GetOpportunityListFor(GetOpportunities(application.ActFramework), opportunity));
             SetHistoryType(history, new HistoryType(SystemHistoryType.None));
             // The PDF is attached as a copy under a name built from the file name text.
-            SetAttachment(history, CreateSupplementalAttachment(GetSupplementalFileManager(application.ActFramework), AttachmentMate.Copy, pdfPath, string.Concat("Quote", ToSafeFileName(fileNameEdit.Text), "pdf"), false));
+            SetAttachment(history, CreateSupplementalAttachment(GetSupplementalFileManager(application.ActFramework), AttachmentMate.Copy, pdfPath, string.Concat("Quote", ToSafeFileName(fileNameEdit.Text), ".pdf"), false));
             SetManagerId(history, GetUserId(GetCurrentUser(application.ActFramework)));
             SetCreatorId(history, GetUserId(GetCurrentUser(application.ActFramework)));
             // Start and end are read by two separate calls, so they can differ slightly.

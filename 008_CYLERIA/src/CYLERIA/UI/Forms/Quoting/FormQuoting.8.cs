@@ -19,6 +19,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using DocumentFormat = DevExpress.XtraRichEdit.DocumentFormat;
+using Process = System.Diagnostics.Process;
 
 namespace CYLERIA.UI.Forms.Quoting
 {
@@ -113,7 +114,7 @@ namespace CYLERIA.UI.Forms.Quoting
             return ((SubDocument)document).BeginUpdateCharacters((DocumentRange)range);
         }
 
-        internal static object GetDocumentFont(object settings)
+        internal static string GetDocumentFont(object settings)
         {
             return ((QuotingSettingsObject)settings).DocumentFont;
         }
@@ -169,7 +170,7 @@ namespace CYLERIA.UI.Forms.Quoting
             return ((TableRow)row).Cells;
         }
 
-        internal static object GetLogoData(object settings)
+        internal static string GetLogoData(object settings)
         {
             return ((QuotingSettingsObject)settings).LogoData;
         }
@@ -189,7 +190,7 @@ namespace CYLERIA.UI.Forms.Quoting
             return ((SubDocument)document).Images;
         }
 
-        internal static object LoadImageFromString(object data)
+        internal static Image LoadImageFromString(object data)
         {
             // The string is converted by GetImageFromString, so its expected encoding is set
             // there. An empty logo string should be handled before this call.
@@ -203,7 +204,7 @@ namespace CYLERIA.UI.Forms.Quoting
             return ((DocumentImageCollection)images).Insert((DocumentPosition)position, (Image)image);
         }
 
-        internal static object GetCompanyAddress(object settings)
+        internal static string GetCompanyAddress(object settings)
         {
             return ((QuotingSettingsObject)settings).CompanyAddress;
         }
@@ -216,7 +217,7 @@ namespace CYLERIA.UI.Forms.Quoting
             return ((SubDocument)document).InsertText((DocumentPosition)position, (string)text);
         }
 
-        internal static object GetCompanyHeaderFont(object settings)
+        internal static string GetCompanyHeaderFont(object settings)
         {
             return ((QuotingSettingsObject)settings).CompanyHeaderFont;
         }
@@ -263,7 +264,7 @@ namespace CYLERIA.UI.Forms.Quoting
             return ((DateEdit)dateEdit).DateTime;
         }
 
-        internal static object GetTaxName(object tax)
+        internal static string GetTaxName(object tax)
         {
             return ((TaxSettings)tax).Name;
         }
@@ -329,12 +330,12 @@ namespace CYLERIA.UI.Forms.Quoting
             return string.Concat((string)first, (string)second, (string)third, (string)fourth);
         }
 
-        internal static object GetSalesTaxNumber(object settings)
+        internal static string GetSalesTaxNumber(object settings)
         {
             return ((QuotingSettingsObject)settings).SalesTaxNumber;
         }
 
-        internal static object GetDisclaimer(object settings)
+        internal static string GetDisclaimer(object settings)
         {
             return ((QuotingSettingsObject)settings).Disclaimer;
         }

@@ -17,8 +17,6 @@ using Act.Shared.Collections;
 using Act.Framework.Opportunities;
 using Act.Framework.Companies;
 using Act.Framework.Contacts;
-using Act.Framework.Shared;
-using Act.Framework.Extensions;
 using DevExpress.Utils.Extensions;
 using Quoting4ActLanguage;
 using DevExpress.XtraGrid.Columns;
@@ -128,7 +126,7 @@ namespace CYLERIA.UI.Forms.Quoting
         private void LoadSettings()
         {
             var config = new QuotingConfigManager();
-            quotingSettings = (QuotingSettingsObject)config.Read();
+            quotingSettings = (QuotingSettingsObject)config.LoadConfig();
             if (quotingSettings == null)
             {
                 quotingSettings = new QuotingSettingsObject();
@@ -152,7 +150,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 new GridColumn()
                 {
                     Caption = "Tax name",
-                    FieldName = "TaxName",
+                    FieldName = "Name",
                     Visible = true,
                 }
             );
@@ -160,7 +158,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 new GridColumn()
                 {
                     Caption = "Tax rate",
-                    FieldName = "TaxRate",
+                    FieldName = "Value",
                     Visible = true,
                 }
             );
@@ -168,7 +166,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 new GridColumn()
                 {
                     Caption = "TaxCalcOrder",
-                    FieldName = "TaxCalcOrder",
+                    FieldName = "Enabled",
                     Visible = true,
                 }
             );
@@ -197,9 +195,10 @@ namespace CYLERIA.UI.Forms.Quoting
         {
             DateTime revisionDate;
 
-            revisionDate = opportunity.RevisionDate;
-            // Both MinValue and MaxValue count as "no revision date". In either case the expiry
-            // falls back to 30 days from now.
+            // The expiry is saved as the estimated close date (SaveOpportunityFields).
+            revisionDate = opportunity.EstimatedCloseDate;
+            // Both MinValue and MaxValue count as "no date". In either case the expiry falls back
+            // to 30 days from now.
             if (revisionDate.Date == DateTime.MinValue.Date || revisionDate.Date == DateTime.MaxValue.Date)
             {
                 expiryDateEdit.DateTime = DateTime.Now.AddDays(30);
@@ -236,18 +235,18 @@ namespace CYLERIA.UI.Forms.Quoting
             // form start, so the sequence counts from the latest saved value. The re-read also
             // replaces quotingSettings for the rest of the form.
             config = new QuotingConfigManager();
-            quotingSettings = (QuotingSettingsObject)config.Read();
+            quotingSettings = (QuotingSettingsObject)config.LoadConfig();
             if (quotingSettings == null)
             {
                 quotingSettings = new QuotingSettingsObject();
-                config.Save(quotingSettings);
+                config.SaveConfig(quotingSettings);
             }
-            var prefix = quotingSettings.QuoteNoFmtPrefix;
-            var postfix = quotingSettings.QuoteNoFmtPostfix;
+            var prefix = quotingSettings.Prefix;
+            var postfix = quotingSettings.Suffix;
             int intSeq;
-            if (quotingSettings.QuoteNoFmtSequence == null)
+            if (quotingSettings.QuoteNumber == null)
             {
-                quotingSettings.QuoteNoFmtSequence = "1";
+                quotingSettings.QuoteNumber = "1";
                 intSeq = 1;
             }
             else
@@ -255,17 +254,16 @@ namespace CYLERIA.UI.Forms.Quoting
                 // A non-numeric stored sequence makes Convert.ToInt32 throw, and the exception
                 // aborts the form load. A null sequence is handled above, and an empty string
                 // converts to 0.
-                intSeq = Convert.ToInt32(quotingSettings.QuoteNoFmtSequence);
+                intSeq = Convert.ToInt32(quotingSettings.QuoteNumber);
                 intSeq = intSeq + 1;
-                quotingSettings.QuoteNoFmtSequence = intSeq.ToString();
+                quotingSettings.QuoteNumber = intSeq.ToString();
             }
             // The incremented sequence is saved before the number is shown or used, so every call
             // that gets this far uses up one number, even if the quote is never saved.
-            config.Save(quotingSettings);
-            // The sequence number is formatted with QuoteNoFmtTenantCode used as the format
-            // string. For example, with prefix "Q-", a format of "00000", sequence 42 and an empty
-            // postfix, the result is "Q-00042". A null QuoteNoFmtTenantCode throws here.
-            formattedQuoteNo = prefix + string.Format("{0:" + quotingSettings.QuoteNoFmtTenantCode.ToString() + "}", intSeq) + postfix;
+            config.SaveConfig(quotingSettings);
+            // The sequence number is padded with zeros to MinDigits. For example, with prefix "Q-",
+            // 5 digits, sequence 42 and an empty postfix, the result is "Q-00042".
+            formattedQuoteNo = prefix + string.Format("{0:D" + quotingSettings.MinDigits + "}", intSeq) + postfix;
             return formattedQuoteNo;
         }
 
@@ -285,13 +283,15 @@ namespace CYLERIA.UI.Forms.Quoting
             quoteDate = FindMutableField("qup_quote_date").GetValue(opportunity) as DateTime?;
             if (quoteDate.HasValue)
                 startDateEdit.DateTime = quoteDate.Value;
-            // This replaces any date set just above from qup_quote_date, so the start date always
-            // comes from the estimated close date. When that date is unset, the start date falls
-            // back to today plus 30 days.
-            if (opportunity.EstimatedCloseDate == DateTime.MinValue)
-                startDateEdit.DateTime = DateTime.Now.AddDays(30);
-            else
-                startDateEdit.DateTime = opportunity.EstimatedCloseDate;
+            // Without a stored quote date, the start date comes from the estimated close date; when
+            // that date is unset too, it falls back to today plus 30 days.
+            if (!quoteDate.HasValue)
+            {
+                if (opportunity.EstimatedCloseDate == DateTime.MinValue)
+                    startDateEdit.DateTime = DateTime.Now.AddDays(30);
+                else
+                    startDateEdit.DateTime = opportunity.EstimatedCloseDate;
+            }
             fileNameEdit.Text = BuildQuoteReference(false);
         }
 
@@ -299,14 +299,13 @@ namespace CYLERIA.UI.Forms.Quoting
         {
             string[] templatesList;
             string selectedTemplate;
-            if (quotingSettings?.AvailableTemplates == null)
+            if (quotingSettings?.TemplateList == null)
             {
                 return;
             }
 
-            // Empty entries are dropped, so consecutive splitters or splitters at the ends add no
-            // blank template names.
-            templatesList = quotingSettings.AvailableTemplates.Split(new[] { Constants.Template_Splitter }, StringSplitOptions.RemoveEmptyEntries);
+            // The names of the templates the settings hold.
+            templatesList = quotingSettings.TemplateList.Select(t => t.Name).ToArray();
 
             optionsComboBox.Properties.Items.Clear();
             optionsComboBox.Properties.Items.AddRange(templatesList);

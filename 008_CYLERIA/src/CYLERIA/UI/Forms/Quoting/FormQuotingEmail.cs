@@ -10,6 +10,7 @@ using Quoting4ActLanguage;
 using System.Linq;
 using Act.UI;
 using Cryptography.Hashing;
+using CYLERIA.Lang.Quoting;
 
 namespace CYLERIA.UI.Forms.Quoting
 {

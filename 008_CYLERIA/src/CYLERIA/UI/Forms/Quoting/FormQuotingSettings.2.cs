@@ -36,18 +36,18 @@ namespace CYLERIA.UI.Forms.Quoting
 			o.EmailBody = descriptionMemo.Text;
 
 			o.DocumentFont = fontNameBox.Font.Name;
-			o.DocumentFontProperties.Bold = fontNameBox.Font.Bold;
-			o.DocumentFontProperties.Italic = fontNameBox.Font.Italic;
+			o.DocumentFontProperties.IsBold = fontNameBox.Font.Bold;
+			o.DocumentFontProperties.IsItalic = fontNameBox.Font.Italic;
 			o.DocumentFontSize = fontNameBox.Font.Size;
 
 			o.HeaderFont = bodyFontTextBox.Font.Name;
-			o.HeaderFontProperties.Bold = bodyFontTextBox.Font.Bold;
-			o.HeaderFontProperties.Italic = bodyFontTextBox.Font.Italic;
+			o.HeaderFontProperties.IsBold = bodyFontTextBox.Font.Bold;
+			o.HeaderFontProperties.IsItalic = bodyFontTextBox.Font.Italic;
 			o.HeaderFontSize = bodyFontTextBox.Font.Size;
 
 			o.CompanyHeaderFont = headerFontBox.Font.Name;
-			o.CompanyHeaderFontProperties.Bold = headerFontBox.Font.Bold;
-			o.CompanyHeaderFontProperties.Italic = headerFontBox.Font.Italic;
+			o.CompanyHeaderFontProperties.IsBold = headerFontBox.Font.Bold;
+			o.CompanyHeaderFontProperties.IsItalic = headerFontBox.Font.Italic;
 			o.CompanyHeaderFontSize = headerFontBox.Font.Size;
 
 			// Colours are stored as packed ARGB ints so they can be saved as plain numbers.

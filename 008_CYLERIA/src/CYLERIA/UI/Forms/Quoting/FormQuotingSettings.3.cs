@@ -319,7 +319,7 @@ namespace CYLERIA.UI.Forms.Quoting
             this.footerFontButton.TabIndex = 30;
             this.footerFontButton.Text = "Edit";
             this.footerFontButton.UseVisualStyleBackColor = true;
-            this.footerFontButton.Click += new System.EventHandler(this.PickFooterFont);
+            this.footerFontButton.Click += new System.EventHandler(this.PickFontColor);
             this.colorTextBox.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.colorTextBox.Location = new System.Drawing.Point(21, 80);
             this.colorTextBox.Name = "HrxDKaiXPf";

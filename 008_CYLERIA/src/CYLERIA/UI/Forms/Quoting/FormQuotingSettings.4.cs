@@ -2,16 +2,9 @@
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Act.Shared.Data;
-using Act.Shared.Containers;
-using CYLERIA.Utils.Company;
-using CYLERIA.Utils.ReportUnits;
 using CYLERIA.Utils.Quoting;
 using Act.Framework;
 using DevExpress.XtraPrinting;
-using Act.Framework.Collections;
-using Act.Framework.Mail;
-using Act.Framework.Mail.Templates;
 
 namespace CYLERIA.UI.Forms.Quoting
 {

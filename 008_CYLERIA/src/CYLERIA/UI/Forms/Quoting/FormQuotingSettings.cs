@@ -15,6 +15,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
 using CYLERIA.Utils.Quoting;
+using static CYLERIA.UI.Forms.Quoting.FormQuoting;
 
 namespace CYLERIA.UI.Forms.Quoting
 {
@@ -156,8 +157,8 @@ namespace CYLERIA.UI.Forms.Quoting
             SetControlText(footerMemo, GetCurrencies(x));
             SetControlText(nameEdit, GetSalesTaxNumber(x));
             SetControlText(addressMemo, GetDisclaimer(x));
-            SetControlText(emailEdit, GetPrefix(x));
-            SetControlText(currencyEdit, GetSuffix(x));
+            SetControlText(emailEdit, GetSettingsPrefix(x));
+            SetControlText(currencyEdit, GetSettingsSuffix(x));
             SetSpinValue(marginSpin, ToDecimal(GetMinDigits(x)));
             SetControlText(descriptionMemo, GetEmailBody(x));
 
