@@ -78,6 +78,11 @@ namespace CYLERIA.UI.Forms.Quoting
             // The PDF is exported and the opportunity fields are saved before either branch runs,
             // so both happen even when neither box is checked.
             string pdfPath = ExportQuotePdf(false);
+            // An empty path means no PDF was made (the failure has been shown): nothing is saved or sent.
+            if (pdfPath == "")
+            {
+                return;
+            }
             SaveOpportunityFields();
             if (includeFeesCheck.Checked)
             {
@@ -153,6 +158,10 @@ namespace CYLERIA.UI.Forms.Quoting
         private void OnSaveQuoteClick(object sender, EventArgs e)
         {
             string pdfPath = this.ExportQuotePdf(false);
+            if (pdfPath == "")
+            {
+                return;
+            }
             this.SaveOpportunityFields();
             // The history is linked to this opportunity and given the current user as both manager
             // and creator.
