@@ -1,5 +1,6 @@
 // Does Act!'s part for the plug-ins: creates the main window, loads each plug-in assembly named on the
-// command line and calls OnLoad on its IPlugin classes, logs on to the database, then runs the window.
+// command line and calls OnLoad on its IPlugin classes, logs on to the database, shows its first
+// opportunity (if any), then runs the window.
 // Usage: ActHost.exe <database file> <user> <password> <plug-in dll>...
 using System;
 using System.Linq;
@@ -32,6 +33,12 @@ namespace ActHost
                 }
             }
             app.LogOn(args[0], args[1], args[2]);
+            // Act! opens on the record last viewed: here the database's first opportunity, when it has one.
+            Act.Framework.Opportunities.OpportunityList opportunities = app.ActFramework.Opportunities.GetOpportunities(null);
+            if (opportunities.Count > 0)
+            {
+                app.UIOpportunityManager.ShowOpportunity(opportunities[0]);
+            }
             Application.Run(app);
             return 0;
         }
