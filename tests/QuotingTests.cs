@@ -238,6 +238,7 @@ namespace Enterprise.Tests
                 Assert.Equal("TX-900", (string)saved["SalesTaxNumber"]);
                 Assert.Equal("QT-", (string)saved["Prefix"]);
                 Assert.Equal("Your quote.", (string)saved["EmailBody"]);
+                Assert.Equal("42", (string)saved["QuoteNumber"]);
                 Assert.Equal("Greenhouse Builders" + Environment.NewLine + "1 Main Street", (string)saved["CompanyAddress"]);
                 Assert.Equal(new[] { "Standard", "Rush" }, saved["TemplateList"].Select(t => (string)t["Name"]).ToArray());
                 Assert.Equal("State", (string)saved["TaxSettings"][0]["Name"]);

@@ -66,7 +66,7 @@ namespace CYLERIA.UI.Forms.Quoting
 
         private void HandleFormLoad(object sender, EventArgs e)
         {
-            // The PDF export runs on every load of the form, before the user can interact with it.
+            // Preview: the PDF is exported and opened.
             ExportQuotePdf(true);
         }
 
