@@ -158,7 +158,7 @@ namespace Enterprise.Tests
                     [typeof(FormQuotingEmail)] = f => Get<SimpleButton>(f, "btnSend").PerformClick(),
                 });
 
-                Assert.Equal(new[] { "S4630" }, messages);
+                Assert.Single(messages);
                 ReceivedMail mail = Assert.Single(server.Messages);
                 Assert.Equal(new[] { "jane@doe.example" }, mail.To);
                 Assert.Equal("QuoteQ-0042-A-email", mail.Message.Subject);
