@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Act.Framework;
+using Act.Framework.Contacts;
+using Act.UI;
+using QBImportTable;
+using Xunit;
+using static Enterprise.Tests.PlugInTests;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// The Act! plug-in's (003) Import window besides the transaction import, and its setup and
+    /// settings screens (issue 16), each from where the plug-in opens it, on the database and company
+    /// file of tests/data/003/import (copied per test). The plug-in's settings files go to a folder
+    /// of the test's own (the user's application data folder is pointed there).
+    /// </summary>
+    [Collection("ApiManager")]
+    public class PlugInImportWindowTests : IDisposable
+    {
+        private readonly string folder = NewFolder();
+        private readonly string db;
+        private readonly string company;
+        private readonly string appData;
+        private readonly string oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+        public PlugInImportWindowTests()
+        {
+            db = Path.Combine(folder, "Act.xml");
+            File.Copy(ImportData("Act.xml"), db);
+            company = Path.Combine(folder, "Company.qbw");
+            File.Copy(ImportData("Company.qbw"), company);
+            Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", company);
+            appData = Path.Combine(folder, "appdata");
+            Directory.CreateDirectory(appData);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldAppData);
+        }
+
+        [Fact]
+        public void CustomerSyncQuickBooksToActWritesTheMappedFieldsOfTheContactsMarkedForSync()
+        {
+            ActApplication app = new ActApplication();
+            Start(app, db);
+            QBCore.Load_Maps();
+            using (Import import = new Import(app))
+            {
+                import.rad_QuickbooksAct.Checked = true;
+                import.rad_AllContacts.Checked = true;
+                import.btn_CustomerSync_Click(import, EventArgs.Empty);
+            }
+            app.Dispose();
+
+            ActFramework check = LogOn(db);
+            Assert.Equal(new[] { "555-0101", "Springfield" }, Values(check, "Jane Doe", "Phone", "City"));
+            Assert.Equal(new[] { "555-0102", "Shelbyville" }, Values(check, "Bob Roe", "Phone", "City"));
+            // Vic's Sync Status is not the one the sync asks for: left as it was.
+            Assert.Equal(new[] { "", "" }, Values(check, "Vic Vega", "Phone", "City"));
+        }
+
+        [Fact]
+        public void ImportWindowSavesItsDayWindowsOnCloseAndTheRefreshReadsThem()
+        {
+            Directory.CreateDirectory(Path.Combine(appData, "QSalesSetting"));
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+            using (Import import = new Import(app))
+            {
+                import.Show();
+                import.txt_ConDays.Text = "45";
+                import.txt_PayDays.Text = "15";
+                import.txt_RefreshRange.Text = "12";
+                import.chk_IncludeSalesTax.Checked = true;
+                import.btn_Cancel.PerformClick();
+            }
+
+            string[] reopened;
+            using (Import import = new Import(app))
+            {
+                reopened = new[] { import.txt_ConDays.Text, import.txt_PayDays.Text, import.txt_RefreshRange.Text };
+            }
+            QBCore.chk_IncludeSalesTax = false;
+            plugin.LoadQBRefresh();
+            app.Dispose();
+
+            Assert.Equal(new[] { "45", "15", "12" }, reopened);
+            Assert.Equal("12", QBCore.txt_RefreshRange);
+            Assert.True(QBCore.chk_IncludeSalesTax);
+        }
+
+        private static string[] Values(ActFramework fwk, string name, params string[] fields)
+        {
+            Contact contact = fwk.Contacts.GetContacts(null).Cast<Contact>().Single(c => c.FullName == name);
+            ContactFieldDescriptor[] all = fwk.Contacts.GetContactFieldDescriptors();
+            return fields.Select(f => Convert.ToString(all.Single(d => d.DisplayName == f).GetValue(contact))).ToArray();
+        }
+
+        private static string ImportData(string name)
+        {
+            string source = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(source, "data", "003", "import")))
+            {
+                source = Path.GetDirectoryName(source.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            return Path.Combine(source, "data", "003", "import", name);
+        }
+    }
+}
