@@ -97,6 +97,56 @@ namespace Enterprise.Tests
             Assert.True(QBCore.chk_IncludeSalesTax);
         }
 
+        [Fact]
+        public void CustomizeHidesTheButtonsUntickedAndKeepsThemSoOnTheNextOk()
+        {
+            Directory.CreateDirectory(Path.Combine(appData, "QSalesForAct"));
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+
+            WithDialog<Customize>(() => plugin.btn_Customize.PerformClick(), c =>
+            {
+                c.chk_Invoice.Checked = false;
+                c.chk_LookupJobs.Checked = false;
+                c.btn_OK.PerformClick();
+            });
+            bool[] first = { plugin.btn_CreateLink.Available, plugin.btn_CreateTransaction.Available, plugin.btn_LookupParentJob.Available };
+            bool[] boxes = null;
+            WithDialog<Customize>(() => plugin.btn_Customize.PerformClick(), c =>
+            {
+                boxes = new[] { c.chk_QBCreateLink.Checked, c.chk_Invoice.Checked, c.chk_LookupJobs.Checked };
+                c.btn_OK.PerformClick();
+            });
+            bool[] second = { plugin.btn_CreateLink.Available, plugin.btn_CreateTransaction.Available, plugin.btn_LookupParentJob.Available };
+            app.Dispose();
+
+            Assert.Equal(new[] { true, false, false }, first);
+            Assert.Equal(new[] { true, false, false }, boxes);
+            Assert.Equal(new[] { true, false, false }, second);
+        }
+
+        /// <summary>Runs open, which shows a modal T, and drives that dialog once it is up.</summary>
+        private static void WithDialog<T>(Action open, Action<T> drive) where T : Form
+        {
+            bool done = false;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null && !done)
+                    {
+                        done = true;
+                        timer.Stop();
+                        drive(dialog);
+                    }
+                };
+                timer.Start();
+                open();
+            }
+            Assert.True(done, typeof(T).Name + " was not shown");
+        }
+
         private static string[] Values(ActFramework fwk, string name, params string[] fields)
         {
             Contact contact = fwk.Contacts.GetContacts(null).Cast<Contact>().Single(c => c.FullName == name);

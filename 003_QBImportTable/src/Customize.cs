@@ -69,38 +69,38 @@ namespace QBImportTable
 			{
 				StreamReader streamReader = new StreamReader(this.CustomizeConfigPath);
 				// Each ReadLine takes the next line in the order SaveConfig writes. A missing line
-				// reads as null, which never equals "True", so that box keeps its current state.
-				bool flag = streamReader.ReadLine() == "True";
+				// reads as null, which never equals "False", so that box keeps its current state.
+				bool flag = streamReader.ReadLine() == "False";
 				if (flag)
 				{
 					this.chk_QBCreateLink.Checked = false;
 				}
-				bool flag2 = streamReader.ReadLine() == "True";
+				bool flag2 = streamReader.ReadLine() == "False";
 				if (flag2)
 				{
 					this.chk_Invoice.Checked = false;
 				}
-				bool flag3 = streamReader.ReadLine() == "True";
+				bool flag3 = streamReader.ReadLine() == "False";
 				if (flag3)
 				{
 					this.chk_EditRecord.Checked = false;
 				}
-				bool flag4 = streamReader.ReadLine() == "True";
+				bool flag4 = streamReader.ReadLine() == "False";
 				if (flag4)
 				{
 					this.chk_RefreshData.Checked = false;
 				}
-				bool flag5 = streamReader.ReadLine() == "True";
+				bool flag5 = streamReader.ReadLine() == "False";
 				if (flag5)
 				{
 					this.chk_LookupItems.Checked = false;
 				}
-				bool flag6 = streamReader.ReadLine() == "True";
+				bool flag6 = streamReader.ReadLine() == "False";
 				if (flag6)
 				{
 					this.chk_LookupJobs.Checked = false;
 				}
-				bool flag7 = streamReader.ReadLine() == "True";
+				bool flag7 = streamReader.ReadLine() == "False";
 				if (flag7)
 				{
 					this.chk_ActQB.Checked = false;
