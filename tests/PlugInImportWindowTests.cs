@@ -125,6 +125,92 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { true, false, false }, second);
         }
 
+        [Fact]
+        public void SettingsStoresTheApiAddressAndAUsersPermissionsThatTheToolbarHonours()
+        {
+            File.WriteAllText(InstallationWizard.DoNotShowPath, "");
+            ActApplication admin = new ActApplication();
+            QBCore plugin = Start(admin, db);
+            FirstContactView(admin, plugin);
+            // A user with no permissions stored may not create transactions.
+            Assert.False(plugin.tsmi_CreateInvoice.Enabled);
+
+            WithDialog<SettingsForm>(() => admin.ExecuteCommand("Settings"), settings =>
+            {
+                Private<DevExpress.XtraEditors.TextEdit>(settings, "textBox1").Text = "http://127.0.0.1:8123/";
+                DataGridView users = Private<DataGridView>(settings, "dataGridView1");
+                int sam = users.Rows.Cast<DataGridViewRow>().Single(r => ((Act.Framework.Users.User)r.Cells[0].Value).Name == "Sam").Index;
+                WithDialog<PermissionSettingsForm>(
+                    () => typeof(SettingsForm).GetMethod("DataGridView1_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(settings, new object[] { users, new DataGridViewCellEventArgs(1, sam) }),
+                    permissions =>
+                    {
+                        Private<DevExpress.XtraEditors.CheckEdit>(permissions, "allPermissionsCheckEdit").Checked = false;
+                        DevExpress.XtraEditors.CheckedListBoxControl list = Private<DevExpress.XtraEditors.CheckedListBoxControl>(permissions, "permissionsListBox");
+                        ((DevExpress.XtraEditors.Controls.CheckedListBoxItem)list.Items[0]).CheckState = CheckState.Checked;
+                        Private<DevExpress.XtraEditors.SimpleButton>(permissions, "okButton").PerformClick();
+                    });
+                Private<DevExpress.XtraEditors.SimpleButton>(settings, "SaveButton").PerformClick();
+            });
+            admin.Dispose();
+
+            ActApplication app = new ActApplication();
+            plugin = new QBCore();
+            plugin.OnLoad(app);
+            app.LogOn(db, "Sam", "sam");
+            plugin.SetupToolbar();
+            QBImportTable.Classes.ConfigItem config = new QBImportTable.Classes.ConfigManager().LoadConfig();
+            typeof(QBCore).GetField("configItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, config);
+            FirstContactView(app, plugin);
+            bool invoices = plugin.tsmi_CreateInvoice.Enabled;
+            bool settingsCommand = app.IsCommandRegistered("Settings");
+            app.Dispose();
+
+            Assert.Equal("http://127.0.0.1:8123/", config.Url);
+            Assert.True(invoices);
+            Assert.False(settingsCommand);
+        }
+
+        [Fact]
+        public void FirstContactViewOpensTheChecklistUntilItsDoNotShowBoxIsTicked()
+        {
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+            WithDialog<InstallationWizard>(() => FirstContactView(app, plugin), wizard =>
+            {
+                wizard.btn_CreateCertificate_Click(wizard, EventArgs.Empty);
+                wizard.chk_DoNotShowAgain.Checked = true;
+                wizard.Close();
+            });
+            app.Dispose();
+
+            Assert.True(File.Exists(InstallationWizard.DoNotShowPath));
+            Assert.Equal("CertStatus", File.ReadAllText(InstallationWizard.CertStatus).Trim());
+            app = new ActApplication();
+            plugin = Start(app, db);
+            FirstContactView(app, plugin);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is InstallationWizard);
+            app.Dispose();
+        }
+
+        /// <summary>The logon's second toolbar and the plug-in's handler of Act!'s ViewLoaded (both set
+        /// up by the logon behind the licence check), on a first contact detail view.</summary>
+        private static void FirstContactView(ActApplication app, QBCore plugin)
+        {
+            plugin.SetupToolbarOpp();
+            EventInfo loaded = typeof(ActApplication).GetEvent("ViewLoaded");
+            loaded.AddEventHandler(app, Delegate.CreateDelegate(loaded.EventHandlerType, plugin, "OnViewChanged"));
+            app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContacts(null).Cast<Contact>().Single(c => c.FullName == "Jane Doe");
+            // The plug-in's toolbar finds not the host's strip it is put beside (a name under a
+            // hidden id): the box saying so is closed.
+            WithMessageBoxes(() => app.ShowView(new ContactDetailView(app)));
+        }
+
+        private static T Private<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
         /// <summary>Runs open, which shows a modal T, and drives that dialog once it is up.</summary>
         private static void WithDialog<T>(Action open, Action<T> drive) where T : Form
         {

@@ -59,7 +59,10 @@ namespace QBImportTable
             cmdBtn = new CommandBarButton(MenuText, MenuText, null, urn, ico, CommandBarControl.ItemDisplayStyle.TextAndImage, sep);
             cmdBtn.DisplayStyle = CommandBarControl.ItemDisplayStyle.TextOnly;
             _act.RegisterCommandHandler(urn, Handler, RegisterType.UseMethodName);   //__Link Command to Method 
-            onCommandBar.Toolbar.Items.Add(cmdBtn);                             //__Add Menu Item
+            if (onCommandBar != null)
+                onCommandBar.Toolbar.Items.Add(cmdBtn);                             //__Add Menu Item
+            else
+                _act.MenuBar.CommandBars["Standard"].Controls.Add(cmdBtn);
         }
 
         public void RemoveMenuItem(string urn)
@@ -84,8 +87,8 @@ namespace QBImportTable
 
         public string GetParentControlURN(string urn)
         {
-            // Throws when the URN has no dot, because LastIndexOf returns -1.
-            return urn.Substring(0, urn.LastIndexOf("."));
+            // A URN with no dot has no parent control: its button goes on the tool bar itself.
+            return urn.LastIndexOf(".") < 0 ? "" : urn.Substring(0, urn.LastIndexOf("."));
         }
 
         public void BeforeLogoff(object Sender, EventArgs e)

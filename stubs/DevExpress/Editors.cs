@@ -1287,8 +1287,12 @@ namespace DevExpress.XtraEditors
 	}
 
 	/// <summary>CheckedListBoxControl over a CheckedListBox.</summary>
-	public partial class CheckedListBoxControl : CheckedListBox
+	public partial class CheckedListBoxControl : CheckedListBox, System.ComponentModel.ISupportInitialize
 	{
+		public void BeginInit() { }
+
+		public void EndInit() { }
+
 		public new CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
 
 		public CheckedListBoxControl()
