@@ -193,6 +193,30 @@ namespace Enterprise.Tests
             app.Dispose();
         }
 
+        [Fact]
+        public void LicenceWatchdogFindsNoLicenceToRenewAndALicenceDeletedDisablesTheToolbar()
+        {
+            File.WriteAllText(InstallationWizard.DoNotShowPath, "");
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+            FirstContactView(app, plugin);
+            List<string> shown = WithMessageBoxes(() => Invoke(plugin, "CheckLicenseExpiry", null, EventArgs.Empty));
+            bool afterCheck = plugin.ts_QSalesData.Enabled;
+
+            Invoke(plugin, "ResetSalesControls", QBImportTable.QLicenseManager.GetInstance, EventArgs.Empty);
+
+            Assert.Empty(shown);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is QBImportTable.CustomForms.QBActivationForm);
+            Assert.True(afterCheck);
+            Assert.False(plugin.ts_QSalesData.Enabled);
+            app.Dispose();
+        }
+
+        private static void Invoke(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
         /// <summary>The logon's second toolbar and the plug-in's handler of Act!'s ViewLoaded (both set
         /// up by the logon behind the licence check), on a first contact detail view.</summary>
         private static void FirstContactView(ActApplication app, QBCore plugin)
