@@ -98,6 +98,45 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ClearDataRemovesTheImportedRowsOfAllContactsForAnAdministratorOnly()
+        {
+            ActApplication app = new ActApplication();
+            QBCore plugin = StartAs(app, "Quinn", "qa");
+            plugin.SetupDescriptor();
+            List<string> shown = new List<string>();
+            using (Import import = new Import(app))
+            {
+                import.Show();
+                WithDialog<ClearData>(() => import.btn_ClearData.PerformClick(), clear =>
+                {
+                    clear.rad_AllContacts.Checked = true;
+                    shown = WithMessageBoxes(() => clear.btn_Clear.PerformClick(), DialogResult.Yes);
+                });
+            }
+            app.Dispose();
+
+            Assert.Equal(2, shown.Count);
+            Assert.Equal("2 records removed.", shown[1]);
+            ActFramework check = LogOn(db);
+            Assert.All(check.Contacts.GetContacts(null).Cast<Contact>(), c => Assert.Empty(Table(check, "QSalesData").GetCustomSubEntities(c, null)));
+
+            // A user who is no administrator gets a refusal and no dialog.
+            File.Copy(ImportData("Act.xml"), db, true);
+            app = new ActApplication();
+            StartAs(app, "Sam", "sam");
+            using (Import import = new Import(app))
+            {
+                import.Show();
+                shown = WithMessageBoxes(() => import.btn_ClearData.PerformClick());
+            }
+            app.Dispose();
+            Assert.Single(shown);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is ClearData);
+            check = LogOn(db);
+            Assert.Equal(2, check.Contacts.GetContacts(null).Cast<Contact>().Sum(c => Table(check, "QSalesData").GetCustomSubEntities(c, null).Count));
+        }
+
+        [Fact]
         public void CustomizeHidesTheButtonsUntickedAndKeepsThemSoOnTheNextOk()
         {
             Directory.CreateDirectory(Path.Combine(appData, "QSalesForAct"));
@@ -155,12 +194,8 @@ namespace Enterprise.Tests
             admin.Dispose();
 
             ActApplication app = new ActApplication();
-            plugin = new QBCore();
-            plugin.OnLoad(app);
-            app.LogOn(db, "Sam", "sam");
-            plugin.SetupToolbar();
-            QBImportTable.Classes.ConfigItem config = new QBImportTable.Classes.ConfigManager().LoadConfig();
-            typeof(QBCore).GetField("configItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, config);
+            plugin = StartAs(app, "Sam", "sam");
+            QBImportTable.Classes.ConfigItem config = Private<QBImportTable.Classes.ConfigItem>(plugin, "configItem");
             FirstContactView(app, plugin);
             bool invoices = plugin.tsmi_CreateInvoice.Enabled;
             bool settingsCommand = app.IsCommandRegistered("Settings");
@@ -210,6 +245,18 @@ namespace Enterprise.Tests
             Assert.True(afterCheck);
             Assert.False(plugin.ts_QSalesData.Enabled);
             app.Dispose();
+        }
+
+        /// <summary>The plug-in started as <see cref="PlugInTests.Start"/> does, logged on as another user.</summary>
+        private QBCore StartAs(ActApplication app, string user, string password)
+        {
+            QBCore plugin = new QBCore();
+            plugin.OnLoad(app);
+            app.LogOn(db, user, password);
+            plugin.SetupToolbar();
+            typeof(QBCore).GetField("configItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, new QBImportTable.Classes.ConfigManager().LoadConfig());
+            typeof(QBCore).GetMethod("RunStartupTask", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            return plugin;
         }
 
         private static void Invoke(object target, string method, params object[] args)
