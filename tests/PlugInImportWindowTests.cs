@@ -137,6 +137,41 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void CreateFieldsBuildsTheCompanyAndOpportunityFieldsAsTheAdministratorGiven()
+        {
+            ActApplication app = new ActApplication();
+            StartAs(app, "Quinn", "qa");
+            var shown = new List<List<string>>();
+            using (Import import = new Import(app))
+            {
+                import.Show();
+                foreach (string password in new[] { "wrong", "qa" })
+                {
+                    shown.Add(WithMessageBoxes(() => WithDialog<BuildFields>(() => import.btn_CreateFields.PerformClick(), build =>
+                    {
+                        build.txt_Username.Text = "Quinn";
+                        build.txt_Password.Text = password;
+                        build.chk_ContactFields.Checked = false;
+                        build.chk_CustomTables.Checked = false;
+                        build.chk_5year.Checked = false;
+                        build.chk_CompanyFields.Checked = true;
+                        build.chk_Op.Checked = true;
+                        build.btn_Build.PerformClick();
+                        build.Close();
+                    }), DialogResult.Yes));
+                }
+            }
+            app.Dispose();
+
+            // The first answer is the window's own question before the builder opens.
+            Assert.Equal("Unable to log on with the given user name and password.", shown[0].Last());
+            Assert.Equal("Fields Created Successfully!!!", shown[1].Last());
+            ActFramework check = LogOn(db);
+            Assert.Contains(check.Companies.GetCompanyFieldDescriptors(), f => f.Name.EndsWith("cf_Phone") || f.DisplayName == "cf_Phone");
+            Assert.Contains(check.Opportunities.GetOpportunityFieldDescriptors(), f => f.DisplayName == "QB_InvId");
+        }
+
+        [Fact]
         public void CustomizeHidesTheButtonsUntickedAndKeepsThemSoOnTheNextOk()
         {
             Directory.CreateDirectory(Path.Combine(appData, "QSalesForAct"));
