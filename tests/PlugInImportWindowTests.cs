@@ -264,6 +264,36 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TabInstallationWritesACustomCopyOfTheLayoutWithTheQuickBooksTab()
+        {
+            File.WriteAllText(InstallationWizard.DoNotShowPath, "");
+            string layout = Path.Combine(folder, "Contacts.cly");
+            File.WriteAllText(layout, "<Layout>" + Environment.NewLine + "<Tabs>" + Environment.NewLine + "<TabPages>" + Environment.NewLine
+                + "<TabPage Name=\"tabNotes\" Text=\"Notes\" />" + Environment.NewLine + "</TabPages>" + Environment.NewLine + "</Tabs>" + Environment.NewLine + "</Layout>");
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+            FirstContactView(app, plugin);
+            var shown = new List<List<string>>();
+            foreach (string name in new[] { "", layout })
+            {
+                WithDialog<QBImportTable.Forms.TabInstallForm>(() => app.ExecuteCommand("Installation"), install =>
+                {
+                    Private<DevExpress.XtraEditors.CheckEdit>(install, "checkNoLoyaltyPoints").Checked = false;
+                    Private<DevExpress.XtraEditors.TextEdit>(install, "txtNewLayoutName").Text = name;
+                    shown.Add(WithMessageBoxes(() => Private<DevExpress.XtraEditors.SimpleButton>(install, "btnOk").PerformClick()));
+                    install.Close();
+                });
+            }
+            app.Dispose();
+
+            Assert.Equal(new[] { "Please choose a layout file to modify." }, shown[0]);
+            Assert.Equal(new[] { "The layout Contacts has been updated." }, shown[1]);
+            string written = File.ReadAllText(Path.Combine(folder, "Contacts-Custom.cly"));
+            Assert.Contains("Text=\"QuickBooks\"", written);
+            Assert.True(written.IndexOf("Text=\"QuickBooks\"") < written.IndexOf("</TabPages>"));
+        }
+
+        [Fact]
         public void LicenceWatchdogFindsNoLicenceToRenewAndALicenceDeletedDisablesTheToolbar()
         {
             File.WriteAllText(InstallationWizard.DoNotShowPath, "");
