@@ -172,6 +172,56 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void LicensingButtonShowsNoLicenceAndTheRefusingLicenceStaysRefused()
+        {
+            ActApplication app = new ActApplication();
+            Start(app, db);
+            string state = null;
+            List<string> shown = null;
+            using (Import import = new Import(app))
+            {
+                import.Show();
+                WithDialog<Licensing>(() => import.btn_Licensing.PerformClick(), licensing =>
+                {
+                    state = licensing.lbl_Status.Text;
+                    shown = WithMessageBoxes(() => licensing.btn_Activate.PerformClick());
+                    licensing.Close();
+                });
+            }
+            app.Dispose();
+
+            Assert.Equal("Not activated", state);
+            Assert.Equal("The license key could not be activated.", shown.Last());
+            Assert.False(QBImportTable.QLicenseManager.GetInstance.IsActivated);
+        }
+
+        [Fact]
+        public void EmailSettingsButtonKeepsTheTemplateAndSubject()
+        {
+            ActApplication app = new ActApplication();
+            Start(app, db);
+            string[] reopened = null;
+            using (Import import = new Import(app))
+            {
+                import.Show();
+                WithDialog<EmailSettings>(() => import.btn_EmailSettings.PerformClick(), settings =>
+                {
+                    settings.txt_Template.Text = Path.Combine(folder, "invoice.htm");
+                    settings.txt_Subject.Text = "Your invoice";
+                    settings.btn_OK.PerformClick();
+                });
+                WithDialog<EmailSettings>(() => import.btn_EmailSettings.PerformClick(), settings =>
+                {
+                    reopened = new[] { settings.txt_Template.Text, settings.txt_Subject.Text };
+                    settings.btn_Cancel.PerformClick();
+                });
+            }
+            app.Dispose();
+
+            Assert.Equal(new[] { Path.Combine(folder, "invoice.htm"), "Your invoice" }, reopened);
+        }
+
+        [Fact]
         public void CustomizeHidesTheButtonsUntickedAndKeepsThemSoOnTheNextOk()
         {
             Directory.CreateDirectory(Path.Combine(appData, "QSalesForAct"));
