@@ -344,6 +344,35 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void CustomizeColumnsOfTheCompanyTabWritesTheChosenColumns()
+        {
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+            Contact jane = app.ActFramework.Contacts.GetContacts(null).Cast<Contact>().Single(c => c.FullName == "Jane Doe");
+            app.ApplicationState.CurrentCompany = jane.GetCompanies(null)[0];
+            CompanyDetailView view = new CompanyDetailView(app);
+            app.ShowView(view);
+            plugin.AddCompanyTabToDetailView();
+            QBCTab tab = view.Tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "QuickBooks").Controls.OfType<QBCTab>().Single();
+            string[] available = null;
+            WithDialog<CustomizeColumns>(() => tab.contextMenu1.MenuItems[0].PerformClick(), columns =>
+            {
+                available = columns.lst_Available.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                // Add with nothing chosen changes nothing.
+                columns.btn_AddColumn.PerformClick();
+                columns.lst_Available.Items.Cast<ListViewItem>().Single(i => i.Text == "Rep").Selected = true;
+                columns.btn_AddColumn.PerformClick();
+                columns.btn_Ok.PerformClick();
+            });
+            string path = tab.ColumnStatePath;
+            app.Dispose();
+
+            Assert.Contains("Amount", available);
+            Assert.Contains("Rep", File.ReadAllLines(path));
+            Assert.DoesNotContain("Amount", File.ReadAllLines(path));
+        }
+
+        [Fact]
         public void LicenceWatchdogFindsNoLicenceToRenewAndALicenceDeletedDisablesTheToolbar()
         {
             File.WriteAllText(InstallationWizard.DoNotShowPath, "");
