@@ -421,30 +421,15 @@ namespace Enterprise.Tests
             WithMessageBoxes(() => app.ShowView(new ContactDetailView(app)));
         }
 
-        private static T Private<T>(object owner, string field)
-        {
-            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-        }
-
         /// <summary>Runs open, which shows a modal T, and drives that dialog once it is up.</summary>
         private static void WithDialog<T>(Action open, Action<T> drive) where T : Form
         {
             bool done = false;
-            using (var timer = new Timer { Interval = 50 })
+            Drive(open, Step<T>(dialog =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (dialog != null && !done)
-                    {
-                        done = true;
-                        timer.Stop();
-                        drive(dialog);
-                    }
-                };
-                timer.Start();
-                open();
-            }
+                done = true;
+                drive(dialog);
+            }));
             Assert.True(done, typeof(T).Name + " was not shown");
         }
 

@@ -281,51 +281,6 @@ namespace Enterprise.Tests
 
         // ---- helpers ----
 
-        /// <summary>A form step: run once on the first shown form of type T.</summary>
-        private static KeyValuePair<Type, Action<Form>> Step<T>(Action<T> act) where T : Form
-        {
-            return new KeyValuePair<Type, Action<Form>>(typeof(T), f => act((T)f));
-        }
-
-        /// <summary>Runs start; each form of a step's type that it opens (modal or not) gets the step
-        /// run on it once, from the message loop.</summary>
-        private static void Drive(Action start, params KeyValuePair<Type, Action<Form>>[] steps)
-        {
-            var done = new HashSet<Form>();
-            Exception failure = null;
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !done.Contains(f)).ToList())
-                    {
-                        foreach (var step in steps.Where(x => x.Key == form.GetType()))
-                        {
-                            done.Add(form);
-                            form.BeginInvoke(new Action(() =>
-                            {
-                                try
-                                {
-                                    step.Value(form);
-                                }
-                                catch (Exception ex)
-                                {
-                                    failure = failure ?? ex;
-                                    form.Close();
-                                }
-                            }));
-                        }
-                    }
-                };
-                timer.Start();
-                start();
-            }
-            if (failure != null)
-            {
-                throw new InvalidOperationException("A step failed", failure);
-            }
-        }
-
         /// <summary>The plug-in started on the database, the company file open in QuickBooks and
         /// the contact shown in a view of the given name (the vendor link runs in a job view).</summary>
         private static QBCore Open(ActApplication app, string db, Guid contact, string view = "ContactDetailView")

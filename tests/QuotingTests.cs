@@ -47,11 +47,11 @@ namespace Enterprise.Tests
                 {
                     [typeof(FormQuoting)] = f =>
                     {
-                        contacts = Get<ComboBoxEdit>(f, "contactComboBox").Properties.Items.Cast<object>().Select(o => o.ToString()).ToArray();
-                        templates = Get<ComboBoxEdit>(f, "optionsComboBox").Properties.Items.Cast<object>().Select(o => o.ToString()).ToArray();
-                        products = Get<DataTable>(f, "quoteTable").Rows.Cast<DataRow>().Select(r => r["Name"] + " x" + r["ID"] + " = " + r["Edit.."]).ToArray();
-                        number = Get<TextEdit>(f, "fileNameEdit").Text;
-                        expiry = Get<DateEdit>(f, "expiryDateEdit").DateTime;
+                        contacts = PlugInTests.Private<ComboBoxEdit>(f, "contactComboBox").Properties.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                        templates = PlugInTests.Private<ComboBoxEdit>(f, "optionsComboBox").Properties.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                        products = PlugInTests.Private<DataTable>(f, "quoteTable").Rows.Cast<DataRow>().Select(r => r["Name"] + " x" + r["ID"] + " = " + r["Edit.."]).ToArray();
+                        number = PlugInTests.Private<TextEdit>(f, "fileNameEdit").Text;
+                        expiry = PlugInTests.Private<DateEdit>(f, "expiryDateEdit").DateTime;
                         f.Close();
                     },
                 });
@@ -76,8 +76,8 @@ namespace Enterprise.Tests
                 {
                     [typeof(FormQuoting)] = f =>
                     {
-                        Get<SimpleButton>(f, "printButton").PerformClick();
-                        folder = Get<string>(f, "folderPath");
+                        PlugInTests.Private<SimpleButton>(f, "printButton").PerformClick();
+                        folder = PlugInTests.Private<string>(f, "folderPath");
                         f.Close();
                     },
                 });
@@ -117,11 +117,11 @@ namespace Enterprise.Tests
                 {
                     [typeof(FormQuoting)] = f =>
                     {
-                        Get<DateEdit>(f, "expiryDateEdit").DateTime = expiry;
-                        Get<SpinEdit>(f, "taxSpinEdit").Value = 5m;
-                        Get<SpinEdit>(f, "discountSpinEdit").Value = 10m;
-                        Get<ComboBoxEdit>(f, "optionsComboBox").Text = "Rush";
-                        Get<SimpleButton>(f, "saveButton").PerformClick();
+                        PlugInTests.Private<DateEdit>(f, "expiryDateEdit").DateTime = expiry;
+                        PlugInTests.Private<SpinEdit>(f, "taxSpinEdit").Value = 5m;
+                        PlugInTests.Private<SpinEdit>(f, "discountSpinEdit").Value = 10m;
+                        PlugInTests.Private<ComboBoxEdit>(f, "optionsComboBox").Text = "Rush";
+                        PlugInTests.Private<SimpleButton>(f, "saveButton").PerformClick();
                         f.Close();
                     },
                 });
@@ -154,8 +154,8 @@ namespace Enterprise.Tests
                 q.UseMailServer(server.Port);
                 List<string> messages = q.Run(new Dictionary<Type, Action<Form>>
                 {
-                    [typeof(FormQuoting)] = f => Get<SimpleButton>(f, "removeButton").PerformClick(),
-                    [typeof(FormQuotingEmail)] = f => Get<SimpleButton>(f, "btnSend").PerformClick(),
+                    [typeof(FormQuoting)] = f => PlugInTests.Private<SimpleButton>(f, "removeButton").PerformClick(),
+                    [typeof(FormQuotingEmail)] = f => PlugInTests.Private<SimpleButton>(f, "btnSend").PerformClick(),
                 });
 
                 Assert.Single(messages);
@@ -195,7 +195,7 @@ namespace Enterprise.Tests
                 {
                     [typeof(FormQuoting)] = f =>
                     {
-                        Get<SimpleButton>(f, "saveButton").PerformClick();
+                        PlugInTests.Private<SimpleButton>(f, "saveButton").PerformClick();
                         f.Close();
                     },
                 });
@@ -217,19 +217,19 @@ namespace Enterprise.Tests
                 {
                     [typeof(FormQuoting)] = f =>
                     {
-                        Get<SimpleButton>(f, "addButton").PerformClick();
+                        PlugInTests.Private<SimpleButton>(f, "addButton").PerformClick();
                         // The form reloads the settings the dialog saved.
-                        shown = Get<QuotingSettingsObject>(f, "quotingSettings").SalesTaxNumber;
+                        shown = PlugInTests.Private<QuotingSettingsObject>(f, "quotingSettings").SalesTaxNumber;
                         f.Close();
                     },
                     [typeof(FormQuotingSettings)] = f =>
                     {
-                        Assert.Equal("TX-778", Get<TextEdit>(f, "nameEdit").Text);
-                        Assert.Equal("Q-", Get<TextEdit>(f, "emailEdit").Text);
-                        Get<TextEdit>(f, "nameEdit").Text = "TX-900";
-                        Get<TextEdit>(f, "emailEdit").Text = "QT-";
-                        Get<MemoEdit>(f, "descriptionMemo").Text = "Your quote.";
-                        Get<SimpleButton>(f, "browseLogoButton").PerformClick();
+                        Assert.Equal("TX-778", PlugInTests.Private<TextEdit>(f, "nameEdit").Text);
+                        Assert.Equal("Q-", PlugInTests.Private<TextEdit>(f, "emailEdit").Text);
+                        PlugInTests.Private<TextEdit>(f, "nameEdit").Text = "TX-900";
+                        PlugInTests.Private<TextEdit>(f, "emailEdit").Text = "QT-";
+                        PlugInTests.Private<MemoEdit>(f, "descriptionMemo").Text = "Your quote.";
+                        PlugInTests.Private<SimpleButton>(f, "browseLogoButton").PerformClick();
                     },
                 });
 
@@ -243,11 +243,6 @@ namespace Enterprise.Tests
                 Assert.Equal(new[] { "Standard", "Rush" }, saved["TemplateList"].Select(t => (string)t["Name"]).ToArray());
                 Assert.Equal("State", (string)saved["TaxSettings"][0]["Name"]);
             }
-        }
-
-        private static T Get<T>(object owner, string field)
-        {
-            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private static object Field(ActFramework fwk, Opportunity opportunity, string name)
