@@ -49,9 +49,15 @@ namespace QBImportTable
             customerAdd.Name.SetValue(textEdit1.Text);
             // QBID is the ListID of the selected customer, making the new record a job beneath it.
             customerAdd.ParentRef.ListID.SetValue(QBID);
-            sessionManager.DoRequests(request);
+            IMsgSetResponse addResponse = (IMsgSetResponse)sessionManager.DoRequests(request);
             sessionManager.EndSession();
             sessionManager.CloseConnection();
+            IResponse addResult = (IResponse)((IResponseList)addResponse.ResponseList).GetAt(0);
+            if (Convert.ToString(addResult.StatusSeverity) == "Error")
+            {
+                MessageBox.Show(GetResourceString(576));
+                return;
+            }
 
             string listId = "";
             try
@@ -108,11 +114,6 @@ namespace QBImportTable
                         }
                     }
                 }
-
-                // Runs after the session was already ended and closed above; any exception from
-                // this is swallowed by the catch and shown as the failure message.
-                sessionManager.EndSession();
-                sessionManager.CloseConnection();
             }
             catch
             {
