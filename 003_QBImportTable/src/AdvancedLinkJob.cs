@@ -103,7 +103,7 @@ namespace QBImportTable
                                 // this search lists only customers that have a parent. If reading
                                 // ParentRef throws, the catch swallows it and the row is still
                                 // added below.
-                                bool RegularJob = (returnCustomer.ParentRef.ListID.ToString() == "");
+                                bool RegularJob = (returnCustomer.ParentRef == null || returnCustomer.ParentRef.ListID.GetValue() == "");
                                 if (RegularJob == true)
                                     continue;
                             }
@@ -245,7 +245,7 @@ namespace QBImportTable
                                 {
                                     // Same filter as the search button: only rows with a non-empty
                                     // parent reference are kept.
-                                    bool RegularJob = (returnCustomer.ParentRef.ListID.ToString() == "");
+                                    bool RegularJob = (returnCustomer.ParentRef == null || returnCustomer.ParentRef.ListID.GetValue() == "");
                                     if (RegularJob == true)
                                         continue;
                                 }
