@@ -397,9 +397,11 @@ namespace QBImportTable
 			}
 			catch
 			{
+				MessageBox.Show("Vendor not linked.");
+				return;
 			}
 
-			// Any exception while saving is caught above, so this message is shown either way.
+			// This message is shown only when the save above succeeded.
 			MessageBox.Show("Vendor linked.");
 
 			Act.UI.ActApplication _act = (Act.UI.ActApplication)QBCore._act;
