@@ -118,11 +118,17 @@ namespace QBImportTable
                 try
                 {
                     // Takes the first contact linked to each policy. A policy with no contact, or
-                    // fewer policies returned than keys, ends the loop early and leaves the
-                    // remaining IDs as Guid.Empty.
+                    // fewer policies returned than keys, leaves that ID as Guid.Empty and the
+                    // loop carries on with the next policy.
                     for (int t = 0; t < InternalKeys.Length; ++t)
                     {
-                        IDs[t] = Policies[t].GetContacts(null)[0].ID;
+                        try
+                        {
+                            IDs[t] = Policies[t].GetContacts(null)[0].ID;
+                        }
+                        catch
+                        {
+                        }
                     }
                 }
                 catch
