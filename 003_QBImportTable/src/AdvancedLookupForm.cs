@@ -171,8 +171,8 @@ namespace QBImportTable
         {
             ContactList contactList = QBCore._act.ActFramework.Contacts.GetContacts(null);
 
-            // The buffer is sized to the count of all contacts in the database, on the assumption
-            // that the contacts gathered across the companies never exceed it.
+            // The buffer starts at the count of all contacts in the database and grows when the
+            // contacts gathered across the companies exceed it.
             Guid[] keys = new Guid[contactList.Count];
             int count = 0;
 
@@ -184,6 +184,10 @@ namespace QBImportTable
                 {
                     // Each company's contacts are appended in turn, so a contact that is linked to
                     // more than one company in the list gets added more than once.
+                    if (count == keys.Length)
+                    {
+                        Array.Resize(ref keys, keys.Length * 2 + 1);
+                    }
                     keys[count] = companyContacts[j].ID;
                     count++;
                 }
