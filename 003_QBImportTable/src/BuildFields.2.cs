@@ -39,11 +39,11 @@ namespace QBImportTable
 		// case-sensitive.
 		if(FieldDesc[i].Alias == OppAlias)
 		{
-		Ret=(string)FieldDesc[i].DefaultValue;
+		Ret=FieldDesc[i].Name;
 		break;
 		}
 		}
-		// Null when no key matches, or when the matching field has no default value.
+		// Null when no key matches.
 		return Ret;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -56,7 +56,7 @@ namespace QBImportTable
 		{
 		if(FieldDesc[i].Alias == OppAlias)
 		{
-		Ret=(string)FieldDesc[i].DefaultValue;
+		Ret=FieldDesc[i].Name;
 		break;
 		}
 		}
