@@ -34,8 +34,9 @@ namespace QBImportTable
             Framework.Database.LockDatabase(DatabaseLockReason.Import);
 
             #region Qbook
-            // Each field has its own try block with an empty catch. A failed lookup or create for
-            // one field is dropped without any message, and the loop moves on to the next field.
+            // Each field has its own try block. A failed lookup or create for the first field is
+            // shown in a message box; for the others it is dropped without any message, and the
+            // loop moves on to the next field.
             // Because of this, the status text can still end on "Sync Complete" even when fields
             // were not created.
             try
@@ -56,7 +57,10 @@ namespace QBImportTable
                     CreateCompField(TableHelp.Company.ListID);
                 }
             }
-            catch { }
+            catch (System.Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(this, ex.Message);
+            }
 
             try
             {
