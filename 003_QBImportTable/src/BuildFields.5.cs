@@ -274,10 +274,10 @@ namespace QBImportTable
             #region "INVOICE LINK Field"
             try
             {
-                // This field is created through the date helper even though its name says link.
+                // This field is created through the same helper as the other link fields.
                 // Because of the null test, that only matters when the field does not exist yet.
                 if (Framework.GetCustomFieldValue("cf_Invoice_Link") == null)
-                { CreateCompFieldDate("cf_Invoice_Link"); }
+                { CreateCompField("cf_Invoice_Link"); }
                 else
                 { lbl_status.Text = "Invoice_Link Field good!"; Application.DoEvents(); }
             }
