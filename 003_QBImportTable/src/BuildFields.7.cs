@@ -351,8 +351,8 @@ namespace QBImportTable
 
                 }
 
-                // The unlock and LogOff below run only inside this branch, so when the
-                // update-notes table is not found the lock taken above stays in place.
+                // The update-note field is built only when the update-notes table is found; the
+                // unlock and LogOff run in the finally below on every path.
                 if (!(QB_UPDATE_NOTES is null))
                 {
                     try
@@ -378,14 +378,16 @@ namespace QBImportTable
                     lbl_status.Text = "Syncing Changes";
                     BuildFieldsOp1();
                     // Sync Changes
-
-                    Framework.Database.UnlockDatabase();
-                    Framework.LogOff();
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                lbl_status.Text = "Building fields failed: " + ex.Message;
+            }
+            finally
+            {
+                Framework.Database.UnlockDatabase();
+                Framework.LogOff();
             }
         }
 
