@@ -230,7 +230,7 @@ namespace QBImportTable.Classes
             // Values are HTML-encoded because they are inserted into raw markup. Line breaks in
             // them become <br/>.
             html = html.Replace("{DATE}", EncodeHtml(GetFieldValue(en, "Date", true)))
-                .Replace("{MEMO}", EncodeHtml(GetFieldValue(en, "memo", true)))
+                .Replace("{MEMO}", EncodeHtml(GetFieldValue(en, "memo")))
                 .Replace("{LOCATION}", EncodeHtml(GetFieldValue(en, "ClassRefs")))
                 .Replace("{SALES_REP}", EncodeHtml(GetFieldValue(en, "SalesRepFullName")))
                 .Replace("{TRANS}", EncodeHtml(NumberFormatInfo.CurrentInfo.CurrencySymbol + GetFieldValue(en, "Transactions")))
