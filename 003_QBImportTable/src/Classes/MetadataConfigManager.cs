@@ -33,6 +33,11 @@ namespace QBImportTable.Classes
         {
             MetadataConfigItem metadataConfig = new MetadataConfigItem();
             
+            if (!File.Exists(configFilePath))
+            {
+                return metadataConfig;
+            }
+            
             string json = File.ReadAllText(configFilePath, System.Text.Encoding.UTF8);
             // An empty file gives a default MetadataConfigItem instead of an attempt to
             // deserialize nothing.
