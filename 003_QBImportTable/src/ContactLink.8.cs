@@ -151,9 +151,8 @@ namespace QBImportTable
 									}
 									try
 									{
-										// The customer-name field receives the upper-cased company
-										// name, not the customer name.
-										SetFieldValue(QBCore.QB_CustomerName, contact, companyName);
+										// The customer-name field receives the customer name.
+										SetFieldValue(QBCore.QB_CustomerName, contact, GetStringValue(GetCustomerName(customer)));
 									}
 									catch (Exception ex)
 									{
@@ -228,8 +227,7 @@ namespace QBImportTable
 										line2Text = "";
 									}
 									// Layout 0 means both lines repeat a name, 1 means only line 1
-									// does, and 2 means neither does. When line 1 is kept but line
-									// 2 repeats a name, no branch matches and the layout stays 0.
+									// does, and 2 means line 1 is kept.
 									if (StringEquals(line1Text, "") && StringEquals(line2Text, ""))
 									{
 										addressLayout = 0;
@@ -238,7 +236,7 @@ namespace QBImportTable
 									{
 										addressLayout = 1;
 									}
-									else if (StringNotEquals(line1Text, "") && StringNotEquals(line2Text, ""))
+									else if (StringNotEquals(line1Text, ""))
 									{
 										addressLayout = 2;
 									}
