@@ -43,8 +43,7 @@ namespace QBImportTable
             matchList = (ContactList)GetCurrentContactList(GetApplicationState(QBCore._act));
 
             // With "all contacts" checked, a lookup of contacts whose accounting ID is not blank
-            // replaces the current lookup. The list iterated is still the one captured before that
-            // lookup ran.
+            // replaces the current lookup, and the list iterated is the result of that lookup.
             useparent = rad_AllContacts.Checked;
             if (useparent)
             {
@@ -56,7 +55,7 @@ namespace QBImportTable
                                 };
 
                 lookup = (ContactLookup)LookupContactsReplace2(GetFrameworkLookups(GetActFramework(QBCore._act)), criterias, true, true);
-                GetLookupContacts(lookup, null);
+                matchList = (ContactList)GetLookupContacts(lookup, null);
             }
             else
             {
@@ -233,7 +232,12 @@ namespace QBImportTable
 
             // Column 0 of the table holds the contact's GUID text. A null or non-GUID value makes
             // the Guid constructor throw.
-            object cell = ContactTable.Rows[hitInfo.RowHandle][0];
+            int dataIndex = ContactGridView.GetDataSourceRowIndex(hitInfo.RowHandle);
+            if (dataIndex < 0)
+            {
+                return;
+            }
+            object cell = ContactTable.Rows[dataIndex][0];
             guidText = cell == null ? null : cell.ToString();
             tempCGuid = guidText;
 
