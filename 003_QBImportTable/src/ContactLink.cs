@@ -301,8 +301,8 @@ namespace QBImportTable
         }
 
         /// <summary>
-        /// Runs after the background load, whether it finished or threw. The result's Error is not
-        /// checked, so the controls are re-enabled and the counts shown either way.
+        /// Runs after the background load, whether it finished or threw. The controls are
+        /// re-enabled and the counts shown either way; an error is logged and shown in the status.
         /// </summary>
         private void LoadWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -316,6 +316,11 @@ namespace QBImportTable
             this.ContactGridView.EndUpdate();
             this.LogMessage(this.GetLogger(), this.GetResourceString(20256));
             this.lbl_status.Text = this.GetResourceString(20290);
+            if (e.Error != null)
+            {
+                this.LogMessage(this.GetLogger(), e.Error.ToString());
+                this.lbl_status.Text = e.Error.Message;
+            }
             this.Prg1.Properties.Stopped = true;
             this.Prg1.Visible = false;
             this.gridPanel.Enabled = true;
@@ -326,8 +331,8 @@ namespace QBImportTable
 
         /// <summary>
         /// Runs on a worker thread. Status label changes go through BeginInvoke so they run on the
-        /// UI thread; CacheActData, LoadGrid, CacheQBData and RefreshGridData are called directly
-        /// on the worker thread. The Act! side is cached and laid out before the QuickBooks side is
+        /// UI thread; CacheActData, LoadGrid and CacheQBData are called directly on the worker
+        /// thread, and RefreshGridData goes through Invoke. The Act! side is cached and laid out before the QuickBooks side is
         /// cached, and the grid rebinds only after both caches are filled.
         /// </summary>
         private void LoadWorkerDoWork(object sender, DoWorkEventArgs e)
@@ -339,7 +344,7 @@ namespace QBImportTable
             this.LoadGrid();
             this.BeginInvoke((Delegate)new MethodInvoker(this.ShowSecondaryStatus));
             this.CacheQBData();
-            this.RefreshGridData();
+            this.Invoke((Delegate)new MethodInvoker(this.RefreshGridData));
         }
 
         /// <summary>
