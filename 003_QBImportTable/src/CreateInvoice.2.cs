@@ -174,9 +174,19 @@ namespace QBImportTable
                 sessionManager.EndSession();
                 sessionManager.CloseConnection();
 
+                IResponse invoiceResponse = response.ResponseList.GetAt(0);
+                if (invoiceResponse.StatusSeverity == "Error")
+                {
+                    XtraMessageBox.Show(invoiceResponse.StatusMessage);
+                    return;
+                }
+
                 this.Close();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show(ex.Message);
+            }
         }
 
         public void cmb_Terms_TextChanged(object sender, EventArgs e)
