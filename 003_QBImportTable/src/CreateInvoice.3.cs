@@ -38,9 +38,9 @@ namespace QBImportTable
                                 try
                                 {
                                     var rate = double.Parse(this.grid_InvoiceList.Rows[i].Cells["rate"].Value.ToString());
-                                    int quantity = int.Parse(this.grid_InvoiceList.Rows[i].Cells["quantity"].Value.ToString());
-                                    // quantity is parsed as an int, so a fractional quantity such
-                                    // as 1.5 fails here and the whole row is skipped.
+                                    double quantity = double.Parse(this.grid_InvoiceList.Rows[i].Cells["quantity"].Value.ToString());
+                                    // quantity is parsed as a double, so a fractional quantity such
+                                    // as 1.5 is accepted.
                                     double Sum = quantity * rate;
                                     this.grid_InvoiceList.Rows[i].Cells["totalprice"].Value = Sum.ToString();
 
