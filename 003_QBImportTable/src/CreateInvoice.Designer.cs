@@ -29,6 +29,7 @@ namespace QBImportTable
                 {
                     sessionManager.OpenConnection(ApplicationName, "");
                     sessionManager.BeginSession("", Keystroke.InteropQBFC8.ENOpenMode.omDontCare);
+                    createSession = true;
                     Keystroke.InteropQBFC8.IMsgSetRequest requestMessageSet = (Keystroke.InteropQBFC8.IMsgSetRequest)sessionManager.CreateMsgSetRequest(6);
                     requestMessageSet.Attributes.OnError = Keystroke.InteropQBFC8.ENRqOnError.roeContinue;
                     Keystroke.InteropQBFC8.ITermsQuery termsQuery = (Keystroke.InteropQBFC8.ITermsQuery)requestMessageSet.AppendTermsQueryRq();
@@ -106,6 +107,7 @@ namespace QBImportTable
                 {
                     sessionManager.OpenConnection(ApplicationName, "");
                     sessionManager.BeginSession("", Keystroke.InteropQBFC8.ENOpenMode.omDontCare);
+                    createSession = true;
                     Keystroke.InteropQBFC8.IMsgSetRequest requestMessageSet = (Keystroke.InteropQBFC8.IMsgSetRequest)sessionManager.CreateMsgSetRequest(6);
                     requestMessageSet.Attributes.OnError = Keystroke.InteropQBFC8.ENRqOnError.roeContinue;
                     Keystroke.InteropQBFC8.IItemQuery itemQuery = (Keystroke.InteropQBFC8.IItemQuery)requestMessageSet.AppendItemQueryRq();
@@ -222,6 +224,7 @@ namespace QBImportTable
                 {
                     sessionManager.OpenConnection(ApplicationName, "");
                     sessionManager.BeginSession("", Keystroke.InteropQBFC8.ENOpenMode.omDontCare);
+                    createSession = true;
                     Keystroke.InteropQBFC8.IMsgSetRequest requestMessageSet = (Keystroke.InteropQBFC8.IMsgSetRequest)sessionManager.CreateMsgSetRequest(6);
                     requestMessageSet.Attributes.OnError = Keystroke.InteropQBFC8.ENRqOnError.roeContinue;
                     Keystroke.InteropQBFC8.ICustomerMsgQuery customerQuery = (Keystroke.InteropQBFC8.ICustomerMsgQuery)requestMessageSet.AppendCustomerMsgQueryRq();
