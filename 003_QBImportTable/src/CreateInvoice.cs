@@ -262,6 +262,7 @@ namespace QBImportTable
 				{
 					sessionManager.OpenConnection(QBCore.appName, QBCore.QBappName);
 					sessionManager.BeginSession("", ENOpenMode.omDontCare);
+					cache = true;
 					// Message set version 6 must be one the installed accounting system accepts,
 					// or DoRequests fails and the catch leaves the combo empty.
 					IMsgSetRequest requestMsgSet = (IMsgSetRequest)sessionManager.CreateMsgSetRequest(6);
@@ -327,6 +328,7 @@ namespace QBImportTable
 				{
 					sessionManager.OpenConnection(QBCore.appName, QBCore.QBappName);
 					sessionManager.BeginSession("", ENOpenMode.omDontCare);
+					cache = true;
 					IMsgSetRequest requestMsgSet = (IMsgSetRequest)sessionManager.CreateMsgSetRequest(6);
 					requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
 					ISalesRepQuery SRQ = (ISalesRepQuery)requestMsgSet.AppendSalesRepQueryRq();
