@@ -40,7 +40,8 @@ namespace QBImportTable
                 if (QBCore._act.CurrentViewName == "Job Fields")
                 {
                     MessageBox.Show("This action cannot be execute on this page. Please select a contact and try again.");
-                    this.Close();
+                    // The window has no handle yet, so it is closed as soon as it loads.
+                    this.Load += (s, e) => { DialogResult = DialogResult.Cancel; this.Close(); };
                     return;
                 }
             }
