@@ -76,16 +76,15 @@ namespace QBImportTable
                     // an Amount of 0.
                     if (e.RowHandle > 0)
                     {
-                        // Reads the previous row by data-table index, which matches the grid row
-                        // handle only while the view is unsorted and unfiltered; a null or DBNull
+                        // Reads the previous row as shown in the grid view; a null or DBNull
                         // Amount counts as 0.
-                        object prev = P9aeWaeYu5.Rows[e.RowHandle - 1]["Amount"];
+                        object prev = xuNOFa2Hnp.GetDataRow(e.RowHandle - 1)?["Amount"];
                         amt = (prev == null || prev == DBNull.Value ? 0 : Convert.ToDecimal(prev)) * percent;
-                        P9aeWaeYu5.Rows[e.RowHandle]["Amount"] = amt;
+                        row["Amount"] = amt;
                     }
                     else
                     {
-                        P9aeWaeYu5.Rows[e.RowHandle]["Amount"] = 0;
+                        row["Amount"] = 0;
                     }
                 }
                 else
@@ -99,7 +98,7 @@ namespace QBImportTable
                         qty = _qty.ToDouble();
                     }
                     amt = (decimal)qty * rate.ToDecimal();
-                    P9aeWaeYu5.Rows[e.RowHandle]["Amount"] = amt;
+                    row["Amount"] = amt;
                 }
             }
 
@@ -148,7 +147,7 @@ namespace QBImportTable
                                 CustomerName = drex["CR"]?.ToString(),
                                 Class = drex["Class"]?.ToString(),
                                 Memo = drex["Memo"]?.ToString(),
-                                Amount = Convert.ToDouble(drex["Amt"] ?? 0)
+                                Amount = drex["Amt"] == DBNull.Value ? 0 : Convert.ToDouble(drex["Amt"] ?? 0)
                             };
 
                         frm.ExpenseItems.Add(expBill);
