@@ -161,7 +161,7 @@ namespace QBImportTable {
     }
 
     private void frmDocument_Shown(object sender,EventArgs e) {
-      int itemPos=xuNOFa2Hnp.FocusedRowHandle;
+      int itemPos=xuNOFa2Hnp.GetFocusedDataSourceRowIndex();
       if(itemPos<0)
         return;
       P9aeWaeYu5.Rows.RemoveAt(itemPos);

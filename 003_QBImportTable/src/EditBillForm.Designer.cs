@@ -518,11 +518,11 @@ namespace QBImportTable
             this.popupMenu1.Manager = this.barManager1;
             this.barManager1.Form = this;
             this.Load += this.InvoiceDetailPretty_Load;
-            this.Shown += this.frmDocument_Shown;
             this.simpleButton1.Click += this.btnSave_Click;
             this.simpleButton2.Click += this.btnCancel_Click;
             this.simpleButton5.Click += this.btnClose_Click;
             this.simpleButton3.Click += this.btnAddItem_Click;
+            this.simpleButton4.Click += this.frmDocument_Shown;
             this.simpleButton6.Click += this.btnAddExpense_Click;
             this.simpleButton7.Click += this.btnRemoveExpense_Click;
             this.gridViewBill.CellValueChanged += this.gridViewItem_CellValueChanged;
