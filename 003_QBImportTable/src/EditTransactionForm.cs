@@ -302,8 +302,8 @@ namespace QBImportTable
 
         private void OnItemChanged(object sender, EventArgs args)
         {
-            // The focused row handle doubles as the index into ItemsTable.Rows, so this mapping
-            // holds only while grid row order matches table row order. Negative handles, such as
+            // The focused row handle is resolved through the view to its bound DataRow, so sorting
+            // or deleted rows do not shift the target. Negative handles, such as
             // the new-item row, are skipped.
             int num = ItemsGridView.FocusedRowHandle;
 
@@ -320,7 +320,7 @@ namespace QBImportTable
                     var selected = ConfigItem.TransactionItems.FirstOrDefault(selector.MatchesSelectedListId);
                     if (selected != null)
                     {
-                        DataRow row = ItemsTable.Rows[num];
+                        DataRow row = ItemsGridView.GetDataRow(num);
                         // The matched TransactionItem object is written into a string column, so
                         // the DataRow keeps its text form, not the object.
                         row["Item"] = selected;
