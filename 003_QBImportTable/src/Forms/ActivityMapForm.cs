@@ -184,9 +184,15 @@ namespace QBImportTable.Forms
             this.HistoryId = ((HistoryType)this.lkHistory.GetSelectedDataRow()).HistoryTypeId;
             this.ProductId = ((ProductEx)this.lkProduct.GetSelectedDataRow()).ID;
             // Parsed from the combo's text, not its item list, so a typed value that is not a
-            // number throws here after the three lookups have passed; the default and listed
+            // number is refused with a warning after the three lookups have passed; the default and listed
             // choices are 15, 30, 45 and 60.
-            this.Increment = decimal.Parse(this.leProductIncrement.Text);
+            decimal increment;
+            if (!decimal.TryParse(this.leProductIncrement.Text, out increment))
+            {
+                System.Windows.Forms.MessageBox.Show("The Product Increment must be a number", "", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            this.Increment = increment;
             this.Rate = seRate.Value;
 
             // Setting DialogResult closes a modal form; the caller should read the Id, Increment
