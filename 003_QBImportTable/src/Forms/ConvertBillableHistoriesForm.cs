@@ -118,9 +118,9 @@ namespace QBImportTable.Forms
                     sSQL += " OR ";
             }
 
-            // The period filter uses the "g" format (short date plus short time) and BETWEEN, so
-            // both ends are included. Seconds are dropped, so a toDate of 23:59:59 becomes 23:59.
-            sSQL += ")\nAND (h.StartTime BETWEEN '" + fromDate.ToString("g") + "' AND '" + toDate.ToString("g") + "')\n";
+            // The period filter uses the ISO 8601 format (date, time and milliseconds) and BETWEEN,
+            // so both ends are included. A toDate of 23:59:59 keeps its seconds.
+            sSQL += ")\nAND (h.StartTime BETWEEN '" + fromDate.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) + "' AND '" + toDate.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) + "')\n";
 
             DataTable dt = eng.LookupRecordsWithQuery(sSQL).Tables[0];
             IEnumerable<Guid> guidList = dt.AsEnumerable().Select(x => x.Field<Guid>(0));
