@@ -58,7 +58,7 @@ namespace QBImportTable.Forms
             // so bool.Parse reads it back; "True" is the fallback when the value is absent,
             // leaving the box unchecked. OpenSubKey returns null when the key itself does not
             // exist.
-            chk_DoNotShow.Checked = !bool.Parse(key.GetValue(ShowValueName, ShowDefaultValue).ToString());
+            chk_DoNotShow.Checked = !bool.Parse((key?.GetValue(ShowValueName, ShowDefaultValue) ?? ShowDefaultValue).ToString());
         }
 
         private void InstallForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -66,9 +66,9 @@ namespace QBImportTable.Forms
             try
             {
                 // The value stored is the inverse of the check box: checked means the wizard
-                // should not show again, so "False" is written. Opening the key for write returns
-                // null when it is absent, which lands in the catch below.
-                Registry.CurrentUser.OpenSubKey(RegistryKeyPath, true).SetValue(ShowValueName, !chk_DoNotShow.Checked);
+                // should not show again, so "False" is written. The key is created for write when
+                // it is absent.
+                Registry.CurrentUser.CreateSubKey(RegistryKeyPath).SetValue(ShowValueName, !chk_DoNotShow.Checked);
             }
             catch (Exception ex)
             {
