@@ -46,9 +46,9 @@ namespace QBImportTable.Forms
             Act.Framework.Contacts.Contact Contact = null;
 
             rowHandle = this.gridView.FocusedRowHandle;
-            // FocusedRowHandle is used directly as a row index, so a negative handle (no row
+            // FocusedRowHandle is mapped to its data source row index, so a negative handle (no row
             // focused) throws here.
-            uidContact = this.oSVwy32AQ5.Rows[rowHandle].Field<Guid>("QSyncId");
+            uidContact = this.oSVwy32AQ5.Rows[this.gridView.GetDataSourceRowIndex(rowHandle)].Field<Guid>("QSyncId");
             Contact = (Act.Framework.Contacts.Contact)this.IvHwNGRu06.ActFramework.Contacts.GetContactsByID(new Act.Shared.Collections.SortCriteria[0], new System.Guid[] { uidContact })[0];
 
             if (MessageBox.Show("Are you sure you want to add Contact " + Contact.ToString() + " as the primary contact for quote " + this.QUZwdPOEFw.Text + ".", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
