@@ -257,7 +257,7 @@ namespace QBImportTable.Forms
 				groupedColumn.GroupIndex = 7;
 				GridGroupSummaryItem summaryItem = new GridGroupSummaryItem(SummaryItemType.Sum, "", sumColumn, "");
 				gridView.GroupSummary.Add(summaryItem);
-				gridView.GroupSummarySortInfo.ClearAndAddRange(new GroupSummarySortInfo[] { new GroupSummarySortInfo(summaryItem, sumColumn, ColumnSortOrder.Descending) });
+				gridView.GroupSummarySortInfo.ClearAndAddRange(new GroupSummarySortInfo[] { new GroupSummarySortInfo(summaryItem, groupedColumn, ColumnSortOrder.Descending) });
 			}
 		}
 	}
