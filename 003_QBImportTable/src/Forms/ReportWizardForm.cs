@@ -163,7 +163,7 @@ namespace QBImportTable.Forms
             // Defaults are set only when leaving the welcome page going forward, so going back and
             // forward again resets the dates and day count from the current choice and drops any
             // manual edits.
-            if (e.Page != welcomeWizardPage)
+            if (e.PrevPage != welcomeWizardPage)
             {
                 return;
             }
