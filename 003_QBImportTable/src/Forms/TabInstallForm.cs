@@ -175,17 +175,18 @@ namespace QBImportTable.Forms
                 }
 
                 //
-                // insert the field block in front of each anchor found in the layout
+                // insert the field block in front of the first anchor found in the layout
                 //
                 foreach (string anchorLine in anchorLines)
                 {
-                    // Each anchor that occurs gets the block inserted in front of every one of its
-                    // occurrences, and the anchors run in resource order, so two anchors both
-                    // present put the block into the layout twice.
-                    if (results.Contains(anchorLine))
+                    // The anchors run in resource order, and the block is inserted once, in front
+                    // of the first occurrence of the first anchor present.
+                    int anchorIndex = results.IndexOf(anchorLine, StringComparison.Ordinal);
+                    if (anchorIndex >= 0)
                     {
                         found = true;
-                        results = results.Replace(anchorLine, fieldTemplate + Environment.NewLine + anchorLine);
+                        results = results.Insert(anchorIndex, fieldTemplate + Environment.NewLine);
+                        break;
                     }
                 }
 
