@@ -192,12 +192,12 @@ namespace QBImportTable.Forms
 
                 // ShowDialog blocks, so it runs off the click handler, leaving this handler free
                 // to return.
-                Task.Run(() =>
+                this.BeginInvoke((Action)(() =>
                 {
                     templateEditorForm.ShowDialog();
 
-                    // Dispose and the visibility changes are marshalled back to this form's UI
-                    // thread, because the task thread does not own these controls.
+                    // Dispose and the visibility changes are posted to this form's UI thread once
+                    // the editor has closed.
                     this.BeginInvoke((Action)(() =>
                     {
                         templateEditorForm.Dispose();
@@ -207,7 +207,7 @@ namespace QBImportTable.Forms
                         this.BringToFront();
                         this.Refresh();
                     }));
-                });
+                }));
             };
 
             this.mergeDiretoryButton.Click += (s, e) =>
@@ -232,12 +232,20 @@ namespace QBImportTable.Forms
                     templateEditorForm.DeliveryMethod = EmailDeliveryMethod.Standard;
                     this.Visible = false;
 
-                    Task.Run(() =>
+                    this.BeginInvoke((Action)(() =>
                     {
-                        // The template is loaded in the Doc format before the editor is shown.
-                        templateEditorForm.LoadDocument(mergeHelper.TemplatePath, DevExpress.XtraRichEdit.DocumentFormat.Doc);
+                        try
+                        {
+                            // The template is loaded in the Doc format before the editor is shown.
+                            templateEditorForm.LoadDocument(mergeHelper.TemplatePath, DevExpress.XtraRichEdit.DocumentFormat.Doc);
 
-                        templateEditorForm.ShowDialog();
+                            templateEditorForm.ShowDialog();
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Instance.Log(ex.Message, LogLevel.ERROR);
+                            MessageBox.Show($"Unable to open template [{mergeHelper.TemplatePath}]: {ex.Message}");
+                        }
 
                         this.BeginInvoke((Action)(() =>
                         {
@@ -248,7 +256,7 @@ namespace QBImportTable.Forms
                             this.BringToFront();
                             this.Refresh();
                         }));
-                    });
+                    }));
                 }
                 else { MessageBox.Show($"No template [{mergeHelper.TemplatePath}] exists for use"); }
             };
