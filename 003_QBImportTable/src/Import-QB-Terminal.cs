@@ -153,7 +153,16 @@ namespace QBImportTable
                             for (int iCustomer = 0; iCustomer <= CustomerList.Count - 1; iCustomer++)
                             {
                                 ICustomerRet customerRet = CustomerList.GetAt(iCustomer);
-                                string QBID = customerRet.ListID.GetValue();
+                                string QBID;
+                                try
+                                {
+                                    QBID = customerRet.ListID.GetValue();
+                                }
+                                catch (Exception exc)
+                                {
+                                    QBCore.ActCodeUpdate(exc.ToString());
+                                    continue;
+                                }
 
                                 lbl_status.Text = string.Format(DecodeResourceString(91934), iCustomer, CustomerList.Count);
                                 Application.DoEvents();
@@ -791,6 +800,7 @@ namespace QBImportTable
                                         try
                                         {
                                             string actAddr2 = QBCore.MapFD_BillA2.GetValue(QBContact).ToString();
+                                            addr2 = actAddr2;
                                             if (actAddr2.ToUpper() != customerRet.BillAddress.Addr2.GetValue().ToUpper())
                                             {
                                                 updateAddr2 = true;
@@ -818,6 +828,7 @@ namespace QBImportTable
                                         try
                                         {
                                             string actAddr3 = QBCore.MapFD_BillA3.GetValue(QBContact).ToString();
+                                            addr3 = actAddr3;
                                             if (actAddr3.ToUpper() != customerRet.BillAddress.Addr3.GetValue().ToUpper())
                                             {
                                                 updateAddr3 = true;
@@ -845,6 +856,7 @@ namespace QBImportTable
                                         try
                                         {
                                             string actAddr4 = QBCore.MapFD_BillA4.GetValue(QBContact).ToString();
+                                            addr4 = actAddr4;
                                             if (actAddr4.ToUpper() != customerRet.BillAddress.Addr4.GetValue().ToUpper())
                                             {
                                                 updateAddr4 = true;
@@ -872,6 +884,7 @@ namespace QBImportTable
                                         try
                                         {
                                             string actAddr5 = QBCore.MapFD_BillA5.GetValue(QBContact).ToString();
+                                            addr5 = actAddr5;
                                             if (actAddr5.ToUpper() != customerRet.BillAddress.Addr5.GetValue().ToUpper())
                                             {
                                                 updateAddr5 = true;
@@ -1199,17 +1212,17 @@ namespace QBImportTable
                                                             string customerQBFull2 = "";
 
                                                             // For a "Last, First" value, the part after the
-                                                            // comma becomes the first name. It still starts with
-                                                            // the comma itself, because Substring begins at
-                                                            // iComma. For "Smith, Ann", FirstName becomes ",
-                                                            // Ann" once the quotes and backticks are removed.
+                                                            // comma becomes the first name, with the comma and
+                                                            // surrounding spaces removed. For "Smith, Ann",
+                                                            // FirstName becomes "Ann" once the quotes and
+                                                            // backticks are removed.
                                                             int iComma = customerQBFull.IndexOf(',');
 
                                                             if (iComma > 0)
                                                             {
                                                                 customerQBFull2 = customerQBFull.Substring(0, iComma);
                                                                 customerQBFull2 = customerQBFull2.Replace("'", "").Replace("`", "");
-                                                                customerQBFull1 = customerQBFull.Substring(iComma, customerQBFull.Length - iComma);
+                                                                customerQBFull1 = customerQBFull.Substring(iComma + 1).Trim();
                                                                 customerQBFull1 = customerQBFull1.Replace("'", "").Replace("`", "");
 
                                                                 CustMod.FirstName.SetValue(customerQBFull1);
@@ -1314,6 +1327,8 @@ namespace QBImportTable
                                                     addr2 = addr3;
                                                     addr3 = addr4;
                                                     addr4 = addr5;
+                                                    addr5 = "";
+                                                    updateAddr2 = updateAddr3 = updateAddr4 = updateAddr5 = true;
                                                 }
 
                                                 if (updateAddr1)
@@ -1391,12 +1406,13 @@ namespace QBImportTable
                     }
                 }
             }
-            catch
+            catch (Exception exc)
             {
+                QBCore.ActCodeUpdate(exc.ToString());
             }
 
             // The main session is ended here, after the try block. An exception thrown outside the
-            // per-customer handling is swallowed by the empty catch above, so this still runs.
+            // per-customer handling is logged by the catch above, so this still runs.
             sessionManager.EndSession();
             sessionManager.CloseConnection();
 
