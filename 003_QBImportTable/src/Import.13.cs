@@ -70,11 +70,12 @@ namespace QBImportTable
                             {
                                 try
                                 {
-                                    // The continuation prefix is rebuilt on every page, with the
-                                    // version passed as the iterator ID placeholder value and the
-                                    // iterator GUID as requestID, as written here.
-                                    mprefix = string.Format("<ReceivePaymentQueryRq " + "iterator=\"Continue\" iteratorID = \"{0}\" requestID=\"{1}\">", QBCore.QBXMLVersion, IteratorItemGuid);
-                                    mpostfix = "</QBXMLMsgsRq></QBXML>";
+                                    // The continuation prefix is rebuilt on every page, inside the
+                                    // same envelope as the first request and with the same date text,
+                                    // with the iterator GUID as iteratorID and the previous response's
+                                    // request ID as requestID.
+                                    mprefix = QBCore.QBXMLVersion + "<QBXML><QBXMLMsgsRq onError=\"stopOnError\">" + string.Format("<ReceivePaymentQueryRq " + "iterator=\"Continue\" iteratorID=\"{0}\" requestID=\"{1}\">", IteratorItemGuid, mres.RequestID);
+                                    mpostfix = "</ReceivePaymentQueryRq></QBXMLMsgsRq></QBXML>";
                                     mpassed = mprefix + Date1 + Date2 + mpostfix;
                                     mresult = sessionManager.DoRequestsFromXMLString(mpassed);
                                     mproto = mresult.ResponseList;
