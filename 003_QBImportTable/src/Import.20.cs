@@ -558,7 +558,9 @@ namespace QBImportTable
                         if (!found)
                         {
                             bool pass = false;
-                            // This loop ends only when CreateProduct returns without throwing.
+                            string lastTried = null;
+                            // This loop ends when CreateProduct returns without throwing, or when
+                            // a retry would send the same description again.
                             // Each failed attempt lengthens the description and tries again.
                             while (pass == false)
                             {
@@ -579,6 +581,8 @@ namespace QBImportTable
                                         // whole.
                                         desc = (string)desc.Substring(0, length);
                                     }
+                                    if (desc == lastTried) break;
+                                    lastTried = desc;
 
                                     // The description argument is built from the description, the
                                     // name and fixed text. Price (column 3) is passed before cost
