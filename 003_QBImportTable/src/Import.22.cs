@@ -214,9 +214,10 @@ namespace QBImportTable
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string QBCustomerLookupByID(string ID)
         {
+            QBSessionManager QBSessionManager = null;
             try
             {
-                QBSessionManager QBSessionManager = new QBSessionManagerClass();
+                QBSessionManager = new QBSessionManagerClass();
                 QBSessionManager.OpenConnection(DecodeResourceString(542), DecodeResourceString(552));
                 QBSessionManager.BeginSession("", ENOpenMode.omDontCare);
 
@@ -274,6 +275,8 @@ namespace QBImportTable
             {
                 // Any failure to connect, send or read gives an empty string, the same result as
                 // "no parent", so callers cannot tell the two apart.
+                try { QBSessionManager.EndSession(); } catch { }
+                try { QBSessionManager.CloseConnection(); } catch { }
                 return "";
             }
             return "";
