@@ -106,7 +106,8 @@ namespace QBImportTable
                             continue;
                         }
                         DateTime date = Convert.ToDateTime(SOentityList[so].Fields[QBCore.qb_s_Date, true].ToString());
-                        DateTime duedate = Convert.ToDateTime(SOentityList[so].Fields[QBCore.qb_s_DueDate, true].ToString());
+                        DateTime duedate = DateTime.MaxValue;
+                        try { duedate = Convert.ToDateTime(SOentityList[so].Fields[QBCore.qb_s_DueDate, true].ToString()); } catch { }
                         string isactive = "";
                         try { isactive = SOentityList[so].Fields[QBCore.qb_d_isActive, true].ToString(); } catch { }
                         try
@@ -198,7 +199,7 @@ namespace QBImportTable
 
                             STotal += SO_Total;
                             double BalanceRemaining = 0;
-                            BalanceRemaining = Convert.ToDouble(SOentityList[so].Fields[QBCore.qb_s_BalanceRemaining, true].ToString());
+                            try { BalanceRemaining = Convert.ToDouble(SOentityList[so].Fields[QBCore.qb_s_BalanceRemaining, true].ToString()); } catch { }
                             TotalBalance += BalanceRemaining;
 
                             if (fddLastContactDate != null)
