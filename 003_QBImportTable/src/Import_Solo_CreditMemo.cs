@@ -841,8 +841,12 @@ namespace QBImportTable
                                                         // the QBCore settings, so renaming a field in the
                                                         // database means changing the setting there, not
                                                         // here.
-                                                        CreditCustomEntity.Fields[QBCore.
-                                                            qb_s_SalesTax, true] = Convert.ToDecimal(CreditMemoRet.SalesTaxTotal.GetValue());
+                                                        try
+                                                        {
+                                                            CreditCustomEntity.Fields[QBCore.
+                                                                qb_s_SalesTax, true] = Convert.ToDecimal(CreditMemoRet.SalesTaxTotal.GetValue());
+                                                        }
+                                                        catch { }
                                                         CreditCustomEntity.Fields[QBCore.
                                                             qb_s_BalanceRemaining, true] = Convert.ToDecimal(UnPaid);
                                                         if (DueDate != Convert.ToDateTime("1/1/0002 12:00:00 AM"))
