@@ -247,7 +247,8 @@ namespace QBImportTable
             // and BeginGroup separates it from the built-in entries.
             if (e.MenuType == GridMenuType.Group)
             {
-                DXMenuItem lookupItem = new DXMenuItem("Lookup Contacts for '" + gridView.GetGroupRowValue(gridView.FocusedRowHandle)?.ToString() + "'", addItemsToEnvelopeToolStripMenuItem_Click);
+                DXMenuItem lookupItem = new DXMenuItem("Lookup Contacts for '" + gridView.GetGroupRowValue(e.HitInfo.RowHandle)?.ToString() + "'", addItemsToEnvelopeToolStripMenuItem_Click);
+                lookupItem.Tag = e.HitInfo.RowHandle;
                 lookupItem.BeginGroup = true;
                 e.Menu.Items.Insert(0, lookupItem);
             }
@@ -258,8 +259,10 @@ namespace QBImportTable
         {
             try
             {
-                // FocusedRowHandle is expected to be the group row the menu was opened on.
-                var selectedItems = GetChildRows(gridView, gridView.FocusedRowHandle);
+                // The menu item's tag holds the group row the menu was opened on.
+                DXMenuItem menuItem = sender as DXMenuItem;
+                int groupRowHandle = menuItem != null && menuItem.Tag is int ? (int)menuItem.Tag : gridView.FocusedRowHandle;
+                var selectedItems = GetChildRows(gridView, groupRowHandle);
                 LookupOnContacts(selectedItems);
             }
             catch (Exception exception)
@@ -306,6 +309,12 @@ namespace QBImportTable
             for (int i = 0; i < childCount; i++)
             {
                 int childRowHandle = view.GetChildRowHandle(groupRowHandle, i);
+
+                if (view.IsGroupRow(childRowHandle))
+                {
+                    ids.UnionWith(GetChildRows(view, childRowHandle));
+                    continue;
+                }
 
                 DataRow row = view.GetDataRow(childRowHandle);
 
