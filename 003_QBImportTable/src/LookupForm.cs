@@ -136,7 +136,7 @@ namespace QBImportTable
             {
                 QBCore._act.UIContactManager.ShowListView();
             }
-            else
+            else if (CCList.Count == 1)
             {
                 QBCore._act.UIContactManager.ShowContact(CCList[0]);
             }
