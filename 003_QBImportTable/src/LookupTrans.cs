@@ -104,7 +104,7 @@ namespace QBImportTable
 
 		public void LookupConC(Act.Framework.Companies.CompanyList CompL)
 		{
-			// The buffer is sized to the total contact count in the database, because each
+			// The buffer starts at the total contact count in the database and grows when full, because each
 			// company's contacts are appended without removing duplicates. A contact that belongs
 			// to two companies takes two slots.
 			Guid[] CompArray = new Guid[QBCore._act.ActFramework.Contacts.GetContacts(null).Count];
@@ -115,6 +115,7 @@ namespace QBImportTable
 				Act.Framework.Contacts.ContactList ConL = (Act.Framework.Contacts.ContactList)CompL[i].GetContacts(null);
 				for(int j=0;j<ConL.Count; j++)
 				{
+					if(CompCount == CompArray.Length) Array.Resize(ref CompArray, CompArray.Length * 2 + 1);
 					CompArray[CompCount] = ConL[j].ID;
 					CompCount++;
 				}
@@ -231,10 +232,10 @@ namespace QBImportTable
 						{ }
 						// Both tests are exact and case-sensitive. A null PokeyValue, a missing
 						// field or an unreadable field never matches, and "ALL" in the combo
-						// matches only records whose type text is literally "ALL".
+						// matches every type.
 						if(
 							(PokeyValue == txt_Lookup.Text) && 
-							(TypeValue == cmb_Type.Text)
+							(cmb_Type.Text == "ALL" || TypeValue == cmb_Type.Text)
 							)
 						{
 							CompKeys[CompCount] = entL[i].ID; 
