@@ -44,6 +44,7 @@ namespace QBImportTable
 					SetControlText(statusLabel, ConcatTwoStrings(LookupString(41378), Convert.ToString(i + 1)));
 					// Lets the label repaint and the dialog stay responsive between contacts.
 					ProcessPendingEvents();
+					QBSessionManager sessionManager = null;
 					try
 					{
 						string s = "";
@@ -61,7 +62,7 @@ namespace QBImportTable
 						// An empty id, whether unset or from a failed read, skips the contact
 						// before any session is opened.
 						if (AreStringsEqual(s, "")) continue;
-						QBSessionManager sessionManager = new QBSessionManagerClass();
+						sessionManager = new QBSessionManagerClass();
 						OpenSessionConnection(sessionManager, LookupString(542), LookupString(552));
 						BeginQbSession(sessionManager, "", ENOpenMode.omDontCare);
 						IMsgSetRequest requestMsgSet = CreateMsgSetRequest3(sessionManager, 6);
@@ -423,6 +424,11 @@ namespace QBImportTable
 					}
 					catch
 					{
+						if (sessionManager != null)
+						{
+							try { EndQbSession(sessionManager); } catch { }
+							try { CloseQbConnection(sessionManager); } catch { }
+						}
 					}
 				}
 				// This completion text is reached only when no contact's response was rejected. An
