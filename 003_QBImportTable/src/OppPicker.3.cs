@@ -30,6 +30,7 @@ namespace QBImportTable
                     // long loop. It also lets other UI events run in the middle of the import.
                     statusLabel.Text = "Customer: " + (i + 1).ToString();
                     System.Windows.Forms.Application.DoEvents();
+                    QBSessionManager sessionManager = null;
                     try
                     {
                         string pb = "";
@@ -40,9 +41,9 @@ namespace QBImportTable
                         if (pb == "")
                             continue;
                         // Each customer gets a fresh connection and session. Both are closed on
-                        // the success and failure paths below, but an exception between opening
-                        // and closing is swallowed by the outer catch and leaves them open.
-                        QBSessionManager sessionManager = new QBSessionManagerClass();
+                        // the success and failure paths below, and by the catch below if an
+                        // exception occurs between opening and closing.
+                        sessionManager = new QBSessionManagerClass();
                         sessionManager.OpenConnection("", "Act Sales for Quickbooks");
                         sessionManager.BeginSession("", ENOpenMode.omDontCare);
                         IMsgSetRequest myInvoice = CreateMsgSetRequest3(sessionManager, 6);
@@ -76,12 +77,11 @@ namespace QBImportTable
                             try { oppItemCode = prodRet[j].ItemNumber.ToString(); } catch { }
                             string itemCode = "";
                             string itemListId = "";
-                            int lstid = 0;
+                            double lstid = 0;
                             double Prc = 0;
-                            // Quantity is truncated to a whole number, so a fractional quantity
-                            // such as 2.5 becomes 2. If the conversion fails, the quantity stays
-                            // 0.
-                            try { lstid = Convert.ToInt32(prodRet[j].Quantity); } catch { }
+                            // Quantity keeps its fractional part, such as 2.5. If the conversion
+                            // fails, the quantity stays 0.
+                            try { lstid = Convert.ToDouble(prodRet[j].Quantity); } catch { }
                             // Linear scan of the cached item list for every product line, so cost
                             // grows with products times items. The first item whose name matches
                             // wins, and break ends the scan there.
@@ -387,11 +387,19 @@ namespace QBImportTable
                         sessionManager.EndSession();
                         sessionManager.CloseConnection();
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        if (sessionManager != null)
+                        {
+                            try { sessionManager.EndSession(); } catch { }
+                            try { sessionManager.CloseConnection(); } catch { }
+                        }
+                        ShowMessage(ex.Message);
+                        return;
+                    }
                 }
-                // This is shown even when customers were skipped or lines failed, because every
-                // error in the loop is swallowed. The early return on a failed response never
-                // reaches it.
+                // This is shown even when customers were skipped or lines failed. An error for a
+                // customer, or a failed response, returns early and never reaches it.
                 statusLabel.Text = "Completed: 100%";
             }
             catch { }
