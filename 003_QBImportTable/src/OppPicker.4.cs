@@ -48,6 +48,7 @@ namespace QBImportTable
                     // thread.
                     statusLabel.Text = "Processing " + (t + 1).ToString();
                     Application.DoEvents();
+                    Keystroke.InteropQBFC8.QBSessionManager oQBSessManager = null;
                     try
                     {
                         string strSMQBID = "";
@@ -69,9 +70,9 @@ namespace QBImportTable
                         if ((strSMQBID == "")) continue;
 
                         // Build the Sales Order
-                        Keystroke.InteropQBFC8.QBSessionManager oQBSessManager = new Keystroke.InteropQBFC8.QBSessionManagerClass();
-                        // A connection and session are opened for each contact and closed only
-                        // after that contact's request has been sent.
+                        oQBSessManager = new Keystroke.InteropQBFC8.QBSessionManagerClass();
+                        // A connection and session are opened for each contact and closed once
+                        // that contact's order has been handled.
                         oQBSessManager.OpenConnection("", "QSales");
                         oQBSessManager.BeginSession("", Keystroke.InteropQBFC8.ENOpenMode.omDontCare);
 
@@ -150,17 +151,16 @@ namespace QBImportTable
 
                             // An empty strListID after the search means no item matched.
                             string strListID = "";
-                            int intOLID = 0;
+                            double intOLID = 0;
                             // The unit price to send. It stays 0 when the matched item type does
                             // not copy the product price.
                             double dblReimbAmt = 0;
 
                             try
                             {
-                                // The quantity is converted to an int. Convert.ToInt32 rounds half
-                                // to even, so 2.5 becomes 2 and 3.5 becomes 4. If the conversion
+                                // The quantity is converted to a double. If the conversion
                                 // fails, the quantity stays 0.
-                                intOLID = Convert.ToInt32(list2[i].Quantity);
+                                intOLID = Convert.ToDouble(list2[i].Quantity);
                             }
                             catch { }
 
@@ -356,10 +356,8 @@ namespace QBImportTable
                                 // Discount
                                 else if (ORItemRet.ortype.ToString() == "En")
                                 {
-                                    // The flag is set as soon as an item of this type is reached,
-                                    // even if its name does not match. Any exception in this
-                                    // branch is swallowed and the scan goes on.
-                                    blnIsDiscountRecord = true;
+                                    // The flag is set only when an item of this type matches. Any
+                                    // exception in this branch is swallowed and the scan goes on.
                                     try
                                     {
                                         Keystroke.InteropQBFC8.IItemDiscountRet ItemDiscounts = (Keystroke.InteropQBFC8.IItemDiscountRet) ORItemRet.ItemDiscountRet;
@@ -378,6 +376,7 @@ namespace QBImportTable
 
                                         if (strSMQBRefNumber == strProduct)
                                         {
+                                            blnIsDiscountRecord = true;
                                             strListID = ItemDiscounts.ListID.GetValue().ToString();
                                             break;
                                         }
@@ -482,7 +481,7 @@ namespace QBImportTable
                                         {
                                             // Ordinary lines carry the product name as the
                                             // description, the copied price as the rate, and the
-                                            // whole-number quantity.
+                                            // quantity.
                                             ISalesOrderLineAdd.Desc.SetValue(list2[i].Name.ToString());
                                             ISalesOrderLineAdd.ORRatePriceLevel.Rate.SetValue(dblReimbAmt);
                                             ISalesOrderLineAdd.Quantity.SetValue(Convert.ToDouble(intOLID));
@@ -556,16 +555,24 @@ namespace QBImportTable
                             }
                         }
 
-                        // The session is closed in the same order it was opened: end the session
-                        // first, then close the connection.
-                        oQBSessManager.EndSession();
-                        oQBSessManager.CloseConnection();
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        frmProductError.AddToError("Error with Sales Order:");
+                        frmProductError.AddToError(ex.Message);
+                    }
+                    finally
+                    {
+                        if (oQBSessManager != null)
+                        {
+                            // The session is closed in the same order it was opened: end the session
+                            // first, then close the connection.
+                            try { oQBSessManager.EndSession(); } catch { }
+                            try { oQBSessManager.CloseConnection(); } catch { }
+                        }
                     }
                 }
-                // This is shown after the loop ends. The loop itself swallows any exception for a
+                // This is shown after the loop ends. The loop itself reports any exception for a
                 // single contact and moves on to the next.
                 statusLabel.Text = "Done";
             }
