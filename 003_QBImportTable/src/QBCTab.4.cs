@@ -269,7 +269,7 @@ namespace QBImportTable
 					int dateColumn = 0;
 					for ( int i = 0; i < gridView.Columns.Count; i++ )
 					{
-						if ( gridView.Columns[ i ].Caption == "Sales ID" )
+						if ( gridView.Columns[ i ].Caption == "Date" )
 						{
 							dateColumn = i;
 							break;
@@ -279,14 +279,14 @@ namespace QBImportTable
 					int statusColumn = 0;
 					for ( int i = 0; i < gridView.Columns.Count; i++ )
 					{
-						if ( gridView.Columns[ i ].Caption == "Client Name" )
+						if ( gridView.Columns[ i ].Caption == "Type" )
 						{
 							statusColumn = i;
 							break;
 						}
 					}
 
-					// Each hidden document type adds one exclusion on the status column. The first
+					// Each hidden document type adds one exclusion on the type column. The first
 					// clause opens the expression and later ones are joined onto it. A hidden bill
 					// uses its own joiner.
 					string fixfilter = "";
@@ -373,10 +373,9 @@ namespace QBImportTable
 					DateTime dateEnd;
 					if ( filter_Date == "Last 4 Weeks" )
 					{
-						// This window spans four days before and four days after the current
-						// moment.
-						dateStart = DateTime.Now.AddDays( -4 );
-						dateEnd = DateTime.Now.AddDays( 4 );
+						// This window spans the past 28 days, up to and including today.
+						dateStart = DateTime.Now.AddDays( -28 );
+						dateEnd = DateTime.Now.AddDays( 1 );
 					}
 					else
 					if ( filter_Date == "This Month" )
