@@ -33,9 +33,13 @@ namespace QBImportTable
         /// <param name="e">The event arguments</param>
         public void btn_GotoInvoice_Click(object sender, System.EventArgs e)
         {
-            // Current is null when the grid has no row selected, and the calls below then throw;
+            // Current is null when the grid has no row selected, and there is then nothing to open;
             // the method has no surrounding try.
             Policy policy = bindingSource1.Current as Policy;
+            if (policy == null)
+            {
+                return;
+            }
             // The stored invoice ID is the QuickBooks TxnID used for the display request, not the
             // printed invoice number.
             string s = policy.GetCustomFieldValue(this.qb_s_InvoiceID, true).ToString();
@@ -125,7 +129,7 @@ namespace QBImportTable
             }
             else if (b_Credit == true)
             {
-                requestMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtVendorCredit);
+                requestMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtCreditCardCredit);
             }
             else if (b_CreditCardCharge == true)
             {

@@ -66,6 +66,7 @@ namespace Keystroke.InteropQBFC8
         tdmtBill,
         tdmtCheck,
         tdmtCreditCardCharge,
+        tdmtCreditCardCredit,
         tdmtCreditMemo,
         tdmtEstimate,
         tdmtInvoice,
