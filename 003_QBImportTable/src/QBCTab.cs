@@ -136,7 +136,7 @@ namespace QBImportTable
                 {
                     if (desc.DisplayName == "QBDATA-C")
                     {
-                        descriptor = desc;
+                        this.descriptor = descriptor = desc;
                     }
 
                 }
