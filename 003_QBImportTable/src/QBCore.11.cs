@@ -64,10 +64,10 @@ namespace QBImportTable
             for( int responseIndex = 0; responseIndex <= responseList.Count - 1; responseIndex++ )
             {
                 response = (IResponse)responseList.GetAt( responseIndex );
-                // Any response whose status message contains this text ends the customer pass at
-                // once and switches to the vendor query. No customer fields are written from that
-                // response or from any response after it.
-                if( response.StatusMessage.Contains( "status is okay" ) )
+                // Any response with a non-zero status (no customer with this ListID) ends the
+                // customer pass at once and switches to the vendor query. No customer fields are
+                // written from that response or from any response after it.
+                if( response.StatusCode != 0 )
                 {
                     checkVendors = true;
                     break;
@@ -85,15 +85,15 @@ namespace QBImportTable
                     parentQBID = "";
                     customerName = "";
                     // The empty catch leaves parentQBID as "" when the parent reference cannot be
-                    // read. That makes the record type fall to "Sub-Customer".
+                    // read. That makes the record type fall to "Customer".
                     try { parentQBID = (string)CustomerRet.ParentRef.ListID.GetValue(); } catch { }
                     try
                     {
                         // The rule is: a non-empty parent ListID gives "Job", and an empty one
-                        // gives "Sub-Customer". Top-level customers without a parent therefore get
-                        // "Sub-Customer" too.
+                        // gives "Customer". Top-level customers without a parent therefore get
+                        // "Customer".
                         if( AreStringsNotEqual( parentQBID, "" ) ) { recordType = (string)"Job"; }
-                        else { recordType = (string)"Sub-Customer"; }
+                        else { recordType = (string)"Customer"; }
                     }
                     catch { }
                     try { customerName = (string)CustomerRet.FullName.GetValue(); } catch { }
@@ -236,7 +236,7 @@ namespace QBImportTable
                     catch { }
                 }
             }
-            // The vendor query runs only when the customer pass hit the status text above. In
+            // The vendor query runs only when the customer pass met a non-zero status above. In
             // every other case the method ends here, after the customer pass.
             if( !checkVendors ) { return; }
 
@@ -256,9 +256,9 @@ namespace QBImportTable
             for( vendorResponseIndex = 0; vendorResponseIndex <= responseList.Count - 1; vendorResponseIndex++ )
             {
                 Response = (IResponse)responseList.GetAt( vendorResponseIndex );
-                // In the vendor pass the same status text ends the whole method. Nothing is
+                // In the vendor pass a non-zero status ends the whole method. Nothing is
                 // written from that response or from any response after it.
-                if( Response.StatusMessage.Contains( "status is okay" ) ) { return; }
+                if( Response.StatusCode != 0 ) { return; }
                 if( Response.Detail == null ) { continue; }
                 if( Response.Type.GetValue() != ENResponseType.rtVendorQueryRs ) { continue; }
                 VendorRetList = (IVendorRetList)Response.Detail;
