@@ -373,9 +373,9 @@ continue;
          { }
 
 
-// LastOrderDate starts at the unset marker, so only dates after the marker replace it. A sale
-// dated earlier than the marker never becomes the last order date.
-if (DT_Date > LastOrderDate)
+// LastOrderDate starts at the unset marker. The first sale seen replaces it, and after that only
+// later dates replace it.
+if (LastOrderDate == DateTime.Parse("12:30:00AM") || DT_Date > LastOrderDate)
 {LastOrderDate = DT_Date;}
 
 
@@ -1568,7 +1568,7 @@ TotalSales += sale_amt1;
       {
          for (int i = 0; i < CList.Count; i++)
          {
-            if (CList[i].CompanyID.ToString() != "")
+            if (CList[i].CompanyID != Guid.Empty)
             {
 
                Ids[0] = new Guid(CList[i].CompanyID.ToString());
@@ -1746,10 +1746,10 @@ TotalSales += sale_amt1;
 
          try
          {
-            // Unlike the contact write, the company's last order date is written without checking
-            // the unset marker. When no sale was counted, it receives the marker itself: today's
-            // date at 00:30.
-            cdLastOrderDate.SetValue(company, LastOrderDate);
+            // As for contacts, the company's last order date is written only when at least one
+            // sale moved it off the unset marker.
+            if (LastOrderDate != DateTime.Parse("12:30:00AM"))
+               cdLastOrderDate.SetValue(company, LastOrderDate);
          }
          catch
          { }
