@@ -42,17 +42,17 @@ namespace QBImportTable
                 //Create the XML
                 string BeginXML = "";
                 string EndXML = "";
-                BeginXML = "<InvoiceQueryRq requestID=\"" + QBIDInvoice + "\" metaData=\"ENMetaDataOnly\">";
+                BeginXML = "<InvoiceQueryRq requestID=\"" + QBIDInvoice + "\" metaData=\"NoMetaData\">";
                 EndXML = "</InvoiceQueryRq>";
 
                 string AddXML = string.Format("<QBDBID DataType=\"QBID\" Value=\"{0}\" />", QBID);
                 string ponumber = "<PONumberFilter MatchCriterion=\"EndsWith\"><PONumber >RCV#</PONumber></PONumberFilter>";
                 string AddXMLVendor = (string.Format("<QBDBID DataType=\"QBID\" Value=\"{0}\" />", QBID));
                 string DividerXML = "";
-                if (!pref_VendorRollup) { DividerXML = BeginXML + Datecond + EndXML + AddXMLVendor + ponumber; }
+                if (!pref_VendorRollup) { DividerXML = BeginXML + Datecond + AddXMLVendor + ponumber + EndXML; }
                 else
                 {
-                    DividerXML = BeginXML + Datecond + EndXML + AddXML + ponumber;
+                    DividerXML = BeginXML + Datecond + AddXML + ponumber + EndXML;
 					
                 }
                 // The XML string is sent as one request set, and each request gets its own entry
@@ -109,9 +109,9 @@ namespace QBImportTable
                                             // checks before writing dates parse the same literal,
                                             // so both sides yield the same value, and any date
                                             // left at the sentinel is never written.
-                                            DateTime mDate = Convert.ToDateTime("0001-01-01T00:00:00.0000000-04:00");
-                                            DateTime mDate2 = Convert.ToDateTime("0001-01-01T00:00:00.0000000-04:00");
-                                            DateTime mDate3 = Convert.ToDateTime("0001-01-01T00:00:00.0000000-04:00");
+                                            DateTime mDate = Convert.ToDateTime("0001-01-01T00:00:00.0000000");
+                                            DateTime mDate2 = Convert.ToDateTime("0001-01-01T00:00:00.0000000");
+                                            DateTime mDate3 = Convert.ToDateTime("0001-01-01T00:00:00.0000000");
                                             #region data
 
                                             try
@@ -231,7 +231,7 @@ namespace QBImportTable
                                             {
                                                       new Criteria
                                                     (
-                                                       LogicalOperator.And,
+                                                       LogicalOperator.Or,
                                                        0, 0,
                                                        Col2,
                                                      OperatorEnum.EqualTo,
@@ -1002,11 +1002,11 @@ namespace QBImportTable
                                                         // Dates are written only when QuickBooks returned
                                                         // them. On an update, a date missing from QuickBooks
                                                         // leaves the stored value as it was.
-                                                        if (mDate3 != Convert.ToDateTime("0001-01-01T00:00:00.0000000-04:00"))
+                                                        if (mDate3 != Convert.ToDateTime("0001-01-01T00:00:00.0000000"))
                                                             RActivity.Fields[qb_s_DueDate, true] = mDate3;
-                                                        if (mDate != Convert.ToDateTime("0001-01-01T00:00:00.0000000-04:00"))
+                                                        if (mDate != Convert.ToDateTime("0001-01-01T00:00:00.0000000"))
                                                             RActivity.Fields[qb_s_DateModified, true] = mDate;
-                                                        if (mDate2 != Convert.ToDateTime("0001-01-01T00:00:00.0000000-04:00"))
+                                                        if (mDate2 != Convert.ToDateTime("0001-01-01T00:00:00.0000000"))
                                                             RActivity.Fields[qb_s_Date, true] = mDate2;
                                                         // Text fields are always assigned. A value missing
                                                         // in QuickBooks arrives as an empty string and
@@ -1146,7 +1146,7 @@ namespace QBImportTable
                                                                 // non-empty. Otherwise an existing record keeps its
                                                                 // previous address.
                                                                 if (City != "")
-                                                                    RActivity.Fields[qb_d_Bill, true] = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", Address, Environment.NewLine, Address2, Address3, City, State, PostalCode, Country);
+                                                                    RActivity.Fields[qb_d_Bill, true] = string.Format("{0}{1}{2}{1}{3}{1}{4}{1}{5}, {6} {7}{1}{8}", Address, Environment.NewLine, Address2, Address3, Address4, City, State, PostalCode, Country);
                                                             }
                                                             catch { }
                                                         }
@@ -1215,7 +1215,7 @@ namespace QBImportTable
                                                                 // Same rule as the bill address: no city means the
                                                                 // ship address field is not touched.
                                                                 if (City != "")
-                                                                    RActivity.Fields[qb_d_Ship, true] = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", Address, Environment.NewLine, Address2, Address3, City, State, PostalCode, Country);
+                                                                    RActivity.Fields[qb_d_Ship, true] = string.Format("{0}{1}{2}{1}{3}{1}{4}{1}{5}, {6} {7}{1}{8}", Address, Environment.NewLine, Address2, Address3, Address4, City, State, PostalCode, Country);
                                                             }
                                                             catch { }
                                                         }
