@@ -36,14 +36,13 @@ namespace QBImportTable
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SoloCreditMemo(CustomSubEntityManager<Policy> SOManager, String Date1, string Date2, QBSessionManager sessionManager, string QBID, ContactList CList, string CustomerName, string Status)
         {
-            // A modified-date window is sent with the query, so a memo is returned only when it
-            // was changed between Date1 and Date2 as well as matching the ID below.
-            string DateString = "<TxnDateRangeFilter>" +
-                                    "<ModifiedDateRangeFilter>" +
+            // A modified-date window is sent with the customer ListID query, so a memo is returned
+            // only when it was changed between Date1 and Date2 as well as matching that ListID.
+            // A TxnID query cannot carry the window.
+            string DateString = "<ModifiedDateRangeFilter>" +
                                     "<FromModifiedDate >" + Date1 + "</FromModifiedDate>" +
                                     "<ToModifiedDate >" + Date2 + "</ToModifiedDate>" +
-                                    "</ModifiedDateRangeFilter>" +
-                                    "</TxnDateRangeFilter>";
+                                    "</ModifiedDateRangeFilter>";
             // The 6 is passed to the request builder; the hand-built XML further down declares
             // qbXML 6.0 as well, so keep the two in step if either changes.
             IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(sessionManager, 6);
@@ -104,9 +103,9 @@ namespace QBImportTable
             // Without rollup the QBID is used as a ListID filter; with rollup it is used as a
             // TxnID filter.
             if (!pref_VendorRollup)
-                xmlString2use = xmlStart + DateString + xmlLineItems + toCustomerLIST + xmlEnd;
+                xmlString2use = xmlStart + DateString + "<EntityFilter>" + toCustomerLIST + "</EntityFilter>" + xmlLineItems + xmlEnd;
             else
-                xmlString2use = xmlStart + DateString + xmlLineItems + toQBID + xmlEnd;
+                xmlString2use = xmlStart + toQBID + xmlLineItems + xmlEnd;
 
             // This sends the hand-built XML string; the requestMsgSet prepared above is not what
             // gets sent here.
@@ -833,11 +832,10 @@ namespace QBImportTable
 
                                                         // The address is only written when a city is
                                                         // present. A result looks like
-                                                        // "Line1\r\nLine2Line3City, ST 12345\nCountry". Line
-                                                        // 2 and line 3 are joined with no separator, and
-                                                        // line 4 is read but not included.
+                                                        // "Line1\r\nLine2\r\nCity, ST 12345\nCountry". Empty
+                                                        // address lines are left out.
                                                         if (myBillCity != "")
-                                                            myBox.Fields[qb_d_Bill, true] = string.Format("{0}{1}{2}{3}{4}, {5} {6}\n{7}", myBillLine1, Environment.NewLine, myBillLine2, myBillLine3, myBillCity, myBillState, myBillZip, myBillCountry);
+                                                            myBox.Fields[qb_d_Bill, true] = string.Format("{0}{1}{2}, {3} {4}\n{5}", string.Join(Environment.NewLine, new[] { myBillLine1, myBillLine2, myBillLine3, myBillLine4 }.Where(l => !string.IsNullOrEmpty(l))), Environment.NewLine, myBillCity, myBillState, myBillZip, myBillCountry);
                                                     }
                                                     catch { }
                                                     #endregion
@@ -865,7 +863,7 @@ namespace QBImportTable
                                                         // address: it is written only when a city is
                                                         // present.
                                                         if (myShipCity != "")
-                                                            myBox.Fields[qb_d_Ship, true] = string.Format("{0}{1}{2}{3}{4}, {5} {6}\n{7}", myShipLine1, Environment.NewLine, myShipLine2, myShipLine3, myShipCity, myShipState, myShipZip, myShipCountry);
+                                                            myBox.Fields[qb_d_Ship, true] = string.Format("{0}{1}{2}, {3} {4}\n{5}", string.Join(Environment.NewLine, new[] { myShipLine1, myShipLine2, myShipLine3, myShipLine4 }.Where(l => !string.IsNullOrEmpty(l))), Environment.NewLine, myShipCity, myShipState, myShipZip, myShipCountry);
                                                     }
                                                     catch { }
                                                     #endregion
