@@ -24,7 +24,8 @@ namespace QBImportTable
         {
             // SecurityElement.Escape turns &, <, >, quotes and apostrophes into XML entities, so a
             // date or ID holding those characters cannot break the request XML.
-            string EstQueryRq = "<EstimateQueryRq>" +
+            string EstQueryRq = "<?xml version=\"1.0\"?><?qbxml version=\"6.0\"?><QBXML><QBXMLMsgsRq onError=\"continueOnError\">" +
+                                "<EstimateQueryRq>" +
                                 "<ModifiedDateRangeFilter>" +
                                     "<FromModifiedDate >" + SecurityElement.Escape(Date1) + "</FromModifiedDate>" +
                                     "<ToModifiedDate >" + SecurityElement.Escape(Date2) + "</ToModifiedDate>" +
@@ -43,22 +44,22 @@ namespace QBImportTable
                 // OwnerID 0 asks for the public custom fields (data extensions). The Custom1Name
                 // to Custom5Name matching below reads these values.
                 EstQueryRqCLCustomer = "<OwnerID>0</OwnerID>";
-                string EstQueryRqStatus = "<ListID >" + SecurityElement.Escape(QBID) + "</ListID>";
-                // Limiting the returned elements to DataExtRet goes together with OwnerID 0 and
+                string EstQueryRqStatus = "<EntityFilter><ListID >" + SecurityElement.Escape(QBID) + "</ListID></EntityFilter>";
+                // All elements are returned, together with OwnerID 0 and
                 // the line-item flag. Changing either part changes which data the loops below can
                 // find.
-                string EstOwner = "<IncludeRetElement>DataExtRet</IncludeRetElement>" +
-                                    "</EstimateQueryRq>";
-                string EstQueryRqStatus1 = "<ListIDWithChildren >" + SecurityElement.Escape(QBID) + "</ListIDWithChildren >";
+                string EstOwner = "</EstimateQueryRq>" +
+                                    "</QBXMLMsgsRq></QBXML>";
+                string EstQueryRqStatus1 = "<EntityFilter><ListIDWithChildren >" + SecurityElement.Escape(QBID) + "</ListIDWithChildren ></EntityFilter>";
 
                 string EstimateQueryRq = "";
                 // Without vendor rollup, ListIDWithChildren also returns estimates of the
                 // customer's sub-accounts. With rollup, only the exact ListID is queried, and the
                 // parent and child contacts are matched per estimate instead.
                 if (!pref_VendorRollup)
-                    EstimateQueryRq = EstQueryRqCL + EstQueryRq + EstQueryRqCLCustomer + EstQueryRqStatus1 + EstOwner;
+                    EstimateQueryRq = EstQueryRq + EstQueryRqStatus1 + EstQueryRqCL + EstQueryRqCLCustomer + EstOwner;
                 else
-                    EstimateQueryRq = EstQueryRqCL + EstQueryRq + EstQueryRqCLCustomer + EstQueryRqStatus + EstOwner;
+                    EstimateQueryRq = EstQueryRq + EstQueryRqStatus + EstQueryRqCL + EstQueryRqCLCustomer + EstOwner;
                 responseMsgSet = sessionManager.DoRequestsFromXMLString(EstimateQueryRq);
                 IResponseList responseList = responseMsgSet.ResponseList;
                 {
@@ -699,9 +700,13 @@ namespace QBImportTable
                                                         try
                                                         {
                                                             // SalesTaxTotal is read again here. If it is
-                                                            // missing, the throw skips the save, even though the
-                                                            // amount above fell back to the subtotal.
-                                                            invoice.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(iEstimateRet.SalesTaxTotal.GetValue());
+                                                            // missing, the field is left unset and the save
+                                                            // still goes ahead.
+                                                            try
+                                                            {
+                                                                invoice.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(iEstimateRet.SalesTaxTotal.GetValue());
+                                                            }
+                                                            catch { }
                                                             invoice.Fields[qb_s_BalanceRemaining, true] = Convert.ToDecimal(bal);
                                                             if (DueDate != Convert.ToDateTime("1/1/1900")) invoice.Fields[qb_s_DueDate, true] = DueDate;
                                                             if (TModified != Convert.ToDateTime("1/1/1900")) invoice.Fields[qb_s_DateModified, true] = TModified;
@@ -802,7 +807,7 @@ namespace QBImportTable
                                                                 // The bill address is written only when a city is
                                                                 // present. Otherwise, on an update, the entity keeps
                                                                 // the address it already has.
-                                                                if (city != "") invoice.Fields[qb_d_Bill, true] = String.Format("{0}{1}{2}{3}{4}, {5}{6}{7}", line1, Environment.NewLine, line2, line3, city, state, zip, country);
+                                                                if (city != "") invoice.Fields[qb_d_Bill, true] = String.Format("{0}{1}{2}{1}{3}{1}{4}{1}{5}, {6} {7}{1}{8}", line1, Environment.NewLine, line2, line3, line4, city, state, zip, country);
                                                             }
                                                             catch { }
                                                             try
@@ -857,7 +862,7 @@ namespace QBImportTable
                                                                 catch { }
                                                                 // The ship address follows the same rule: it is
                                                                 // written only when a city is present.
-                                                                if (city != "") invoice.Fields[qb_d_Ship, true] = String.Format("{0}{1}{2}{3}{4}, {5}{6}{7}", line1, Environment.NewLine, line2, line3, city, state, zip, country);
+                                                                if (city != "") invoice.Fields[qb_d_Ship, true] = String.Format("{0}{1}{2}{1}{3}{1}{4}{1}{5}, {6} {7}{1}{8}", line1, Environment.NewLine, line2, line3, line4, city, state, zip, country);
                                                             }
                                                             catch { }
                                                             // This one Update call saves both new and
