@@ -45,10 +45,10 @@ namespace QBImportTable
                 string Finalized = string.Format("<IncludeLineItems>{0}</IncludeLineItems>", "true");
                 string CustomerListID = "<CustomerListID>" + SecurityElement.Escape(QBID) + "</CustomerListID>";
                 string Ending = "<IncludeLinkedTxns>true</IncludeLinkedTxns></SalesReceiptQueryRq>";
-                string CListQuery = string.Format("<FullName>{0}</FullName>", SecurityElement.Escape(QBID));
+                string CListQuery = string.Format("<FullName>{0}</FullName>", SecurityElement.Escape(CustomerName));
 
-                // With rollup the query filters by customer ListID. Otherwise the same QBID value
-                // is sent as a full-name filter. Both take QBID escaped for XML.
+                // With rollup the query filters by customer ListID. Otherwise the customer name
+                // is sent as a full-name filter. Both values are escaped for XML.
                 if (pref_VendorRollup == true)
                 {
                     made = StartR + sInvDate + Finalized + CustomerListID + Ending;
@@ -784,11 +784,9 @@ namespace QBImportTable
                                                     {
 
                                                     }
-                                                    // This read has no try of its own. A receipt without
-                                                    // a sales tax total throws here, skips every
-                                                    // remaining field and the Update call, and leaves a
-                                                    // newly created record unsaved.
-                                                    itemINFO.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(retList.SalesTaxTotal.GetValue());
+                                                    // A receipt without a sales tax total leaves the
+                                                    // sales tax field as it was.
+                                                    try { itemINFO.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(retList.SalesTaxTotal.GetValue()); } catch { }
                                                     itemINFO.Fields[qb_s_BalanceRemaining, true] = Convert.ToDecimal(tBR);
                                                     // Only dates actually read from the receipt are
                                                     // written; the 1/1/1753 marker means leave the field
