@@ -202,6 +202,7 @@ namespace QBImportTable
 												}
 												catch
 												{
+													continue;
 												}
 											}
 											else
