@@ -1072,11 +1072,18 @@ namespace QBImportTable
                                                     }
 
 
+                                                    try
+                                                    {
+                                                        entry.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(oInvoiceLineRet.SalesTaxTotal.GetValue());
+                                                    }
+                                                    catch
+                                                    {
+
+                                                    }
                                                     // Unlike the guarded fields above, the writes from
-                                                    // here to the memo are unguarded. One failure skips
+                                                    // the balance to the memo are unguarded. One failure skips
                                                     // all remaining fields and the Update call, and the
                                                     // entry is not saved.
-                                                    entry.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(oInvoiceLineRet.SalesTaxTotal.GetValue());
                                                     // The balance is always written as 0, because
                                                     // balanceremaining is never assigned anything else.
                                                     entry.Fields[qb_s_BalanceRemaining, true] = Convert.ToDecimal(balanceremaining);
