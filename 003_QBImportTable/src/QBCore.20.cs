@@ -30,10 +30,10 @@ namespace QBImportTable
             {
                 // The range filters on modification date, not transaction date. A charge edited
                 // inside the range is pulled again even if it was dated long before.
-                string txnDateRange = "<TxnDateRangeFilter>" +
+                string txnDateRange = "<ModifiedDateRangeFilter>" +
                                     "<FromModifiedDate>" + Date1 + "</FromModifiedDate>" +
                                     "<ToModifiedDate>" + Date2 + "</ToModifiedDate>" +
-                                    "</TxnDateRangeEntnamesFilter>";
+                                    "</ModifiedDateRangeFilter>";
                 IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(sessionManager, 6); 
 
                 // The XML request sent below is built as a string, so the request set's own
@@ -53,15 +53,18 @@ namespace QBImportTable
                 ending = @"</CreditCardChargeQueryRq>
         </QBXMLMsgsRq>
     </QBXML>";
-                string payeeFilter = QBID;
+                string payeeFilter = "<EntityFilter><ListID>" + QBID + "</ListID></EntityFilter>";
 
                 // With vendor rollup on, the query is limited to the entity with this ListID. It
-                // also asks only for PayeeEntityRef, so other fields such as Amount or RefNumber
-                // may come back unset. Each read below catches that and leaves its default.
+                // also asks only for the fields read below, so any that come back unset are
+                // caught by their read, which leaves its default.
                 string payeeFilterVendorRollup = @"
 <EntityFilter>
     <ListID>" + QBID + @"</ListID> 
-</EntityFilter>" + "<IncludeRetElement>PayeeEntityRef</IncludeRetElement>";
+</EntityFilter>" + "<IncludeRetElement>PayeeEntityRef</IncludeRetElement>" +
+                    "<IncludeRetElement>TxnID</IncludeRetElement><IncludeRetElement>TimeModified</IncludeRetElement>" +
+                    "<IncludeRetElement>TxnDate</IncludeRetElement><IncludeRetElement>RefNumber</IncludeRetElement>" +
+                    "<IncludeRetElement>Amount</IncludeRetElement><IncludeRetElement>Memo</IncludeRetElement>";
 
                 string myStr = "";
                 string myStr2 = "";
@@ -416,10 +419,10 @@ namespace QBImportTable
             {
                 // As with credit card charges, the range is on modification date, not transaction
                 // date.
-                string txnDateRange = "<TxnDateRangeFilter>" +
+                string txnDateRange = "<ModifiedDateRangeFilter>" +
                                     "<FromModifiedDate>" + Date1 + "</FromModifiedDate>" +
                                     "<ToModifiedDate>" + Date2 + "</ToModifiedDate>" +
-                                    "</TxnDateRangeEntnamesFilter>";
+                                    "</ModifiedDateRangeFilter>";
                 IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(sessionManager, 6);
 
                 requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
@@ -436,18 +439,21 @@ namespace QBImportTable
         </QBXMLMsgsRq>
     </QBXML>";
                 // Here the rollup filter is the plain entity filter. The non-rollup filter is the
-                // one that narrows the returned fields to VendorRef.
+                // one that narrows the returned fields to those read below.
                 string payeeFilterVendorRollup = string.Format(@"
 <EntityFilter>
     <ListID>{0}</ListID>
 </EntityFilter>", QBID);
 
-                // Asks only for VendorRef, so the amount, number and dates may come back unset.
-                // The reads below then keep their defaults.
+                // Asks only for the fields read below. Any that come back unset keep their
+                // defaults.
                 string payeeFilter = "<EntityFilter>" +
                 "	<ListID>" + QBID + "</ListID> " +
                 "</EntityFilter>" +
-                "<IncludeRetElement>VendorRef</IncludeRetElement>";
+                "<IncludeRetElement>VendorRef</IncludeRetElement>" +
+                "<IncludeRetElement>TxnID</IncludeRetElement><IncludeRetElement>TimeModified</IncludeRetElement>" +
+                "<IncludeRetElement>TxnDate</IncludeRetElement><IncludeRetElement>RefNumber</IncludeRetElement>" +
+                "<IncludeRetElement>CreditAmount</IncludeRetElement><IncludeRetElement>Memo</IncludeRetElement>";
 
                 string myStr = "";
                 string myStr2 = "";
