@@ -75,10 +75,10 @@ namespace QBImportTable {
                                        
                                         DateTime dtm = poRet.TimeModified.GetValue();
                                         DateTime dttxn = poRet.TxnDate.GetValue();
-                                        // These three dates are read outside any inner guard. An
-                                        // order with no due date throws here and is skipped by the
-                                        // per-order catch, before anything is written.
-                                        DateTime dtdue = poRet.DueDate.GetValue();
+                                        // The first two dates are read outside any inner guard. The
+                                        // due date is optional; when absent, the due-date field is
+                                        // not written.
+                                        DateTime? dtdue = poRet.DueDate != null ? poRet.DueDate.GetValue() : (DateTime?)null;
                                         
                                         #region "PO and Vendor Info"
                                         // VendorRef is required for an order to be stored. If the
@@ -236,7 +236,7 @@ namespace QBImportTable {
                                                         // for a subline inside a group. Any change to the
                                                         // row rules must be made in both copies, or grouped
                                                         // and plain lines will disagree.
-                                                        for (int poDataExtCount = 0; poDataExtCount < poLinexx.DataExtRetList.Count; poDataExtCount++) {
+                                                        for (int poDataExtCount = 0; poLinexx != null && poLinexx.DataExtRetList != null && poDataExtCount < poLinexx.DataExtRetList.Count; poDataExtCount++) {
                                                             try {
                                                                 try {
                                                                     if (poLinexx.DataExtRetList.GetAt(poDataExtCount).DataExtName.GetValue() == Custom1Name) {
@@ -354,11 +354,10 @@ namespace QBImportTable {
                                                      c4has = false;
                                                      c5has = false;
                                                     // DataExtRetList is absent when a line has no custom
-                                                    // fields or none were requested. The Count access
-                                                    // then throws past the has-checks below, so no rows
-                                                    // at all are added for that line. The custom columns
-                                                    // can therefore run shorter than the item columns.
-                                                    for (int poDataExtCount = 0; poDataExtCount < poLine.DataExtRetList.Count; poDataExtCount++) {
+                                                    // fields or none were requested. The loop is then
+                                                    // skipped and the has-checks below add a "*" row, so
+                                                    // the custom columns stay aligned with the item columns.
+                                                    for (int poDataExtCount = 0; poLine != null && poLine.DataExtRetList != null && poDataExtCount < poLine.DataExtRetList.Count; poDataExtCount++) {
                                                         try {
                                                             try {
                                                                 if (poLine.DataExtRetList.GetAt(poDataExtCount).DataExtName.GetValue() == Custom1Name) {
@@ -514,7 +513,7 @@ namespace QBImportTable {
 
                                                     // These writes have no guard of their own. A throw
                                                     // here skips every later field and the Update call.
-                                                    se2.Fields[qb_s_DueDate, true] = dtdue;
+                                                    if (dtdue.HasValue) se2.Fields[qb_s_DueDate, true] = dtdue.Value;
                                                     se2.Fields[qb_s_DateModified, true] = dtm;
                                                     se2.Fields[qb_s_Date, true] = dttxn;
                                                     se2.Fields[qb_s_Type, true] = balance;
