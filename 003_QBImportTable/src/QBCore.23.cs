@@ -702,6 +702,8 @@ namespace QBImportTable
 					{
 						ShowMessage(GetString(42070));
 						ShowMessage(GetResponseStatusMessage(GetResponseAt(GetResponseList(responce), 0)));
+						EndQBSession(sessionMgr);
+						CloseQBConnection(sessionMgr);
 						return -1;
 					}
 
@@ -792,6 +794,23 @@ namespace QBImportTable
 				}
 				catch
 				{
+					if (sessionMgr != null)
+					{
+						try
+						{
+							EndQBSession(sessionMgr);
+						}
+						catch
+						{
+						}
+						try
+						{
+							CloseQBConnection(sessionMgr);
+						}
+						catch
+						{
+						}
+					}
 					if (bSilent == false) ShowMessage(GetString(70656));
 					return -5;
 				}
