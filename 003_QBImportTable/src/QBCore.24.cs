@@ -35,6 +35,7 @@ namespace QBImportTable
             IORItemRetList QBItemList = GetResponseDetail(QBItemCache) as IORItemRetList;
             try
             {
+                QBSessionManager QBSession = null;
                 try
                 {
                     String SalesRep = "";
@@ -126,7 +127,7 @@ namespace QBImportTable
                     }
                     catch { }
                     // Starting point for creating a empty Session set
-                    QBSessionManager QBSession = new QBSessionManagerClass();  // Creates a QB object
+                    QBSession = new QBSessionManagerClass();  // Creates a QB object
                     QBSession.OpenConnection("", "QBImportTable");
                     QBSession.BeginSession("", ENOpenMode.omDontCare);   // Open session
                     // roeContinue lets QuickBooks process later requests in the set even if one
@@ -584,11 +585,13 @@ namespace QBImportTable
                     IMsgSetResponse QBResponse = (IMsgSetResponse)QBSession.DoRequests(QBRequest);
 
                     // Only the first response's status text is checked. Any message without
-                    // "STATUS OK" returns -1 and leaves the session open.
+                    // "STATUS OK" returns -1 after the session is closed.
                     if (!QBResponse.ResponseList.GetAt(0).StatusMessage.ToUpper().Contains("STATUS OK"))
                     {
                         MessageBox.Show("Error: Aborted service: Could not connect to QuickBooks");
                         MessageBox.Show(QBResponse.ResponseList.GetAt(0).StatusMessage);
+                        QBSession.EndSession();
+                        QBSession.CloseConnection();
                         return -1;
                     }
 
@@ -646,6 +649,11 @@ namespace QBImportTable
                 }
                 catch
                 {
+                    if (QBSession != null)
+                    {
+                        try { QBSession.EndSession(); } catch { }
+                        try { QBSession.CloseConnection(); } catch { }
+                    }
 
                     // Any exception after the sales-rep check lands here, including item-cache or
                     // session failures, and returns -5.
