@@ -62,7 +62,7 @@ namespace QBImportTable
             {
                 string t = (string)x.GetAt(i);
 
-                currentVersion = Convert.ToDouble(t);
+                currentVersion = Convert.ToDouble(t, System.Globalization.CultureInfo.InvariantCulture);
                 if (currentVersion > highestVersion)
                 {
                     highestVersion = currentVersion;
@@ -261,15 +261,23 @@ namespace QBImportTable
             catch
             {
             }
-            // Each of these subscriptions adds a handler without removing an earlier one first.
+            // Each handler is removed before being added, so a repeat logon does not attach it
+            // twice.
             try
             {
+                _act.ViewLoaded -= new ViewEventHandler(OnViewChanged);
                 _act.ViewLoaded += new ViewEventHandler(OnViewChanged);
+                _act.CurrentViewChanged -= new EventHandler(UpdateToolStripVisibility);
                 SubscribeCurrentViewChanged(_act, new EventHandler(UpdateToolStripVisibility));
+                _act.ActFramework.Opportunities.AddOpportunity -= new OpportunityManager.AddOpportunityEvent(OnOpportunityAdded);
                 _act.ActFramework.Opportunities.AddOpportunity += new OpportunityManager.AddOpportunityEvent(OnOpportunityAdded);
+                _act.ApplicationState.LayoutChanging -= new ActApplicationState.LayoutChangingHandler(MarkLayoutDirty);
                 _act.ApplicationState.LayoutChanging += new ActApplicationState.LayoutChangingHandler(MarkLayoutDirty);
+                _act.ApplicationState.LayoutChanged -= new ActApplicationState.LayoutChangeHandler(OnLayoutSaved);
                 SubscribeLayoutChanged(_act.ApplicationState, new ActApplicationState.LayoutChangeHandler(OnLayoutSaved));
+                _act.ApplicationState.LayoutLoaded -= new ActApplicationState.LayoutChangeHandler(ApplicationState_LayoutLoaded);
                 _act.ApplicationState.LayoutLoaded += new ActApplicationState.LayoutChangeHandler(ApplicationState_LayoutLoaded);
+                _act.ViewLoaded -= new ViewEventHandler(actApplication_CViewLoaded);
                 _act.ViewLoaded += new ViewEventHandler(actApplication_CViewLoaded);
             }
             catch
