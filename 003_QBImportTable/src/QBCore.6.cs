@@ -138,7 +138,6 @@ namespace QBImportTable
             // loaded.
             if (cdv != null && !IsInitialized)
             {
-                _act.ViewLoaded -= OnViewChanged;
                 RebuildToolbar();
             }
 
@@ -197,10 +196,6 @@ namespace QBImportTable
                             }
                         }
                         catch (Exception ex) { logger.LogMessage(ex.Message, LogLevel.ERROR); }
-
-                        // Unsubscribed again inside the setup path; removing a handler that is no
-                        // longer attached has no effect.
-                        _act.ViewLoaded -= OnViewChanged;
                     }
                     catch { }
 
@@ -251,7 +246,6 @@ namespace QBImportTable
                 // IsBusy keeps the opportunity toolbar from being attached more than once.
                 if (editingOpp != null && IsBusy == false)
                 {
-                    _act.ViewLoaded -= OnViewChanged;
                     AttachToToolbarOpp();
                     IsBusy = true;
                 }
@@ -267,7 +261,6 @@ namespace QBImportTable
                 IContactDetailView detailView = e.View as IContactDetailView;
                 if (detailView != null)
                 {
-                    _act.ViewLoaded -= OnViewChanged;
                     AddTabToDetailView();
                 }
             }
