@@ -79,8 +79,9 @@ namespace QBImportTable
 					if( Sub1[p] != '\n' ) continue;
 					NumCRLFs +=1;
 				}
-				// One pass per '\n' in Sub1, so the Sub1 line count decides how many Sub2Amt and
-				// Sub2SalesTotal lines are read; a last line without a trailing newline is not
+				if( Sub1.Length > 0 && Sub1[Sub1.Length-1] != '\n' ) NumCRLFs +=1;
+				// One pass per line in Sub1, so the Sub1 line count decides how many Sub2Amt and
+				// Sub2SalesTotal lines are read; a last line without a trailing newline is also
 				// counted.
 				for( int i =0;i<NumCRLFs;i++ )
 				{
@@ -110,6 +111,14 @@ namespace QBImportTable
 					catch 
 					{
 						Sub2AmtLine = Sub2Amt;
+						try
+						{
+							if( Sub2AmtLine.Substring(0,SalesTotalIndex).Contains(SalesTotalSearch) )
+							{
+								ZeroAmtFlag = true;
+							}
+						}
+						catch{}
 					}
 					string Sub2SalesTotalLine = "";
 					try
