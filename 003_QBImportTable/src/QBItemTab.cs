@@ -112,6 +112,16 @@ namespace QBImportTable
             { }
         }
 
+        private void OnCopyToClipboard(object sender, System.EventArgs e)
+        {
+            try
+            {
+                this.gridView.CopyToClipboard();
+            }
+            catch
+            { }
+        }
+
         /// <summary>
         /// Returns the first contact field whose Name equals F exactly, which is case-sensitive.
         /// Returns null when nothing matches or the field list cannot be read.
@@ -266,7 +276,7 @@ namespace QBImportTable
                 // The grid reloads each time the tab becomes visible, not when it is built.
                 base.VisibleChanged += new EventHandler(this.OnFormActivated);
                 this.actApplication.CustomEntityDescriptorRemoved += new EventHandler(this.OnEntityChanged);
-                this.contextMenu1.MenuItems.Add("&Copy To Clipboard", new EventHandler(this.OnGridRefresh));
+                this.contextMenu1.MenuItems.Add("&Copy To Clipboard", new EventHandler(this.OnCopyToClipboard));
 
                 CustomEntityDescriptor[] customEntityDescriptors = ((CustomEntityManager)this.actApplication.Context.EntityManager).GetCustomEntityDescriptors(RecordType.Contact);
 

@@ -903,6 +903,16 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public void SelectAll() => this.Grid?.SelectAll();
 
+		/// <summary>Puts the selected rows on the clipboard as tab-separated text.</summary>
+		public void CopyToClipboard()
+		{
+			DataObject content = this.Grid?.GetClipboardContent();
+			if (content != null)
+			{
+				Clipboard.SetDataObject(content);
+			}
+		}
+
 		public void MoveFirst() => this.FocusedRowHandle = 0;
 
 		public void MoveLast() => this.FocusedRowHandle = this.RowCount - 1;
