@@ -68,9 +68,9 @@ namespace QBImportTable
                 sessionManager.OpenConnection("", "QBImportTable");
                 sessionManager.BeginSession("", ENOpenMode.omDontCare);
 
-                // This request is always built as US format version 5.0. It does not go through
-                // NewQBMsgSetRequest, so QBCountry has no effect here.
-                IMsgSetRequest msgsetRequest = (IMsgSetRequest)sessionManager.CreateMsgSetRequest("US", 5, 0);
+                // This request goes through NewQBMsgSetRequest, so QBCountry selects the format.
+                // Version 5.0 is used for US.
+                IMsgSetRequest msgsetRequest = NewQBMsgSetRequest(sessionManager, 5);
                 // With roeContinue, an error in one request does not stop the rest of the message
                 // set. This set holds a single display request.
                 msgsetRequest.Attributes.OnError = ENRqOnError.roeContinue;
