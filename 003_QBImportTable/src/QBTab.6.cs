@@ -501,8 +501,9 @@ namespace QBImportTable
                         {
                             // Reached when the field has no further separator or cannot be split.
                             // The whole remaining text goes into the cell and the field itself is
-                            // left unchanged for later rows.
+                            // emptied for later rows.
                             NewRow[2] = LineField2;
+                            LineField2 = "";
                         }
                         try
                         {
@@ -515,6 +516,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[3] = LineField3;
+                            LineField3 = "";
                         }
                         try
                         {
@@ -527,6 +529,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[4] = LineField4;
+                            LineField4 = "";
                         }
                         try
                         {
@@ -543,6 +546,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[5] = (string)ConcatStrings(BoxInt(50070), LineField5);
+                            LineField5 = "";
                         }
                         try
                         {
@@ -556,6 +560,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[6] = (string)ConcatStrings(BoxInt(50070), LineField6);
+                            LineField6 = "";
                         }
                         try
                         {
@@ -568,6 +573,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[8] = LineField8;
+                            LineField8 = "";
                         }
                         try
                         {
@@ -580,6 +586,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[9] = LineField9;
+                            LineField9 = "";
                         }
                         try
                         {
@@ -592,6 +599,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[10] = LineField10;
+                            LineField10 = "";
                         }
                         try
                         {
@@ -604,6 +612,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[11] = LineField11;
+                            LineField11 = "";
                         }
                         try
                         {
@@ -616,6 +625,7 @@ namespace QBImportTable
                         catch
                         {
                             NewRow[12] = LineField12;
+                            LineField12 = "";
                         }
 
                     }
