@@ -79,10 +79,9 @@ namespace QBImportTable
 							gridView.Columns[1].Caption = "Policy No";
 							gridView.Columns[2].Caption = "Eff Date";
 							gridView.Columns[3].Caption = "Exp Date";
-							// Exp Date gets a currency numeric format, the same as the money
-							// columns.
-							gridView.Columns[3].DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-							gridView.Columns[3].DisplayFormat.FormatString = "c";
+							// Exp Date is shown as a short date.
+							gridView.Columns[3].DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
+							gridView.Columns[3].DisplayFormat.FormatString = "d";
 
 							// Commission assiged 
 							gridView.Columns[4].Caption = "Comm Payable";
@@ -291,18 +290,18 @@ namespace QBImportTable
 						if (filter_Date == "mtd")
 						{
 							// A window from 4 days before now to 4 days after. In the date text
-							// {0} is unused, so {1}/{2}/{3} print the start day and {4}/{5} print
-							// the end year and month; the end day is never printed.
+							// {0} is unused; {1}-{2}-{3} print the start day and {4}-{5}-{6}
+							// print the end day.
 							dtStart = DateTime.Now.AddDays(-4);
 							dtEnd = DateTime.Now.AddDays(4);
 							customerField = gridView.Columns[customerIndex].FieldName;
 							if (filter == "")
-								filter = string.Format(@"(Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter = string.Format(@"(Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
 							else
-								filter += string.Format(@" AND (Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter += string.Format(@" AND (Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
@@ -317,12 +316,12 @@ namespace QBImportTable
 							dtEnd = DateTime.Parse(string.Format("{0}/1/{1}", DateTime.Now.AddMonths(1).Month, DateTime.Now.AddMonths(1).Year), CultureInfo.InvariantCulture);
 							customerField = gridView.Columns[customerIndex].FieldName;
 							if (filter == "")
-								filter = string.Format(@"(Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter = string.Format(@"(Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
 							else
-								filter += string.Format(@" AND (Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter += string.Format(@" AND (Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
@@ -336,12 +335,12 @@ namespace QBImportTable
 							dtEnd = DateTime.Parse(string.Format("{0}/1/{1}", DateTime.Now.Month, DateTime.Now.Year), CultureInfo.InvariantCulture);
 							customerField = gridView.Columns[customerIndex].FieldName;
 							if (filter == "")
-								filter = string.Format(@"(Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter = string.Format(@"(Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
 							else
-								filter += string.Format(@" AND (Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter += string.Format(@" AND (Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
@@ -354,12 +353,12 @@ namespace QBImportTable
 							dtEnd = DateTime.Parse("1/1/" + DateTime.Now.AddYears(1).Year.ToString(), CultureInfo.InvariantCulture);
 							customerField = gridView.Columns[customerIndex].FieldName;
 							if (filter == "")
-								filter = string.Format(@"(Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter = string.Format(@"(Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
 							else
-								filter += string.Format(@" AND (Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter += string.Format(@" AND (Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
@@ -373,12 +372,12 @@ namespace QBImportTable
 							dtEnd = DateTime.Parse("1/1/" + DateTime.Now.Year.ToString(), CultureInfo.InvariantCulture);
 							customerField = gridView.Columns[customerIndex].FieldName;
 							if (filter == "")
-								filter = string.Format(@"(Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter = string.Format(@"(Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
 							else
-								filter += string.Format(@" AND (Policy.'EffDate' >= #{0}/{1}/{2}# AND Policy.'ExpDate' <= #{3}/{4}/{5}#)",
+								filter += string.Format(@" AND (Policy.'EffDate' >= #{1}-{2:00}-{3:00}# AND Policy.'ExpDate' <= #{4}-{5:00}-{6:00}#)",
 									customerField,
 									dtStart.Year, dtStart.Month, dtStart.Day,
 									dtEnd.Year, dtEnd.Month, dtEnd.Day);
