@@ -16,7 +16,7 @@ namespace QSalesForAct.Forms
         protected override void ExecuteCore()
         {
             SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "Rich Text Format (*.rtf)|*.rtf";
+            dialog.Filter = "Word 97-2003 Document (*.doc)|*.doc";
             dialog.FileName = "Document";
             dialog.CheckFileExists = false;
             dialog.CheckPathExists = true;
@@ -59,7 +59,7 @@ namespace QSalesForAct.Forms
             else
             {
                 SaveFileDialog dialog = new SaveFileDialog();
-                dialog.Filter = "Rich Text Format (*.rtf)|*.rtf";
+                dialog.Filter = "Word 97-2003 Document (*.doc)|*.doc";
                 dialog.FileName = "Document";
                 dialog.CheckFileExists = false;
                 dialog.CheckPathExists = true;
