@@ -153,8 +153,8 @@ namespace QBImportTable
 
         public void btn_OK_Click(object sender, System.EventArgs e)
         {
-            // Only a checked box writes the shared settings; leaving it unchecked does not reset
-            // FilterDate to false, so a range chosen earlier stays in effect.
+            // Only a checked box writes the date range; leaving it unchecked resets
+            // FilterDate to false, so a range chosen earlier no longer applies.
             if (chk_DateFilter.Checked == true)
             {
                 ContactLink.FilterDate = true;
@@ -162,6 +162,10 @@ namespace QBImportTable
                 // stored as that value; nothing checks that start precedes end.
                 ContactLink.DStart = dtm_Start.DateTime;
                 ContactLink.DEnd = dtm_End.DateTime;
+            }
+            else
+            {
+                ContactLink.FilterDate = false;
             }
             Close();
         }
