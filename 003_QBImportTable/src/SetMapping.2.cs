@@ -318,7 +318,7 @@ namespace QBImportTable
 
 		private bool IsSourceField(int row, int fieldKey)
 		{
-			return AreEqual(GetCellValue(GetCellAt(GetRowCells(row), 0)).ToString(), GetResourceString(fieldKey));
+			return AreEqual(GetCellValue(GetCellAt(GetRowCells(row), 0))?.ToString(), GetResourceString(fieldKey));
 		}
 
 		private void AddMappingItem(PickList mappingList, int row, int itemKey)
