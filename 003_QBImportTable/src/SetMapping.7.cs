@@ -293,7 +293,7 @@ namespace QBImportTable
                                 bool isExist = false;
                                 for (int i3 = 0; i3 < GetRowCount(GetGridRows(grid_FieldMapping)); i3++)
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), i3)).ToString(), GetResourceString(39970)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), i3))), GetResourceString(39970)))
                                         isExist = true;
                                 }
 
@@ -335,7 +335,7 @@ namespace QBImportTable
                                     isExist = false;
                                     for (int count = 0; count < GetRowCount(GetGridRows(grid_FieldMapping)); count++)
                                     {
-                                        if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), count)).ToString(), GetResourceString(39988)))
+                                        if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), count))), GetResourceString(39988)))
                                             isExist = true;
                                     }
 
@@ -376,7 +376,7 @@ namespace QBImportTable
                                 bool isExist = false;
                                 for (int cnt = 0; cnt < GetRowCount(GetGridRows(grid_FieldMapping)); cnt++)
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), cnt)).ToString(), GetResourceString(40006)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), cnt))), GetResourceString(40006)))
                                         isExist = true;
                                 }
 
@@ -403,7 +403,7 @@ namespace QBImportTable
                                 bool isExist = false;
                                 for (int x = 0; x < GetRowCount(GetGridRows(grid_FieldMapping)); x++)
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), x)).ToString(), GetResourceString(40024)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), x))), GetResourceString(40024)))
                                         isExist = true;
                                 }
 
@@ -430,7 +430,7 @@ namespace QBImportTable
                                 bool isExist = false;
                                 for (int h = 0; h < GetRowCount(GetGridRows(grid_FieldMapping)); h++)
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), h)).ToString(), GetResourceString(40042)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), h))), GetResourceString(40042)))
                                         isExist = true;
                                 }
 
@@ -460,7 +460,7 @@ namespace QBImportTable
                                 bool isExist = false;
                                 for (int v = 0; v < GetRowCount(GetGridRows(grid_FieldMapping)); v++)
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), v)).ToString(), GetResourceString(62766)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), v))), GetResourceString(62766)))
                                         isExist = true;
                                 }
 
@@ -487,7 +487,7 @@ namespace QBImportTable
                                 bool flag = false;
                                 for (int v = 0; v < GetRowCount(GetGridRows(grid_FieldMapping)); v++)
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), v)).ToString(), GetResourceString(62784)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), v))), GetResourceString(62784)))
                                         flag = true;
                                 }
 
@@ -514,7 +514,7 @@ namespace QBImportTable
                                 bool flag2 = false;
                                 for (int v = 0; v < GetRowCount(GetGridRows(grid_FieldMapping)); v++)
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), v)).ToString(), GetResourceString(62802)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), v))), GetResourceString(62802)))
                                         flag2 = true;
                                 }
 
@@ -544,7 +544,7 @@ namespace QBImportTable
                                 // loop; the index goes back to zero before the tagging pass.
                                 while (partsCount < GetRowCount(GetGridRows(grid_FieldMapping)))
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), partsCount)).ToString(), GetResourceString(62820)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), partsCount))), GetResourceString(62820)))
                                         IsContainsStart = true;
 
                                     partsCount++;
@@ -577,7 +577,7 @@ namespace QBImportTable
                                 int rowStart = 0;
                                 while (rowStart < GetRowCount(GetGridRows(grid_FieldMapping)))
                                 {
-                                    if (AreEqual(GetTag(GetRow(GetGridRows(grid_FieldMapping), rowStart)).ToString(), GetResourceString(62838)))
+                                    if (AreEqual(Convert.ToString(GetTag(GetRow(GetGridRows(grid_FieldMapping), rowStart))), GetResourceString(62838)))
                                         IscellStart = true;
 
                                     rowStart++;
