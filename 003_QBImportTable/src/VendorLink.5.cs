@@ -355,7 +355,7 @@ namespace QBImportTable
                                     }
 
                                     // With line1 a name and line2 not (bill 1), lines 2 and 3 are
-                                    // used. With neither a name (bill 2), lines 1 and 2 are used.
+                                    // used. With line1 not a name (bill 2), lines 1 and 2 are used.
                                     // With both names (bill 0), lines 3 and 4 are used.
                                     if (AreStringsEqual(billA1, "") && AreStringsEqual(billA2, ""))
                                     {
@@ -365,7 +365,7 @@ namespace QBImportTable
                                     {
                                         bill = 1;
                                     }
-                                    else if (AreStringsDifferent(billA1, "") && AreStringsDifferent(billA2, ""))
+                                    else if (AreStringsDifferent(billA1, ""))
                                     {
                                         bill = 2;
                                     }
