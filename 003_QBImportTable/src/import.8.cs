@@ -167,10 +167,9 @@ namespace QBImportTable
 
 													al = customerLine.ParentRef?.ListID?.GetValue();
 													// ak marks a job ("1") against a top-level customer
-													// ("0"). Any value other than the empty string gives
-													// "1", and that includes null when there is no
-													// ParentRef.
-													if (al != "")
+													// ("0"). A null or empty parent ListID gives "0", and
+													// any other value gives "1".
+													if (!string.IsNullOrEmpty(al))
 														ak = "1";
 													else
 														ak = "0";
@@ -203,7 +202,7 @@ namespace QBImportTable
 
 													deliveryMethod = customerLine.DeliveryMethod?.GetValue().ToString();
 													secSales = customerLine.ResaleNumber?.GetValue();
-													sJobStatus = customerLine.JobStatus?.GetValue().ToString();
+													sJobStatus = customerLine.JobStatus == null ? null : "QBENJobStatusType." + customerLine.JobStatus.GetValue().ToString();
 													sJobStart = customerLine.JobStartDate?.GetValue().ToShortDateString();
 													sJobEnd = customerLine.JobEndDate?.GetValue().ToShortDateString();
 													sJobProjEnd = customerLine.JobProjectedEndDate?.GetValue().ToShortDateString();
@@ -360,7 +359,7 @@ namespace QBImportTable
 																				// on to the custom fields.
 																				if (fdC_Notes.GetValue(kk)?.ToString() != varL)
 																				{
-																					fdC_Notes.SetValue(kk, varL.Replace("&#x0D;", Environment.NewLine));
+																					fdC_Notes.SetValue(kk, (varL ?? "").Replace("&#x0D;", Environment.NewLine));
 																				}
 																				if (fdC_Address2.GetValue(kk)?.ToString() != varL)
 																				{
@@ -386,17 +385,17 @@ namespace QBImportTable
 																				{
 																					// Convert.ToDateTime of a null string gives
 																					// DateTime.MinValue, so a job with no start date is
-																					// written as that minimum date. The same applies to
+																					// written as null instead. The same applies to
 																					// both end dates.
-																					QBCore.fdC_JobStartDate.SetValue(kk, Convert.ToDateTime(sJobStart));
+																					QBCore.fdC_JobStartDate.SetValue(kk, sJobStart == null ? (object)null : Convert.ToDateTime(sJobStart));
 																				}
 																				if (QBCore.fdC_JobProjectedEndDate.GetValue(kk)?.ToString() != sJobProjEnd)
 																				{
-																					QBCore.fdC_JobProjectedEndDate.SetValue(kk, Convert.ToDateTime(sJobProjEnd));
+																					QBCore.fdC_JobProjectedEndDate.SetValue(kk, sJobProjEnd == null ? (object)null : Convert.ToDateTime(sJobProjEnd));
 																				}
 																				if (QBCore.fdC_JobEndDate.GetValue(kk)?.ToString() != sJobEnd)
 																				{
-																					QBCore.fdC_JobEndDate.SetValue(kk, Convert.ToDateTime(sJobEnd));
+																					QBCore.fdC_JobEndDate.SetValue(kk, sJobEnd == null ? (object)null : Convert.ToDateTime(sJobEnd));
 																				}
 																				if (QBCore.fdC_JobDesc.GetValue(kk)?.ToString() != sJobDesc)
 																				{
@@ -1019,14 +1018,14 @@ namespace QBImportTable
 																	{
 																		if (QBCore.fd_JobStartDate.GetValue(dd[i3]).ToString() != sJobStart)
 																		{
-																			QBCore.fd_JobStartDate.SetValue(dd[i3], Convert.ToDateTime(sJobStart));
+																			QBCore.fd_JobStartDate.SetValue(dd[i3], sJobStart == null ? (object)null : Convert.ToDateTime(sJobStart));
 																		}
 																	}
 																	catch
 																	{
 																		try
 																		{
-																			QBCore.fd_JobStartDate.SetValue(dd[i3], Convert.ToDateTime(sJobStart));
+																			QBCore.fd_JobStartDate.SetValue(dd[i3], sJobStart == null ? (object)null : Convert.ToDateTime(sJobStart));
 																		}
 																		catch { }
 																	}
@@ -1035,14 +1034,14 @@ namespace QBImportTable
 																	{
 																		if (QBCore.fd_JobProjectedEndDate.GetValue(dd[i3]).ToString() != sJobProjEnd)
 																		{
-																			QBCore.fd_JobProjectedEndDate.SetValue(dd[i3], Convert.ToDateTime(sJobProjEnd));
+																			QBCore.fd_JobProjectedEndDate.SetValue(dd[i3], sJobProjEnd == null ? (object)null : Convert.ToDateTime(sJobProjEnd));
 																		}
 																	}
 																	catch
 																	{
 																		try
 																		{
-																			QBCore.fd_JobProjectedEndDate.SetValue(dd[i3], Convert.ToDateTime(sJobProjEnd));
+																			QBCore.fd_JobProjectedEndDate.SetValue(dd[i3], sJobProjEnd == null ? (object)null : Convert.ToDateTime(sJobProjEnd));
 																		}
 																		catch { }
 																	}
@@ -1050,14 +1049,14 @@ namespace QBImportTable
 																	{
 																		if (QBCore.fd_JobEndDate.GetValue(dd[i3]).ToString() != sJobEnd)
 																		{
-																			QBCore.fd_JobEndDate.SetValue(dd[i3], Convert.ToDateTime(sJobEnd));
+																			QBCore.fd_JobEndDate.SetValue(dd[i3], sJobEnd == null ? (object)null : Convert.ToDateTime(sJobEnd));
 																		}
 																	}
 																	catch
 																	{
 																		try
 																		{
-																			QBCore.fd_JobEndDate.SetValue(dd[i3], Convert.ToDateTime(sJobEnd));
+																			QBCore.fd_JobEndDate.SetValue(dd[i3], sJobEnd == null ? (object)null : Convert.ToDateTime(sJobEnd));
 																		}
 																		catch { }
 																	}
