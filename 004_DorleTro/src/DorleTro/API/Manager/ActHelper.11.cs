@@ -130,7 +130,7 @@ public bool DoesDateRecur(DateTime date, RenewalInterval interval)
     }
     else if (interval == RenewalInterval.SemiAnnually)
     {
-        DateTime tempDate = date.AddMonths(6);
+        DateTime tempDate = date.Date.AddMonths(6);
         // Stepping starts one interval after the send date, so the send date itself never matches,
         // and a send date in the future returns false. AddMonths clamps to the month's end: 31
         // January steps to 28 or 29 February and stays on that day afterwards (28 March, and so
@@ -143,7 +143,7 @@ public bool DoesDateRecur(DateTime date, RenewalInterval interval)
     }
     else if (interval == RenewalInterval.Quarterly)
     {
-        DateTime tempDate = date.AddMonths(3);
+        DateTime tempDate = date.Date.AddMonths(3);
         while (tempDate <= todayDate.Date)
         {
             if (tempDate.Date == todayDate.Date) return true;
@@ -152,7 +152,7 @@ public bool DoesDateRecur(DateTime date, RenewalInterval interval)
     }
     else if (interval == RenewalInterval.Monthly)
     {
-        DateTime tempDate = date.AddMonths(1);
+        DateTime tempDate = date.Date.AddMonths(1);
         while (tempDate <= todayDate.Date)
         {
             if (tempDate.Date == todayDate.Date) return true;
@@ -161,7 +161,7 @@ public bool DoesDateRecur(DateTime date, RenewalInterval interval)
     }
     else if (interval == RenewalInterval.BiWeekly)
     {
-        DateTime tempDate = date.AddDays(14);
+        DateTime tempDate = date.Date.AddDays(14);
         while (tempDate <= todayDate.Date)
         {
             if (tempDate.Date == todayDate.Date) return true;
@@ -170,7 +170,7 @@ public bool DoesDateRecur(DateTime date, RenewalInterval interval)
     }
     else if (interval == RenewalInterval.Weekly)
     {
-        DateTime tempDate = date.AddDays(7);
+        DateTime tempDate = date.Date.AddDays(7);
         while (tempDate <= todayDate.Date)
         {
             if (tempDate.Date == todayDate.Date) return true;
