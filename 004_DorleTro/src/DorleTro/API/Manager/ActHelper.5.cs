@@ -336,7 +336,7 @@ namespace DorleTro.API.Manager
                                             pmtAmt = double.Parse(GetFieldByName(ReadEntityFields(subs[i]), qb_s_Amount, true).ToString());
                                         }
                                         catch { }
-                                        continue;
+                                        isPmtEarlier = true;
                                     }
                                 }
 
@@ -1126,9 +1126,12 @@ namespace DorleTro.API.Manager
                         UpdateDecimalField(fdC_TotalSales, c_areaComp, InvoiceTotal);
                         try
                         {
-                            // Unlike the contact side, the company's last order date is written
-                            // without the sentinel check.
-                            SetDescriptorValue(cdLastOrderDate, c_areaComp, MaxNext12);
+                            // As on the contact side, the company's last order date is written
+                            // only when at least one record was counted.
+                            if (MaxNext12 != noDate)
+                            {
+                                SetDescriptorValue(cdLastOrderDate, c_areaComp, MaxNext12);
+                            }
                         }
                         catch { }
                         UpdateDecimalField(fdC_030, c_areaComp, agingThirty);
