@@ -76,7 +76,7 @@ namespace QBImportTable.Classes
         }
         public override int GetHashCode()
         {
-            return ToString().GetHashCode();
+            return ToString().ToLower().GetHashCode();
         }
     }
 }
