@@ -131,8 +131,12 @@ namespace QBImportTable.Classes
         public DataSet LookupLinkedRecords(string tableName, List<CustomizeColumnsObject> lstColumns, List<MutableEntityFieldDescriptor> lstFields, string linkFieldDisplayName, string sId)
         {
             DataSet ds = new DataSet();
-            using (SqlDataAdapter da = new SqlDataAdapter(GetFilteredRecordsSearchString(lstColumns, lstFields, tableName, ""), sqlConnSPDB))
+            MutableEntityFieldDescriptor linkField = lstFields.FirstOrDefault(f => f.DisplayName.ToLower() == (linkFieldDisplayName ?? "").ToLower());
+            string linkFilter = linkField == null ? "" : "[" + linkField.ColumnName + "] = @linkId";
+            using (SqlDataAdapter da = new SqlDataAdapter(GetFilteredRecordsSearchString(lstColumns, lstFields, tableName, linkFilter), sqlConnSPDB))
             {
+                if (linkField != null)
+                    da.SelectCommand.Parameters.AddWithValue("@linkId", sId ?? "");
                 da.SelectCommand.CommandTimeout = 180;
                 da.Fill(ds, tableName);
                 return ds;
@@ -421,7 +425,7 @@ namespace QBImportTable.Classes
             }
             strStart = strStart + " ";
 
-            strEnd = strStart + " from Contact" + strEnd;
+            strEnd = strStart + " from Contact" + strEnd + " WHERE Contact.DELETED <> 1";
             return strEnd;
         }
 
