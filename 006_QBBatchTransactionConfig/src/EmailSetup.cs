@@ -320,9 +320,8 @@ namespace QBBatchTransactionConfig
 		private void SaveButton_Click(object o, System.EventArgs s)
 		{
 			RegistryKey key = Registry.CurrentUser;
-			// The subkey must already exist, because OpenSubKey returns null rather than creating
-			// it.
-			key = key.OpenSubKey(GetResourceString(970), true);
+			// CreateSubKey opens the subkey for writing, creating it if it does not yet exist.
+			key = key.CreateSubKey(GetResourceString(970));
 
 			if (m_chkAuthentication.Checked)
 			{
