@@ -138,7 +138,7 @@ namespace QTransactionSync.Service
                                                 string CompanyID = "";
 
                                                 ContactList companyList = null;
-                                                // The alternate path can narrow the match with a
+                                                // The alternate path can widen the match with a
                                                 // second value and falls back to a parent lookup.
                                                 // The plain path below only tries the direct match.
                                                 if (useAlternateLookup)
@@ -197,12 +197,10 @@ namespace QTransactionSync.Service
                                                         }
                                                         if (Token != "")
                                                         {
-                                                            // Both criteria test the same column, so a contact
-                                                            // matches only when CompanyID and Token are the same
-                                                            // value. Otherwise this lookup comes back empty and
-                                                            // the fallback below runs.
+                                                            // A contact matches when its match field equals
+                                                            // either CompanyID or Token.
                                                             criterias = new Criteria[] {
-                                                                    new Criteria(LogicalOperator.And, 0, 0, criteriaCompanyName,OperatorEnum.EqualTo, CompanyID),
+                                                                    new Criteria(LogicalOperator.Or, 0, 0, criteriaCompanyName,OperatorEnum.EqualTo, CompanyID),
                                                                     new Criteria(LogicalOperator.End, 0, 0, criteriaCompanyName,OperatorEnum.EqualTo, Token)
                                                                 };
                                                             lookupContacts = actFramework.Lookups.LookupContactsReplace(criterias, true, true);
@@ -593,11 +591,10 @@ namespace QTransactionSync.Service
                                                         }
                                                         if (Token != "")
                                                         {
-                                                            // Both criteria check the same column, so this finds
-                                                            // contacts only when Token equals CompanyID;
-                                                            // otherwise the parent fallback runs.
+                                                            // A contact matches when its match field equals
+                                                            // either CompanyID or Token.
                                                             criterias = new Criteria[] {
-                                                        new Criteria(LogicalOperator.And, 0, 0, criteriaPayeeEntityName,OperatorEnum.EqualTo, CompanyID),
+                                                        new Criteria(LogicalOperator.Or, 0, 0, criteriaPayeeEntityName,OperatorEnum.EqualTo, CompanyID),
                                                         new Criteria(LogicalOperator.End, 0, 0, criteriaPayeeEntityName,OperatorEnum.EqualTo, Token)
                                                     };
                                                             lookupContacts = actFramework.Lookups.LookupContactsReplace(criterias, true, true);
