@@ -296,8 +296,9 @@ namespace QTransactionSync.Service
                         kdp = sttt.Substring(0, itl);
                         kitsalesdis = sttt.Substring(itl + 2, sttt.Length - itl - 2);
 
-                        if (MatchPN)
-                            discount = discount + Convert.ToDouble(kdp);
+                        double kdv;
+                        if (MatchPN && double.TryParse(kdp, out kdv))
+                            discount = discount + kdv;
 
                     }
                     catch
