@@ -2412,7 +2412,8 @@ namespace QTransactionSync.Service
                         }
                         try
                         {
-                            company_LastSaleAt_CR.SetValue(company, dtlastTransaction);
+                            if (dtlastTransaction != DateTime.Parse("1/1/1900"))
+                                company_LastSaleAt_CR.SetValue(company, dtlastTransaction);
                         }
                         catch
                         {
