@@ -534,10 +534,12 @@ namespace QTransactionSync.Service
                                                             // field unset.
                                                             try { customEnititySO.Fields[qb_s_ShipDate, true] = Convert.ToDateTime(shipDate); }
                                                             catch { }
-                                                            // These assignments are not guarded. A missing
-                                                            // SalesTaxTotal, or any field failure from here to
-                                                            // Update, abandons the whole save for this order.
-                                                            customEnititySO.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(txnItemRetOrders.SalesTaxTotal.GetValue());
+                                                            // A missing SalesTaxTotal leaves the field unset. The
+                                                            // assignments after it are not guarded, and any field
+                                                            // failure from there to Update abandons the whole save
+                                                            // for this order.
+                                                            try { customEnititySO.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(txnItemRetOrders.SalesTaxTotal.GetValue()); }
+                                                            catch { }
 
                                                             customEnititySO.Fields[qb_s_BalanceRemaining, true] = Convert.ToDecimal(openAmountOrders);
 
@@ -641,7 +643,7 @@ namespace QTransactionSync.Service
 
                                                             customEnititySO.Update();
                                                         }
-                                                        catch { }
+                                                        catch (Exception ex) { logger.Log(ex.Message); }
                                                     }
                                                 }
                                                 catch { }
