@@ -272,6 +272,8 @@ namespace QTransactionSync.Service
                 string[] subKeyNames = registryVariable.GetSubKeyNames();
 
                 batchSize = 0;
+                batchOffset = 0;
+                statusLog = "";
 
                 // The loop condition tests batchSize, not i; both start at 0 and rise together, so
                 // each subkey is visited once. A `continue` still advances both, since batchSize
@@ -440,7 +442,7 @@ namespace QTransactionSync.Service
                 catch
                 {
                     // Used when the port value is missing or not a number.
-                    smtpClient.Port = 23;
+                    smtpClient.Port = 25;
                 }
 
                 try
