@@ -129,23 +129,64 @@ namespace QTransactionSync.Service
 
         /// <summary>
         /// Reads the sync options for one profile from HKEY_CURRENT_USER under a fixed prefix plus
-        /// subKeyName. Fields whose read fails keep the value they already had.
+        /// subKeyName. Options whose read fails keep the value they already had; the database,
+        /// user, password and company file are then empty.
         /// </summary>
         private void LoadRegistrySettings(string subKeyName)
         {
             RegistryKey key;
 
             key = Registry.CurrentUser;
-            // OpenSubKey returns null when the key is missing, so the GetValue calls below would
-            // then throw a NullReferenceException out of this method.
+            // OpenSubKey returns null when the key is missing; the profile's four values are then
+            // empty, so no earlier profile's database or company file is used for it.
             key = key.OpenSubKey((string)LookupString(794) + subKeyName);
 
-            // These four values are read with no try/catch: a missing value makes GetValue return
-            // null and ToString throws, ending the load before any later option is read.
-            lastSyncToken = key.GetValue((string)LookupString(26124)).ToString();
-            lastSyncTime = key.GetValue((string)LookupString(26144)).ToString();
-            lastErrorCode = key.GetValue((string)LookupString(26166)).ToString();
-            primaryRegistryValue = key.GetValue((string)LookupString(26188)).ToString();
+            if (key == null)
+            {
+                lastSyncToken = "";
+                lastSyncTime = "";
+                lastErrorCode = "";
+                primaryRegistryValue = "";
+                return;
+            }
+
+            // Each of these four values is read in its own try block, so a missing value leaves
+            // that field empty without stopping the later options.
+            try
+            {
+                lastSyncToken = key.GetValue((string)LookupString(26124)).ToString();
+            }
+            catch
+            {
+                lastSyncToken = "";
+            }
+
+            try
+            {
+                lastSyncTime = key.GetValue((string)LookupString(26144)).ToString();
+            }
+            catch
+            {
+                lastSyncTime = "";
+            }
+
+            try
+            {
+                lastErrorCode = key.GetValue((string)LookupString(26166)).ToString();
+            }
+            catch
+            {
+                lastErrorCode = "";
+            }
+
+            try
+            {
+                primaryRegistryValue = key.GetValue((string)LookupString(26188)).ToString();
+            }
+            catch
+            {
+                primaryRegistryValue = "";
+            }
 
             try
             {
