@@ -383,7 +383,7 @@ namespace QTransactionSync.Service {
                 }
 
             } catch (Exception e) {
-                MessageBox.Show(e.ToString());
+                logger.Log(e.ToString());
                 // Cleanup errors are swallowed so the original error stays the one reported.
                 if (MustDispose) {
                     try {
@@ -413,9 +413,9 @@ namespace QTransactionSync.Service {
                             string ArrayName = dtActivity.Rows[i][1].ToString();
                             try {
                                 // Matching is an exact, case-sensitive comparison of the item name
-                                // with the product Name, and the first match wins. Names that
+                                // with the product ItemNumber, and the first match wins. Names that
                                 // differ only in case create a new product.
-                                if (ArrayDescr.Equals(productListNew[j].Name.ToString())) {
+                                if (ArrayDescr.Equals(productListNew[j].ItemNumber.ToString())) {
                                     alreadyExistsNonStrict = true;
                                     insertedSlot = j;
                                     break;
