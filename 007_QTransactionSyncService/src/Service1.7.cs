@@ -90,6 +90,7 @@ namespace QTransactionSync.Service
                                 int type = response.Type.GetValue();
                                 //Gets the iterator id from the query result
                                 string iid = response.iteratorID;
+                                Loop = true;
                                 // The loop runs once unconditionally through Loop, then continues
                                 // while the accounting system reports records left. A remaining
                                 // count of 0 after the first batch ends it with no extra request.
@@ -795,10 +796,14 @@ namespace QTransactionSync.Service
                                                         // nothing is saved for it.
                                                         try
                                                         {
-                                                            // The sales tax is read again here without the
-                                                            // fallback used for the amount. If it is missing,
-                                                            // the throw skips the save.
-                                                            cse.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(inv.SalesTaxTotal.GetValue());
+                                                            // The sales tax is read again here. If it is
+                                                            // missing, the field is not written and the save
+                                                            // goes on.
+                                                            try
+                                                            {
+                                                                cse.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(inv.SalesTaxTotal.GetValue());
+                                                            }
+                                                            catch { }
                                                             cse.Fields[qb_s_BalanceRemaining, true] = Convert.ToDecimal(INVAmtBalRem);
                                                             // Fields still holding the 1/1/1900 marker are not
                                                             // written, so an update keeps the record's earlier
