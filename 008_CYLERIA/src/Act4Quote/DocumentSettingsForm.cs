@@ -115,6 +115,11 @@ namespace Act4Quote
             }
             catch (Exception ex)
             {
+                ShowMessage(ex.ToString());
+                if (this.Configuration == null)
+                {
+                    this.Configuration = new ConfigurationItem();
+                }
                 try
                 {
                     IsConfigurationValid(this.configStore, this.Configuration);
