@@ -68,7 +68,15 @@ namespace Act4Quote
             // The file name is fixed, so each call overwrites the previous file in the temp
             // folder.
             filePath = System.IO.Path.GetTempPath() + GetResourceString(9108);
-            MailMessageExtensions.SaveToFile(message, filePath, true);
+            try
+            {
+                MailMessageExtensions.SaveToFile(message, filePath, true);
+            }
+            finally
+            {
+                // Disposing the message closes the attachment's file, even when the save fails.
+                message.Dispose();
+            }
 
             // The saved file opens with whatever program Windows associates with its extension.
             Process.Start(filePath);
