@@ -118,10 +118,10 @@ namespace Act4Quote
             catch (Exception ex)
             {
                 MessageBox.Show("Error sending your email:" + "\n" + ex.Message);
-
+                return;
             }
-            // Reached after a failure too, so callers see hasAttachment as true whether or not the
-            // mail was sent.
+            // Reached only when sending and logging succeeded, so callers see hasAttachment as
+            // true only after the mail was sent.
             hasAttachment = true;
             Close();
 
