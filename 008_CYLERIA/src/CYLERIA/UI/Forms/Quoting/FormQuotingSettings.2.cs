@@ -24,9 +24,9 @@ namespace CYLERIA.UI.Forms.Quoting
 
 			o.CompanyAddress = introMemo.Text;
 			o.Currencies = footerMemo.Text;
-			// The tax list object is shared with quotingSettings rather than copied, so later row
-			// edits on the form also reach this object.
-			o.TaxSettings = quotingSettings.TaxSettings;
+			// The tax rows are copied from quotingSettings, so later rows added, removed or edited
+			// on the form do not reach this object.
+			o.TaxSettings = quotingSettings.TaxSettings.Select(t => new TaxSettings { Name = t.Name, Value = t.Value, Enabled = t.Enabled }).ToList();
 			o.SalesTaxNumber = nameEdit.Text;
 			o.Disclaimer = addressMemo.Text;
 			o.Prefix = emailEdit.Text;
@@ -75,7 +75,7 @@ namespace CYLERIA.UI.Forms.Quoting
 			// A negative handle means no data row is focused, so nothing is removed.
 			if (taxGridView.FocusedRowHandle >= 0)
 			{
-				quotingSettings.TaxSettings.RemoveAt(taxGridView.FocusedRowHandle);
+				quotingSettings.TaxSettings.RemoveAt(taxGridView.GetDataSourceRowIndex(taxGridView.FocusedRowHandle));
 				BindTaxSettings(quotingSettings);
 			}
 		}
