@@ -236,7 +236,7 @@ namespace QBImportTable
 		public void LoadGrid()
 		{
 			DataRow dataRow;
-			ContactGrid.DataSource=null;
+			Invoke((MethodInvoker)delegate { ContactGrid.DataSource=null; });
 			ContactTable=new DataTable();
 			ContactTable.Columns.Add((string)GetResourceString(21548));
 			ContactTable.Columns.Add((string)GetResourceString(21556));
