@@ -63,6 +63,25 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void CreateLinkOnTheJobFieldsViewSaysSoAndLinksNothing()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId, "Job Fields");
+                shown = WithMessageBoxes(() => plugin.btn_CreateLink.PerformButtonClick());
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            Assert.Equal(new[] { "This action cannot be execute on this page. Please select a contact and try again." }, shown);
+        }
+
+        [Fact]
         public void CreateLinkVendorLinksTheContactToTheChosenVendor()
         {
             string db = LinkData(out string company);
