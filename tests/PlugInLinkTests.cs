@@ -221,6 +221,43 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void LinkWizardWritesTheCustomersNameIntoTheContactsItCreates()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId);
+                WithMessageBoxes(() => Drive(() => plugin.LinkWizard(""),
+                    Step<ContactLink>(f =>
+                    {
+                        f.xtraTabControl1.SelectedTabPage = f.xtraTabPage3;
+                        Application.DoEvents();
+                        f.btn_QueryFilter.PerformClick();
+                        f.btn_QBBuildLoad.PerformClick();
+                        f.simpleButton3.PerformClick();
+                        f.Close();
+                    }),
+                    Step<QueryFilter>(f =>
+                    {
+                        f.chk_DateFilter.Checked = true;
+                        f.dtm_Start.DateTime = new DateTime(2019, 1, 1);
+                        f.dtm_End.DateTime = DateTime.Now.AddDays(1);
+                        f.btn_OK.PerformClick();
+                    })));
+            }
+            finally
+            {
+                ContactLink.FilterDate = false;
+                Close(app);
+            }
+
+            ActFramework check = LogOn(db);
+            Contact al = check.Contacts.GetContacts(null).Cast<Contact>().Single(c => c.FullName == "Al Acme");
+            Assert.Equal("Acme", Field(check, al, "QuickBooks Billing Contact"));
+        }
+
+        [Fact]
         public void LinkWizardKeepsItsMatchSettings()
         {
             string db = LinkData(out string company);
