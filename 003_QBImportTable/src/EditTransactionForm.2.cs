@@ -60,9 +60,9 @@ namespace QBImportTable
 
             if (rowHandle >= 0)
             {
-                // FocusedRowHandle is used as a DataTable index, which holds only while the grid
-                // shows rows in table order without sorting or filtering.
-                ItemsTable.Rows.RemoveAt(rowHandle);
+                // FocusedRowHandle is turned into a data-source index, so the row shown is the
+                // one removed even when the grid is sorted.
+                ItemsTable.Rows.RemoveAt(ItemsGridView.GetDataSourceRowIndex(rowHandle));
             }
         }
 
@@ -88,7 +88,7 @@ namespace QBImportTable
 
             decimal amount = quantity * rate;
 
-            ItemsTable.Rows[e.RowHandle]["Amount"] = amount;
+            row["Amount"] = amount;
 
             CalculateTotals();
         }
