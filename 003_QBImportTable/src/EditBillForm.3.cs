@@ -40,9 +40,9 @@ namespace QBImportTable
             var currItem = K0xeRqy4ch.TransactionItems.FirstOrDefault(x => x.ListId == selected.ItemListID);
             if (currItem != null)
             {
-                // Assumes the grid row handle equals the DataTable row index, which holds only
-                // while the view is neither sorted nor filtered.
-                DataRow row = P9aeWaeYu5.Rows[rowHandle];
+                // The row handle is resolved through the view, so the row shown is the one filled
+                // even when the view is sorted or filtered.
+                DataRow row = xuNOFa2Hnp.GetDataRow(rowHandle);
                 row["Item"] = currItem;
                 row["Description"] = currItem.Description;
                 row["Quantity"] = 1;
