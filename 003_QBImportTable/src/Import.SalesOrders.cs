@@ -506,7 +506,7 @@ namespace QBImportTable
 											// If any field write in this block throws, the rest
 											// are skipped, and so are the counter and Update. The
 											// record is then not saved for this estimate.
-											qbData.Fields[QBCore.qb_s_SalesTax, true] = Convert.ToDecimal(InvoiceRet.SalesTaxTotal.GetValue());
+											try { qbData.Fields[QBCore.qb_s_SalesTax, true] = Convert.ToDecimal(InvoiceRet.SalesTaxTotal.GetValue()); } catch { }
 											qbData.Fields[QBCore.qb_s_BalanceRemaining, true] = Convert.ToDecimal(Balance);
 											if (DueDate != Convert.ToDateTime(StringTable.Decode(64630))) qbData.Fields[QBCore.qb_s_DueDate, true] = DueDate;
 											if (EditDate != Convert.ToDateTime(StringTable.Decode(64630))) qbData.Fields[QBCore.qb_s_DateModified, true] = EditDate;
