@@ -809,7 +809,7 @@ namespace QBImportTable
 														emp.SetContacts(c);
 														try
 														{
-															emp.Fields[QBCore.qb_s_SalesTax, true] = Convert.ToDecimal(inv.SalesTaxTotal.GetValue());
+															try { emp.Fields[QBCore.qb_s_SalesTax, true] = Convert.ToDecimal(inv.SalesTaxTotal.GetValue()); } catch { }
 															// This field is written from SalesTax, which is
 															// always 0, so a sales receipt is always stored with
 															// a balance remaining of 0.
