@@ -344,6 +344,29 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TabInstallationPutsTheQuickBooksTabIntoTheLayoutOnce()
+        {
+            File.WriteAllText(InstallationWizard.DoNotShowPath, "");
+            string layout = Path.Combine(folder, "Contacts.cly");
+            File.WriteAllText(layout, "<Layout>" + Environment.NewLine + "<Tabs>" + Environment.NewLine + "<TabPages>" + Environment.NewLine
+                + "</TabPages>" + Environment.NewLine + "</Tabs>" + Environment.NewLine + "</Layout>");
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+            FirstContactView(app, plugin);
+            WithDialog<QBImportTable.Forms.TabInstallForm>(() => app.ExecuteCommand("Installation"), install =>
+            {
+                Private<DevExpress.XtraEditors.CheckEdit>(install, "checkNoLoyaltyPoints").Checked = false;
+                Private<DevExpress.XtraEditors.TextEdit>(install, "txtNewLayoutName").Text = layout;
+                WithMessageBoxes(() => Private<DevExpress.XtraEditors.SimpleButton>(install, "btnOk").PerformClick());
+                install.Close();
+            });
+            app.Dispose();
+
+            string written = File.ReadAllText(Path.Combine(folder, "Contacts-Custom.cly"));
+            Assert.Equal(1, written.Split(new[] { "Text=\"QuickBooks\"" }, StringSplitOptions.None).Length - 1);
+        }
+
+        [Fact]
         public void CustomizeColumnsOfTheCompanyTabWritesTheChosenColumns()
         {
             ActApplication app = new ActApplication();
