@@ -113,12 +113,12 @@ namespace QBImportTable
 							}
 							string itemCode = "";
 							string itemId = "";
-							int qty = 0;
+							double qty = 0;
 							double itemPrice = 0;
 							try
 							{
 								// A quantity that cannot be read or converted stays 0.
-								qty = ConvertDecimalToInt(GetProductQuantity(products[j]));
+								qty = Convert.ToDouble(GetProductQuantity(products[j]));
 							}
 							catch
 							{
@@ -360,10 +360,9 @@ namespace QBImportTable
 										{
 											SetStringValue(GetInvoiceLineDesc(invoiceLineAdd), GetOpportunityProductName(products[j]).ToString());
 											SetPriceValue(GetRate(GetRatePriceLevel(invoiceLineAdd)), itemPrice);
-											// Quantity is the integer from the opportunity
-											// product, so any fractional part has already been
-											// dropped.
-											SetQuanTypeValue(GetInvoiceLineQuantity(invoiceLineAdd), ConvertIntToDouble(qty));
+											// Quantity is the opportunity product's, fractional
+											// part included.
+											SetQuanTypeValue(GetInvoiceLineQuantity(invoiceLineAdd), qty);
 										}
 										else
 										{
