@@ -32,6 +32,7 @@ namespace QBImportTable
 				{
 					SetControlText(statusLabel, ConcatTwoStrings(LookupString(41378), (x + 1).ToString()));
 					ProcessPendingEvents();
+					QBSessionManager sessionManager = null;
 					try
 					{
 						string customerListId = "";
@@ -53,7 +54,7 @@ namespace QBImportTable
 						}
 						// Each contact opens and closes its own session; the request set is built
 						// fresh so one receipt goes per request.
-						QBSessionManager sessionManager = new QBSessionManagerClass();
+						sessionManager = new QBSessionManagerClass();
 						OpenSessionConnection(sessionManager, LookupString(542), LookupString(552));
 						BeginQbSession(sessionManager, "", ENOpenMode.omDontCare);
 						IMsgSetRequest request = CreateMsgSetRequest3(sessionManager, 6);
@@ -107,11 +108,11 @@ namespace QBImportTable
 							}
 							string itemName = "";
 							string itemListId = "";
-							int quantity = 0;
+							double quantity = 0;
 							double price = 0.0;
 							try
 							{
-								quantity = ConvertDecimalToInt(GetProductQuantity(products[num]));
+								quantity = Convert.ToDouble(GetProductQuantity(products[num]));
 							}
 							catch
 							{
@@ -331,12 +332,12 @@ namespace QBImportTable
 								ISalesReceiptLineAdd salesReceiptLineAdd = (ISalesReceiptLineAdd)GetSalesReceiptLineAdd(AppendSalesReceiptLine(GetSalesReceiptLineAddList(salesReceiptAdd)));
 								SetIdValue(GetBaseRefListId(GetSalesReceiptLineItemRef(salesReceiptLineAdd)), itemListId);
 								// Ordinary items get description, rate and quantity; the quantity
-								// was cut to an int at 100, so 2.5 becomes a whole number.
+								// keeps its fractional part, such as 2.5.
 								if (!isDiscount)
 								{
 									SetStringValue(GetSalesReceiptLineDesc(salesReceiptLineAdd), GetOpportunityProductName(products[num]).ToString());
 									SetPriceValue(GetRate(GetSalesReceiptLineRatePriceLevel(salesReceiptLineAdd)), price);
-									SetQuanTypeValue(GetSalesReceiptLineQuantity(salesReceiptLineAdd), ConvertIntToDouble(quantity));
+									SetQuanTypeValue(GetSalesReceiptLineQuantity(salesReceiptLineAdd), quantity);
 								}
 								else if (ContainsText(GetOpportunityProductName(products[num]).ToString(), LookupString(41758)))
 								{
@@ -381,13 +382,18 @@ namespace QBImportTable
 							return;
 						}
 						// Exceptions from the sends or session calls are swallowed by the
-						// per-contact catch, and the loop continues with the next contact; the
-						// session may then be left open.
+						// per-contact catch, which closes the session, and the loop continues
+						// with the next contact.
 						EndQbSession(sessionManager);
 						CloseQbConnection(sessionManager);
 					}
 					catch
 					{
+						if (sessionManager != null)
+						{
+							try { EndQbSession(sessionManager); } catch { }
+							try { CloseQbConnection(sessionManager); } catch { }
+						}
 					}
 				}
 				SetControlText(statusLabel, LookupString(19408));
