@@ -746,7 +746,7 @@ namespace QBImportTable
                                                     // An empty ship date fails the conversion and leaves
                                                     // the field as it is.
                                                     try { myBox.Fields[qb_s_ShipDate, true] = Convert.ToDateTime(myShipDate); } catch { }
-                                                    myBox.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(myRecord.SalesTaxTotal.GetValue());
+                                                    try { myBox.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(myRecord.SalesTaxTotal.GetValue()); } catch { }
                                                     myBox.Fields[qb_s_BalanceRemaining, true] = Convert.ToDecimal(myBalance);
                                                     if (myDueDate != Convert.ToDateTime("1/1/1900"))
                                                         myBox.Fields[qb_s_DueDate, true] = myDueDate;
