@@ -887,10 +887,10 @@ namespace QTransactionSync.Service
                                                                     nEntity.Fields[qb_s_ShipDate, true] = Convert.ToDateTime(sShipDate);
                                                                 }
                                                                 catch { }
-                                                                // Tax is read again here without its own guard. If
-                                                                // it cannot be read, the outer catch skips every
-                                                                // field assignment that follows, as well as Update.
-                                                                nEntity.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(salesReceiptRet.SalesTaxTotal.GetValue());
+                                                                // Tax is read again here with its own guard. If it
+                                                                // cannot be read, the field is left unset and the
+                                                                // save goes on.
+                                                                try { nEntity.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(salesReceiptRet.SalesTaxTotal.GetValue()); } catch { }
                                                                 nEntity.Fields[qb_s_BalanceRemaining, true] = Convert.ToDecimal(sBalanceRemaining);
                                                                 // Dates still equal to the year-1 marker are left
                                                                 // unwritten, so an update keeps whatever value the
