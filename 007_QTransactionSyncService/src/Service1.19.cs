@@ -874,10 +874,9 @@ namespace QTransactionSync.Service
                                                         }
                                                         catch { }
 
-                                                        // If SalesTaxTotal is missing, this throws into the
-                                                        // outer catch. No fields after this point are
-                                                        // written, and Update is not called for this memo.
-                                                        pseudoCustSub.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(credMemRet.SalesTaxTotal.GetValue());
+                                                        // If SalesTaxTotal is missing, the field is left
+                                                        // unset and the save goes on.
+                                                        try { pseudoCustSub.Fields[qb_s_SalesTax, true] = Convert.ToDecimal(credMemRet.SalesTaxTotal.GetValue()); } catch { }
                                                         pseudoCustSub.Fields[qb_s_BalanceRemaining, true] = Convert.ToDecimal(balance);
                                                         if (invDueDate != Convert.ToDateTime("1/1/1900"))
                                                             pseudoCustSub.Fields[qb_s_DueDate, true] = invDueDate;
