@@ -111,8 +111,8 @@ namespace QBImportTable
 
         public void LookupConC(CompanyList CompL)
         {
-            // Sized to the total number of contacts, which is the most that can be collected if
-            // each contact belongs to one company. Recreate counts the slots actually filled.
+            // Sized to the total number of contacts, and grown when full, since a contact that
+            // belongs to two companies takes two slots. Recreate counts the slots actually filled.
             Guid[] Guids = new Guid[QBCore._act.ActFramework.Contacts.GetContacts((SortCriteria[])null).Count];
 
             int Recreate = 0;
@@ -123,6 +123,7 @@ namespace QBImportTable
 
                 for (int _CD = 0; _CD < ConCL.Count; _CD++)
                 {
+                    if (Recreate == Guids.Length) Array.Resize(ref Guids, Guids.Length * 2 + 1);
                     Guids[Recreate] = ConCL[_CD].ID;
                     Recreate++;
                 }
