@@ -259,9 +259,11 @@ else{
 
 
 
-         // The due date and date must both parse. A failure here throws to the per-row catch,
-         // which drops the row from all totals, even when it is a sale.
-         DateTime DT_DueDate = Convert.ToDateTime(qbtl[i].Fields[qb_s_DueDate, true].ToString());
+         // The date must parse. A failure here throws to the per-row catch, which drops the row
+         // from all totals, even when it is a sale. A missing due date puts the balance in no
+         // aging bucket.
+         DateTime DT_DueDate = DateTime.MaxValue;
+         try { DT_DueDate = Convert.ToDateTime(qbtl[i].Fields[qb_s_DueDate, true].ToString()); } catch { }
          DateTime DT_Date = Convert.ToDateTime(qbtl[i].Fields[qb_s_Date, true].ToString());
 
 // isactive stays empty when the field cannot be read, and an empty value is treated as not
@@ -419,10 +421,9 @@ else
 TotalSales += sale_amt1;
 
 
-         // The remaining balance must parse. If it does not, the row throws here after TotalSales
-         // already includes it, and it is left out of the balance, windows, aging and monthly
-         // totals.
-         double temmp = Convert.ToDouble(qbtl[i].Fields[qb_s_BalanceRemaining, true].ToString());
+         // A remaining balance that does not parse counts as 0.
+         double temmp = 0;
+         try { temmp = Convert.ToDouble(qbtl[i].Fields[qb_s_BalanceRemaining, true].ToString()); } catch { }
          TotalBalance += temmp;
 
          // Each rolling window is filled only when its contact field was found at startup. A field
