@@ -241,10 +241,11 @@ namespace DorleTro.API.Manager
 
                         }
 
-                        // Both dates must parse for every non-payment record. A failure throws to
+                        // The date must parse for every non-payment record. A failure throws to
                         // the per-record catch and drops the record from every total, including
-                        // avgSaleCnt.
-                        var dtInvT = DateTime.Parse(GetFieldByName(ReadEntityFields(subs[i]), qb_s_DueDate, true).ToString());
+                        // avgSaleCnt. A missing due date puts the balance in no aging bucket.
+                        DateTime dtInvT = DateTime.MaxValue;
+                        try { dtInvT = DateTime.Parse(GetFieldByName(ReadEntityFields(subs[i]), qb_s_DueDate, true).ToString()); } catch { }
                         var dt = DateTime.Parse(GetFieldByName(ReadEntityFields(subs[i]), qb_s_Date, true).ToString());
                         var rStatus = "";
                         try
@@ -379,10 +380,10 @@ namespace DorleTro.API.Manager
                         }
                         InvoiceTotal = InvoiceTotal + TInvAmount;
 
-                        // Balance is read separately from the sales amount. A record with an
-                        // unparsable balance throws here, after InvoiceTotal has already been
-                        // increased, and skips all later buckets.
-                        var TBalance = double.Parse(GetFieldByName(ReadEntityFields(subs[i]), qb_s_BalanceRemaining, true).ToString());
+                        // Balance is read separately from the sales amount. An unparsable
+                        // balance counts as 0.
+                        double TBalance = 0;
+                        try { TBalance = double.Parse(GetFieldByName(ReadEntityFields(subs[i]), qb_s_BalanceRemaining, true).ToString()); } catch { }
                         totalOutstanding = totalOutstanding + TBalance;
                         CurrentTotal = CurrentTotal + TBalance;
 
