@@ -251,11 +251,13 @@ namespace QTransactionSync.Service
                             // buckets; they affect only dblBalance and the last-transaction pair.
                             continue;
                         }
-                        // Date and due date are parsed before the type filter. If either is
+                        // Date and due date are parsed before the type filter. If the date is
                         // missing or unreadable, the outer catch drops the entity entirely, so it
-                        // reaches no count, total or bucket.
+                        // reaches no count, total or bucket. A missing due date puts the balance in
+                        // no aging bucket.
                         DateTime dtDate = Convert.ToDateTime(customSubEntities[i].Fields[qb_s_Date, true].ToString());
-                        DateTime dtDueDate = Convert.ToDateTime(customSubEntities[i].Fields[qb_s_DueDate, true].ToString());
+                        DateTime dtDueDate = DateTime.MaxValue;
+                        try { dtDueDate = Convert.ToDateTime(customSubEntities[i].Fields[qb_s_DueDate, true].ToString()); } catch { }
                         string strIsActive = "";
                         try
                         {
@@ -405,13 +407,12 @@ namespace QTransactionSync.Service
                             }
                             
                         }
-                        // The sale is added before the remaining balance is read. An entity whose
-                        // BalanceRemaining fails to parse is therefore in dblSalesTotal but in no
-                        // window, year, month or aging total.
+                        // An entity whose BalanceRemaining fails to parse counts a balance of 0.
                         dblSalesTotal += dblSalesTax;
                         // Remaining balances of counted entities feed dblBalance, which already
                         // holds the credit card credit balances, and the aging buckets below.
-                        double dblBalanceRemaining = Convert.ToDouble(customSubEntities[i].Fields[qb_s_BalanceRemaining, true].ToString());
+                        double dblBalanceRemaining = 0;
+                        try { dblBalanceRemaining = Convert.ToDouble(customSubEntities[i].Fields[qb_s_BalanceRemaining, true].ToString()); } catch { }
                         dblOpenInvoices += dblBalanceRemaining;
                         dblBalance += dblBalanceRemaining;
                         // Each window total is kept only when its contact field was found; without
