@@ -69,6 +69,39 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void StartProcessTotalsASaleThatHasNoDueDate()
+        {
+            string folder = NewFolder();
+            string db = CopyDatabase(folder);
+            string data = Path.Combine(folder, "syncapi");
+            Write(data, "Customer.json", "[{\"ListId\":\"C1\",\"Name\":\"Acme\",\"EditSequence\":\"1\"}]");
+
+            ActHelper helper = ActHelper.Instance;
+            using (SyncApiProcess api = new SyncApiProcess(data, 1))
+            {
+                ActFramework fwk = LogOn(db);
+                helper.Initialize(fwk, new ConfigItem { Url = api.Url });
+                Contact jane = fwk.Contacts.GetContactsByID(null, new[] { JaneId })[0];
+                AddSale(helper, jane, "Invoice", DateTime.Today, 108m, 100m, 40m);
+                // An invoice imported without a due date (nor a remaining balance).
+                CustomSubEntity row = helper.QSalesDataTable.CreateCustomEntity();
+                row.Fields[helper.qb_s_Type, true] = "Invoice";
+                row.Fields[helper.qb_s_Date, true] = DateTime.Today;
+                row.Fields[helper.qb_s_Amount, true] = 54m;
+                row.Fields[helper.qb_s_Net_Total, true] = 50m;
+                row.SetContacts(fwk.Contacts.GetContactsByID(null, new[] { JaneId }));
+                row.Update();
+                helper.StartProcess(CustomerType.Customer, "C1", 30, SyncErrorHandling.Break);
+            }
+
+            ActFramework check = LogOn(db);
+            Contact written = check.Contacts.GetContactsByID(null, new[] { JaneId })[0];
+            Assert.Equal(150m, Field(check, written, helper.fd_TotalSales));
+            Assert.Equal(40m, Field(check, written, helper.fd_TotalBalance));
+            Assert.Equal(75m, Field(check, written, helper.fd_AvgSaleAmt));
+        }
+
+        [Fact]
         public void StartProcessWritesAVendorIntoItsContact()
         {
             string folder = NewFolder();
