@@ -42,8 +42,9 @@ namespace QBImportTable
                 //Create the XML
                 string BeginXML = "";
                 string EndXML = "";
-                BeginXML = "<InvoiceQueryRq requestID=\"" + QBIDInvoice + "\" metaData=\"NoMetaData\">";
-                EndXML = "</InvoiceQueryRq>";
+                BeginXML = "<?xml version=\"1.0\"?><?qbxml version=\"6.0\"?><QBXML><QBXMLMsgsRq onError=\"continueOnError\">" +
+                    "<InvoiceQueryRq requestID=\"" + QBIDInvoice + "\" metaData=\"NoMetaData\">";
+                EndXML = "</InvoiceQueryRq></QBXMLMsgsRq></QBXML>";
 
                 string AddXML = string.Format("<QBDBID DataType=\"QBID\" Value=\"{0}\" />", QBID);
                 string ponumber = "<PONumberFilter MatchCriterion=\"EndsWith\"><PONumber >RCV#</PONumber></PONumberFilter>";
