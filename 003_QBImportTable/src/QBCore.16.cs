@@ -41,10 +41,10 @@ namespace QBImportTable
                 string made;
                 // At most 5000 receipts are returned for one query; receipts beyond that in the
                 // date range are not imported.
-                string StartR = "<SalesReceiptQueryRq  requestID=\"1\"><MaxReturned>5000</MaxReturned>";
+                string StartR = "<?xml version=\"1.0\"?><?qbxml version=\"6.0\"?><QBXML><QBXMLMsgsRq onError=\"continueOnError\"><SalesReceiptQueryRq  requestID=\"1\"><MaxReturned>5000</MaxReturned>";
                 string Finalized = string.Format("<IncludeLineItems>{0}</IncludeLineItems>", "true");
                 string CustomerListID = "<CustomerListID>" + SecurityElement.Escape(QBID) + "</CustomerListID>";
-                string Ending = "<IncludeLinkedTxns>true</IncludeLinkedTxns></SalesReceiptQueryRq>";
+                string Ending = "<IncludeLinkedTxns>true</IncludeLinkedTxns></SalesReceiptQueryRq></QBXMLMsgsRq></QBXML>";
                 string CListQuery = string.Format("<FullName>{0}</FullName>", SecurityElement.Escape(CustomerName));
 
                 // With rollup the query filters by customer ListID. Otherwise the customer name
@@ -904,12 +904,11 @@ namespace QBImportTable
 
                                                         // The bill address is written only when a city was
                                                         // returned, so an address without a city leaves the
-                                                        // stored value unchanged. The layout is Addr1, a
-                                                        // newline, then Addr2, Addr3 and City run together,
-                                                        // then ", State Zip" with the country appended
-                                                        // directly. Addr4 is read but not placed.
+                                                        // stored value unchanged. Addr1 to Addr4, the
+                                                        // "City, State Zip" line and the country each
+                                                        // take a line of their own.
                                                         if (tCity != "")
-                                                            itemINFO.Fields[qb_d_Bill, true] = string.Format("{0}{1}{2}{3}{4}, {5} {6}{7}", tAdd1, Environment.NewLine, tAdd2, tAdd3, tCity, tState, tZip, tCountry);
+                                                            itemINFO.Fields[qb_d_Bill, true] = string.Format("{0}{1}{2}{1}{3}{1}{4}{1}{5}, {6} {7}{1}{8}", tAdd1, Environment.NewLine, tAdd2, tAdd3, tAdd4, tCity, tState, tZip, tCountry);
                                                     }
                                                     catch { }
 
@@ -974,7 +973,7 @@ namespace QBImportTable
                                                         // Same rule as the bill address: no city means the
                                                         // ship address field is not written.
                                                         if (tCity != "")
-                                                            itemINFO.Fields[qb_d_Ship, true] = string.Format("{0}{1}{2}{3}{4}, {5} {6}{7}", tAdd1, Environment.NewLine, tAdd2, tAdd3, tCity, tState, tZip, tCountry);
+                                                            itemINFO.Fields[qb_d_Ship, true] = string.Format("{0}{1}{2}{1}{3}{1}{4}{1}{5}, {6} {7}{1}{8}", tAdd1, Environment.NewLine, tAdd2, tAdd3, tAdd4, tCity, tState, tZip, tCountry);
                                                     }
                                                     catch { }
 
