@@ -45,6 +45,7 @@ namespace QBImportTable
 			#endregion
 			try
 			{
+				QBSessionManager QBSessionInvokeReq = null;
 				try
 				{
 					#region Needs to be Added is QB as customer.
@@ -152,7 +153,7 @@ namespace QBImportTable
 					{ }
 
 					//Export to QuickBooks
-					QBSessionManager QBSessionInvokeReq = new QBSessionManager();
+					QBSessionInvokeReq = new QBSessionManager();
 					OpenQBConnection(QBSessionInvokeReq, GetString(542), GetString(552));
 					BeginQBSession(QBSessionInvokeReq, "", ENOpenMode.omDontCare);
 					IMsgSetRequest RqSessionInvoke = (IMsgSetRequest)CreateMsgSetRequest4(QBSessionInvokeReq, 6);
@@ -481,12 +482,14 @@ namespace QBImportTable
 					}
 					IMsgSetResponse ResponseInvoke = (IMsgSetResponse)SendRequests(QBSessionInvokeReq, RqSessionInvoke);
 					// Success is judged by the first response's status message, upper-cased and
-					// checked for this text. On failure both messages are shown and -1 is
-					// returned.
+					// checked for this text. On failure both messages are shown, the session is
+					// closed and -1 is returned.
 					if (!StringContains(ToUpperText(GetResponseStatusMessage(GetResponseAt(GetResponseList(ResponseInvoke), 0))), GetString(42062)))
 					{
 						ShowMessage(GetString(71354));
 						ShowMessage(GetResponseStatusMessage(GetResponseAt(GetResponseList(ResponseInvoke), 0)));
+						EndQBSession(QBSessionInvokeReq);
+						CloseQBConnection(QBSessionInvokeReq);
 						return -1;
 					}
 					string qbSalesOrder = "";
@@ -543,8 +546,13 @@ namespace QBImportTable
 				}
 				catch
 				{
-					// Any exception in the export body shows a message and returns -5 instead of
-					// propagating.
+					// Any exception in the export body ends the session, shows a message and
+					// returns -5 instead of propagating.
+					if (QBSessionInvokeReq != null)
+					{
+						try { EndQBSession(QBSessionInvokeReq); } catch { }
+						try { CloseQBConnection(QBSessionInvokeReq); } catch { }
+					}
 					if (!WithoutInteraction) ShowMessage(GetString(70656));
 					return -5;
 				}
