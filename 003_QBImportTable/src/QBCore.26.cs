@@ -46,6 +46,7 @@ namespace QBImportTable
             IORItemRetList QBOListItems = ((IResponse)QBItemCache).Detail as IORItemRetList;
             try
             {
+                QBSessionManager sessionManager = null;
                 try
                 {
                     string QBInvoiceID = "";
@@ -158,7 +159,7 @@ namespace QBImportTable
                     {
                     }
 
-                    QBSessionManager sessionManager = new QBSessionManager();
+                    sessionManager = new QBSessionManager();
                     sessionManager.OpenConnection("", "Act");
                     sessionManager.BeginSession("", ENOpenMode.omDontCare);
                     IMsgSetRequest msgSetRequest = sessionManager.CreateMsgSetRequest("US", 6, 0);
@@ -545,12 +546,14 @@ namespace QBImportTable
                     IMsgSetResponse response = sessionManager.DoRequests(msgSetRequest);
 
                     // Success is detected by the status text containing "STATUS OK", not by
-                    // the numeric status code. On failure the session is not ended before
+                    // the numeric status code. On failure the session is ended before
                     // returning.
                     if (!response.ResponseList.GetAt(0).StatusMessage.ToUpper().Contains("STATUS OK"))
                     {
                         MessageBox.Show("Error when adding the Invoice");
                         MessageBox.Show(response.ResponseList.GetAt(0).StatusMessage);
+                        sessionManager.EndSession();
+                        sessionManager.CloseConnection();
                         return -1;
                     }
 
@@ -619,7 +622,12 @@ namespace QBImportTable
                 catch
                 {
                     // Any exception between reading the fields and sending the requests ends up
-                    // here. A session opened earlier in the method is not closed first.
+                    // here. A session opened earlier in the method is closed first.
+                    if (sessionManager != null)
+                    {
+                        try { sessionManager.EndSession(); } catch { }
+                        try { sessionManager.CloseConnection(); } catch { }
+                    }
                     if (!HideMsg_) MessageBox.Show("Error during connection to QuickBooks!");
                     return -5;
                 }
