@@ -42,6 +42,7 @@ namespace QBImportTable
             IORItemRetList allItemRetd = GetResponseDetail(QBItemCache) as IORItemRetList;
             try
             {
+                QBSessionManager sessionManager1 = null;
                 try
                 {
                     string _CustomerID = "";
@@ -136,7 +137,7 @@ namespace QBImportTable
                     }
                     // One session carries the whole credit memo. Every line is added to the same
                     // request, which is sent once after the product loop.
-                    QBSessionManager sessionManager1 = new QBSessionManagerClass();
+                    sessionManager1 = new QBSessionManagerClass();
                     sessionManager1.OpenConnection("", "Act! to Intuit QuickBooks Sales Uploader");
                     sessionManager1.BeginSession("", ENOpenMode.omDontCare);
                     IMsgSetRequest msgsetRequest2 = (IMsgSetRequest)CreateMsgSetRequest4(sessionManager1, 6);
@@ -502,8 +503,10 @@ namespace QBImportTable
                     {
                         ShowMessage("No response for ");
                         ShowMessage(GetResponseStatusMessage(GetResponseAt(GetResponseList(responseSet), 0)));
-                        // On this path the session and connection stay open and the opportunity is
+                        // On this path the session and connection are closed and the opportunity is
                         // left unchanged.
+                        sessionManager1.EndSession();
+                        sessionManager1.CloseConnection();
                         return -1;
                     }
                     string _lival = "";
@@ -568,6 +571,11 @@ namespace QBImportTable
                 {
                     // The full exception text is shown even in silent mode. Only the short "Error"
                     // notice depends on silent.
+                    if (sessionManager1 != null)
+                    {
+                        try { sessionManager1.EndSession(); } catch { }
+                        try { sessionManager1.CloseConnection(); } catch { }
+                    }
                     ShowMessage(_luga98.ToString());
                     if (!silent) ShowMessage("Error");
                     return -5;
