@@ -49,6 +49,7 @@ namespace QBImportTable
             IORItemRetList ItemList = GetResponseDetail(QBItemCache) as IORItemRetList;
             try
             {
+                QBSessionManager sessionManager = null;
                 try
                 {
                     string TxnID = "";
@@ -143,11 +144,11 @@ namespace QBImportTable
                     catch 
                     {
                     }
-                    QBSessionManager sessionManager = new QBSessionManagerClass();
+                    sessionManager = new QBSessionManagerClass();
                     sessionManager.OpenConnection("", "Answers Plugins");
                     sessionManager.BeginSession("", ENOpenMode.omDontCare);
                     // From here on, the session stays open until the status checks below. If
-                    // anything throws first, the handler returns without ending the session.
+                    // anything throws first, the handler ends the session before returning.
                     IMsgSetRequest requestMsgSet = (IMsgSetRequest)CreateMsgSetRequest4(sessionManager, 6);
                     requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
                     IPurchaseOrderAdd PurchOrderAdd = requestMsgSet.AppendPurchaseOrderAddRq();
@@ -546,12 +547,16 @@ namespace QBImportTable
                     {
                         MessageBox.Show("Status Code:");
                         MessageBox.Show(responseMsgSet.ResponseList.GetAt(0).StatusMessage);
+                        sessionManager.EndSession();
+                        sessionManager.CloseConnection();
                         return -1;
                     }
                     if (responseMsgSet.ResponseList.GetAt(0).StatusMessage.ToUpper().Contains("Info"))
                     {
                         MessageBox.Show("Status Severity:");
                         MessageBox.Show(responseMsgSet.ResponseList.GetAt(0).StatusMessage);
+                        sessionManager.EndSession();
+                        sessionManager.CloseConnection();
                         return -1;
                     }
                     string ResponseString = "";
@@ -612,6 +617,11 @@ namespace QBImportTable
                 {
                     // The full exception is shown even when Suppress is set. Only the short
                     // follow-up notice is suppressed.
+                    if (sessionManager != null)
+                    {
+                        try { sessionManager.EndSession(); } catch { }
+                        try { sessionManager.CloseConnection(); } catch { }
+                    }
                     MessageBox.Show(ex.ToString());
                     if (!Suppress) MessageBox.Show("Something failed.");
                     return -5;
