@@ -314,6 +314,21 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void OpportunityViewAfterTheFirstContactViewAttachesTheOpportunityToolbar()
+        {
+            File.WriteAllText(InstallationWizard.DoNotShowPath, "");
+            ActApplication app = new ActApplication();
+            QBCore plugin = Start(app, db);
+            FirstContactView(app, plugin);
+            Assert.True(plugin.toolStrip1.CanOverflow);
+
+            WithMessageBoxes(() => app.ShowView(new OpportunityDetailView(app)));
+
+            Assert.False(plugin.toolStrip1.CanOverflow);
+            app.Dispose();
+        }
+
+        [Fact]
         public void TabInstallationWritesACustomCopyOfTheLayoutWithTheQuickBooksTab()
         {
             File.WriteAllText(InstallationWizard.DoNotShowPath, "");
