@@ -381,15 +381,14 @@ namespace ActQuickBooksSync
 
                                                 // If both lines are name lines, the mode is 0. If
                                                 // only Addr1 is a name line, the mode is 1. If
-                                                // neither is, the mode is 2. When Addr2 is a name
-                                                // line but Addr1 is not, no branch matches and the
-                                                // mode stays 0. Example: Addr1 "Acme Ltd" equals
+                                                // Addr1 is not a name line, the mode is 2, whether
+                                                // or not Addr2 is. Example: Addr1 "Acme Ltd" equals
                                                 // CompanyName and Addr2 "Jan Ek" equals Contact.
                                                 // Both markers are cleared, the mode is 0, and only
                                                 // Addr3 and Addr4 are copied.
                                                 if (sCompstg == "" && sContstg == "") { pref_nameMethod = 0; }
                                                 else if (sCompstg == "" && sContstg != "") { pref_nameMethod = 1; }
-                                                else if (sCompstg != "" && sContstg != "") { pref_nameMethod = 2; }
+                                                else if (sCompstg != "") { pref_nameMethod = 2; }
                                             }
                                             catch
                                             {
