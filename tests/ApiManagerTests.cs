@@ -160,6 +160,14 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ARecurringInvoiceSentAWeekAgoAtMidMorningIsDueToday()
+        {
+            DateTime sent = DateTime.Today.AddDays(-7).AddHours(10);
+            Assert.True(ActHelper.Instance.DoesDateRecur(sent, DorleTro.Shared.Payments.RenewalInterval.Weekly));
+            Assert.True(ActHelper.Instance.DoesDateRecur(sent.AddDays(-7), DorleTro.Shared.Payments.RenewalInterval.BiWeekly));
+        }
+
+        [Fact]
         public void LaunchChecksFollowTheUserRole()
         {
             string db = CopyDatabase(NewFolder());
