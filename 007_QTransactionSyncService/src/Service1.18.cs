@@ -169,7 +169,7 @@ namespace QTransactionSync.Service
                                                         }
                                                         if (Codecustomer != "")
                                                         {
-                                                            Criteria[] cscollection = new Criteria[] {new Criteria( LogicalOperator.And, 0, 0, customerIdCriteriaColumn, OperatorEnum.EqualTo, customerListID),
+                                                            Criteria[] cscollection = new Criteria[] {new Criteria( LogicalOperator.Or, 0, 0, customerIdCriteriaColumn, OperatorEnum.EqualTo, customerListID),
                    new Criteria( LogicalOperator.None, 0, 0, customerIdCriteriaColumn, OperatorEnum.EqualTo, Codecustomer ) };
                                                             customerLookup = actFramework.Lookups.LookupContactsReplace(cscollection, true, true);
                                                             customerContacts = customerLookup.GetContacts(null);
