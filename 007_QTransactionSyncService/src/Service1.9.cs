@@ -197,10 +197,10 @@ namespace QTransactionSync.Service
                                                         if (BillName != "")
                                                         {
                                                             // When the contact has a company name, the lookup is
-                                                            // repeated with the payee id and the company name,
+                                                            // repeated for either the payee id or the company name,
                                                             // replacing the first result.
                                                             IDlookupStr = new Criteria[2] { 
-                                                                        new Criteria(LogicalOperator.And, 0, 0, CID, OperatorEnum.EqualTo, QBcustomerID) ,
+                                                                        new Criteria(LogicalOperator.Or, 0, 0, CID, OperatorEnum.EqualTo, QBcustomerID) ,
                                                                         new Criteria(LogicalOperator.None, 0, 0, CID, OperatorEnum.EqualTo, BillName)
                                                                     };
                                                             KeyLookup = actFramework.Lookups.LookupContactsReplace(IDlookupStr, true, true);
