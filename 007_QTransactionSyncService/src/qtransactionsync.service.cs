@@ -189,7 +189,7 @@ namespace QTransactionSync.Service
 
                                                                 string q_Client = "";
                                                                 ContactList cntCl = default;
-                                                                // Alternate lookup: match on ListID, then narrow
+                                                                // Alternate lookup: match on ListID, then widen
                                                                 // with the company value of the first hit, and fall
                                                                 // back to a parent or child customer lookup when
                                                                 // nothing matches. Any exception inside this block
@@ -249,11 +249,10 @@ namespace QTransactionSync.Service
                                                                           }
                                                                           if (strRefNum != "")
                                                                           {
-                                                                               // Both criteria use the same column, so the narrowed
-                                                                               // lookup matches only contacts whose match field
-                                                                               // equals both q_Client and strRefNum.
+                                                                               // A contact matches when its match field equals
+                                                                               // either q_Client or strRefNum.
                                                                                criteria = actFramework.Lookups.LookupContactsReplace(new Criteria[] {
-                                                                                    new Criteria(LogicalOperator.And, 0, 0, criteriaCol, OperatorEnum.EqualTo, (object) q_Client),
+                                                                                    new Criteria(LogicalOperator.Or, 0, 0, criteriaCol, OperatorEnum.EqualTo, (object) q_Client),
                                                                                     new Criteria(LogicalOperator.None, 0, 0, criteriaCol, OperatorEnum.EqualTo, (object) strRefNum)
                                                                                }, true, true);
                                                                                cntCl = criteria.GetContacts((SortCriteria[])null);
