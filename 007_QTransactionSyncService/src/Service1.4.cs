@@ -555,7 +555,7 @@ namespace QTransactionSync.Service
                         bool found = false;
 
                         // Products are matched by comparing the table's id column with the
-                        // product's Name. The scan is linear, so the whole phase is rows ×
+                        // product's ItemNumber. The scan is linear, so the whole phase is rows ×
                         // products.
                         for (int n = 0; n < prodList.Count; n++)
                         {
@@ -563,7 +563,7 @@ namespace QTransactionSync.Service
                             string name2 = dt.Rows[i][1].ToString();
                             try
                             {
-                                if (name1 == prodList[n].Name)
+                                if (name1 == prodList[n].ItemNumber)
                                 {
                                     found = true;
                                     index = n;
