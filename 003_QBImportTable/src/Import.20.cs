@@ -528,15 +528,15 @@ namespace QBImportTable
                     try
                     {
                         bool found = false;
-                        // The match is an exact, case-sensitive comparison of the trimmed name,
-                        // repeated for every row. The work therefore grows with rows times
-                        // products.
+                        // The match is an exact, case-sensitive comparison of the trimmed name
+                        // with the product's item number, repeated for every row. The work
+                        // therefore grows with rows times products.
                         for (int i = 0; i < myProductList.Count; i++)
                         {
                             string myname = ((DataRow)dt.Rows[z])[0].ToString();
                             try
                             {
-                                if (myname == myProductList[i].Name)
+                                if (myname == myProductList[i].ItemNumber)
                                 {
                                     found = true;
                                     y = i;
