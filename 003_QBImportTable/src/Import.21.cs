@@ -437,13 +437,13 @@ namespace QBImportTable
 						bool found = false;
 						string productName, productDesc;
 						// This is a linear scan over all products for every row. The first product
-						// whose name matches exactly is the one updated.
+						// whose item number matches the name exactly is the one updated.
 						for (int p = 0; p < GetDataListCount(products); p++)
 						{
 							string rowName = GetRowValueAt(GetRowAt(GetTableRows(itemTable), row), 0).ToString();
 							try
 							{
-								bool matches = StringEquals(rowName, GetProductName(GetProductAt(products, p)));
+								bool matches = StringEquals(rowName, ((Act.Framework.Opportunities.Product)GetProductAt(products, p)).ItemNumber);
 								if (matches)
 								{
 									found = true;
