@@ -519,7 +519,7 @@ namespace QTransactionSync.Service
             }
             catch(Exception ex) 
             {
-                MessageBox.Show(ex.ToString());
+                logger.Log(ex.ToString());
 
                 if (sessionBegun)
                 {
