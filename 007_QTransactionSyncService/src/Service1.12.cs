@@ -977,8 +977,8 @@ namespace QTransactionSync.Service
             catch (Exception ex)
             {
                 // Only failures outside the inner catches reach here, for example while building
-                // or sending the first request. They are shown as a message box.
-                MessageBox.Show(ex.ToString());
+                // or sending the first request. They are logged.
+                logger.Log(ex.ToString());
             }
 
 
