@@ -444,8 +444,8 @@ namespace QTransactionSync.Service
             catch (Exception ex)
             {
                 // Only failures outside the inner handlers reach here, for example a failure of
-                // the first request. These are shown in a dialog instead of being logged.
-                MessageBox.Show("SalesReceipts_ proc results " + ex);
+                // the first request. These are logged.
+                logger.Log("SalesReceipts_ proc results " + ex);
             }
         }
     }
