@@ -116,7 +116,7 @@ namespace QTransactionSync.Service
                                              }
                                              catch (Exception ex)
                                              {
-                                                  MessageBox.Show("Unable to get remaining iterations: " + ex.ToString());
+                                                  logger.Log("Unable to get remaining iterations: " + ex.ToString());
                                                   break;
                                              }
 
@@ -1225,8 +1225,8 @@ namespace QTransactionSync.Service
                catch (System.Exception e)
                {
                     // Only failures outside the per-item catches, such as the first request, end
-                    // up here, and they are shown as a dialog.
-                    MessageBox.Show(e.ToString());
+                    // up here, and they are logged.
+                    logger.Log(e.ToString());
                }
           }
      }
