@@ -244,7 +244,6 @@ namespace Enterprise.Tests
             string refusal = Assert.ThrowsAny<Exception>(() => new ActFramework().LogOn(databasePath, "Chris", "wrong")).Message;
             WriteProfile("wrong");
             var service = new Service1();
-            int failuresBefore = (int)Field(service, "batchOffset");
             string log = LogFile();
             int loggedBefore = File.ReadAllText(log).Split(new[] { refusal }, StringSplitOptions.None).Length;
 
@@ -252,8 +251,21 @@ namespace Enterprise.Tests
 
             // The failure is counted for the report mail and logged with Act!'s refusal; the
             // EndSession of the session never begun then ends the pass (the code's own handling).
-            Assert.Equal(failuresBefore + 1, (int)Field(service, "batchOffset"));
+            Assert.Equal(1, (int)Field(service, "batchOffset"));
             Assert.True(File.ReadAllText(log).Split(new[] { refusal }, StringSplitOptions.None).Length > loggedBefore);
+        }
+
+        [Fact]
+        public void EachPassReportsOnlyItsOwnFailures()
+        {
+            WriteProfile("wrong");
+            var service = new Service1();
+
+            Call(service, "SyncCompanyFiles");
+            Call(service, "SyncCompanyFiles");
+
+            // The second day's report counts the one failed profile of that day.
+            Assert.Equal(1, (int)Field(service, "batchOffset"));
         }
 
         /// <summary>The day's log file the Logger writes to.</summary>
