@@ -268,6 +268,18 @@ namespace Enterprise.Tests
             Assert.Equal(1, (int)Field(service, "batchOffset"));
         }
 
+        [Fact]
+        public void AProfileWithoutItsSettingsIsReportedAsFailed()
+        {
+            // The profile is listed, but the key holding its settings is missing.
+            Registry.CurrentUser.CreateSubKey(Name(794) + @"\" + profile).Flush();
+            var service = new Service1();
+
+            Call(service, "SyncCompanyFiles");
+
+            Assert.Equal(1, (int)Field(service, "batchOffset"));
+        }
+
         /// <summary>The day's log file the Logger writes to.</summary>
         internal static string LogFile()
         {
