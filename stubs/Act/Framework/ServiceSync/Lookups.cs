@@ -1,7 +1,7 @@
 // Stand-in for the Act! SDK (Act.Framework.Lookups): contact lookups by field, as the QuickBooks sync
 // service (007) runs them: a criteria column names a contact field, each criterion compares it with a
 // value (equal, contains, not empty), and LookupContactsReplace returns the contacts of the database
-// file that meet every criterion.
+// file that meet the criteria, each joined to the next by its logical operator (Or, else and).
 namespace Act.Framework.Lookups
 {
     using System;
@@ -100,13 +100,23 @@ namespace Act.Framework.Lookups
             return new CriteriaColumn(field);
         }
 
-        /// <summary>Looks the contacts up anew (replacing any earlier lookup): those meeting every
-        /// criterion; the two flags (include users, include private records) take in every contact of
+        /// <summary>Looks the contacts up anew (replacing any earlier lookup): those meeting the
+        /// criteria, read left to right; the two flags (include users, include private records) take in every contact of
         /// the file, which has no private records.</summary>
         public ContactLookup LookupContactsReplace(Criteria[] criteria, bool includeUsers, bool includePrivate)
         {
             IEnumerable<Contact> all = Framework.Contacts.AllEntities();
-            return new ContactLookup(all.Where(c => criteria.All(k => k.Matches(c))));
+            return new ContactLookup(all.Where(c => Meets(c, criteria)));
+        }
+
+        private static bool Meets(Contact contact, Criteria[] criteria)
+        {
+            bool met = criteria.Length == 0 || criteria[0].Matches(contact);
+            for (int i = 1; i < criteria.Length; i++)
+            {
+                met = criteria[i - 1].Logical == LogicalOperator.Or ? met || criteria[i].Matches(contact) : met && criteria[i].Matches(contact);
+            }
+            return met;
         }
     }
 }
