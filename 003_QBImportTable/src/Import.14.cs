@@ -115,7 +115,7 @@ namespace QBImportTable
                                 if (resp.Detail != null)
                                 {
                                     int responseType = resp.Type.GetValue();
-                                    if (responseType == (int)ENResponseType.rtCheckRetList)
+                                    if (responseType == (int)ENResponseType.rtCheckQueryRs)
                                     {
                                         ICheckRetList chkRetList = (ICheckRetList)resp.Detail;
                                         for (int w = 0; w <= chkRetList.Count - 1; ++w)
@@ -535,7 +535,7 @@ namespace QBImportTable
                                 if (resp.Detail != null)
                                 {
                                     int responseType = resp.Type.GetValue();
-                                    if (responseType == (int)ENResponseType.rtBillRetList)
+                                    if (responseType == (int)ENResponseType.rtBillQueryRs)
                                     {
                                         IBillRetList invList = (IBillRetList)resp.Detail;
                                         for (int w = 0; w <= invList.Count - 1; ++w)

@@ -115,7 +115,7 @@ namespace QBImportTable
 
                                     // Only purchase order query results are processed, and any
                                     // other response type in the list is ignored.
-                                    if (responseType == ENResponseType.rtPurchaseOrderQueryRsAll)
+                                    if (responseType == ENResponseType.rtPurchaseOrderQueryRs)
                                     {
                                         IPurchaseOrderRetList purchaseOrderList = (IPurchaseOrderRetList)response.Detail;
 

@@ -83,7 +83,7 @@ namespace QBImportTable
 
                                 // Only invoice result lists are processed. Other response types in
                                 // the set are ignored.
-                                if (type == (int)ENResponseType.rtInvoiceRetList)
+                                if (type == (int)ENResponseType.rtInvoiceQueryRs)
                                 {
                                     IInvoiceRetList InvoiceRetList = (IInvoiceRetList)response.Detail;
 

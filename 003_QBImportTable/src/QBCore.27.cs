@@ -115,7 +115,7 @@ namespace QBImportTable
                                         // and reports each status separately.
                                         SetRequestOnError(GetRequestAttributes(msgsetRequest), ENRqOnError.roeContinue);
                                         ITxnDisplayMod allTDRet = (ITxnDisplayMod)AppendTxnDisplayMod(msgsetRequest);
-                                        SetTxnDisplayModTypeValue(GetTxnDisplayModType(allTDRet), ENTxnDisplayModType.tdtCreditMemo);
+                                        SetTxnDisplayModTypeValue(GetTxnDisplayModType(allTDRet), ENTxnDisplayModType.tdmtCreditMemo);
                                         SetIdValue(GetTxnId(allTDRet), _e);
                                         IMsgSetResponse _res = (IMsgSetResponse)sessionManager.DoRequests(msgsetRequest);
                                         // The session is closed before the connection. Each
@@ -554,7 +554,7 @@ namespace QBImportTable
                                 IMsgSetRequest msgsetRequest999 = (IMsgSetRequest)CreateMsgSetRequest4(sessionManager999, 6);
                                 SetRequestOnError(GetRequestAttributes(msgsetRequest999), ENRqOnError.roeContinue);
                                 ITxnDisplayMod allowTDisplay = (ITxnDisplayMod)AppendTxnDisplayMod(msgsetRequest999);
-                                SetTxnDisplayModTypeValue(GetTxnDisplayModType(allowTDisplay), ENTxnDisplayModType.tdtCreditMemo);
+                                SetTxnDisplayModTypeValue(GetTxnDisplayModType(allowTDisplay), ENTxnDisplayModType.tdmtCreditMemo);
                                 SetIdValue(GetTxnId(allowTDisplay), _lival);
                                 IMsgSetResponse responseSet999 = (IMsgSetResponse)sessionManager999.DoRequests(msgsetRequest999);
                                 sessionManager999.EndSession();

@@ -318,10 +318,10 @@ namespace QBImportTable
                 msgsetRequest.Attributes.OnError = ENRqOnError.roeContinue;
                 ITxnDisplayMod txnDisplayMod = (ITxnDisplayMod)msgsetRequest.AppendTxnDisplayModRq();
                 txnDisplayMod.TxnID.SetValue(txnId);
-                if (txnType == GetString(40844)) txnDisplayMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtEstimate);
-                else if (txnType == GetString(40864)) txnDisplayMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtSalesOrder);
-                else if (txnType == GetString(41340)) txnDisplayMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtSalesReceipt);
-                else txnDisplayMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtInvoice);
+                if (txnType == GetString(40844)) txnDisplayMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtEstimate);
+                else if (txnType == GetString(40864)) txnDisplayMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtSalesOrder);
+                else if (txnType == GetString(41340)) txnDisplayMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtSalesReceipt);
+                else txnDisplayMod.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtInvoice);
                 sessionManager.DoRequests(msgsetRequest);
                 sessionManager.EndSession();
                 sessionManager.CloseConnection();

@@ -81,17 +81,17 @@ namespace QBImportTable
                 // These strings must match the values stored in the policy's Type field and the
                 // cmb_Show item descriptions. A type that matches none of them leaves
                 // TxnDisplayModType unset before the request is sent.
-                if (idOfQBType == "Invoice") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtInvoice);
-                else if (idOfQBType == "Credit Memo") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtCreditMemo);
-                else if (idOfQBType == "Estimate") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtEstimate);
-                else if (idOfQBType == "Sales Receipt") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtSalesReceipt);
-                else if (idOfQBType == "Sales Order") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtSalesOrder);
-                else if (idOfQBType == "Payment") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtReceivePayment);
-                else if (idOfQBType == "Bill") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtBill);
-                else if (idOfQBType == "Check") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtCheck);
-                else if (idOfQBType == "Credit") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtVendorCredit);
-                else if (idOfQBType == "Credit Card Charge") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtCreditCardCharge);
-                else if (idOfQBType == "Purchase Order") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.dmtPurchaseOrder);
+                if (idOfQBType == "Invoice") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtInvoice);
+                else if (idOfQBType == "Credit Memo") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtCreditMemo);
+                else if (idOfQBType == "Estimate") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtEstimate);
+                else if (idOfQBType == "Sales Receipt") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtSalesReceipt);
+                else if (idOfQBType == "Sales Order") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtSalesOrder);
+                else if (idOfQBType == "Payment") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtReceivePayment);
+                else if (idOfQBType == "Bill") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtBill);
+                else if (idOfQBType == "Check") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtCheck);
+                else if (idOfQBType == "Credit") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtVendorCredit);
+                else if (idOfQBType == "Credit Card Charge") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtCreditCardCharge);
+                else if (idOfQBType == "Purchase Order") TxnDisplayModRq.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtPurchaseOrder);
                 IMsgSetResponse response = (IMsgSetResponse)sessionManager.DoRequests(msgsetRequest);
 
 

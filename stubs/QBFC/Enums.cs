@@ -34,11 +34,7 @@ namespace Keystroke.InteropQBFC8
         rtVendorCreditQueryRs = 1114,
         rtVendorQueryRs = 1110,
         rtUnknown = 0,
-        // The plug-in's (003) names and requests.
-        rtBillRetList = rtBillQueryRs,
-        rtCheckRetList = rtCheckQueryRs,
-        rtInvoiceRetList = rtInvoiceQueryRs,
-        rtPurchaseOrderQueryRsAll = rtPurchaseOrderQueryRs,
+        // The plug-in's (003) requests.
         rtDataExtDefQueryRs = 1127,
         rtClassQueryRs = 1013,
         rtCustomerMsgQueryRs = 1019,
@@ -75,19 +71,6 @@ namespace Keystroke.InteropQBFC8
         tdmtSalesOrder,
         tdmtSalesReceipt,
         tdmtVendorCredit,
-        // The plug-in's (003) names.
-        dmtBill = tdmtBill,
-        dmtCheck = tdmtCheck,
-        dmtCreditCardCharge = tdmtCreditCardCharge,
-        dmtCreditMemo = tdmtCreditMemo,
-        tdtCreditMemo = tdmtCreditMemo,
-        dmtEstimate = tdmtEstimate,
-        dmtInvoice = tdmtInvoice,
-        dmtPurchaseOrder = tdmtPurchaseOrder,
-        dmtReceivePayment = tdmtReceivePayment,
-        dmtSalesOrder = tdmtSalesOrder,
-        dmtSalesReceipt = tdmtSalesReceipt,
-        dmtVendorCredit = tdmtVendorCredit,
     }
 
     public enum ENTxnDisplayAddType

@@ -1,6 +1,5 @@
 // Stand-in for the Act! SDK (Act.Framework.Lookups): the operators of lookup criteria.
-// Enums cannot be split across files, so the members the callers use are all here; the
-// callers' other spellings of "equals" (Equal, Equals, IsEqualTo, ...) are one member, EqualTo.
+// Enums cannot be split across files, so the members the callers use are all here.
 namespace Act.Framework.Lookups
 {
     public enum OperatorEnum
