@@ -4,7 +4,7 @@ using Keystroke.InteropQBFC8;
 
 namespace QBImportTable
 {
-    // One-line forwarders of the opportunity export (QBCore.23-28), in the shape of the others.
+    // One-line forwarders of the opportunity export (QBCore.ConvertTo*.cs), in the shape of the others.
     public partial class QBCore
     {
         internal static double ConvertDecimalToDouble(decimal value) => (double)value;

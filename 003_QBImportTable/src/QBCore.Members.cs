@@ -257,7 +257,7 @@ namespace QBImportTable
         }
 
         // Each Convert entry sends the current opportunity to QuickBooks as that document (the
-        // export methods of QBCore.23-28) and becomes the split button's default.
+        // export methods of QBCore.ConvertTo*.cs) and becomes the split button's default.
         public void tsmi_ConvertToInvoice_Click(object sender, EventArgs e)
         {
             btn_Convert.Text = tsmi_ConvertToInvoice.Text;

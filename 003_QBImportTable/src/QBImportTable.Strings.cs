@@ -1,7 +1,7 @@
 namespace QBImportTable
 {
     /// <summary>
-    /// Texts of the toolbar's split buttons and messages (QBCore.32).
+    /// Texts of the toolbar's split buttons and messages (QBCore.LookupButtons.cs).
     /// </summary>
     internal static class Strings
     {
