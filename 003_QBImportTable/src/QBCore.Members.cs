@@ -94,7 +94,7 @@ namespace QBImportTable
         #region Past due field and licence expiry
 
         // The contact field holding the past due total (LoadPastDueField).
-        private Act.Framework.MutableEntities.MutableEntityFieldDescriptor KhI2Gnteus;
+        private Act.Framework.MutableEntities.MutableEntityFieldDescriptor pastDueTotalField;
 
         /// <summary>
         /// The licence expiry as CheckRegMsg reads it: through the product's licence manager.

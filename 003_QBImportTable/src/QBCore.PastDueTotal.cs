@@ -108,7 +108,7 @@ namespace QBImportTable
             MutableEntityFieldDescriptor[] fields = (MutableEntityFieldDescriptor[])GetMutableFieldDescriptors(GetContacts8(_act.ActFramework));
             // Matches the display name with case ignored. If nothing matches, the field stays
             // null, and UpdatePastDueTotal shows a not-found message.
-            KhI2Gnteus = fields.FirstOrDefault(x => x.DisplayName.ToLower() == "past due total");
+            pastDueTotalField = fields.FirstOrDefault(x => x.DisplayName.ToLower() == "past due total");
         }
         private void HandleRefresh(object sender, EventArgs e)
         {
@@ -119,7 +119,7 @@ namespace QBImportTable
             // Green is the default. The colour turns red only when the total is strictly above 50,
             // so exactly 50 stays green.
             tbPastDueTotal.BackColor = Color.Green;
-            bool flag = KhI2Gnteus != null;
+            bool flag = pastDueTotalField != null;
             if (!flag)
             {
                 tbPastDueTotal.Text = "Past Due field not found";
@@ -134,7 +134,7 @@ namespace QBImportTable
                     // With no current contact, falls back to the user's own contact record.
                     contact = (Contact)GetUserContact(_act.ActFramework.CurrentUser);
                 }
-                object oTotal = KhI2Gnteus.GetValue(contact);
+                object oTotal = pastDueTotalField.GetValue(contact);
                 string TOTAL_STR = (oTotal == null) ? null : oTotal.ToString();
                 // An empty field value counts as zero.
                 if (TOTAL_STR == null)

@@ -149,7 +149,7 @@ namespace QBImportTable
 			}
 			catch{}
 			// Runs even after a failed read; OrireDoc stays "" then.
-			bool ReverseSign = OrireDoc == zaH01Hpopcbp1YGU1OZO(42754);
+			bool ReverseSign = OrireDoc == LookupString(42754);
 			if( ReverseSign )
 			{
 				SalesTotalVal = (-1.0) * SalesTotalVal;

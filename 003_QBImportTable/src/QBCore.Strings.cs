@@ -18,7 +18,7 @@ namespace QBImportTable
             return StringResources.StringTable.xV2yhi8OWS(id);
         }
 
-        internal static string zaH01Hpopcbp1YGU1OZO(int id)
+        internal static string LookupString(int id)
         {
             return StringResources.StringTable.xV2yhi8OWS(id);
         }
