@@ -70,7 +70,7 @@ namespace QBImportTable
 						// If the customer reference field cannot be read, the first contact with a
 						// readable value supplies it. That value is written back to the
 						// opportunity before use, so later runs read it directly.
-						sDocNum = GetMutableFieldByName(GetEntityFields(opportunity), OppFed((string)GetString(16824)), true).ToString();
+						sDocNum = GetMutableFieldByName(GetEntityFields(opportunity), OppFed(GetString(16824)), true).ToString();
 					}
 					catch
 					{
@@ -90,7 +90,7 @@ namespace QBImportTable
 							{
 							}
 						}
-						SetEntityField(GetEntityFields(opportunity), OppFed((string)GetString(16824)), true, sTempContact);
+						SetEntityField(GetEntityFields(opportunity), OppFed(GetString(16824)), true, sTempContact);
 
 						UpdateEntity(opportunity);
 
@@ -113,7 +113,7 @@ namespace QBImportTable
 						// A non-empty transaction type means this opportunity was already synced.
 						// The method always returns -6 here, whether or not the user chose to open
 						// the existing transaction, so a second invoice is never added.
-						sInvoiceNum = GetMutableFieldByName(GetEntityFields(opportunity), OppFed((string)GetString(9218)), true).ToString();
+						sInvoiceNum = GetMutableFieldByName(GetEntityFields(opportunity), OppFed(GetString(9218)), true).ToString();
 						if (AreStringsNotEqual(sInvoiceNum, ""))
 						{
 							if (bSilent == false)
@@ -126,7 +126,7 @@ namespace QBImportTable
 								{
 									try
 									{
-										string sExistingTxnId = GetMutableFieldByName(GetEntityFields(opportunity), OppFed((string)GetString(16842)), true).ToString();
+										string sExistingTxnId = GetMutableFieldByName(GetEntityFields(opportunity), OppFed(GetString(16842)), true).ToString();
 
 										sessionMgr = new QBSessionManagerClass();
 
@@ -243,7 +243,7 @@ namespace QBImportTable
 
 					try
 					{
-						sTermRef = GetMutableFieldByName(GetEntityFields(opportunity), OppFed((string)GetString(70552)), true).ToString();
+						sTermRef = GetMutableFieldByName(GetEntityFields(opportunity), OppFed(GetString(70552)), true).ToString();
 					}
 					catch
 					{
@@ -280,7 +280,7 @@ namespace QBImportTable
 					// Products are sorted ascending by this field, so the invoice line order
 					// follows it instead of the order the products were entered.
 					SortCriteria[] criteria = new SortCriteria[] {
-						new SortCriteria((PropertyDescriptor)ProdServFed((string)GetString(16866), (ActFramework)GetActFramework(_act)), ListSortDirection.Ascending)};
+						new SortCriteria((PropertyDescriptor)ProdServFed(GetString(16866), (ActFramework)GetActFramework(_act)), ListSortDirection.Ascending)};
 					CustomEntityList<OpportunityProduct> op = opportunity.GetProducts(criteria);
 
 					for (int iOpIndex = 0; iOpIndex < GetOpportunityProductCount(op); iOpIndex++)
@@ -635,7 +635,7 @@ namespace QBImportTable
 						// sent without that line.
 						if (AreStringsEqual(sItemListId, ""))
 						{
-							ShowMessage(ConcatStrings(new string[] { (string)GetString(41944), (string)GetOpportunityProductName(op[iOpIndex]), (string)GetString(41986), (string)GetOpportunityProductItemNumber(op[iOpIndex]), (string)GetString(41996) }));
+							ShowMessage(ConcatStrings(new string[] { GetString(41944), (string)GetOpportunityProductName(op[iOpIndex]), GetString(41986), (string)GetOpportunityProductItemNumber(op[iOpIndex]), GetString(41996) }));
 						}
 						else
 						{
@@ -732,10 +732,10 @@ namespace QBImportTable
 						// Won status.
 						UpdateEntity(opportunity);
 
-						SetEntityField(GetEntityFields(opportunity), OppFed((string)GetString(16842)), true, sTxnId);
+						SetEntityField(GetEntityFields(opportunity), OppFed(GetString(16842)), true, sTxnId);
 						// The type is recorded as invoice so that the next run takes the -6 path
 						// and offers to open this transaction.
-						SetEntityField(GetEntityFields(opportunity), OppFed((string)GetString(9218)), true, GetString(28754));
+						SetEntityField(GetEntityFields(opportunity), OppFed(GetString(9218)), true, GetString(28754));
 						if (!(GetOpportunityStatus(opportunity) == OpportunityStatus.Won))
 							SetOpportunityStatus(opportunity, OpportunityStatus.Won);
 						UpdateEntity(opportunity);

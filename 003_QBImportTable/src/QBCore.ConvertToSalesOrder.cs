@@ -55,7 +55,7 @@ namespace QBImportTable
 					{
 						// The opportunity's own field holds the customer ID. If it cannot be read,
 						// the catch falls back to the linked contacts.
-						QBCustomerId = GetMutableFieldByName(GetEntityFields(SalesSettings), OppFed((string)GetString(16824)), true).ToString();
+						QBCustomerId = GetMutableFieldByName(GetEntityFields(SalesSettings), OppFed(GetString(16824)), true).ToString();
 					}
 					catch
 					{
@@ -77,7 +77,7 @@ namespace QBImportTable
 
 						// Writes the found ID back to the opportunity and saves it, so the next
 						// export reads it directly.
-						SetEntityField(GetEntityFields(SalesSettings), OppFed((string)GetString(16824)), true, ActCustomerID);
+						SetEntityField(GetEntityFields(SalesSettings), OppFed(GetString(16824)), true, ActCustomerID);
 						UpdateEntity(SalesSettings);
 						QBCustomerId = ActCustomerID;
 					}
@@ -94,7 +94,7 @@ namespace QBImportTable
 						string QBSalesOrderNum = "";
 						try
 						{
-							QBSalesOrderNum = GetMutableFieldByName(GetEntityFields(SalesSettings), OppFed((string)GetString(9218)), true).ToString();
+							QBSalesOrderNum = GetMutableFieldByName(GetEntityFields(SalesSettings), OppFed(GetString(9218)), true).ToString();
 						}
 						catch { }
 						// A non-empty order type field means this opportunity was exported before.
@@ -110,7 +110,7 @@ namespace QBImportTable
 									try
 									{
 										string txnID = "";
-										txnID = GetMutableFieldByName(GetEntityFields(SalesSettings), OppFed((string)GetString(16842)), true).ToString();
+										txnID = GetMutableFieldByName(GetEntityFields(SalesSettings), OppFed(GetString(16842)), true).ToString();
 										QBSessionManager QBSession1 = new QBSessionManager();
 										OpenQBConnection(QBSession1, GetString(542), GetString(552));
 										BeginQBSession(QBSession1, "", ENOpenMode.omDontCare);
@@ -181,7 +181,7 @@ namespace QBImportTable
 					string slp_ClassQB = "";
 					try
 					{
-						slp_ClassQB = GetMutableFieldByName(GetEntityFields(SalesSettings), OppFed((string)GetString(70552)), true).ToString();
+						slp_ClassQB = GetMutableFieldByName(GetEntityFields(SalesSettings), OppFed(GetString(70552)), true).ToString();
 					}
 					catch { }
 					string proItemClassName = "";
@@ -204,7 +204,7 @@ namespace QBImportTable
 					SortCriteria[] Sortings = new SortCriteria[1];
 					// Products are read in ascending order of this field, so order lines follow
 					// that order.
-					Sortings[0] = new SortCriteria((PropertyDescriptor)ProdServFed((string)GetString(16866), (ActFramework)GetActFramework(_act)), ListSortDirection.Ascending);
+					Sortings[0] = new SortCriteria((PropertyDescriptor)ProdServFed(GetString(16866), (ActFramework)GetActFramework(_act)), ListSortDirection.Ascending);
 					var prodsCore = SalesSettings.GetProducts(Sortings);
 					// Each product is matched against the cached items by type. The flags decide
 					// whether a line is still added after the item scan, because group,
@@ -431,7 +431,7 @@ namespace QBImportTable
 						// gets no line. The order is still sent without it.
 						if (AreStringsEqual(itemListId, ""))
 						{
-							ShowMessage(ConcatStrings(new string[] { (string)GetString(41944), (string)GetOpportunityProductName(prodsCore[productIndex]), (string)GetString(41986), (string)GetOpportunityProductItemNumber(prodsCore[productIndex]), (string)GetString(41996) }));
+							ShowMessage(ConcatStrings(new string[] { GetString(41944), (string)GetOpportunityProductName(prodsCore[productIndex]), GetString(41986), (string)GetOpportunityProductItemNumber(prodsCore[productIndex]), GetString(41996) }));
 						}
 						else if (!isSubtotal)
 						{
@@ -510,10 +510,10 @@ namespace QBImportTable
 						// setting the transaction ID, the sales-order type marker and Won status.
 						// The type marker is the value the re-export check above compares against.
 						UpdateEntity(SalesSettings);
-						SetEntityField(GetEntityFields(SalesSettings), OppFed((string)GetString(16842)), true, qbSalesOrder);
+						SetEntityField(GetEntityFields(SalesSettings), OppFed(GetString(16842)), true, qbSalesOrder);
 						// This marker makes the next export hit the re-export prompt and open the
 						// order as a sales order.
-						SetEntityField(GetEntityFields(SalesSettings), OppFed((string)GetString(9218)), true, GetString(40864));
+						SetEntityField(GetEntityFields(SalesSettings), OppFed(GetString(9218)), true, GetString(40864));
 						SetOpportunityStatus(SalesSettings, OpportunityStatus.Won);
 						UpdateEntity(SalesSettings);
 					}

@@ -109,7 +109,7 @@ namespace QBImportTable
                                     {
                                         // Read before the session is opened. If the field lookup
                                         // throws, the whole display attempt is skipped silently.
-                                        string TrID = OppObj_.Fields[OppFed((string)LookupString(16842)), true].ToString();
+                                        string TrID = OppObj_.Fields[OppFed(LookupString(16842)), true].ToString();
                                         QBSessionManager sessionManager1 = new QBSessionManager();
                                         sessionManager1.OpenConnection("", "Act");
                                         sessionManager1.BeginSession("", ENOpenMode.omDontCare);
@@ -134,7 +134,7 @@ namespace QBImportTable
                                         {
                                             txn.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtSalesOrder);
                                         }
-                                        else if (QBBillID.Equals((string)LookupString(28772)))
+                                        else if (QBBillID.Equals(LookupString(28772)))
                                         {
                                             txn.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtSalesReceipt);
                                         }
@@ -580,10 +580,10 @@ namespace QBImportTable
                         // Only the second Update persists the transaction id, the bill type code
                         // and the Won status.
                         OppObj_.Update();
-                        OppObj_.Fields[OppFed((string)LookupString(16842)), true] = Trans;
+                        OppObj_.Fields[OppFed(LookupString(16842)), true] = Trans;
                         // Stores the sales-receipt type code so that a later run takes the
                         // "already created" branch above and can display this receipt.
-                        OppObj_.Fields[OppFed("QBBillID"), true] = (string)LookupString(28772);
+                        OppObj_.Fields[OppFed("QBBillID"), true] = LookupString(28772);
                         OppObj_.Status = OpportunityStatus.Won;
                         OppObj_.Update();
                     }
@@ -634,7 +634,7 @@ namespace QBImportTable
             }
             catch
             {
-                if (!HideMsg_) MessageBox.Show((string)LookupString(70790));
+                if (!HideMsg_) MessageBox.Show(LookupString(70790));
                 return -1;
             }
         }

@@ -303,8 +303,8 @@ namespace QBImportTable
             try
             {
                 Opportunity opportunity = CurrentOpportunity();
-                string txnId = GetMutableFieldByName(GetEntityFields(opportunity), OppFed((string)GetString(16842)), true).ToString();
-                string txnType = GetMutableFieldByName(GetEntityFields(opportunity), OppFed((string)GetString(9218)), true).ToString();
+                string txnId = GetMutableFieldByName(GetEntityFields(opportunity), OppFed(GetString(16842)), true).ToString();
+                string txnType = GetMutableFieldByName(GetEntityFields(opportunity), OppFed(GetString(9218)), true).ToString();
                 if (txnId == "")
                 {
                     MessageBox.Show("This opportunity has not been sent to QuickBooks.");
