@@ -306,7 +306,7 @@ namespace QBImportTable
                 bool QSalesItemsDesc;
                 // The loop below scans every custom sub-entity. If a name appears more than once,
                 // the last match wins.
-                cesArr = (CustomEntityDescriptor[])GetCustomSubEntities3(_act.ActFramework.CustomEntities, default(RecordType));
+                cesArr = (CustomEntityDescriptor[])GetCustomSubEntities(_act.ActFramework.CustomEntities, default(RecordType));
                 for (i = 0; i < cesArr.Length; i++)
                 {
                     ces = cesArr[i];

@@ -145,7 +145,7 @@ namespace QBImportTable
         {
             try
             {
-                PickList pickList = (PickList)GetPickList3(GetPickLists(GetActFramework(_act)), "Membership");
+                PickList pickList = (PickList)GetPickList(GetPickLists(GetActFramework(_act)), "Membership");
                 // Each item is processed on its own, so one bad item does not stop the rest. When
                 // several items match the same slot, the last matching item wins.
                 for (int g = 0; g < GetCollectionBaseCount(GetPickListItems(pickList)); g++)

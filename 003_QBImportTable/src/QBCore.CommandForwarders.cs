@@ -635,7 +635,7 @@ namespace QBImportTable
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object CreateMsgSetRequest4(object sessionManager, short Version)
+        internal static object CreateMsgSetRequest(object sessionManager, short Version)
         {
             // The version passed in must be one that the host reports as supported. Requests built
             // for a newer version are rejected by the accounting package.

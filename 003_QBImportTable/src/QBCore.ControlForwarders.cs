@@ -130,7 +130,7 @@ namespace QBImportTable
                      => ((ActApplication)e).ActFramework;
         internal static object GetCustomEntities(object e)
                      => ((ActFramework)e).CustomEntities;
-        internal static object GetCustomSubEntities3(object e, RecordType g)
+        internal static object GetCustomSubEntities(object e, RecordType g)
                      => ((CustomEntityManager)e).GetCustomSubEntities(g);
         internal static void SetControlText(object e, object g)
                      => ((Control)e).Text = (string)g;
@@ -176,7 +176,7 @@ namespace QBImportTable
             // Runs the startup layout so plugin views are positioned inside the host window.
             ViewLayoutHelper.ArrangeMdiViews();
         }
-        internal static object GetContacts8(object e)
+        internal static object GetContacts(object e)
                      => ((ActFramework)e).Contacts;
         internal static object GetMutableFieldDescriptors(object e)
                      => ((MutableEntityManager)e).GetMutableEntityFieldDescriptors();
@@ -274,7 +274,7 @@ namespace QBImportTable
         internal static double ConvertToDouble(object e) => Convert.ToDouble((string)e);
         internal static object GetPickLists(object e)
                      => ((ActFramework)e).PickLists;
-        internal static object GetPickList3(object e, object g)
+        internal static object GetPickList(object e, object g)
                      => ((PickListManager)e).GetPickList((string)g);
         internal static object GetPickListItems(object e)
                      => ((PickList)e).Items;
@@ -285,10 +285,10 @@ namespace QBImportTable
         internal static int GetCollectionBaseCount(object e)
                      => ((CollectionBase)e).Count;
         /// <summary>
-        /// Creates a new pick list by name; callers first check GetPickList3 so the same name is
+        /// Creates a new pick list by name; callers first check GetPickList so the same name is
         /// not created twice.
         /// </summary>
-        internal static object CreatePickList2(object e, PickListType g, object o)
+        internal static object CreatePickList(object e, PickListType g, object o)
                      => ((PickListManager)e).CreatePickList(g, (string)o);
         internal static object GetPickListItemAt(object e, int g)
                      => ((PickListItemCollection)e)[g];

@@ -109,7 +109,7 @@ namespace QBImportTable
                                         QBSessionManager sessionManager = new QBSessionManagerClass();
                                         sessionManager.OpenConnection("", "Act! to Intuit QuickBooks Sales Uploader");
                                         sessionManager.BeginSession("", ENOpenMode.omDontCare);
-                                        IMsgSetRequest msgsetRequest = (IMsgSetRequest)CreateMsgSetRequest4(sessionManager, 6);
+                                        IMsgSetRequest msgsetRequest = (IMsgSetRequest)CreateMsgSetRequest(sessionManager, 6);
                                         // With roeContinue, QuickBooks keeps processing the
                                         // remaining requests in the set after one of them fails,
                                         // and reports each status separately.
@@ -140,7 +140,7 @@ namespace QBImportTable
                     sessionManager1 = new QBSessionManagerClass();
                     sessionManager1.OpenConnection("", "Act! to Intuit QuickBooks Sales Uploader");
                     sessionManager1.BeginSession("", ENOpenMode.omDontCare);
-                    IMsgSetRequest msgsetRequest2 = (IMsgSetRequest)CreateMsgSetRequest4(sessionManager1, 6);
+                    IMsgSetRequest msgsetRequest2 = (IMsgSetRequest)CreateMsgSetRequest(sessionManager1, 6);
                     SetRequestOnError(GetRequestAttributes(msgsetRequest2), ENRqOnError.roeContinue);
                     ICreditMemoAdd _ia = (ICreditMemoAdd)AppendCreditMemoAddRequest(msgsetRequest2);
                     // The customer is referenced by list id, so the value stored in
@@ -551,7 +551,7 @@ namespace QBImportTable
                                 QBSessionManager sessionManager999 = new QBSessionManagerClass();
                                 sessionManager999.OpenConnection("", "Act! to Intuit QuickBooks Sales Uploader");
                                 sessionManager999.BeginSession("", ENOpenMode.omDontCare);
-                                IMsgSetRequest msgsetRequest999 = (IMsgSetRequest)CreateMsgSetRequest4(sessionManager999, 6);
+                                IMsgSetRequest msgsetRequest999 = (IMsgSetRequest)CreateMsgSetRequest(sessionManager999, 6);
                                 SetRequestOnError(GetRequestAttributes(msgsetRequest999), ENRqOnError.roeContinue);
                                 ITxnDisplayMod allowTDisplay = (ITxnDisplayMod)AppendTxnDisplayMod(msgsetRequest999);
                                 SetTxnDisplayModTypeValue(GetTxnDisplayModType(allowTDisplay), ENTxnDisplayModType.tdtCreditMemo);

@@ -134,7 +134,7 @@ namespace QBImportTable
 
 										BeginQBSession(sessionMgr, "", ENOpenMode.omDontCare);
 
-										msgRequestSet = (IMsgSetRequest)CreateMsgSetRequest4(sessionMgr, 6);
+										msgRequestSet = (IMsgSetRequest)CreateMsgSetRequest(sessionMgr, 6);
 
 										SetRequestOnError(GetRequestAttributes(msgRequestSet), ENRqOnError.roeRollback);
 
@@ -210,7 +210,7 @@ namespace QBImportTable
 
 					BeginQBSession(sessionMgr, "", ENOpenMode.omDontCare);
 
-					msgRequestSet = (IMsgSetRequest)CreateMsgSetRequest4(sessionMgr, 6);
+					msgRequestSet = (IMsgSetRequest)CreateMsgSetRequest(sessionMgr, 6);
 
 					// Rollback on error means that if any request in the set fails, none of it is
 					// committed.
@@ -760,7 +760,7 @@ namespace QBImportTable
 
 								BeginQBSession(sessionMgr, "", ENOpenMode.omDontCare);
 
-								msgRequestSet = (IMsgSetRequest)CreateMsgSetRequest4(sessionMgr, 6);
+								msgRequestSet = (IMsgSetRequest)CreateMsgSetRequest(sessionMgr, 6);
 
 								SetRequestOnError(GetRequestAttributes(msgRequestSet), ENRqOnError.roeRollback);
 

@@ -116,7 +116,7 @@ namespace QBImportTable
                                         // The second argument is passed on as the request
                                         // message-set version. All three sessions in this method
                                         // use the same value.
-                                        IMsgSetRequest requestMsgSet2 = (IMsgSetRequest)CreateMsgSetRequest4(sessionManager2, 6);
+                                        IMsgSetRequest requestMsgSet2 = (IMsgSetRequest)CreateMsgSetRequest(sessionManager2, 6);
                                         // With roeContinue the package runs every request in the
                                         // set even after one fails, so each response has to be
                                         // checked on its own.
@@ -149,7 +149,7 @@ namespace QBImportTable
                     sessionManager.BeginSession("", ENOpenMode.omDontCare);
                     // From here on, the session stays open until the status checks below. If
                     // anything throws first, the handler ends the session before returning.
-                    IMsgSetRequest requestMsgSet = (IMsgSetRequest)CreateMsgSetRequest4(sessionManager, 6);
+                    IMsgSetRequest requestMsgSet = (IMsgSetRequest)CreateMsgSetRequest(sessionManager, 6);
                     requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
                     IPurchaseOrderAdd PurchOrderAdd = requestMsgSet.AppendPurchaseOrderAddRq();
                     PurchOrderAdd.VendorRef.ListID.SetValue(TxnID);
@@ -597,7 +597,7 @@ namespace QBImportTable
                                 QBSessionManager sessionManagerX = new QBSessionManagerClass();
                                 sessionManagerX.OpenConnection("", "Answers Plugins");
                                 sessionManagerX.BeginSession("", ENOpenMode.omDontCare);
-                                IMsgSetRequest requestMsgSetX = (IMsgSetRequest)CreateMsgSetRequest4(sessionManagerX, 6);
+                                IMsgSetRequest requestMsgSetX = (IMsgSetRequest)CreateMsgSetRequest(sessionManagerX, 6);
                                 requestMsgSetX.Attributes.OnError = ENRqOnError.roeContinue;
                                 ITxnDisplayMod requestTxnDisplayModX = requestMsgSetX.AppendTxnDisplayModRq();
                                 requestTxnDisplayModX.TxnDisplayModType.SetValue(ENTxnDisplayModType.tdmtPurchaseOrder);

@@ -114,7 +114,7 @@ namespace QBImportTable
 										QBSessionManager QBSession1 = new QBSessionManager();
 										OpenQBConnection(QBSession1, GetString(542), GetString(552));
 										BeginQBSession(QBSession1, "", ENOpenMode.omDontCare);
-										IMsgSetRequest RqSession = (IMsgSetRequest)CreateMsgSetRequest4(QBSession1, 6);
+										IMsgSetRequest RqSession = (IMsgSetRequest)CreateMsgSetRequest(QBSession1, 6);
 										SetRequestOnError(GetRequestAttributes(RqSession), ENRqOnError.roeContinue);
 										ITxnDisplayMod DisplayMod = (ITxnDisplayMod)AppendTxnDisplayMod(RqSession);
 										// The stored type text selects which transaction kind to
@@ -156,7 +156,7 @@ namespace QBImportTable
 					QBSessionInvokeReq = new QBSessionManager();
 					OpenQBConnection(QBSessionInvokeReq, GetString(542), GetString(552));
 					BeginQBSession(QBSessionInvokeReq, "", ENOpenMode.omDontCare);
-					IMsgSetRequest RqSessionInvoke = (IMsgSetRequest)CreateMsgSetRequest4(QBSessionInvokeReq, 6);
+					IMsgSetRequest RqSessionInvoke = (IMsgSetRequest)CreateMsgSetRequest(QBSessionInvokeReq, 6);
 					// roeContinue lets the remaining requests in the set run when one of them
 					// fails.
 					SetRequestOnError(GetRequestAttributes(RqSessionInvoke), ENRqOnError.roeContinue);
@@ -530,7 +530,7 @@ namespace QBImportTable
 								QBSessionManager QBSessionsManager2 = new QBSessionManager();
 								OpenQBConnection(QBSessionsManager2, GetString(542), GetString(552));
 								BeginQBSession(QBSessionsManager2, "", ENOpenMode.omDontCare);
-								IMsgSetRequest RequestAdd = (IMsgSetRequest)CreateMsgSetRequest4(QBSessionsManager2, 6);
+								IMsgSetRequest RequestAdd = (IMsgSetRequest)CreateMsgSetRequest(QBSessionsManager2, 6);
 								SetRequestOnError(GetRequestAttributes(RequestAdd), ENRqOnError.roeContinue);
 								ITxnDisplayMod DisplayAdd = (ITxnDisplayMod)AppendTxnDisplayMod(RequestAdd);
 								SetTxnDisplayModTypeValue(GetTxnDisplayModType(DisplayAdd), ENTxnDisplayModType.tdmtSalesOrder);

@@ -284,7 +284,7 @@ namespace QBImportTable
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRowAt2(object rows, int index) => ((DataRowCollection)rows)[index];
+        internal static object GetRowAt(object rows, int index) => ((DataRowCollection)rows)[index];
 
         /// <summary>
         /// The index is a zero-based column position. A DBNull value comes back as DBNull.Value,

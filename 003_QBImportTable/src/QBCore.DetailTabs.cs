@@ -24,7 +24,7 @@ namespace QBImportTable
             // Make sure the settings pick list exists
             try
             {
-                PickList plist = (PickList)GetPickList3(GetPickLists(GetActFramework(_act)), "Integration QuickBooks Settings");
+                PickList plist = (PickList)GetPickList(GetPickLists(GetActFramework(_act)), "Integration QuickBooks Settings");
 
                 // The loop body is empty on purpose. Reading the item count is a probe: if the
                 // settings pick list cannot be fetched or read, an exception jumps to the catch
@@ -38,14 +38,14 @@ namespace QBImportTable
                 // The settings list has only just been created, so it holds no mappings. The
                 // method returns, and every mapped field descriptor keeps whatever value it had
                 // before this call.
-                CreatePickList2(GetPickLists(GetActFramework(_act)), PickListType.Text, "Integration QuickBooks Settings");
+                CreatePickList(GetPickLists(GetActFramework(_act)), PickListType.Text, "Integration QuickBooks Settings");
                 return;
             }
 
             // Get Mapped UDF's which are non Bill To Address type!
             try
             {
-                PickList plistSettingsXML = (PickList)GetPickList3(GetPickLists(GetActFramework(_act)), "Integration QuickBooks Settings");
+                PickList plistSettingsXML = (PickList)GetPickList(GetPickLists(GetActFramework(_act)), "Integration QuickBooks Settings");
                 for (int l = 0; l < GetCollectionBaseCount(GetPickListItems(plistSettingsXML)); l++)
                 {
                     try
@@ -78,7 +78,7 @@ namespace QBImportTable
             catch { }
 
             // Get Mapped UDF's which are related to Bill To Address
-            PickList plistBillSettings = (PickList)GetPickList3(GetPickLists(GetActFramework(_act)), "Integration QuickBooks Settings");
+            PickList plistBillSettings = (PickList)GetPickList(GetPickLists(GetActFramework(_act)), "Integration QuickBooks Settings");
 
             // This loop has no outer try, unlike the custom-field loop above. An exception while
             // fetching the list or counting its items goes to the caller of Load_Maps.
@@ -163,7 +163,7 @@ namespace QBImportTable
         {
             try
             {
-                CustomEntityDescriptor[] cedscs = (CustomEntityDescriptor[])GetCustomSubEntities3(GetCustomEntities(GetActFramework(_act)), RecordType.Undefined);
+                CustomEntityDescriptor[] cedscs = (CustomEntityDescriptor[])GetCustomSubEntities(GetCustomEntities(GetActFramework(_act)), RecordType.Undefined);
                 int index = -1;
                 for (int i = 0; i < cedscs.Length; i++)
                 {
@@ -259,7 +259,7 @@ namespace QBImportTable
         {
             try
             {
-                CustomEntityDescriptor[] cedscs = (CustomEntityDescriptor[])GetCustomSubEntities3(GetCustomEntities(GetActFramework(_act)), RecordType.Undefined);
+                CustomEntityDescriptor[] cedscs = (CustomEntityDescriptor[])GetCustomSubEntities(GetCustomEntities(GetActFramework(_act)), RecordType.Undefined);
 
                 int index = -1;
                 for (int i = 0; i < cedscs.Length; i++)

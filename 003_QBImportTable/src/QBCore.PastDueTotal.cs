@@ -41,7 +41,7 @@ namespace QBImportTable
             }
 
             Form TSO = null;
-            CustomEntityDescriptor descReceivableFromSales = ((IEnumerable<CustomEntityDescriptor>)GetCustomSubEntities3(GetCustomEntities(_act.ActFramework), default(RecordType))).FirstOrDefault(x => x.Name == "Past due Invoices");
+            CustomEntityDescriptor descReceivableFromSales = ((IEnumerable<CustomEntityDescriptor>)GetCustomSubEntities(GetCustomEntities(_act.ActFramework), default(RecordType))).FirstOrDefault(x => x.Name == "Past due Invoices");
             // The hosting form is built once and cached in HostForm, so a later click reuses the
             // same QBTab instead of adding another to HostedControls.
             bool flag = HostForm != null;
@@ -105,7 +105,7 @@ namespace QBImportTable
         }
         private void LoadPastDueField()
         {
-            MutableEntityFieldDescriptor[] fields = (MutableEntityFieldDescriptor[])GetMutableFieldDescriptors(GetContacts8(_act.ActFramework));
+            MutableEntityFieldDescriptor[] fields = (MutableEntityFieldDescriptor[])GetMutableFieldDescriptors(GetContacts(_act.ActFramework));
             // Matches the display name with case ignored. If nothing matches, the field stays
             // null, and UpdatePastDueTotal shows a not-found message.
             pastDueTotalField = fields.FirstOrDefault(x => x.DisplayName.ToLower() == "past due total");

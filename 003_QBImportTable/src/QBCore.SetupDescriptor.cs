@@ -47,7 +47,7 @@ namespace QBImportTable
 
             #region Custom entity lookup
             // The custom sub-entities are read for the contact record type only.
-            CustomEntityDescriptor[] coll = (CustomEntityDescriptor[])GetCustomSubEntities3(GetCustomEntities(GetActFramework(_act)), Act.Framework.RecordType.Contact);
+            CustomEntityDescriptor[] coll = (CustomEntityDescriptor[])GetCustomSubEntities(GetCustomEntities(GetActFramework(_act)), Act.Framework.RecordType.Contact);
             // If several entities share the display name, the loop does not break, so the last
             // match wins. If none match, descriptor keeps whatever value it already had.
             for (int i = 0; i < coll.Length; i++)
@@ -85,7 +85,7 @@ namespace QBImportTable
                 #region Sales Totals bypass for filters
                 // Only the first pick-list item, index 0, is read. Its value becomes the index and
                 // its description becomes the search text.
-                SalesModPL = (Act.Framework.PickLists.PickList)GetPickList3(GetPickLists(GetActFramework(_act)), "Sales Total Modifications");
+                SalesModPL = (Act.Framework.PickLists.PickList)GetPickList(GetPickLists(GetActFramework(_act)), "Sales Total Modifications");
                 // If parsing or reading item 0 throws (for example, an empty pick list),
                 // SalesModPL may already be assigned while the bypass ends up false.
                 SalesTotalIndex = ParseInt(GetPickListItemValue(GetPickListItemAt(GetPickListItems(SalesModPL), 0)).ToString());
@@ -109,7 +109,7 @@ namespace QBImportTable
                 #region Custom fields as union
                 // Items are looked up by their value ("Custom Field N"). The description holds the
                 // user's label for that slot.
-                Act.Framework.PickLists.PickList Custom = (Act.Framework.PickLists.PickList)GetPickList3(GetPickLists(GetActFramework(_act)), "QuickBooks Custom Fields");
+                Act.Framework.PickLists.PickList Custom = (Act.Framework.PickLists.PickList)GetPickList(GetPickLists(GetActFramework(_act)), "QuickBooks Custom Fields");
                 Custom1Name = (string)GetPickListItemDescription(FindPickListItemByValue(GetPickListItems(Custom), "Custom Field 1"));
                 Custom2Name = (string)GetPickListItemDescription(FindPickListItemByValue(GetPickListItems(Custom), "Custom Field 2"));
                 Custom3Name = (string)GetPickListItemDescription(FindPickListItemByValue(GetPickListItems(Custom), "Custom Field 3"));

@@ -48,7 +48,7 @@ namespace QBImportTable
             mySessionManager = new QBSessionManagerClass();
             mySessionManager.OpenConnection( "", "QSales 2013" );
             mySessionManager.BeginSession( "", ENOpenMode.omDontCare );
-            requestMsgSet = (IMsgSetRequest)CreateMsgSetRequest4( mySessionManager, 6 );
+            requestMsgSet = (IMsgSetRequest)CreateMsgSetRequest( mySessionManager, 6 );
             // With roeContinue, the SDK keeps processing the remaining requests in the set after
             // one fails, so errors come back as response statuses rather than stopping the batch.
             requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
@@ -244,7 +244,7 @@ namespace QBImportTable
             mySessionManager = new QBSessionManagerClass();
             mySessionManager.OpenConnection( "", "QSales 2013" );
             mySessionManager.BeginSession( "", ENOpenMode.omDontCare );
-            requestMsgSet = (IMsgSetRequest)CreateMsgSetRequest4( mySessionManager, 6 );
+            requestMsgSet = (IMsgSetRequest)CreateMsgSetRequest( mySessionManager, 6 );
             requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
             VendorQueryRq = (IVendorQuery)requestMsgSet.AppendVendorQueryRq();
             VendorQueryRq.ORVendorListQuery.ListIDList.Add( QBIDv );
