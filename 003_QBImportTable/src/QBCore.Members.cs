@@ -94,7 +94,7 @@ namespace QBImportTable
         #region Past due field and licence expiry
 
         // The contact field holding the past due total (LoadPastDueField).
-        private Act.Framework.MutableEntities.MutableEntityFieldDescriptor KhI2Gnteus;
+        private Act.Framework.MutableEntities.MutableEntityFieldDescriptor pastDueTotalField;
 
         /// <summary>
         /// The licence expiry as CheckRegMsg reads it: through the product's licence manager.
@@ -257,7 +257,7 @@ namespace QBImportTable
         }
 
         // Each Convert entry sends the current opportunity to QuickBooks as that document (the
-        // export methods of QBCore.23-28) and becomes the split button's default.
+        // export methods of QBCore.ConvertTo*.cs) and becomes the split button's default.
         public void tsmi_ConvertToInvoice_Click(object sender, EventArgs e)
         {
             btn_Convert.Text = tsmi_ConvertToInvoice.Text;
@@ -303,8 +303,8 @@ namespace QBImportTable
             try
             {
                 Opportunity opportunity = CurrentOpportunity();
-                string txnId = GetMutableFieldByName(GetEntityFields(opportunity), OppFed((string)GetString(16842)), true).ToString();
-                string txnType = GetMutableFieldByName(GetEntityFields(opportunity), OppFed((string)GetString(9218)), true).ToString();
+                string txnId = GetMutableFieldByName(GetEntityFields(opportunity), OppFed(GetString(16842)), true).ToString();
+                string txnType = GetMutableFieldByName(GetEntityFields(opportunity), OppFed(GetString(9218)), true).ToString();
                 if (txnId == "")
                 {
                     MessageBox.Show("This opportunity has not been sent to QuickBooks.");
