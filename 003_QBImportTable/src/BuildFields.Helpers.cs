@@ -9,7 +9,7 @@ using Act.Framework.MutableEntities;
 namespace QBImportTable
 {
     // The look-ups and steps the field builder calls and no file held, joined to the searches of
-    // BuildFields.7 (fields are created with their name as alias, then found by it).
+    // BuildFields.Opportunity (fields are created with their name as alias, then found by it).
     public partial class BuildFields
     {
         // Lets the status label repaint before the next, slower schema call.
