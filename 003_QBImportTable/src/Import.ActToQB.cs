@@ -48,7 +48,7 @@ namespace QBImportTable
 
             activeContactCount = activeContactList.Count;
 
-            activeConFD = (Act.Framework.Contacts.ContactFieldDescriptor)ForwardConFed(DecodeResourceString(9726));
+            activeConFD = (Act.Framework.Contacts.ContactFieldDescriptor)FindContactFieldByName(DecodeResourceString(9726));
 
             for (iCount = 0; iCount <= activeContactCount - 1; iCount++)
             {
@@ -80,7 +80,7 @@ namespace QBImportTable
 
             activeCompanyCount = activeCompanyList.Count;
 
-            activeCFD = (Act.Framework.Companies.CompanyFieldDescriptor)ForwardCompFed(DecodeResourceString(9726));
+            activeCFD = (Act.Framework.Companies.CompanyFieldDescriptor)FindCompanyFieldByName(DecodeResourceString(9726));
 
             for (iCount = 0; iCount <= activeCompanyCount - 1; iCount++)
             {
@@ -229,7 +229,7 @@ namespace QBImportTable
                                             // If the sync field is missing or unreadable, the
                                             // exception is swallowed, and the contact is treated
                                             // as not marked for sync and is skipped.
-                                            string syncValue = ((Act.Framework.Contacts.ContactFieldDescriptor)ForwardConFed(DecodeResourceString(9628))).GetValue(QBContact).ToString();
+                                            string syncValue = ((Act.Framework.Contacts.ContactFieldDescriptor)FindContactFieldByName(DecodeResourceString(9628))).GetValue(QBContact).ToString();
 
                                             if (syncValue == DecodeResourceString(46208))
                                             {

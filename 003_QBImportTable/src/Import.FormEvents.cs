@@ -97,7 +97,7 @@ namespace QBImportTable
         public void btn_Cancel_Click(object sender, EventArgs e)
         {
             StoreSettings();
-            enableControls(actApplication);
+            EnableWindow(actApplication);
             // DoEvents lets the host process pending messages from re-enabling its controls before
             // the form goes away.
             Application.DoEvents();
@@ -182,7 +182,7 @@ namespace QBImportTable
         public void Import_FormClosing(object sender, FormClosingEventArgs e)
         {
             StoreSettings();
-            enableControls(actApplication);
+            EnableWindow(actApplication);
             Application.DoEvents();
         }
 

@@ -17,14 +17,14 @@ namespace QBImportTable
         internal static object RemoveText(object text, object value, object replacement) => ((string)text).Replace((string)value, (string)replacement);
 
         // Puts a value read back from the settings file (or a status text) into the control.
-        internal static void SetName(object control, object text) => ((Control)control).Text = (string)text;
+        internal static void SetText(object control, object text) => ((Control)control).Text = (string)text;
 
         internal static void SetDefaultChecked(object radio, bool value) => ((RadioButton)radio).Checked = value;
 
-        internal static void BindGroupBox4Event(object groupBox, EventHandler handler) => ((Control)groupBox).Enter += handler;
+        internal static void AddEnterHandler(object groupBox, EventHandler handler) => ((Control)groupBox).Enter += handler;
 
         // The designer's MaximizeBox = false of this fixed tool window.
-        internal static void SetFormEnabled(object form, bool value) => ((Form)form).MaximizeBox = value;
+        internal static void SetMaximizeBox(object form, bool value) => ((Form)form).MaximizeBox = value;
 
         // Whether the Act! user may run the administrative steps (create fields).
         internal static bool isMasterUser(object application) => DorleTro.API.Manager.SharedFunctions.AllowLaunchAdmin(((ActApplication)application).ActFramework);
@@ -36,7 +36,7 @@ namespace QBImportTable
         }
 
         // Gives the host window back its input when the form closes.
-        internal static void enableControls(object application)
+        internal static void EnableWindow(object application)
         {
             if (application != null)
                 ((Form)application).Enabled = true;

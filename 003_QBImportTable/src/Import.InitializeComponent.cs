@@ -517,7 +517,7 @@ namespace QBImportTable
             this.groupBox4.TabIndex = 16;
             this.groupBox4.TabStop = false;
             this.groupBox4.Text = DecodeResourceString(76508);
-            BindGroupBox4Event(this.groupBox4, new System.EventHandler(this.OnGroupBox4Changed));
+            AddEnterHandler(this.groupBox4, new System.EventHandler(this.OnGroupBox4Changed));
             // 
             // chk_PO
             // 
@@ -830,7 +830,7 @@ namespace QBImportTable
             this.Controls.Add(this.btn_Cancel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = DecodeResourceString(78634);
-            SetFormEnabled(this, false);
+            SetMaximizeBox(this, false);
             this.Text = DecodeResourceString(78650);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Import_FormClosing);
             this.Load += new System.EventHandler(this.Import_Load);

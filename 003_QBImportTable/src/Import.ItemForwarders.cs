@@ -91,7 +91,7 @@ namespace QBImportTable
         /// return null when no new process is started, for example when an existing process is
         /// reused.
         /// </summary>
-        internal static object StartProcess2(object fileName)
+        internal static object StartShellProcess(object fileName)
         {
             return System.Diagnostics.Process.Start((string)fileName);
         }

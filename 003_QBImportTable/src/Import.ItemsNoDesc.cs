@@ -11,7 +11,7 @@ namespace QBImportTable
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SyncQBItemsNoDesc()
 		{
-			SetName(lbl_status, DecodeResourceString(92544));
+			SetText(lbl_status, DecodeResourceString(92544));
 			PumpMessages();
 			DataTable itemTable = new DataTable();
 			AddColumnByName(GetTableColumns(itemTable), DecodeResourceString(13848));
@@ -32,7 +32,7 @@ namespace QBImportTable
 			// then holds that response.
 			bool useCache = false;
 			bool sessionBegun = false;
-			SetName(lbl_status, DecodeResourceString(92640));
+			SetText(lbl_status, DecodeResourceString(92640));
 			PumpMessages();
 
 			try
@@ -60,7 +60,7 @@ namespace QBImportTable
 					for (int i = 0; i <= GetItemRetCount(itemList) - 1; i++)
 					{
 						// The counter is zero-based, so the last item shows as count-1 of count-1.
-						SetName(lbl_status, ConcatStringArray(new string[] { (string)DecodeResourceString(92702), i.ToString(), (string)DecodeResourceString(22870), (GetItemRetCount(itemList) - 1).ToString(), (string)DecodeResourceString(92732) }));
+						SetText(lbl_status, ConcatStringArray(new string[] { (string)DecodeResourceString(92702), i.ToString(), (string)DecodeResourceString(22870), (GetItemRetCount(itemList) - 1).ToString(), (string)DecodeResourceString(92732) }));
 						PumpMessages();
 						// These are reset for every item. Groups and subtotals never set cost or
 						// price, so they are stored as 0.
@@ -429,7 +429,7 @@ namespace QBImportTable
 				ProductList products = (ProductList)FetchSortedProducts(GetFrameworkProducts(GetActFramework(actApplication)), null);
 				for (int row = 0; row < GetDataCollectionCount(GetTableRows(itemTable)); row++)
 				{
-					SetName(lbl_status, ConcatFourStrings(DecodeResourceString(92768), row.ToString(), DecodeResourceString(22870), GetDataCollectionCount(GetTableRows(itemTable)).ToString()));
+					SetText(lbl_status, ConcatFourStrings(DecodeResourceString(92768), row.ToString(), DecodeResourceString(22870), GetDataCollectionCount(GetTableRows(itemTable)).ToString()));
 					PumpMessages();
 					int matchIndex = -1;
 					try
@@ -534,7 +534,7 @@ namespace QBImportTable
 			catch
 			{
 			}
-			SetName(lbl_status, DecodeResourceString(92822));
+			SetText(lbl_status, DecodeResourceString(92822));
 			PumpMessages();
 		}
 	}

@@ -178,7 +178,7 @@ namespace QBImportTable
                 {
                     // Day counts are copied into the text box as raw text with no numeric check.
                     // Validating the value, if needed, happens wherever txt_ConDays is read.
-                    SetName(txt_ConDays, RemoveText(ReadSettingsLine(e), DecodeResourceString(1020), ""));
+                    SetText(txt_ConDays, RemoveText(ReadSettingsLine(e), DecodeResourceString(1020), ""));
                 }
                 catch
                 {
@@ -194,7 +194,7 @@ namespace QBImportTable
                 try
                 {
                     // Same raw text restore as txt_ConDays.
-                    SetName(txt_PayDays, RemoveText(ReadSettingsLine(e), DecodeResourceString(1020), ""));
+                    SetText(txt_PayDays, RemoveText(ReadSettingsLine(e), DecodeResourceString(1020), ""));
                 }
                 catch
                 {
@@ -307,7 +307,7 @@ namespace QBImportTable
                 {
                     // The range text is restored as raw text, independently of whether
                     // chk_RefreshRange was checked on the previous line.
-                    SetName(txt_RefreshRange, RemoveText(ReadSettingsLine(e), DecodeResourceString(1020), ""));
+                    SetText(txt_RefreshRange, RemoveText(ReadSettingsLine(e), DecodeResourceString(1020), ""));
                 }
                 catch
                 {

@@ -222,7 +222,7 @@ namespace QBImportTable
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    internal static object GetCompanies2(object e)
+    internal static object GetCompanyManager(object e)
     {
       var responseId = ((ActFramework)e).Companies;
       return responseId;
@@ -531,7 +531,7 @@ namespace QBImportTable
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    internal static object ForwardConFed(object e)
+    internal static object FindContactFieldByName(object e)
     {
       // FieldFinder maps a field name to its descriptor. What it returns for an unknown name
       // depends on FieldFinder.
@@ -563,7 +563,7 @@ namespace QBImportTable
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    internal static object ForwardCompFed(object e)
+    internal static object FindCompanyFieldByName(object e)
     {
       var responseId = FieldFinder.CompFed((string)e);
       return responseId;

@@ -53,7 +53,7 @@ namespace QBImportTable
             //Get the count
             Count = aList.Count;
             //Define the Field
-            fdAccNumber = (Act.Framework.Contacts.ContactFieldDescriptor)ForwardConFed("Account Number");
+            fdAccNumber = (Act.Framework.Contacts.ContactFieldDescriptor)FindContactFieldByName("Account Number");
             // Reads every contact once up front so the QuickBooks pass can match by account number
             // without querying Act! again for each customer.
             for (i = 0; i <= Count - 1; i++)
@@ -85,7 +85,7 @@ namespace QBImportTable
             //Get the count
             cCount = cList.Count;
             //Define the custom account number
-            cfdAccNumber = (Act.Framework.Companies.CompanyFieldDescriptor)ForwardCompFed("Account Number");
+            cfdAccNumber = (Act.Framework.Companies.CompanyFieldDescriptor)FindCompanyFieldByName("Account Number");
             for (aCount = 0; aCount <= cCount - 1; aCount++)
             {
                 lbl_status.Text = "Contact: " + aCount.ToString() + " / " + cCount.ToString();
@@ -187,7 +187,7 @@ namespace QBImportTable
                                         exitboolean = false;
                                         try
                                         {
-                                            if ((String)((Act.Framework.Contacts.ContactFieldDescriptor)ForwardConFed("Sync Status")).GetValue(myContact).ToString() == "0")
+                                            if ((String)((Act.Framework.Contacts.ContactFieldDescriptor)FindContactFieldByName("Sync Status")).GetValue(myContact).ToString() == "0")
                                             {
                                                 exitboolean = true;
                                             }
