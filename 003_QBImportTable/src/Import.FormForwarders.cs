@@ -20,7 +20,7 @@ namespace QBImportTable
         /// </summary>
         public Act.Framework.Contacts.ContactList ActCustomerLookupByID(string ID)
         {
-            CriteriaColumn AccoundID = (CriteriaColumn)GetCriteriaColumn4(GetLookups(GetActFramework(actApplication)), QBCore.fd_QBInternalID);
+            CriteriaColumn AccoundID = (CriteriaColumn)GetCriteriaColumn(GetLookups(GetActFramework(actApplication)), QBCore.fd_QBInternalID);
             ContactLookup Customerlookup;
             Act.Framework.Contacts.ContactList customerList;
             Criteria[] cra;
@@ -114,10 +114,10 @@ namespace QBImportTable
         internal static object GetTextEditProperties(object e) => ((DevExpress.XtraEditors.TextEdit)e).Properties;
         internal static void SuspendLayoutForControl(object e) => ((System.Windows.Forms.Control)e).SuspendLayout();
         internal static void SetButtonDialogResult(object e, System.Windows.Forms.DialogResult g) => ((System.Windows.Forms.Button)e).DialogResult = (System.Windows.Forms.DialogResult)g;
-        internal static void SetControlLocation2(object e, System.Drawing.Point g) => ((System.Windows.Forms.Control)e).Location = (System.Drawing.Point)g;
+        internal static void SetControlLocation(object e, System.Drawing.Point g) => ((System.Windows.Forms.Control)e).Location = (System.Drawing.Point)g;
         internal static void SetControlName(object e, object g) => ((System.Windows.Forms.Control)e).Name = (string)g;
-        internal static void SetControlSize2(object e, System.Drawing.Size g) => ((System.Windows.Forms.Control)e).Size = (System.Drawing.Size)g;
-        internal static void SetControlTabIndex2(object e, int g) => ((System.Windows.Forms.Control)e).TabIndex = (int)g;
+        internal static void SetControlSize(object e, System.Drawing.Size g) => ((System.Windows.Forms.Control)e).Size = (System.Drawing.Size)g;
+        internal static void SetControlTabIndex(object e, int g) => ((System.Windows.Forms.Control)e).TabIndex = (int)g;
         /// <summary>
         /// += adds another subscriber each call, so registering the same handler twice makes it run
         /// twice per click.

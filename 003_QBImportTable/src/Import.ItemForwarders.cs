@@ -29,7 +29,7 @@ namespace QBImportTable
         /// Each helper takes and returns object and casts inside, so a wrong argument type fails
         /// only at run time with InvalidCastException, never at compile time.
         /// </summary>
-        internal static object GetCustomerFirstName(object customer) => ((ICustomerMod)customer).FirstName;
+        internal static object GetCustomerModFirstName(object customer) => ((ICustomerMod)customer).FirstName;
 
         internal static object GetContactFirstName(object contact) => ((Contact)contact).FirstName;
 
@@ -41,27 +41,27 @@ namespace QBImportTable
         /// </summary>
         internal static int FindCharIndex(object text, char value) => ((string)text).IndexOf(value);
 
-        internal static object GetCustomerLastName(object customer) => ((ICustomerMod)customer).LastName;
+        internal static object GetCustomerModLastName(object customer) => ((ICustomerMod)customer).LastName;
 
         internal static object GetContactLastName(object contact) => ((Contact)contact).LastName;
 
-        internal static object GetCustomerBillAddress2(object customer) => ((ICustomerMod)customer).BillAddress;
+        internal static object GetCustomerModBillAddress(object customer) => ((ICustomerMod)customer).BillAddress;
 
-        internal static object GetCustomerPhone(object customer) => ((ICustomerMod)customer).Phone;
+        internal static object GetCustomerModPhone(object customer) => ((ICustomerMod)customer).Phone;
 
-        internal static object GetCustomerFax(object customer) => ((ICustomerMod)customer).Fax;
+        internal static object GetCustomerModFax(object customer) => ((ICustomerMod)customer).Fax;
 
-        internal static object GetCustomerAltPhone(object customer) => ((ICustomerMod)customer).AltPhone;
+        internal static object GetCustomerModAltPhone(object customer) => ((ICustomerMod)customer).AltPhone;
 
-        internal static object GetCustomerAltContact2(object customer) => ((ICustomerMod)customer).AltContact;
+        internal static object GetCustomerModAltContact(object customer) => ((ICustomerMod)customer).AltContact;
 
-        internal static object GetCustomerEmail2(object customer) => ((ICustomerMod)customer).Email;
+        internal static object GetCustomerModEmail(object customer) => ((ICustomerMod)customer).Email;
 
-        internal static object GetCustomerTermsRef(object customer) => ((ICustomerMod)customer).TermsRef;
+        internal static object GetCustomerModTermsRef(object customer) => ((ICustomerMod)customer).TermsRef;
 
         internal static object GetBaseRefFullName(object baseRef) => ((IQBBaseRef)baseRef).FullName;
 
-        internal static object GetCustomerSalesRepRef(object customer) => ((ICustomerMod)customer).SalesRepRef;
+        internal static object GetCustomerModSalesRepRef(object customer) => ((ICustomerMod)customer).SalesRepRef;
 
         internal static object GetLogger()
         {
@@ -76,15 +76,15 @@ namespace QBImportTable
 
         internal static object GetDataExtRetAt(object list, int index) => ((IDataExtRetList)list).GetAt(index);
 
-        internal static object GetDataExtName2(object dataExt) => ((IDataExtRet)dataExt).DataExtName;
+        internal static object GetDataExtRetName(object dataExt) => ((IDataExtRet)dataExt).DataExtName;
 
-        internal static object GetDataExtValue2(object dataExt) => ((IDataExtRet)dataExt).DataExtValue;
+        internal static object GetDataExtRetValue(object dataExt) => ((IDataExtRet)dataExt).DataExtValue;
 
         internal static int GetDataExtRetCount(object list) => ((IDataExtRetList)list).Count;
 
-        internal static object GetRetTermsRef(object customer) => ((ICustomerRet)customer).TermsRef;
+        internal static object GetCustomerTermsRef(object customer) => ((ICustomerRet)customer).TermsRef;
 
-        internal static object GetRetSalesRepRef(object customer) => ((ICustomerRet)customer).SalesRepRef;
+        internal static object GetCustomerSalesRepRef(object customer) => ((ICustomerRet)customer).SalesRepRef;
 
         /// <summary>
         /// Process.Start opens the file with whatever program the shell associates with it, and may
@@ -263,7 +263,7 @@ namespace QBImportTable
         /// Cost comes before price here, the same order as ProductManager.CreateProduct, so
         /// swapping the two arguments stores each value in the other field.
         /// </summary>
-        internal static object CreateProduct2(object manager, object name, object itemNumber, decimal cost, decimal price) => ((Act.Framework.Opportunities.ProductManager)manager).CreateProduct((string)name, (string)itemNumber, cost, price);
+        internal static object CreateProduct(object manager, object name, object itemNumber, decimal cost, decimal price) => ((Act.Framework.Opportunities.ProductManager)manager).CreateProduct((string)name, (string)itemNumber, cost, price);
 
         internal static decimal GetProductCost(object product) => ((Act.Framework.Opportunities.Product)product).Cost;
 

@@ -488,7 +488,7 @@ namespace QBImportTable
 										}
 										// The order here is price (column 3) first, then cost
 										// (column 2).
-										CreateProduct2(GetFrameworkProducts(GetActFramework(actApplication)), productDesc, productName, ParseDecimal(GetRowValueAt(GetRowAt(GetTableRows(itemTable), row), 3)), ParseDecimal(GetRowValueAt(GetRowAt(GetTableRows(itemTable), row), 2)));
+										CreateProduct(GetFrameworkProducts(GetActFramework(actApplication)), productDesc, productName, ParseDecimal(GetRowValueAt(GetRowAt(GetTableRows(itemTable), row), 3)), ParseDecimal(GetRowValueAt(GetRowAt(GetTableRows(itemTable), row), 2)));
 										created = true;
 									}
 									catch

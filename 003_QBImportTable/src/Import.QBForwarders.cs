@@ -441,7 +441,7 @@ namespace QBImportTable
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    internal static object GetCriteriaColumn4(object e, object g)
+    internal static object GetCriteriaColumn(object e, object g)
     {
       var responseId = ((LookupManager)e).GetCriteriaColumn((ContactFieldDescriptor)g);
       return responseId;
@@ -787,21 +787,21 @@ namespace QBImportTable
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    internal static object GetCustomerPhone2(object e)
+    internal static object GetCustomerPhone(object e)
     {
       var responseId = ((ICustomerRet)e).Phone;
       return responseId;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    internal static object GetCustomerFax2(object e)
+    internal static object GetCustomerFax(object e)
     {
       var responseId = ((ICustomerRet)e).Fax;
       return responseId;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    internal static object GetCustomerAltPhone2(object e)
+    internal static object GetCustomerAltPhone(object e)
     {
       var responseId = ((ICustomerRet)e).AltPhone;
       return responseId;
