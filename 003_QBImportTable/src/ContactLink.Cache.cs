@@ -17,7 +17,7 @@ namespace QBImportTable
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CacheActData()
         {
-            ContactFieldDescriptor matchField = (ContactFieldDescriptor)ConnectDataSync(cmb_ContactActField.Text);
+            ContactFieldDescriptor matchField = (ContactFieldDescriptor)FindContactFieldByName(cmb_ContactActField.Text);
             ContactList list;
 
             if (rad_AllContacts.Checked)
@@ -27,7 +27,7 @@ namespace QBImportTable
 
             SortDataList(list, new SortCriteria[]
             {
-                new SortCriteria((PropertyDescriptor)GetContactFieldDescriptor2(GetContactManager(GetActFramework(QBCore._act)), GetResourceString(20388), default(FieldNameType)), ListSortDirection.Ascending)
+                new SortCriteria((PropertyDescriptor)GetContactFieldDescriptor(GetContactManager(GetActFramework(QBCore._act)), GetResourceString(20388), default(FieldNameType)), ListSortDirection.Ascending)
             });
 
             // CacheTemp is sized to the whole list, and ContactCache is indexed as a value

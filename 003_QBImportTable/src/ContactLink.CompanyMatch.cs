@@ -30,8 +30,8 @@ namespace QBImportTable
 
 			lbl_CompStatus.Text=(string)GetResourceString(21340);
 			QuickBooks=new QBSessionManagerClass();
-			OpenConnection3(QuickBooks,GetResourceString(542),GetResourceString(552));
-			BeginSession3(QuickBooks,"",ENOpenMode.omDontCare);
+			OpenQBConnection(QuickBooks,GetResourceString(542),GetResourceString(552));
+			BeginQBSession(QuickBooks,"",ENOpenMode.omDontCare);
 			requestset2=(IMsgSetRequest)NewMsgSetRequest(QuickBooks,6);
 			// With continue-on-error, one failed request still leaves the other responses in the
 			// list, so each response is checked for a missing detail before use.
@@ -41,9 +41,9 @@ namespace QBImportTable
 			SetDateTimeValue(GetToModifiedDate(GetCustomerListFilter(GetCustomerQuery(guery2))),GetCurrentDateTime(),false);
 			// The session is closed right after the request, so everything below works only on the
 			// returned response list and makes no further calls to the company file.
-			responses2=(IMsgSetResponse)DoRequests4(QuickBooks,requestset2);
+			responses2=(IMsgSetResponse)SendRequests(QuickBooks,requestset2);
 			components=(IResponseList)GetResponseList(responses2);
-			EndSession3(QuickBooks);
+			EndQBSession(QuickBooks);
 			QuickBooks.CloseConnection();
 			lbl_status.Text=(string)GetResourceString(21414);
 

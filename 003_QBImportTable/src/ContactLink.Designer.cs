@@ -53,7 +53,7 @@ namespace QBImportTable
         internal static void AddEditorButtons(object e, object g) => ((DevExpress.XtraEditors.Controls.EditorButtonCollection)e).AddRange((DevExpress.XtraEditors.Controls.EditorButton[])g);
         internal static void AddCellContentDoubleClickHandler(object e, object g) => ((DataGridView)e).CellContentDoubleClick += (DataGridViewCellEventHandler)g;
         internal static object GetComboBoxColumnItems(object e) => ((DataGridViewComboBoxColumn)e).Items;
-        internal static void AddComboBoxItems2(object e, object g) => ((DataGridViewComboBoxCell.ObjectCollection)e).AddRange((object[])g);
+        internal static void AddComboBoxCellItems(object e, object g) => ((DataGridViewComboBoxCell.ObjectCollection)e).AddRange((object[])g);
         internal static void SetBandResizable(object e, DataGridViewTriState g) => ((DataGridViewBand)e).Resizable = g;
         internal static void SetTextBoxColumnSortMode(object e, DataGridViewColumnSortMode g) => ((DataGridViewTextBoxColumn)e).SortMode = g;
         internal static void SetGridControlMainView(object e, object g) => ((DevExpress.XtraGrid.GridControl)e).MainView = (DevExpress.XtraGrid.Views.Base.BaseView)g;

@@ -68,7 +68,7 @@ namespace QBImportTable
 
 		internal static int GetAccountCacheCount(object list) => ((List<QBAccountCache>)list).Count;
 
-		internal static object CompFedLookup(object text)
+		internal static object FindCompanyFieldByName(object text)
 		{
 			return FieldFinder.CompFed((string)text);
 		}
@@ -79,7 +79,7 @@ namespace QBImportTable
 
 		internal static object GetCompanyAt(object list, int index) => ((CompanyList)list)[index];
 
-		internal static object GetCompanyName2(object company) => ((Act.Framework.Companies.Company)company).Name;
+		internal static object GetActCompanyName(object company) => ((Act.Framework.Companies.Company)company).Name;
 
 		/// <summary>
 		/// The conversion uses the current culture, so the result can differ between machines with
@@ -202,7 +202,7 @@ namespace QBImportTable
 
 		internal static object GetAddressState(object address) => ((IAddress)address).State;
 
-		internal static object GetContactFieldDescriptors3(object manager) => ((ContactManager)manager).GetContactFieldDescriptors();
+		internal static object GetContactFieldDescriptors(object manager) => ((ContactManager)manager).GetContactFieldDescriptors();
 
 		internal static object GetDescriptorDisplayName(object descriptor) => ((MemberDescriptor)descriptor).DisplayName;
 
@@ -218,7 +218,7 @@ namespace QBImportTable
 		/// </summary>
 		internal static void SetComboBoxSorted(object properties, bool sorted) => ((RepositoryItemComboBox)properties).Sorted = sorted;
 
-		internal static object GetCompanyFieldDescriptors3(object manager) => ((CompanyManager)manager).GetCompanyFieldDescriptors();
+		internal static object GetCompanyFieldDescriptors(object manager) => ((CompanyManager)manager).GetCompanyFieldDescriptors();
 
 		internal static void ReleaseComponent(object component) => ((Component)component).Dispose();
 
@@ -304,12 +304,12 @@ namespace QBImportTable
 
 		internal static object GetFrameworkLookups(object framework) => ((ActFramework)framework).Lookups;
 
-		internal static object GetCriteriaColumn2(object manager, object descriptor) => ((LookupManager)manager).GetCriteriaColumn((ContactFieldDescriptor)descriptor);
+		internal static object GetCriteriaColumn(object manager, object descriptor) => ((LookupManager)manager).GetCriteriaColumn((ContactFieldDescriptor)descriptor);
 
 		/// <summary>
 		/// The returned lookup replaces the current contact lookup rather than adding to it.
 		/// </summary>
-		internal static object LookupContactsReplace2(object manager, object criteria, bool first, bool second) => ((LookupManager)manager).LookupContactsReplace((Criteria[])criteria, first, second);
+		internal static object LookupContactsReplace(object manager, object criteria, bool first, bool second) => ((LookupManager)manager).LookupContactsReplace((Criteria[])criteria, first, second);
 
 		internal static object GetLookupContacts(object lookup, object sort) => ((ContactLookup)lookup).GetContacts((SortCriteria[])sort);
 

@@ -121,7 +121,7 @@ namespace QBImportTable
       CompanyList x;
       CompanyFieldDescriptor a;
       ContactCache[] i;
-      a = (CompanyFieldDescriptor)CompFedLookup(cmb_CompanyActField.Text);
+      a = (CompanyFieldDescriptor)FindCompanyFieldByName(cmb_CompanyActField.Text);
       x = (CompanyList)GetCompaniesSorted(GetFrameworkCompanies(GetActFramework(QBCore._act)), null);
       lbl_CompStatus.Text = GetResourceString(21198) + GetDataListCount(x).ToString();
       // ContactCache must be a value type, because fields are set on fresh array elements without
@@ -154,7 +154,7 @@ namespace QBImportTable
           bool s = (cmb_CompanyActField.Text == GetResourceString(20432));
           if (s)
           {
-            i[j].MatchCrit = (String)GetCompanyName2(GetCompanyAt(x, j));
+            i[j].MatchCrit = (String)GetActCompanyName(GetCompanyAt(x, j));
           }
           else
           {
@@ -171,7 +171,7 @@ namespace QBImportTable
         i[j].Guid = GetEntityId(GetCompanyAt(x, j)).ToString();
         try
         {
-          i[j].Company = (String)GetCompanyName2(GetCompanyAt(x, j));
+          i[j].Company = (String)GetActCompanyName(GetCompanyAt(x, j));
         }
         catch
         {

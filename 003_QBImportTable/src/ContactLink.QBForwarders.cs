@@ -59,10 +59,10 @@ namespace QBImportTable
         internal static object GetFolderPath(System.Environment.SpecialFolder e) { return Environment.GetFolderPath(e); }
         internal static object CombinePath(object e, object g) { return Path.Combine((string)e, (string)g); }
         internal static bool IsRadioChecked(object e) { return ((RadioButton)e).Checked; }
-        internal static void WriteLine3(object e, object g) { ((TextWriter)e).WriteLine((string)g); }
+        internal static void WriteTextLine(object e, object g) { ((TextWriter)e).WriteLine((string)g); }
         internal static object GetControlText(object e) { return ((Control)e).Text; }
         internal static void CloseWriter(object e) { ((TextWriter)e).Close(); }
-        internal static object ReadLine3(object e) { return ((TextReader)e).ReadLine(); }
+        internal static object ReadTextLine(object e) { return ((TextReader)e).ReadLine(); }
         internal object ReplaceText(object e, object g, object o) { return ((string)e).Replace((string)g, (string)o); }
         /// <summary>
         /// Uses string equality by value, so two nulls are equal and null never equals a non-empty
@@ -112,7 +112,7 @@ namespace QBImportTable
         /// <summary>
         /// Despite its name, this helper only looks up a contact field by name through FieldFinder.
         /// </summary>
-        internal object ConnectDataSync(object e) { return FieldFinder.FindContactField((string)e); }
+        internal object FindContactFieldByName(object e) { return FieldFinder.FindContactField((string)e); }
         internal static object GetApplicationState(object e) { return ((ActApplication)e).ApplicationState; }
         internal static object GetCurrentContactList(object e) { return ((ActApplicationState)e).CurrentContactList; }
         internal object GetActFramework(object e) { return ((ActApplication)e).ActFramework; }
@@ -122,7 +122,7 @@ namespace QBImportTable
         /// ContactManager.
         /// </summary>
         internal static object GetSortedContacts(object e, object g) { return ((ContactManager)e).GetContacts((SortCriteria[])g); }
-        internal static object GetContactFieldDescriptor2(object e, object g, FieldNameType o) { return ((ContactManager)e).GetContactFieldDescriptor((string)g, o); }
+        internal static object GetContactFieldDescriptor(object e, object g, FieldNameType o) { return ((ContactManager)e).GetContactFieldDescriptor((string)g, o); }
         internal static void SortDataList(object e, object g) { ((DataList<IData>)e).Sort((SortCriteria[])g); }
         internal static int GetDataListCount(object e) { return ((DataList<IData>)e).Count; }
         internal static object GetContactAt(object e, int g) { return ((Act.Framework.Contacts.ContactList)e)[g]; }
@@ -138,8 +138,8 @@ namespace QBImportTable
         /// Connection and session steps are ordered: OpenConnection, then BeginSession, then
         /// requests. Teardown is EndSession, then CloseConnection.
         /// </summary>
-        internal static void OpenConnection3(object e, object g, object o) { ((IQBSessionManager)e).OpenConnection((string)g, (string)o); }
-        internal static void BeginSession3(object e, object g, ENOpenMode o) { ((IQBSessionManager)e).BeginSession((string)g, o); }
+        internal static void OpenQBConnection(object e, object g, object o) { ((IQBSessionManager)e).OpenConnection((string)g, (string)o); }
+        internal static void BeginQBSession(object e, object g, ENOpenMode o) { ((IQBSessionManager)e).BeginSession((string)g, o); }
         /// <summary>
         /// The version is the QBXML message-set version requested from the session manager.
         /// </summary>
@@ -176,7 +176,7 @@ namespace QBImportTable
         /// <summary>
         /// Sends every request in the set in one round trip and returns the matching response set.
         /// </summary>
-        internal static object DoRequests4(object e, object g) { return ((IQBSessionManager)e).DoRequests((IMsgSetRequest)g); }
+        internal static object SendRequests(object e, object g) { return ((IQBSessionManager)e).DoRequests((IMsgSetRequest)g); }
         internal static object GetResponseList(object e) { return ((IMsgSetResponse)e).ResponseList; }
         internal static void StartStopwatch(object e) { ((Stopwatch)e).Start(); }
         /// <summary>
@@ -222,7 +222,7 @@ namespace QBImportTable
         /// Measures the time between StartStopwatch and StopStopwatch.
         /// </summary>
         internal static long GetElapsedMilliseconds(object e) { return ((Stopwatch)e).ElapsedMilliseconds; }
-        internal static void EndSession3(object e) { ((IQBSessionManager)e).EndSession(); }
+        internal static void EndQBSession(object e) { ((IQBSessionManager)e).EndSession(); }
         internal static void CloseConnection(object e) { ((IQBSessionManager)e).CloseConnection(); }
         /// <summary>
         /// Shows a modal box and blocks until the user closes it. Call it from the UI thread.

@@ -47,14 +47,14 @@ namespace QBImportTable
             useparent = rad_AllContacts.Checked;
             if (useparent)
             {
-                criteriacolumn = (CriteriaColumn)GetCriteriaColumn2(GetFrameworkLookups(GetActFramework(QBCore._act)), QBCore.fd_QBInternalID);
+                criteriacolumn = (CriteriaColumn)GetCriteriaColumn(GetFrameworkLookups(GetActFramework(QBCore._act)), QBCore.fd_QBInternalID);
 
                 criterias = new[]
                                 {
                                     new Criteria(LogicalOperator.And, 0, 0, criteriacolumn, OperatorEnum.IsNotEmpty, ValueEnum.NotEmpty),
                                 };
 
-                lookup = (ContactLookup)LookupContactsReplace2(GetFrameworkLookups(GetActFramework(QBCore._act)), criterias, true, true);
+                lookup = (ContactLookup)LookupContactsReplace(GetFrameworkLookups(GetActFramework(QBCore._act)), criterias, true, true);
                 matchList = (ContactList)GetLookupContacts(lookup, null);
             }
             else
@@ -120,8 +120,8 @@ namespace QBImportTable
                     // the outer catch swallows it and moves to the next contact, and the session
                     // may be left open.
                     QBSessionManager session = new QBSessionManagerClass();
-                    OpenConnection3(session, GetResourceString(542), GetResourceString(552));
-                    BeginSession3(session, "", ENOpenMode.omDontCare);
+                    OpenQBConnection(session, GetResourceString(542), GetResourceString(552));
+                    BeginQBSession(session, "", ENOpenMode.omDontCare);
 
                     IMsgSetRequest request = (IMsgSetRequest)NewMsgSetRequest(session, 6);
                     // With continue-on-error, a failing request still yields a response list
@@ -134,12 +134,12 @@ namespace QBImportTable
                     SetStringValue(GetNameFilterName(GetNameFilterValue(GetNameFilter(GetCustomerListFilter(GetCustomerQuery(query))))), company);
                     ((IQBENMatchCriterionType)GetNameMatchCriterion(GetNameFilterValue(GetNameFilter(GetCustomerListFilter(GetCustomerQuery(query)))))).SetValue(ENMatchCriterion.mcContains);
 
-                    IMsgSetResponse response = (IMsgSetResponse)DoRequests4(session, request);
+                    IMsgSetResponse response = (IMsgSetResponse)SendRequests(session, request);
                     IResponseList responseList = (IResponseList)GetResponseList(response);
 
                     // The session is closed before the responses are read. The response list is
                     // already held in memory.
-                    EndSession3(session);
+                    EndQBSession(session);
                     session.CloseConnection();
 
                     // Only the first response's status message is checked. If it contains the
