@@ -182,7 +182,7 @@ namespace QBImportTable
         /// </summary>
         public void simpleButton3_Click(object sender, EventArgs e)
         {
-            ContactFieldDescriptor linkField = (ContactFieldDescriptor)ConnectFederated(GetLookupValue(9726));
+            ContactFieldDescriptor linkField = (ContactFieldDescriptor)FindContactFieldByName(GetLookupValue(9726));
             for (int rowIndex = 0; rowIndex < GetGridRowCount(GetGridRows(grid_QBBuild)); rowIndex++)
             {
                 // The row number shown in the status label is zero-based.

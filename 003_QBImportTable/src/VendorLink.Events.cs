@@ -161,7 +161,7 @@ namespace QBImportTable
         public void BuildCacheActData()
         {
             //return to field def
-            ContactFieldDescriptor field_ctNum2 = (ContactFieldDescriptor)ConnectFederated(this.cmb_ContactActField.Text);
+            ContactFieldDescriptor field_ctNum2 = (ContactFieldDescriptor)FindContactFieldByName(this.cmb_ContactActField.Text);
             ContactList contactList = QBCore._act.ActFramework.Contacts.GetContacts(null);
             this.lbl_CreateStatus.Text = GetLookupValue(22458) + contactList.Count.ToString();
             Application.DoEvents();
@@ -169,7 +169,7 @@ namespace QBImportTable
             // contactList.GetAt(i); blanks are dropped in the second pass.
             VendorLink.ContactCache[] allCache = new VendorLink.ContactCache[contactList.Count];
             int actCount = contactList.Count;
-            ContactFieldDescriptor field_ctNum = (ContactFieldDescriptor)ConnectFederated(GetLookupValue(9726));
+            ContactFieldDescriptor field_ctNum = (ContactFieldDescriptor)FindContactFieldByName(GetLookupValue(9726));
             int clientCount = 0;
             for (int i = 0; i < actCount; ++i)
             {

@@ -151,7 +151,7 @@ namespace QBImportTable
 			Application.DoEvents();
 		}
 
-		internal static object ConnectFederated(object fieldName)
+		internal static object FindContactFieldByName(object fieldName)
 		{
 			return FieldFinder.FindContactField((string)fieldName);
 		}
@@ -441,7 +441,7 @@ namespace QBImportTable
 			((DataGridViewCell)cell).Value = value;
 		}
 
-		internal static object CompleteFederated(object fieldName)
+		internal static object FindCompanyFieldByName(object fieldName)
 		{
 			return FieldFinder.CompFed((string)fieldName);
 		}

@@ -174,13 +174,13 @@ namespace QBImportTable
 
     public void CompCacheActData()
     {
-      var fieldDescriptor = (CompanyFieldDescriptor)CompleteFederated(GetControlText(this.cmb_CompanyActField));
+      var fieldDescriptor = (CompanyFieldDescriptor)FindCompanyFieldByName(GetControlText(this.cmb_CompanyActField));
       var companyList = (CompanyList)FetchSortedCompanies(GetCompaniesManager(GetActFramework(QBCore._act)), null);
       SetControlText(this.lbl_CompStatus, ConcatStrings(GetLookupValue(21198), GetDataCount(companyList).ToString()));
       ProcessPendingEvents();
       var companyCache = new ContactCache[GetDataCount(companyList)];
       int length = GetDataCount(companyList);
-      var accountDescriptor = (CompanyFieldDescriptor)CompleteFederated(GetLookupValue(9726));
+      var accountDescriptor = (CompanyFieldDescriptor)FindCompanyFieldByName(GetLookupValue(9726));
       int unmatched = 0;
       // The status label is refreshed and pending events are pumped on every company so the form
       // stays responsive during long loads.
