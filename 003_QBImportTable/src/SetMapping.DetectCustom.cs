@@ -61,7 +61,7 @@ namespace QBImportTable
                 // Empties the existing pick list one item at a time, saving after each removal. If
                 // the list cannot be fetched, the catch below creates it, so the later fetch has a
                 // list to work on.
-                pickList_Cust = (PickList)GetPickList5(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
+                pickList_Cust = (PickList)GetPickList(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
                 while (GetCount(GetPickListItems(pickList_Cust)) > 0)
                 {
                     RemoveListItemAt(GetPickListItems(pickList_Cust), 0);
@@ -75,7 +75,7 @@ namespace QBImportTable
                 // handler can go on.
                 try
                 {
-                    CreatePickList3(GetPickLists(GetActFramework(QBCore._act)), (PickListType)1, GetResourceString(40060));
+                    CreatePickList(GetPickLists(GetActFramework(QBCore._act)), (PickListType)1, GetResourceString(40060));
                 }
                 catch
                 {
@@ -190,7 +190,7 @@ namespace QBImportTable
             // just below runs regardless.
             try
             {
-                GetPickList5(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
+                GetPickList(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
             }
             catch
             {
@@ -198,7 +198,7 @@ namespace QBImportTable
 
             // Unlike the probe above, this fetch is not guarded, so if the list still cannot be
             // had, the exception leaves the handler before the grid is touched.
-            pickList_Cust = (PickList)GetPickList5(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
+            pickList_Cust = (PickList)GetPickList(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
             ClearPickListItems(GetPickListItems(pickList_Cust));
             SavePickList(GetPickLists(GetActFramework(QBCore._act)), pickList_Cust);
 
@@ -242,7 +242,7 @@ namespace QBImportTable
             {
                 // Reads the list back from the store instead of using the in-memory copy, so the
                 // grid reflects what was actually saved.
-                PickList pickList_Saved = (PickList)GetPickList5(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
+                PickList pickList_Saved = (PickList)GetPickList(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
                 int itemIndex = 0;
                 while (itemIndex < GetCount(GetPickListItems(pickList_Saved)))
                 {
@@ -284,7 +284,7 @@ namespace QBImportTable
                                 {
                                     // The contact field is looked up from the item description,
                                     // which the loop above leaves empty for custom entries.
-                                    QBCore.MapFD_Custom1 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                    QBCore.MapFD_Custom1 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
                                 }
                                 catch
                                 {
@@ -320,7 +320,7 @@ namespace QBImportTable
                             {
                                 try
                                 {
-                                    QBCore.MapFD_Custom2 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                    QBCore.MapFD_Custom2 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
                                 }
                                 catch
                                 {
@@ -371,7 +371,7 @@ namespace QBImportTable
                             // before any grid change, unlike the first two blocks.
                             if (ContainsText(fieldName, GetResourceString(59252)))
                             {
-                                QBCore.MapFD_Custom3 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                QBCore.MapFD_Custom3 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
 
                                 bool isExist = false;
                                 for (int cnt = 0; cnt < GetRowCount(GetGridRows(grid_FieldMapping)); cnt++)
@@ -398,7 +398,7 @@ namespace QBImportTable
                         {
                             if (ContainsText(fieldName, GetResourceString(59262)))
                             {
-                                QBCore.MapFD_Custom4 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                QBCore.MapFD_Custom4 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
 
                                 bool isExist = false;
                                 for (int x = 0; x < GetRowCount(GetGridRows(grid_FieldMapping)); x++)
@@ -425,7 +425,7 @@ namespace QBImportTable
                         {
                             if (ContainsText(fieldName, GetResourceString(59272)))
                             {
-                                QBCore.MapFD_Custom5 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                QBCore.MapFD_Custom5 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
 
                                 bool isExist = false;
                                 for (int h = 0; h < GetRowCount(GetGridRows(grid_FieldMapping)); h++)
@@ -455,7 +455,7 @@ namespace QBImportTable
                             // use the same one.
                             if (ContainsText(fieldName, GetResourceString(62678)))
                             {
-                                QBCore.MapFD_Custom6 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                QBCore.MapFD_Custom6 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
 
                                 bool isExist = false;
                                 for (int v = 0; v < GetRowCount(GetGridRows(grid_FieldMapping)); v++)
@@ -482,7 +482,7 @@ namespace QBImportTable
                         {
                             if (ContainsText(fieldName, GetResourceString(62688)))
                             {
-                                QBCore.MapFD_Custom7 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                QBCore.MapFD_Custom7 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
 
                                 bool flag = false;
                                 for (int v = 0; v < GetRowCount(GetGridRows(grid_FieldMapping)); v++)
@@ -509,7 +509,7 @@ namespace QBImportTable
                         {
                             if (ContainsText(fieldName, GetResourceString(62698)))
                             {
-                                QBCore.MapFD_Custom8 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                QBCore.MapFD_Custom8 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
 
                                 bool flag2 = false;
                                 for (int v = 0; v < GetRowCount(GetGridRows(grid_FieldMapping)); v++)
@@ -536,7 +536,7 @@ namespace QBImportTable
                         {
                             if (ContainsText(fieldName, GetResourceString(62708)))
                             {
-                                QBCore.MapFD_Custom9 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                QBCore.MapFD_Custom9 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
 
                                 bool IsContainsStart = false;
                                 int partsCount = 0;
@@ -571,7 +571,7 @@ namespace QBImportTable
                         {
                             if (ContainsText(fieldName, GetResourceString(62718)))
                             {
-                                QBCore.MapFD_Custom10 = (ContactFieldDescriptor)ConnectDataSync(fieldDesc);
+                                QBCore.MapFD_Custom10 = (ContactFieldDescriptor)FindContactFieldByName(fieldDesc);
 
                                 bool IscellStart = false;
                                 int rowStart = 0;

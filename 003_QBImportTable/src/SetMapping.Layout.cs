@@ -142,7 +142,7 @@ namespace QBImportTable
 
         internal static object GetContacts(object framework) => ((Act.Framework.ActFramework)framework).Contacts;
 
-        internal static object GetContactFieldDescriptors7(object contactManager) => ((Act.Framework.Contacts.ContactManager)contactManager).GetContactFieldDescriptors();
+        internal static object GetContactFieldDescriptors(object contactManager) => ((Act.Framework.Contacts.ContactManager)contactManager).GetContactFieldDescriptors();
 
         internal static object GetDisplayName(object descriptor) => ((System.ComponentModel.MemberDescriptor)descriptor).DisplayName;
 
@@ -161,7 +161,7 @@ namespace QBImportTable
 
         internal object GetPickLists(object framework) => ((Act.Framework.ActFramework)framework).PickLists;
 
-        internal object GetPickList5(object pickListManager, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).GetPickList((string)name);
+        internal object GetPickList(object pickListManager, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).GetPickList((string)name);
 
         internal object GetPickListItems(object pickList) => ((Act.Framework.PickLists.PickList)pickList).Items;
 
@@ -215,7 +215,7 @@ namespace QBImportTable
 
         internal static void SetDescription(object item, object description) => ((Act.Framework.PickLists.PickListItem)item).Description = (string)description;
 
-        internal object ConnectDataSync(object fieldName)
+        internal object FindContactFieldByName(object fieldName)
         {
             return PrivaNia.FieldFinder.FindContactField((string)fieldName);
         }
@@ -238,7 +238,7 @@ namespace QBImportTable
         /// </summary>
         internal bool ContainsText(object text, object value) => ((string)text).Contains((string)value);
 
-        internal static object CreatePickList3(object pickListManager, Act.Framework.PickLists.PickListType type, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).CreatePickList(type, (string)name);
+        internal static object CreatePickList(object pickListManager, Act.Framework.PickLists.PickListType type, object name) => ((Act.Framework.PickLists.PickListManager)pickListManager).CreatePickList(type, (string)name);
 
         internal object GetItemDescription(object item) => ((Act.Framework.PickLists.PickListItem)item).Description;
 

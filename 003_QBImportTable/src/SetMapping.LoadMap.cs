@@ -16,7 +16,7 @@ namespace QBImportTable
         // Probe for the saved mapping list: if the lookup or the item count throws, the list is
         // taken as missing, so it is created and filled with the default mapping instead of being
         // read.
-        PickList mapList = (PickList) this.GetPickList5(this.GetPickLists(this.GetActFramework(QBCore._act)), this.GetResourceString(31526));
+        PickList mapList = (PickList) this.GetPickList(this.GetPickLists(this.GetActFramework(QBCore._act)), this.GetResourceString(31526));
         this.GetCount(this.GetPickListItems(mapList));
       }
       catch
@@ -24,18 +24,18 @@ namespace QBImportTable
         // Creating the list before loading defaults gives LoadDefaultMap a place to store its
         // entries; the early return skips all reading below, so nothing from an older run is
         // applied on this path.
-        CreatePickList3(this.GetPickLists(this.GetActFramework(QBCore._act)), (PickListType) 1, this.GetResourceString(31526));
+        CreatePickList(this.GetPickLists(this.GetActFramework(QBCore._act)), (PickListType) 1, this.GetResourceString(31526));
         this.LoadDefaultMap();
         return;
       }
       // The mapping list is looked up again here because the probe variable is scoped to the try
       // block; this second lookup sits outside any handler, so a failure now leaves the method.
-      fieldMap = (PickList) this.GetPickList5(this.GetPickLists(this.GetActFramework(QBCore._act)), this.GetResourceString(31526));
+      fieldMap = (PickList) this.GetPickList(this.GetPickLists(this.GetActFramework(QBCore._act)), this.GetResourceString(31526));
       try
       {
         // A second pick list holds the custom field pairs; any failure reading it is swallowed by
         // the outer handler, and the standard fields below are still loaded.
-        PickList pickList = (PickList) this.GetPickList5(this.GetPickLists(this.GetActFramework(QBCore._act)), this.GetResourceString(40060));
+        PickList pickList = (PickList) this.GetPickList(this.GetPickLists(this.GetActFramework(QBCore._act)), this.GetResourceString(40060));
         int index1 = 0;
         // The item count is read on every pass, so the loop bound follows the list as it is at
         // each step.
@@ -72,7 +72,7 @@ namespace QBImportTable
                 {
                   // A failed field lookup leaves the previous descriptor in place, and the row is
                   // still added to the grid.
-                  QBCore.MapFD_Custom1 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                  QBCore.MapFD_Custom1 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 }
                 catch
                 {
@@ -106,7 +106,7 @@ namespace QBImportTable
               {
                 try
                 {
-                  QBCore.MapFD_Custom2 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                  QBCore.MapFD_Custom2 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 }
                 catch
                 {
@@ -146,7 +146,7 @@ namespace QBImportTable
               // checked.
               if (this.ContainsText(str1, this.GetResourceString(59252)))
               {
-                QBCore.MapFD_Custom3 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                QBCore.MapFD_Custom3 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 this.AddGridRow(this.GetGridRows(this.grid_FieldMapping), new object[2]
                 {
                   this.ReplaceText(str1, this.GetResourceString(59252), ""),
@@ -166,7 +166,7 @@ namespace QBImportTable
             {
               if (this.ContainsText(str1, this.GetResourceString(59262)))
               {
-                QBCore.MapFD_Custom4 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                QBCore.MapFD_Custom4 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 this.AddGridRow(this.GetGridRows(this.grid_FieldMapping), new object[2]
                 {
                   this.ReplaceText(str1, this.GetResourceString(59262), ""),
@@ -186,7 +186,7 @@ namespace QBImportTable
             {
               if (this.ContainsText(str1, this.GetResourceString(59272)))
               {
-                QBCore.MapFD_Custom5 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                QBCore.MapFD_Custom5 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 this.AddGridRow(this.GetGridRows(this.grid_FieldMapping), new object[2]
                 {
                   this.ReplaceText(str1, this.GetResourceString(59272), ""),
@@ -209,7 +209,7 @@ namespace QBImportTable
               // and adds a row for each.
               if (this.ContainsText(str1, this.GetResourceString(62678)))
               {
-                QBCore.MapFD_Custom6 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                QBCore.MapFD_Custom6 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 this.AddGridRow(this.GetGridRows(this.grid_FieldMapping), new object[2]
                 {
                   this.ReplaceText(str1, this.GetResourceString(62678), ""),
@@ -229,7 +229,7 @@ namespace QBImportTable
             {
               if (this.ContainsText(str1, this.GetResourceString(62688)))
               {
-                QBCore.MapFD_Custom7 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                QBCore.MapFD_Custom7 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 this.AddGridRow(this.GetGridRows(this.grid_FieldMapping), new object[2]
                 {
                   this.ReplaceText(str1, this.GetResourceString(62688), ""),
@@ -249,7 +249,7 @@ namespace QBImportTable
             {
               if (this.ContainsText(str1, this.GetResourceString(62698)))
               {
-                QBCore.MapFD_Custom8 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                QBCore.MapFD_Custom8 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 this.AddGridRow(this.GetGridRows(this.grid_FieldMapping), new object[2]
                 {
                   this.ReplaceText(str1, this.GetResourceString(62698), ""),
@@ -269,7 +269,7 @@ namespace QBImportTable
             {
               if (this.ContainsText(str1, this.GetResourceString(62708)))
               {
-                QBCore.MapFD_Custom9 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                QBCore.MapFD_Custom9 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 this.AddGridRow(this.GetGridRows(this.grid_FieldMapping), new object[2]
                 {
                   this.ReplaceText(str1, this.GetResourceString(62708), ""),
@@ -289,7 +289,7 @@ namespace QBImportTable
             {
               if (this.ContainsText(str1, this.GetResourceString(62718)))
               {
-                QBCore.MapFD_Custom10 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+                QBCore.MapFD_Custom10 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
                 this.AddGridRow(this.GetGridRows(this.grid_FieldMapping), new object[2]
                 {
                   this.ReplaceText(str1, this.GetResourceString(62718), ""),
@@ -345,45 +345,45 @@ namespace QBImportTable
           // descriptor in place instead of clearing it. When two items share a key, the later one
           // wins.
           if (this.AreEqual(str1, this.GetResourceString(59282)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillA1 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillA1 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59304)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillA2 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillA2 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59326)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillA3 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillA3 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59348)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillA4 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillA4 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59370)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillA5 = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillA5 = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59392)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillCity = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillCity = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59418)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillState = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillState = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59446)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillZip = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillZip = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59470)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_BillCountry = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_BillCountry = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59502)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_Phone = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_Phone = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59522)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_Fax = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_Fax = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59538)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_AltPhone = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_AltPhone = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           // This key comes from a different resource range than its neighbours, but it is matched
           // the same way.
           if (this.AreEqual(str1, this.GetResourceString(49718)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_Email = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_Email = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59564)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_AltContact = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_AltContact = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59594)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_Terms = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_Terms = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59614)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_Rep = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_Rep = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           if (this.AreEqual(str1, this.GetResourceString(59630)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_AccountNumber = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_AccountNumber = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
           // A failed lookup in any of these checks jumps to the item's handler, so the later
           // checks for that same item are skipped; the next item is still read.
           if (this.AreEqual(str1, this.GetResourceString(59666)) && this.AreNotEqual(str2, ""))
-            QBCore.MapFD_CreditLimit = (ContactFieldDescriptor) this.ConnectDataSync(str2);
+            QBCore.MapFD_CreditLimit = (ContactFieldDescriptor) this.FindContactFieldByName(str2);
         }
         catch
         {

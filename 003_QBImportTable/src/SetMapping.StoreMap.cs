@@ -58,7 +58,7 @@ namespace QBImportTable
 				// Deletes items one at a time from the front and saves after each removal; the
 				// loop ends once the list reports zero items, and any failure leaves the rest of
 				// the list as it was.
-				PickList mappingList = (PickList)GetPickList5(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(31526));
+				PickList mappingList = (PickList)GetPickList(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(31526));
 				while (GetCount(GetPickListItems(mappingList)) > 0)
 				{
 					RemoveListItemAt(GetPickListItems(mappingList), 0);
@@ -75,7 +75,7 @@ namespace QBImportTable
 				{
 					// The custom list is fetched again for every row, so each pass works on the
 					// list as currently held by the framework.
-					PickList customList = (PickList)GetPickList5(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
+					PickList customList = (PickList)GetPickList(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(40060));
 					try
 					{
 						// An excluded row is skipped, and so is a row whose check throws, for
@@ -161,7 +161,7 @@ namespace QBImportTable
 			{
 				// The mapping list emptied above is fetched again per row, and items are appended
 				// and saved row by row.
-				PickList mappingList = (PickList)GetPickList5(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(31526));
+				PickList mappingList = (PickList)GetPickList(GetPickLists(GetActFramework(QBCore._act)), GetResourceString(31526));
 				try
 				{
 					if (IsExcludedRow(row))
@@ -297,7 +297,7 @@ namespace QBImportTable
 						SavePickList(GetPickLists(GetActFramework(QBCore._act)), customList);
 						// Store runs once for each matching item, so duplicate matching items call
 						// it repeatedly with the same values.
-						store((ContactFieldDescriptor)ConnectDataSync(GetCellValue(GetCellAt(cells, 1)).ToString()), GetCellValue(GetCellAt(cells, 0)).ToString());
+						store((ContactFieldDescriptor)FindContactFieldByName(GetCellValue(GetCellAt(cells, 1)).ToString()), GetCellValue(GetCellAt(cells, 0)).ToString());
 					}
 				}
 			}
@@ -329,7 +329,7 @@ namespace QBImportTable
 
 		private ContactFieldDescriptor GetTargetField(int row)
 		{
-			return (ContactFieldDescriptor)ConnectDataSync(GetCellValue(GetCellAt(GetRowCells(row), 1)).ToString());
+			return (ContactFieldDescriptor)FindContactFieldByName(GetCellValue(GetCellAt(GetRowCells(row), 1)).ToString());
 		}
 	}
 }

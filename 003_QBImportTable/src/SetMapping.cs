@@ -66,7 +66,7 @@ namespace QBImportTable
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadActDesc(){
-			contactFieldDescriptors = (ContactFieldDescriptor[])GetContactFieldDescriptors7(GetContacts(GetActFramework(QBCore._act)));
+			contactFieldDescriptors = (ContactFieldDescriptor[])GetContactFieldDescriptors(GetContacts(GetActFramework(QBCore._act)));
 			string[] array = new string[contactFieldDescriptors.Length];
 			for (int i = 0; i < contactFieldDescriptors.Length; i++)
 			{
