@@ -172,12 +172,12 @@ namespace QBImportTable
 			((DatabaseManager)databaseManager).LockDatabase(reason);
 		}
 
-		internal static object ConnectFederation(object name)
+		internal static object FindContactFieldByName(object name)
 		{
 			return PrivaNia.FieldFinder.FindContactField((string)name);
 		}
 
-		internal static object CompleteFederation(object name)
+		internal static object FindCompanyFieldByName(object name)
 		{
 			return PrivaNia.FieldFinder.CompFed((string)name);
 		}
@@ -241,7 +241,7 @@ namespace QBImportTable
 			return ((ActFramework)framework).Contacts;
 		}
 
-		internal static object GetContactFieldDescriptors8(object manager)
+		internal static object GetContactFieldDescriptors(object manager)
 		{
 			return ((ContactManager)manager).GetContactFieldDescriptors();
 		}
@@ -251,7 +251,7 @@ namespace QBImportTable
 			return ((ActFramework)framework).Companies;
 		}
 
-		internal static object GetCompanyFieldDescriptors5(object manager)
+		internal static object GetCompanyFieldDescriptors(object manager)
 		{
 			return ((CompanyManager)manager).GetCompanyFieldDescriptors();
 		}

@@ -13,7 +13,7 @@ namespace QBImportTable
     public partial class BuildFields
     {
         // Lets the status label repaint before the next, slower schema call.
-        private static void BuildFieldsOp1()
+        private static void PumpMessages()
         {
             Application.DoEvents();
         }
@@ -81,7 +81,7 @@ namespace QBImportTable
                         if (FindField(name) == null)
                         {
                             lbl_status.Text = "Creating " + name + " Field.";
-                            BuildFieldsOp1();
+                            PumpMessages();
                             CreateField(name);
                         }
                     }

@@ -21,7 +21,7 @@ namespace QBImportTable
         public void BuildOp()
         {
             lbl_status.Text = "Company open. Building fields.";
-            BuildFieldsOp1();
+            PumpMessages();
 
             // Open Company, then lock it while the fields are built
             Framework.LogOn(txt_Username.Text, txt_Password.Text, QBCore._act.ActFramework.Database.HostName, QBCore._act.ActFramework.Database.DatabaseName);
@@ -110,7 +110,7 @@ namespace QBImportTable
         public void BuildCustomEntityFields()
         {
             lbl_status.Text = "Company open. Building fields.";
-            BuildFieldsOp1();
+            PumpMessages();
             Framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
 
             try
@@ -122,7 +122,7 @@ namespace QBImportTable
                     lbl_status.Text = "Creating QB_InvoiceRef Field.";
                     // Called after every status change so the label text is refreshed before the
                     // slower schema call starts.
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCharField("QB_InvoiceRef", 50);    // 50
@@ -131,7 +131,7 @@ namespace QBImportTable
                 if (SOFed("QB_BillingAddress") is null)
                 {
                     lbl_status.Text = "Creating QB_BillingAddress Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCharField("QB_BillingAddress", 50);    // 50
@@ -140,7 +140,7 @@ namespace QBImportTable
                 if (SOFed("QB_ShippingAddress") is null)
                 {
                     lbl_status.Text = "Creating QB_ShippingAddress Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCharField("QB_ShippingAddress", 253);    // 253
@@ -149,7 +149,7 @@ namespace QBImportTable
                 if (SOFed("QB_AccountsReceivable") is null)
                 {
                     lbl_status.Text = "Creating QB_AccountsReceivable Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCharField("QB_AccountsReceivable", 50);    // 50
@@ -158,7 +158,7 @@ namespace QBImportTable
                 if (SOFed("QB_ARAccount") is null)
                 {
                     lbl_status.Text = "Creating QB_ARAccount Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCharField("QB_ARAccount", 50);    // 50
@@ -167,7 +167,7 @@ namespace QBImportTable
                 if (SOFed("QB_Status") is null)
                 {
                     lbl_status.Text = "Creating QB_Status Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCharField("QB_Status", 50);    // 50
@@ -176,7 +176,7 @@ namespace QBImportTable
                 if (SOFed("QB_Deleted") is null)
                 {
                     lbl_status.Text = "Creating QB_Deleted Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateFieldDate("QB_Deleted");
@@ -185,7 +185,7 @@ namespace QBImportTable
                 if (SOFed("QB_TxnDate") is null)
                 {
                     lbl_status.Text = "Creating QB_TxnDate Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateFieldDate("QB_TxnDate");
@@ -194,7 +194,7 @@ namespace QBImportTable
                 if (SOFed("QB_ARRefundTxnDate") is null)
                 {
                     lbl_status.Text = "Creating QB_ARRefundTxnDate Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateFieldDate("QB_ARRefundTxnDate");
@@ -206,7 +206,7 @@ namespace QBImportTable
                 if (CompFed("QB_InvoiceRef") is null)
                 {
                     lbl_status.Text = "Creating QB_InvoiceRef Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompCharField("QB_InvoiceRef");
@@ -215,7 +215,7 @@ namespace QBImportTable
                 if (CompFed("QB_BillingAddress") is null)
                 {
                     lbl_status.Text = "Creating QB_BillingAddress Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompCharField("QB_BillingAddress");
@@ -224,7 +224,7 @@ namespace QBImportTable
                 if (CompFed("QB_ARAccount") is null)
                 {
                     lbl_status.Text = "Creating QB_ARAccount Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompCharField("QB_ARAccount", 50);    // 50
@@ -233,7 +233,7 @@ namespace QBImportTable
                 if (CompFed("QB_Status") is null)
                 {
                     lbl_status.Text = "Creating QB_Status Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompCharField("QB_Status", 50);    // 50
@@ -242,7 +242,7 @@ namespace QBImportTable
                 if (CompFed("QB_ShippingAddress") is null)
                 {
                     lbl_status.Text = "Creating QB_ShippingAddress Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompCharField("QB_ShippingAddress", 253);    // 253
@@ -251,7 +251,7 @@ namespace QBImportTable
                 if (CompFed("QB_AccountsReceivable") is null)
                 {
                     lbl_status.Text = "Creating QB_AccountsReceivable Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompCharField("QB_AccountsReceivable");
@@ -260,7 +260,7 @@ namespace QBImportTable
                 if (CompFed("QB_Deleted") is null)
                 {
                     lbl_status.Text = "Creating QB_Deleted Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompFieldDate("QB_Deleted");
@@ -269,7 +269,7 @@ namespace QBImportTable
                 if (CompFed("QB_TxnDate") is null)
                 {
                     lbl_status.Text = "Creating QB_TxnDate Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompFieldDate("QB_TxnDate");
@@ -278,7 +278,7 @@ namespace QBImportTable
                 if (CompFed("QB_ARRefundTxnDate") is null)
                 {
                     lbl_status.Text = "Creating QB_ARRefundTxnDate Field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build necessary fields
 
                     CreateCompFieldDate("QB_ARRefundTxnDate");
@@ -287,7 +287,7 @@ namespace QBImportTable
                 if (SOFed("QB_Remarks") is null)
                 {
                     lbl_status.Text = "Building Failed Message field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build Memo field
 
                     CreateMemoField("QB_Remarks");
@@ -296,7 +296,7 @@ namespace QBImportTable
                 if (CompFed("QB_Remarks") is null)
                 {
                     lbl_status.Text = "Building Failed Message field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build Memo Company field
 
                     CreateCompMemoField("QB_Remarks");
@@ -305,7 +305,7 @@ namespace QBImportTable
                 if (SOFed("QB_ErrorLink") is null)
                 {
                     lbl_status.Text = "Building Error Link field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build Memo field
 
                     CreateMemoField("QB_ErrorLink");
@@ -314,7 +314,7 @@ namespace QBImportTable
                 if (CompFed("QB_ErrorLink") is null)
                 {
                     lbl_status.Text = "Building Error Link field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Build Memo Company field
 
                     CreateCompMemoField("QB_ErrorLink");
@@ -323,7 +323,7 @@ namespace QBImportTable
                 if (SOFed("QB_SOType") is null)
                 {
                     lbl_status.Text = "Building SOType field.";
-                    BuildFieldsOp1();
+                    PumpMessages();
 
                     CreateCharField("QB_SOType", 60);    // 60
                 }
@@ -358,7 +358,7 @@ namespace QBImportTable
                     try
                     {
                         lbl_status.Text = "Building Update Notes field.";
-                        BuildFieldsOp1();
+                        PumpMessages();
                         // Build Update Note field
 
                         FieldDescriptor updateNotes = new FieldDescriptor("QB_UpdateNote", "QB_UpdateNote", QB_UPDATE_NOTES, FieldDataType.Memo);
@@ -376,7 +376,7 @@ namespace QBImportTable
                     }
 
                     lbl_status.Text = "Syncing Changes";
-                    BuildFieldsOp1();
+                    PumpMessages();
                     // Sync Changes
                 }
             }
