@@ -28,8 +28,7 @@ namespace QBImportTable
     {
       // This returns the ListID list of the query itself, not a copy. Items added to it go into
       // the pending request.
-      var responseId = ((IORCustomerListQuery)e).ListIDList;
-      return responseId;
+      return ((IORCustomerListQuery)e).ListIDList;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -43,8 +42,7 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerOwnerIdList(object e)
     {
-      var responseId = ((ICustomerQuery)e).OwnerIDList;
-      return responseId;
+      return ((ICustomerQuery)e).OwnerIDList;
     }
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static void AddGuidItem(object e, object g)
@@ -59,15 +57,13 @@ namespace QBImportTable
     {
       // This sends every request appended to the message set in one round trip. It blocks until
       // the accounting side answers and needs an open session on the manager.
-      var responseId = ((IQBSessionManager)e).DoRequests((IMsgSetRequest)g);
-      return responseId;
+      return ((IQBSessionManager)e).DoRequests((IMsgSetRequest)g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetResponseList(object e)
     {
-      var responseId = ((IMsgSetResponse)e).ResponseList;
-      return responseId;
+      return ((IMsgSetResponse)e).ResponseList;
     }
 
     /// <summary>
@@ -91,15 +87,13 @@ namespace QBImportTable
     {
       // GetAt is zero-based. Valid indexes run from 0 to Count - 1, with the count taken from
       // GetResponseCount.
-      var responseId = ((IResponseList)e).GetAt(g);
-      return responseId;
+      return ((IResponseList)e).GetAt(g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetResponseStatusMessage(object e)
     {
-      var responseId = ((IResponse)e).StatusMessage;
-      return responseId;
+      return ((IResponse)e).StatusMessage;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -107,8 +101,7 @@ namespace QBImportTable
     {
       // A null search string throws ArgumentNullException. An empty search string always returns
       // true.
-      var responseId = ((string)e).Contains((string)g);
-      return responseId;
+      return ((string)e).Contains((string)g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -116,15 +109,13 @@ namespace QBImportTable
     {
       // Detail is null when the request returned nothing, for example on an error status. Callers
       // should check the status before casting it.
-      var responseId = ((IResponse)e).Detail;
-      return responseId;
+      return ((IResponse)e).Detail;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetResponseType(object e)
     {
-      var responseId = ((IResponse)e).Type;
-      return responseId;
+      return ((IResponse)e).Type;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -132,16 +123,14 @@ namespace QBImportTable
     {
       // The short is the numeric code of the response type. Callers compare it with QBFC enum
       // codes to pick the right Ret list cast.
-      var responseId = ((IResponseType)e).GetValue();
-      return responseId;
+      return ((IResponseType)e).GetValue();
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerRetAt(object e, int g)
     {
       // This is zero-based like GetResponseAt. Use GetCustomerRetCount for the upper bound.
-      var responseId = ((ICustomerRetList)e).GetAt(g);
-      return responseId;
+      return ((ICustomerRetList)e).GetAt(g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -149,23 +138,20 @@ namespace QBImportTable
     {
       // ParentRef is null for top-level customers, so callers must test it before reading ListID
       // from it.
-      var responseId = ((ICustomerRet)e).ParentRef;
-      return responseId;
+      return ((ICustomerRet)e).ParentRef;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetBaseRefListId(object e)
     {
-      var responseId = ((IQBBaseRef)e).ListID;
-      return responseId;
+      return ((IQBBaseRef)e).ListID;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetIdTypeValue(object e)
     {
       // This reads the ID text off a QBFC ID field. It throws if the field object itself is null.
-      var responseId = ((IQBIDType)e).GetValue();
-      return responseId;
+      return ((IQBIDType)e).GetValue();
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -173,30 +159,26 @@ namespace QBImportTable
     {
       // This is ordinal value equality on strings. Two nulls count as equal, and a null compared
       // with an empty string counts as different.
-      var responseId = (string)e != (string)g;
-      return responseId;
+      return (string)e != (string)g;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerName(object e)
     {
-      var responseId = ((ICustomerRet)e).Name;
-      return responseId;
+      return ((ICustomerRet)e).Name;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetStringValue(object e)
     {
-      var responseId = ((IQBStringType)e).GetValue();
-      return responseId;
+      return ((IQBStringType)e).GetValue();
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetContactAt(object e, int g)
     {
       // The indexer throws ArgumentOutOfRangeException outside 0 to Count - 1.
-      var responseId = ((ContactList)e)[g];
-      return responseId;
+      return ((ContactList)e)[g];
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -210,22 +192,19 @@ namespace QBImportTable
     {
       // Guid is a value type, so a contact with no company yields a Guid value rather than null.
       // Callers tell the cases apart by comparing against Guid.Empty.
-      var responseId = ((Contact)e).CompanyID;
-      return responseId;
+      return ((Contact)e).CompanyID;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetActFramework(object e)
     {
-      var responseId = ((ActApplication)e).ActFramework;
-      return responseId;
+      return ((ActApplication)e).ActFramework;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCompanyManager(object e)
     {
-      var responseId = ((ActFramework)e).Companies;
-      return responseId;
+      return ((ActFramework)e).Companies;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -233,22 +212,19 @@ namespace QBImportTable
     {
       // This loads only the companies whose IDs are in the array. The second argument sets the
       // sort order of the result.
-      var responseId = ((CompanyManager)e).GetCompaniesByID((SortCriteria[])g, (Guid[])o);
-      return responseId;
+      return ((CompanyManager)e).GetCompaniesByID((SortCriteria[])g, (Guid[])o);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCompanyAt(object e, int g)
     {
-      var responseId = ((CompanyList)e)[g];
-      return responseId;
+      return ((CompanyList)e)[g];
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCompanyContacts(object e, object g)
     {
-      var responseId = ((Company)e).GetContacts((SortCriteria[])g);
-      return responseId;
+      return ((Company)e).GetContacts((SortCriteria[])g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -256,8 +232,7 @@ namespace QBImportTable
     {
       // The value is read through the descriptor, so it works for custom fields as well. The
       // second argument must be the entity the descriptor belongs to.
-      var responseId = ((PropertyDescriptor)e).GetValue(g);
-      return responseId;
+      return ((PropertyDescriptor)e).GetValue(g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -265,22 +240,19 @@ namespace QBImportTable
     {
       // The cast needs the list to be exactly DataList<IData>. A list with another type argument
       // throws InvalidCastException.
-      var responseId = ((DataList<IData>)e).Count;
-      return responseId;
+      return ((DataList<IData>)e).Count;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static int GetCustomerRetCount(object e)
     {
-      var responseId = ((ICustomerRetList)e).Count;
-      return responseId;
+      return ((ICustomerRetList)e).Count;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static int GetResponseCount(object e)
     {
-      var responseId = ((IResponseList)e).Count;
-      return responseId;
+      return ((IResponseList)e).Count;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -288,58 +260,50 @@ namespace QBImportTable
     {
       // Each call appends one more vendor query to the same message set. It is sent later by
       // SendRequests.
-      var responseId = ((IMsgSetRequest)e).AppendVendorQueryRq();
-      return responseId;
+      return ((IMsgSetRequest)e).AppendVendorQueryRq();
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetVendorListQuery(object e)
     {
-      var responseId = ((IVendorQuery)e).ORVendorListQuery;
-      return responseId;
+      return ((IVendorQuery)e).ORVendorListQuery;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetVendorListIdList(object e)
     {
-      var responseId = ((IORVendorListQuery)e).ListIDList;
-      return responseId;
+      return ((IORVendorListQuery)e).ListIDList;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetVendorOwnerIdList(object e)
     {
-      var responseId = ((IVendorQuery)e).OwnerIDList;
-      return responseId;
+      return ((IVendorQuery)e).OwnerIDList;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetVendorRetAt(object e, int g)
     {
-      var responseId = ((IVendorRetList)e).GetAt(g);
-      return responseId;
+      return ((IVendorRetList)e).GetAt(g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetVendorName(object e)
     {
-      var responseId = ((IVendorRet)e).Name;
-      return responseId;
+      return ((IVendorRet)e).Name;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static int GetVendorRetCount(object e)
     {
-      var responseId = ((IVendorRetList)e).Count;
-      return responseId;
+      return ((IVendorRetList)e).Count;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object ConcatTwoStrings(object e, object g)
     {
       // A null operand counts as empty. For example, null + "A" gives "A".
-      var responseId = (string)e + (string)g;
-      return responseId;
+      return (string)e + (string)g;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -348,16 +312,14 @@ namespace QBImportTable
       // This parses with the current culture's date format. Text in another format, such as day
       // and month swapped, may parse wrongly or throw FormatException. Null throws
       // ArgumentNullException.
-      var responseId = DateTime.Parse((string)e);
-      return responseId;
+      return DateTime.Parse((string)e);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object ConcatStringArray(object e)
     {
       // Null elements count as empty. A null array throws ArgumentNullException.
-      var responseId = string.Concat((string[])e);
-      return responseId;
+      return string.Concat((string[])e);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -371,15 +333,13 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerListFilter(object e)
     {
-      var responseId = ((IORCustomerListQuery)e).CustomerListFilter;
-      return responseId;
+      return ((IORCustomerListQuery)e).CustomerListFilter;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetActiveStatus(object e)
     {
-      var responseId = ((ICustomerListFilter)e).ActiveStatus;
-      return responseId;
+      return ((ICustomerListFilter)e).ActiveStatus;
     }
 
     /// <summary>
@@ -395,23 +355,20 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetTableColumns(object e)
     {
-      var responseId = ((DataTable)e).Columns;
-      return responseId;
+      return ((DataTable)e).Columns;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object AddColumnByName(object e, object g)
     {
       // Adding a column whose name already exists in the table throws DuplicateNameException.
-      var responseId = ((DataColumnCollection)e).Add((string)g);
-      return responseId;
+      return ((DataColumnCollection)e).Add((string)g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetColumnAt(object e, int g)
     {
-      var responseId = ((DataColumnCollection)e)[g];
-      return responseId;
+      return ((DataColumnCollection)e)[g];
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -423,8 +380,7 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetTableRows(object e)
     {
-      var responseId = ((DataTable)e).Rows;
-      return responseId;
+      return ((DataTable)e).Rows;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -436,15 +392,13 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetLookups(object e)
     {
-      var responseId = ((ActFramework)e).Lookups;
-      return responseId;
+      return ((ActFramework)e).Lookups;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCriteriaColumn(object e, object g)
     {
-      var responseId = ((LookupManager)e).GetCriteriaColumn((ContactFieldDescriptor)g);
-      return responseId;
+      return ((LookupManager)e).GetCriteriaColumn((ContactFieldDescriptor)g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -452,15 +406,13 @@ namespace QBImportTable
     {
       // This replaces the current lookup result instead of adding to it. The two flags pass
       // straight through to LookupContactsReplace.
-      var responseId = ((LookupManager)e).LookupContactsReplace((Criteria[])g, o, s);
-      return responseId;
+      return ((LookupManager)e).LookupContactsReplace((Criteria[])g, o, s);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetLookupContacts(object e, object g)
     {
-      var responseId = ((ContactLookup)e).GetContacts((SortCriteria[])g);
-      return responseId;
+      return ((ContactLookup)e).GetContacts((SortCriteria[])g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -468,8 +420,7 @@ namespace QBImportTable
     {
       // The values fill the columns in order. More values than columns throws ArgumentException,
       // and fewer leave the remaining columns at their defaults.
-      var responseId = ((DataRowCollection)e).Add((object[])g);
-      return responseId;
+      return ((DataRowCollection)e).Add((object[])g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -477,57 +428,49 @@ namespace QBImportTable
     {
       // The count is read through the base type, so this works for both row and column
       // collections.
-      var responseId = ((InternalDataCollectionBase)e).Count;
-      return responseId;
+      return ((InternalDataCollectionBase)e).Count;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object ConcatFourStrings(object e, object g, object o, object s)
     {
-      var responseId = (string)e + (string)g + (string)o + (string)s;
-      return responseId;
+      return (string)e + (string)g + (string)o + (string)s;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetRowAt(object e, int g)
     {
-      var responseId = ((DataRowCollection)e)[g];
-      return responseId;
+      return ((DataRowCollection)e)[g];
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetRowValueAt(object e, int g)
     {
-      var responseId = ((DataRow)e)[g];
-      return responseId;
+      return ((DataRow)e)[g];
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetFrameworkContacts(object e)
     {
-      var responseId = ((ActFramework)e).Contacts;
-      return responseId;
+      return ((ActFramework)e).Contacts;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object LoadContacts(object e, object g)
     {
-      var responseId = ((ContactManager)e).GetContacts((SortCriteria[])g);
-      return responseId;
+      return ((ContactManager)e).GetContacts((SortCriteria[])g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetApplicationState(object e)
     {
-      var responseId = ((ActApplication)e).ApplicationState;
-      return responseId;
+      return ((ActApplication)e).ApplicationState;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCurrentContactList(object e)
     {
-      var responseId = ((ActApplicationState)e).CurrentContactList;
-      return responseId;
+      return ((ActApplicationState)e).CurrentContactList;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -535,8 +478,7 @@ namespace QBImportTable
     {
       // FieldFinder maps a field name to its descriptor. What it returns for an unknown name
       // depends on FieldFinder.
-      var responseId = FieldFinder.FindContactField((string)e);
-      return responseId;
+      return FieldFinder.FindContactField((string)e);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -544,36 +486,31 @@ namespace QBImportTable
     {
       // The format string takes placeholders {0} and {1}. Any higher placeholder throws
       // FormatException.
-      var responseId = string.Format((string)e, g, o);
-      return responseId;
+      return string.Format((string)e, g, o);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static Guid GetEntityId(object e)
     {
-      var responseId = ((Entity)e).ID;
-      return responseId;
+      return ((Entity)e).ID;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object LoadCompanies(object e, object g)
     {
-      var responseId = ((CompanyManager)e).GetCompanies((SortCriteria[])g);
-      return responseId;
+      return ((CompanyManager)e).GetCompanies((SortCriteria[])g);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object FindCompanyFieldByName(object e)
     {
-      var responseId = FieldFinder.CompFed((string)e);
-      return responseId;
+      return FieldFinder.CompFed((string)e);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetFromModifiedDate(object e)
     {
-      var responseId = ((ICustomerListFilter)e).FromModifiedDate;
-      return responseId;
+      return ((ICustomerListFilter)e).FromModifiedDate;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -585,23 +522,20 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetToModifiedDate(object e)
     {
-      var responseId = ((ICustomerListFilter)e).ToModifiedDate;
-      return responseId;
+      return ((ICustomerListFilter)e).ToModifiedDate;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerRetListId(object e)
     {
-      var responseId = ((ICustomerRet)e).ListID;
-      return responseId;
+      return ((ICustomerRet)e).ListID;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object LoadContactsById(object e, object g, object o)
     {
       // This is the contact counterpart of LoadCompaniesById.
-      var responseId = ((ContactManager)e).GetContactsByID((SortCriteria[])g, (Guid[])o);
-      return responseId;
+      return ((ContactManager)e).GetContactsByID((SortCriteria[])g, (Guid[])o);
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -609,15 +543,13 @@ namespace QBImportTable
     {
       // A DataExt mod writes one custom field value on one list object. OwnerID, DataExtName, the
       // list type with the object ListID, and DataExtValue all have to be set before sending.
-      var responseId = ((IMsgSetRequest)e).AppendDataExtModRq();
-      return responseId;
+      return ((IMsgSetRequest)e).AppendDataExtModRq();
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetDataExtOwnerId(object e)
     {
-      var responseId = ((IDataExtMod)e).OwnerID;
-      return responseId;
+      return ((IDataExtMod)e).OwnerID;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -629,8 +561,7 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetDataExtName(object e)
     {
-      var responseId = ((IDataExtMod)e).DataExtName;
-      return responseId;
+      return ((IDataExtMod)e).DataExtName;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -642,22 +573,19 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetDataExtListTxn(object e)
     {
-      var responseId = ((IDataExtMod)e).ORListTxn;
-      return responseId;
+      return ((IDataExtMod)e).ORListTxn;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetListDataExt(object e)
     {
-      var responseId = ((IORListTxn)e).ListDataExt;
-      return responseId;
+      return ((IORListTxn)e).ListDataExt;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetListDataExtType(object e)
     {
-      var responseId = ((IListDataExt)e).ListDataExtType;
-      return responseId;
+      return ((IListDataExt)e).ListDataExtType;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -669,8 +597,7 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetListObjRef(object e)
     {
-      var responseId = ((IListDataExt)e).ListObjRef;
-      return responseId;
+      return ((IListDataExt)e).ListObjRef;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -682,8 +609,7 @@ namespace QBImportTable
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetDataExtValue(object e)
     {
-      var responseId = ((IDataExtMod)e).DataExtValue;
-      return responseId;
+      return ((IDataExtMod)e).DataExtValue;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -691,148 +617,127 @@ namespace QBImportTable
     {
       // This upper-cases using the current culture, so results can differ between machines with
       // different culture settings.
-      var responseId = ((string)e).ToUpper();
-      return responseId;
+      return ((string)e).ToUpper();
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerCompanyName(object e)
     {
-      var responseId = ((ICustomerRet)e).CompanyName;
-      return responseId;
+      return ((ICustomerRet)e).CompanyName;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerContact(object e)
     {
-      var responseId = ((ICustomerRet)e).Contact;
-      return responseId;
+      return ((ICustomerRet)e).Contact;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerAltContact(object e)
     {
-      var responseId = ((ICustomerRet)e).AltContact;
-      return responseId;
+      return ((ICustomerRet)e).AltContact;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerBillAddress(object e)
     {
-      var responseId = ((ICustomerRet)e).BillAddress;
-      return responseId;
+      return ((ICustomerRet)e).BillAddress;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressLine1(object e)
     {
-      var responseId = ((IAddress)e).Addr1;
-      return responseId;
+      return ((IAddress)e).Addr1;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressLine2(object e)
     {
-      var responseId = ((IAddress)e).Addr2;
-      return responseId;
+      return ((IAddress)e).Addr2;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressLine3(object e)
     {
-      var responseId = ((IAddress)e).Addr3;
-      return responseId;
+      return ((IAddress)e).Addr3;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressLine4(object e)
     {
-      var responseId = ((IAddress)e).Addr4;
-      return responseId;
+      return ((IAddress)e).Addr4;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressLine5(object e)
     {
-      var responseId = ((IAddress)e).Addr5;
-      return responseId;
+      return ((IAddress)e).Addr5;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressCity(object e)
     {
-      var responseId = ((IAddress)e).City;
-      return responseId;
+      return ((IAddress)e).City;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressState(object e)
     {
-      var responseId = ((IAddress)e).State;
-      return responseId;
+      return ((IAddress)e).State;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressPostalCode(object e)
     {
-      var responseId = ((IAddress)e).PostalCode;
-      return responseId;
+      return ((IAddress)e).PostalCode;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetAddressCountry(object e)
     {
-      var responseId = ((IAddress)e).Country;
-      return responseId;
+      return ((IAddress)e).Country;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerPhone(object e)
     {
-      var responseId = ((ICustomerRet)e).Phone;
-      return responseId;
+      return ((ICustomerRet)e).Phone;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerFax(object e)
     {
-      var responseId = ((ICustomerRet)e).Fax;
-      return responseId;
+      return ((ICustomerRet)e).Fax;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerAltPhone(object e)
     {
-      var responseId = ((ICustomerRet)e).AltPhone;
-      return responseId;
+      return ((ICustomerRet)e).AltPhone;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerEmail(object e)
     {
-      var responseId = ((ICustomerRet)e).Email;
-      return responseId;
+      return ((ICustomerRet)e).Email;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object AppendCustomerMod(object e)
     {
-      var responseId = ((IMsgSetRequest)e).AppendCustomerModRq();
-      return responseId;
+      return ((IMsgSetRequest)e).AppendCustomerModRq();
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerModListId(object e)
     {
-      var responseId = ((ICustomerMod)e).ListID;
-      return responseId;
+      return ((ICustomerMod)e).ListID;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerModEditSequence(object e)
     {
-      var responseId = ((ICustomerMod)e).EditSequence;
-      return responseId;
+      return ((ICustomerMod)e).EditSequence;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -840,30 +745,26 @@ namespace QBImportTable
     {
       // A customer mod needs the EditSequence from the latest Ret. If the record changed since it
       // was read, QuickBooks rejects the mod.
-      var responseId = ((ICustomerRet)e).EditSequence;
-      return responseId;
+      return ((ICustomerRet)e).EditSequence;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerModCompanyName(object e)
     {
-      var responseId = ((ICustomerMod)e).CompanyName;
-      return responseId;
+      return ((ICustomerMod)e).CompanyName;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetCustomerModContact(object e)
     {
-      var responseId = ((ICustomerMod)e).Contact;
-      return responseId;
+      return ((ICustomerMod)e).Contact;
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     internal static object GetMemberDisplayName(object e)
     {
       // DisplayName is the label shown to users, which can differ from the field's internal name.
-      var responseId = ((MemberDescriptor)e).DisplayName;
-      return responseId;
+      return ((MemberDescriptor)e).DisplayName;
     }
   }
 }

@@ -96,8 +96,7 @@ namespace QBImportTable
         {
             get 
             {
-                string ReturnValue = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), @"QSalesSetting\ImportSettings.txt");
-                return ReturnValue;
+                return System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), @"QSalesSetting\ImportSettings.txt");
             }
         }
 
