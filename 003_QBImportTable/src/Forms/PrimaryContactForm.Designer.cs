@@ -5,7 +5,7 @@ namespace QBImportTable.Forms
 {
     partial class PrimaryContactForm
     {
-        // The names the form's other part (PrimaryContactForm.2.cs) uses for the same state.
+        // The names the form's other part (PrimaryContactForm.Handlers.cs) uses for the same state.
         private int SXkwxPwqhC { get { return this.progressCount; } set { this.progressCount = value; } }
         private int FPFwgx3xEX { get { return this.processedCount; } set { this.processedCount = value; } }
         private ContactList saAhzd7cCn { get { return this.contactList; } }

@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace QBImportTable.Forms
 {
-    // The report wizard's own members its pages call (the report choices in ReportWizardForm.2.cs).
+    // The report wizard's own members its pages call (the report choices in ReportWizardForm.Pages.cs).
     public partial class ReportWizardForm
     {
         /// <summary>

@@ -4,8 +4,8 @@ using CalviVex.Shared.Config;
 
 namespace QBImportTable.Forms
 {
-    // The controls UserSettingsForm.3.cs builds, declared under its names, and the names the
-    // settings code (UserSettingsForm.4.cs) reads them by; the handlers the layout wires.
+    // The controls UserSettingsForm.InitializeComponent.cs builds, declared under its names, and the names the
+    // settings code (UserSettingsForm.Settings.cs) reads them by; the handlers the layout wires.
     public partial class UserSettingsForm
     {
         private System.ComponentModel.IContainer components = null;
@@ -84,7 +84,7 @@ namespace QBImportTable.Forms
         /// </summary>
         private DevExpress.XtraEditors.SimpleButton templateViewerButton = new DevExpress.XtraEditors.SimpleButton();
 
-        // The handlers the layout (UserSettingsForm.3.cs) wires, joined to the settings code.
+        // The handlers the layout (UserSettingsForm.InitializeComponent.cs) wires, joined to the settings code.
 
         /// <summary>
         /// Fills the page from the user's saved settings (the reverse of btOK_Click).
@@ -161,7 +161,7 @@ namespace QBImportTable.Forms
         }
 
         // The Office 365 and Gmail pages' sign-in, sign-out and test buttons: their OAuth code is in
-        // the other variant of this form (UserSettingsForm.2.cs), which stays out of the build; here
+        // the other variant of this form (UserSettingsForm.OAuthMail.cs), which stays out of the build; here
         // they only say so.
         private void SecondModeTopButton_Click(object sender, EventArgs e) { ShowModeUnavailable(); }
         private void SecondModeBottomButton_Click(object sender, EventArgs e) { ShowModeUnavailable(); }
@@ -175,7 +175,7 @@ namespace QBImportTable.Forms
             MessageBox.Show("Only SMTP sending is available in this version.", "User Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        // The template buttons act through the handlers UserSettingsForm.4.cs attaches to them
+        // The template buttons act through the handlers UserSettingsForm.Settings.cs attaches to them
         // (mergePath, templateViewerButton) in DoSpecialInits.
         private void EditorFirstButton_Click(object sender, EventArgs e) { }
         private void EditorSecondButton_Click(object sender, EventArgs e) { }
