@@ -5,51 +5,51 @@ namespace QBImportTable
     partial class EditBillForm
     {
         // Rows of the bill lines grid
-        private System.Data.DataTable P9aeWaeYu5;
+        private System.Data.DataTable billLinesTable;
         // Tax totals by tax code
-        private Dictionary<string, double> vijeqXSg60;
+        private Dictionary<string, double> taxTotalsByCode;
         // Rows of the expense lines grid
-        private System.Data.DataTable px0eFT33GG;
+        private System.Data.DataTable expenseLinesTable;
         // The transaction being edited
-        private global::DorleTro.Shared.Payments.Transaction aeAe3lny1x;
+        private global::DorleTro.Shared.Payments.Transaction editedTransaction;
         // Metadata lists (items, tax codes, classes, terms, messages)
-        private global::DorleTro.Shared.Metadata.MetadataConfigItem K0xeRqy4ch;
+        private global::DorleTro.Shared.Metadata.MetadataConfigItem metadataLists;
         // Metadata lists the grids' look-up columns show
         private global::DorleTro.Shared.Metadata.MetadataConfigItem Metadata;
         // View of the bill lines grid
-        private DevExpress.XtraGrid.Views.Grid.GridView xuNOFa2Hnp;
+        private DevExpress.XtraGrid.Views.Grid.GridView billLinesView;
         // Tax totals list
-        private System.Windows.Forms.DataGridView ldCOBgFZhi;
+        private System.Windows.Forms.DataGridView taxTotalsGrid;
         // Terms
-        private DevExpress.XtraEditors.ComboBoxEdit tbMOAqcOQV;
+        private DevExpress.XtraEditors.ComboBoxEdit termsEdit;
         // Items offered in the lines
-        private List<global::QBImportTable.Classes.TransactionGridItem> hvXeKkxlj3;
+        private List<global::QBImportTable.Classes.TransactionGridItem> offeredItems;
         // Class / payee
-        private DevExpress.XtraEditors.ComboBoxEdit fGnezxRFAf;
+        private DevExpress.XtraEditors.ComboBoxEdit classEdit;
         // Mail-to address
-        private DevExpress.XtraEditors.MemoEdit aP8OmfQCHN;
-        // Set once the controls are loaded
-        private bool FLgeGNZvKF;
+        private DevExpress.XtraEditors.MemoEdit mailToEdit;
+        // Set once the bill is saved; later saves update it
+        private bool isSavedBill;
         // Bill date
-        private DevExpress.XtraEditors.DateEdit oetOutXq05;
+        private DevExpress.XtraEditors.DateEdit billDateEdit;
         // The user's settings
-        private global::QBImportTable.Classes.ConfigItem l5UeT6RFwf;
+        private global::QBImportTable.Classes.ConfigItem userConfig;
         // Reference number
-        private DevExpress.XtraEditors.TextEdit isYOSUojSI;
+        private DevExpress.XtraEditors.TextEdit referenceNumberEdit;
         // Customer message
-        private DevExpress.XtraEditors.ComboBoxEdit awrOM0Mmlr;
+        private DevExpress.XtraEditors.ComboBoxEdit customerMessageEdit;
         // Components disposed with the form
-        private System.ComponentModel.IContainer P6sOUVNXuH;
+        private System.ComponentModel.IContainer formComponents;
         // Due date
-        private DevExpress.XtraEditors.DateEdit ItTOggV5JH;
+        private DevExpress.XtraEditors.DateEdit dueDateEdit;
         // Model id
-        private string Ds4eXearVM;
+        private string billModelId;
         // Server record id
-        private string BgKeJghrpF;
+        private string serverRecordId;
         // Saved-state label
-        private DevExpress.XtraEditors.LabelControl ft9OxWhXxA;
+        private DevExpress.XtraEditors.LabelControl savedStateLabel;
         // View of the expense lines grid
-        private DevExpress.XtraGrid.Views.Grid.GridView a4tOOIo3hD;
+        private DevExpress.XtraGrid.Views.Grid.GridView expenseLinesView;
         // View of the item lines
         private DevExpress.XtraGrid.Views.Grid.GridView gvItems;
         // View of the bill lines
@@ -116,15 +116,15 @@ namespace QBImportTable
             this.simpleButton7 = new DevExpress.XtraEditors.SimpleButton();
             this.gridTransLines = new DevExpress.XtraGrid.GridControl();
             this.gridViewTransLines = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.ldCOBgFZhi = new System.Windows.Forms.DataGridView();
-            this.tbMOAqcOQV = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.fGnezxRFAf = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.aP8OmfQCHN = new DevExpress.XtraEditors.MemoEdit();
-            this.oetOutXq05 = new DevExpress.XtraEditors.DateEdit();
-            this.isYOSUojSI = new DevExpress.XtraEditors.TextEdit();
-            this.awrOM0Mmlr = new DevExpress.XtraEditors.ComboBoxEdit();
-            this.ItTOggV5JH = new DevExpress.XtraEditors.DateEdit();
-            this.ft9OxWhXxA = new DevExpress.XtraEditors.LabelControl();
+            this.taxTotalsGrid = new System.Windows.Forms.DataGridView();
+            this.termsEdit = new DevExpress.XtraEditors.ComboBoxEdit();
+            this.classEdit = new DevExpress.XtraEditors.ComboBoxEdit();
+            this.mailToEdit = new DevExpress.XtraEditors.MemoEdit();
+            this.billDateEdit = new DevExpress.XtraEditors.DateEdit();
+            this.referenceNumberEdit = new DevExpress.XtraEditors.TextEdit();
+            this.customerMessageEdit = new DevExpress.XtraEditors.ComboBoxEdit();
+            this.dueDateEdit = new DevExpress.XtraEditors.DateEdit();
+            this.savedStateLabel = new DevExpress.XtraEditors.LabelControl();
             this.SuspendLayout();
             System.Windows.Forms.FlowLayoutPanel flow0 = new System.Windows.Forms.FlowLayoutPanel();
             flow0.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -440,79 +440,79 @@ namespace QBImportTable
             this.gridViewTransLines.Name = "gridViewTransLines";
             this.gridTransLines.MainView = this.gridViewTransLines;
             // 
-            // ldCOBgFZhi
+            // taxTotalsGrid
             // 
-            this.ldCOBgFZhi.Name = "ldCOBgFZhi";
-            this.ldCOBgFZhi.Size = new System.Drawing.Size(760, 220);
-            this.ldCOBgFZhi.AllowUserToAddRows = false;
-            this.ldCOBgFZhi.AllowUserToDeleteRows = false;
-            this.ldCOBgFZhi.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.ldCOBgFZhi.MultiSelect = false;
-            this.ldCOBgFZhi.TabIndex = 30;
-            flow2.Controls.Add(this.ldCOBgFZhi);
+            this.taxTotalsGrid.Name = "ldCOBgFZhi";
+            this.taxTotalsGrid.Size = new System.Drawing.Size(760, 220);
+            this.taxTotalsGrid.AllowUserToAddRows = false;
+            this.taxTotalsGrid.AllowUserToDeleteRows = false;
+            this.taxTotalsGrid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.taxTotalsGrid.MultiSelect = false;
+            this.taxTotalsGrid.TabIndex = 30;
+            flow2.Controls.Add(this.taxTotalsGrid);
             // 
-            // tbMOAqcOQV
+            // termsEdit
             // 
-            this.tbMOAqcOQV.Name = "tbMOAqcOQV";
-            this.tbMOAqcOQV.Size = new System.Drawing.Size(180, 20);
-            this.tbMOAqcOQV.TabIndex = 31;
-            flow2.Controls.Add(this.tbMOAqcOQV);
+            this.termsEdit.Name = "tbMOAqcOQV";
+            this.termsEdit.Size = new System.Drawing.Size(180, 20);
+            this.termsEdit.TabIndex = 31;
+            flow2.Controls.Add(this.termsEdit);
             // 
-            // fGnezxRFAf
+            // classEdit
             // 
-            this.fGnezxRFAf.Name = "fGnezxRFAf";
-            this.fGnezxRFAf.Size = new System.Drawing.Size(180, 20);
-            this.fGnezxRFAf.TabIndex = 32;
-            flow2.Controls.Add(this.fGnezxRFAf);
+            this.classEdit.Name = "fGnezxRFAf";
+            this.classEdit.Size = new System.Drawing.Size(180, 20);
+            this.classEdit.TabIndex = 32;
+            flow2.Controls.Add(this.classEdit);
             // 
-            // aP8OmfQCHN
+            // mailToEdit
             // 
-            this.aP8OmfQCHN.Name = "aP8OmfQCHN";
-            this.aP8OmfQCHN.Size = new System.Drawing.Size(400, 80);
-            this.aP8OmfQCHN.TabIndex = 33;
-            flow2.Controls.Add(this.aP8OmfQCHN);
+            this.mailToEdit.Name = "aP8OmfQCHN";
+            this.mailToEdit.Size = new System.Drawing.Size(400, 80);
+            this.mailToEdit.TabIndex = 33;
+            flow2.Controls.Add(this.mailToEdit);
             // 
-            // oetOutXq05
+            // billDateEdit
             // 
-            this.oetOutXq05.Name = "oetOutXq05";
-            this.oetOutXq05.Size = new System.Drawing.Size(180, 20);
-            this.oetOutXq05.TabIndex = 34;
-            flow2.Controls.Add(this.oetOutXq05);
+            this.billDateEdit.Name = "oetOutXq05";
+            this.billDateEdit.Size = new System.Drawing.Size(180, 20);
+            this.billDateEdit.TabIndex = 34;
+            flow2.Controls.Add(this.billDateEdit);
             // 
-            // isYOSUojSI
+            // referenceNumberEdit
             // 
-            this.isYOSUojSI.Name = "isYOSUojSI";
-            this.isYOSUojSI.Size = new System.Drawing.Size(180, 20);
-            this.isYOSUojSI.TabIndex = 35;
-            flow2.Controls.Add(this.isYOSUojSI);
+            this.referenceNumberEdit.Name = "isYOSUojSI";
+            this.referenceNumberEdit.Size = new System.Drawing.Size(180, 20);
+            this.referenceNumberEdit.TabIndex = 35;
+            flow2.Controls.Add(this.referenceNumberEdit);
             // 
-            // awrOM0Mmlr
+            // customerMessageEdit
             // 
-            this.awrOM0Mmlr.Name = "awrOM0Mmlr";
-            this.awrOM0Mmlr.Size = new System.Drawing.Size(180, 20);
-            this.awrOM0Mmlr.TabIndex = 36;
-            flow2.Controls.Add(this.awrOM0Mmlr);
+            this.customerMessageEdit.Name = "awrOM0Mmlr";
+            this.customerMessageEdit.Size = new System.Drawing.Size(180, 20);
+            this.customerMessageEdit.TabIndex = 36;
+            flow2.Controls.Add(this.customerMessageEdit);
             // 
-            // ItTOggV5JH
+            // dueDateEdit
             // 
-            this.ItTOggV5JH.Name = "ItTOggV5JH";
-            this.ItTOggV5JH.Size = new System.Drawing.Size(180, 20);
-            this.ItTOggV5JH.TabIndex = 37;
-            flow2.Controls.Add(this.ItTOggV5JH);
+            this.dueDateEdit.Name = "ItTOggV5JH";
+            this.dueDateEdit.Size = new System.Drawing.Size(180, 20);
+            this.dueDateEdit.TabIndex = 37;
+            flow2.Controls.Add(this.dueDateEdit);
             // 
-            // ft9OxWhXxA
+            // savedStateLabel
             // 
-            this.ft9OxWhXxA.Name = "ft9OxWhXxA";
-            this.ft9OxWhXxA.AutoSize = true;
-            this.ft9OxWhXxA.Text = "ft9 Ox Wh Xx A";
-            this.ft9OxWhXxA.TabIndex = 38;
-            flow2.Controls.Add(this.ft9OxWhXxA);
+            this.savedStateLabel.Name = "ft9OxWhXxA";
+            this.savedStateLabel.AutoSize = true;
+            this.savedStateLabel.Text = "ft9 Ox Wh Xx A";
+            this.savedStateLabel.TabIndex = 38;
+            flow2.Controls.Add(this.savedStateLabel);
             // 
             // EditBillForm
             // 
-            this.P6sOUVNXuH = this.components;
-            this.xuNOFa2Hnp = this.gridViewBill;
-            this.a4tOOIo3hD = this.gridViewTransLines;
+            this.formComponents = this.components;
+            this.billLinesView = this.gridViewBill;
+            this.expenseLinesView = this.gridViewTransLines;
             this.gvBill = this.gridViewBill;
             this.gvItems = this.gridViewTransLines;
             this.popupMenu1.Manager = this.barManager1;

@@ -28,12 +28,12 @@ namespace QBImportTable
         private void Fill(TransactionItem ti)
         {
             TransactionGridItem t = new TransactionGridItem() { ID = Guid.NewGuid(), Name = TypeOf(ti), Price = PriceOf(ti) };
-            this.hvXeKkxlj3.Add(t);
+            this.offeredItems.Add(t);
         }
         private void FillItem(TransactionItem ti)
         {
             TransactionGridItem t = new TransactionGridItem() { ID = Guid.NewGuid(), Name = TypeOf(ti), Price = PriceOf(ti) };
-            this.hvXeKkxlj3.Add(t);
+            this.offeredItems.Add(t);
         }
 
         /// <summary>

@@ -102,7 +102,7 @@ namespace QBImportTable
         /// <summary>An item picked in a line fills the line (as a changed item cell does).</summary>
         private void ItemLookup_EditValueChanged(object sender, EventArgs e)
         {
-            xuNOFa2Hnp.PostEditor();
+            billLinesView.PostEditor();
         }
 
         private void gridViewBillAddItem_CellValueChanged(object sender, CellValueChangedEventArgs e)
@@ -117,64 +117,64 @@ namespace QBImportTable
 
         private void RefreshDetailGrid()
         {
-            xuNOFa2Hnp.RefreshData();
+            billLinesView.RefreshData();
         }
 
         private bool IsTaxInclusive()
         {
-            return K0xeRqy4ch != null && l5UeT6RFwf != null && l5UeT6RFwf.tax_tax;
+            return metadataLists != null && userConfig != null && userConfig.tax_tax;
         }
 
         /// <summary>The lists the editors offer and the tables behind the grids.</summary>
         private void InitDefaults()
         {
-            Metadata = K0xeRqy4ch;
-            hvXeKkxlj3 = new List<TransactionGridItem>();
+            Metadata = metadataLists;
+            offeredItems = new List<TransactionGridItem>();
             dtBill = dtBill ?? new DataTable();
             dtItems = dtItems ?? new DataTable();
-            P9aeWaeYu5 = _dataTable;
-            px0eFT33GG = _dataTableTransLines;
+            billLinesTable = _dataTable;
+            expenseLinesTable = _dataTableTransLines;
             foreach (string column in new[] { "Item", "ItemType", "Description", "Qty", "AmtUnitCost", "Amount", "SalesTaxCodeCode", "TaxAccountRef" })
             {
-                if (!P9aeWaeYu5.Columns.Contains(column))
-                    P9aeWaeYu5.Columns.Add(column, column == "Amount" ? typeof(decimal) : typeof(string));
+                if (!billLinesTable.Columns.Contains(column))
+                    billLinesTable.Columns.Add(column, column == "Amount" ? typeof(decimal) : typeof(string));
             }
             foreach (string column in new[] { "Item", "Description", "Amount", "TaxCodeCode", "Memo" })
             {
-                if (!px0eFT33GG.Columns.Contains(column))
-                    px0eFT33GG.Columns.Add(column, column == "Amount" ? typeof(double) : typeof(string));
+                if (!expenseLinesTable.Columns.Contains(column))
+                    expenseLinesTable.Columns.Add(column, column == "Amount" ? typeof(double) : typeof(string));
             }
-            gridBill.DataSource = P9aeWaeYu5;
-            gridTransLines.DataSource = px0eFT33GG;
+            gridBill.DataSource = billLinesTable;
+            gridTransLines.DataSource = expenseLinesTable;
         }
 
         /// <summary>The header editors' lists from the metadata.</summary>
         private void SetValues()
         {
-            fGnezxRFAf.Properties.Items.Clear();
-            fGnezxRFAf.Properties.Items.AddRange(K0xeRqy4ch.Classes);
-            tbMOAqcOQV.Properties.Items.Clear();
-            tbMOAqcOQV.Properties.Items.AddRange(K0xeRqy4ch.Terms);
-            awrOM0Mmlr.Properties.Items.Clear();
-            awrOM0Mmlr.Properties.Items.AddRange(K0xeRqy4ch.CustomerMessages);
-            oetOutXq05.EditValue = DateTime.Today;
-            ItTOggV5JH.EditValue = DateTime.Today;
+            classEdit.Properties.Items.Clear();
+            classEdit.Properties.Items.AddRange(metadataLists.Classes);
+            termsEdit.Properties.Items.Clear();
+            termsEdit.Properties.Items.AddRange(metadataLists.Terms);
+            customerMessageEdit.Properties.Items.Clear();
+            customerMessageEdit.Properties.Items.AddRange(metadataLists.CustomerMessages);
+            billDateEdit.EditValue = DateTime.Today;
+            dueDateEdit.EditValue = DateTime.Today;
         }
 
         private void LoadExpenseData()
         {
-            gridTransLines.DataSource = px0eFT33GG;
+            gridTransLines.DataSource = expenseLinesTable;
         }
 
         private void LoadDetailData()
         {
-            gridBill.DataSource = P9aeWaeYu5;
+            gridBill.DataSource = billLinesTable;
             CalculateTotals();
         }
 
         private void SetComboEvents()
         {
-            tbMOAqcOQV.EditValueChanged += (s, e) => CalculateTotals();
+            termsEdit.EditValueChanged += (s, e) => CalculateTotals();
         }
 
         /// <summary>The saved bill of the row the form was opened on.</summary>
@@ -182,14 +182,14 @@ namespace QBImportTable
         {
             if (Record == null)
                 return;
-            isYOSUojSI.Text = Record.Fields["PONumber", Act.Framework.MutableEntities.FieldNameType.Database] as string;
-            aP8OmfQCHN.Text = Record.Fields["MailTo", Act.Framework.MutableEntities.FieldNameType.Database] as string;
-            BgKeJghrpF = Record.Fields["ServerRID", Act.Framework.MutableEntities.FieldNameType.Database] as string;
+            referenceNumberEdit.Text = Record.Fields["PONumber", Act.Framework.MutableEntities.FieldNameType.Database] as string;
+            mailToEdit.Text = Record.Fields["MailTo", Act.Framework.MutableEntities.FieldNameType.Database] as string;
+            serverRecordId = Record.Fields["ServerRID", Act.Framework.MutableEntities.FieldNameType.Database] as string;
         }
 
         private void AttachEvents()
         {
-            xuNOFa2Hnp.CellValueChanged += gridViewItem_CellValueChanged;
+            billLinesView.CellValueChanged += gridViewItem_CellValueChanged;
         }
     }
 

@@ -23,7 +23,7 @@ namespace QBImportTable
         {
             TransactionGridItem selected = null;
 
-            int rowHandle = xuNOFa2Hnp.FocusedRowHandle;
+            int rowHandle = billLinesView.FocusedRowHandle;
             // A negative handle means no data row is focused, such as the new-item row, and there
             // is no DataRow to fill.
             if (rowHandle < 0)
@@ -37,12 +37,12 @@ namespace QBImportTable
             if (selected == null)
                 return;
 
-            var currItem = K0xeRqy4ch.TransactionItems.FirstOrDefault(x => x.ListId == selected.ItemListID);
+            var currItem = metadataLists.TransactionItems.FirstOrDefault(x => x.ListId == selected.ItemListID);
             if (currItem != null)
             {
                 // The row handle is resolved through the view, so the row shown is the one filled
                 // even when the view is sorted or filtered.
-                DataRow row = xuNOFa2Hnp.GetDataRow(rowHandle);
+                DataRow row = billLinesView.GetDataRow(rowHandle);
                 row["Item"] = currItem;
                 row["Description"] = currItem.Description;
                 row["Quantity"] = 1;
@@ -51,7 +51,7 @@ namespace QBImportTable
 
                 // Matches a tax code whose list ID contains the item's tax code; the first such
                 // code is used.
-                var value = K0xeRqy4ch.TaxCodes.FirstOrDefault(x => x.ListId.Contains(currItem.TaxCode));
+                var value = metadataLists.TaxCodes.FirstOrDefault(x => x.ListId.Contains(currItem.TaxCode));
                 row["TaxProfessional"] = value?.SalesTaxRate;
 
                 // A positive RH_SalesTax1Percent wins over SalesTax1Percent and is shown negated,
@@ -67,53 +67,53 @@ namespace QBImportTable
 
             // Runs the cell-changed handler for column 1 as if the user had edited it, so the
             // row's dependent values refresh before the totals are summed.
-            gridViewBillAddItem_CellValueChanged(xuNOFa2Hnp, new CellValueChangedEventArgs(rowHandle, xuNOFa2Hnp.Columns[1], null));
+            gridViewBillAddItem_CellValueChanged(billLinesView, new CellValueChangedEventArgs(rowHandle, billLinesView.Columns[1], null));
             CalculateTotals();
         }
 
         private void CalculateSubtotals()
         {
             decimal val = 0;
-            if (P9aeWaeYu5 == null)
+            if (billLinesTable == null)
                 return;
 
-            for (int i = 0; i < P9aeWaeYu5.Rows.Count; i++)
+            for (int i = 0; i < billLinesTable.Rows.Count; i++)
             {
                 string itemType = null;
-                if (P9aeWaeYu5.Rows[i]["ItemType"] != null)
-                    itemType = (P9aeWaeYu5.Rows[i]["ItemType"]).ToString();
+                if (billLinesTable.Rows[i]["ItemType"] != null)
+                    itemType = (billLinesTable.Rows[i]["ItemType"]).ToString();
                 // A subtotal row takes the running sum of every non-subtotal Amount above it since
                 // the first row, not since the previous subtotal; e.g. amounts 10, 5, subtotal, 3,
                 // subtotal give 15 then 18.
                 if (itemType != null && itemType == ItemType.Subtotal.ToString())
                 {
-                    P9aeWaeYu5.Rows[i]["Amount"] = val;
+                    billLinesTable.Rows[i]["Amount"] = val;
                     // Rate is cleared so a subtotal row shows only its computed amount.
-                    P9aeWaeYu5.Rows[i]["Rate"] = null;
+                    billLinesTable.Rows[i]["Rate"] = null;
                 }
                 else
                 {
                     // Every non-subtotal row's Amount is unboxed straight to decimal, so a DBNull
                     // or non-decimal Amount in any such row throws here.
-                    val += ((decimal)P9aeWaeYu5.Rows[i]["Amount"]);
+                    val += ((decimal)billLinesTable.Rows[i]["Amount"]);
                 }
             }
         }
 
         private void LoadRecord()
         {
-            aP8OmfQCHN.Enabled = false;
-            ft9OxWhXxA.Visible = true;
+            mailToEdit.Enabled = false;
+            savedStateLabel.Visible = true;
 
-            BgKeJghrpF = Record.Fields["ServerRID", FieldNameType.Database] as String;
+            serverRecordId = Record.Fields["ServerRID", FieldNameType.Database] as String;
 
-            fGnezxRFAf.EditValue = K0xeRqy4ch.Classes.FirstOrDefault(x => x.ListId == Record.Fields["ClassReferenceListId", FieldNameType.Database] as string);
-            tbMOAqcOQV.EditValue = K0xeRqy4ch.Terms.FirstOrDefault(x => x.ListId == Record.Fields["TermsRefListId", FieldNameType.Database] as string);
-            awrOM0Mmlr.EditValue = K0xeRqy4ch.CustomerMessages.FirstOrDefault(x => x.ListId == Record.Fields["CustomerMessageRefListId", FieldNameType.Database] as string);
-            ItTOggV5JH.EditValue = Record.Fields["ShipDate", FieldNameType.Database] as DateTime?;
-            oetOutXq05.EditValue = Record.Fields["TransactionDate", FieldNameType.Database] as DateTime?;
-            isYOSUojSI.Text = Record.Fields["PONumber", FieldNameType.Database] as string;
-            aP8OmfQCHN.Text = Record.Fields["MailTo", FieldNameType.Database] as String;
+            classEdit.EditValue = metadataLists.Classes.FirstOrDefault(x => x.ListId == Record.Fields["ClassReferenceListId", FieldNameType.Database] as string);
+            termsEdit.EditValue = metadataLists.Terms.FirstOrDefault(x => x.ListId == Record.Fields["TermsRefListId", FieldNameType.Database] as string);
+            customerMessageEdit.EditValue = metadataLists.CustomerMessages.FirstOrDefault(x => x.ListId == Record.Fields["CustomerMessageRefListId", FieldNameType.Database] as string);
+            dueDateEdit.EditValue = Record.Fields["ShipDate", FieldNameType.Database] as DateTime?;
+            billDateEdit.EditValue = Record.Fields["TransactionDate", FieldNameType.Database] as DateTime?;
+            referenceNumberEdit.Text = Record.Fields["PONumber", FieldNameType.Database] as string;
+            mailToEdit.Text = Record.Fields["MailTo", FieldNameType.Database] as String;
 
             decimal? amount = Record.Fields["Amount", FieldNameType.Database] as decimal?;
             // A missing amount is shown as zero.
@@ -142,7 +142,7 @@ namespace QBImportTable
                 // ignores case, and a null type falls through to the item table.
                 if (temp?.ToUpper() == "ACCOUNT")
                 {
-                    newROw = px0eFT33GG.NewRow();
+                    newROw = expenseLinesTable.NewRow();
                     newROw["TaxAccountRef"] = QSyncHelper.GetTaxAccountRef();
                     newROw["Order"] = detail.Fields["OrderNumber", FieldNameType.Database];
                     newROw["Memo"] = detail.Fields["Description", FieldNameType.Database];
@@ -151,18 +151,18 @@ namespace QBImportTable
                     newROw["IsTaxable"] = detail.Fields["IsTaxable", FieldNameType.Database];
                     newROw["SalesTax1Percent"] = detail.Fields["SalesTax1Percent", FieldNameType.Database];
                     newROw["SalesTaxCodeCode"] = detail.Fields["SalesTaxCodeCode", FieldNameType.Database];
-                    px0eFT33GG.Rows.Add(newROw);
+                    expenseLinesTable.Rows.Add(newROw);
                     continue;
                 }
 
-                newROw = P9aeWaeYu5.NewRow();
+                newROw = billLinesTable.NewRow();
 
                 string itemName = detail.Fields["ItemFullName", FieldNameType.Database]?.ToString();
                 if (!string.IsNullOrEmpty(itemName))
                 {
                     // Links the row to a known item when its full name matches; otherwise the raw
                     // name is stored so the line still shows.
-                    newItem = hvXeKkxlj3.FirstOrDefault(x => x.ItemRef == itemName);
+                    newItem = offeredItems.FirstOrDefault(x => x.ItemRef == itemName);
                     if (newItem != null)
                         newROw["Item"] = newItem;
                     else
@@ -196,7 +196,7 @@ namespace QBImportTable
                 // the tax flag below marks them as subtotals.
                 newROw["ItemType"] = newItem != null ? newItem.ItemType.ToString() : null;
 
-                if (l5UeT6RFwf.tax_tax == true)
+                if (userConfig.tax_tax == true)
                 {
                     // With tax_tax set, a line named "SUBTOTAL" in any case is treated as a
                     // subtotal even if no item matched.
@@ -204,14 +204,14 @@ namespace QBImportTable
                         newROw["ItemType"] = ItemType.Subtotal.ToString();
                 }
 
-                P9aeWaeYu5.Rows.Add(newROw);
+                billLinesTable.Rows.Add(newROw);
             }
         }
 
         void FillComboboxClassAndTerm()
         {
-            fGnezxRFAf.Properties.Items.AddRange(K0xeRqy4ch.Classes);
-            tbMOAqcOQV.Properties.Items.AddRange(K0xeRqy4ch.Terms);
+            classEdit.Properties.Items.AddRange(metadataLists.Classes);
+            termsEdit.Properties.Items.AddRange(metadataLists.Terms);
         }
 
         private void btnClose_Click(object sender, EventArgs e)

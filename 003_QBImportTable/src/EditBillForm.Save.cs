@@ -20,32 +20,32 @@ namespace QBImportTable
         {
             DataRow dtRow;
 
-            dtRow = P9aeWaeYu5.NewRow();
+            dtRow = billLinesTable.NewRow();
             // New rows start with remove set to false because Save casts this column straight to
             // bool and would throw on DBNull.
             dtRow["Delete"] = "";
             dtRow["remove"] = false;
-            P9aeWaeYu5.Rows.Add(dtRow);
+            billLinesTable.Rows.Add(dtRow);
         }
 
         private void btnAddExpense_Click(object sender, EventArgs e)
         {
             DataRow dtRow;
 
-            dtRow = px0eFT33GG.NewRow();
+            dtRow = expenseLinesTable.NewRow();
             dtRow["Delete"] = "";
             dtRow["remove"] = false;
-            px0eFT33GG.Rows.Add(dtRow);
+            expenseLinesTable.Rows.Add(dtRow);
         }
 
         private void btnRemoveExpense_Click(object sender, EventArgs e)
         {
             // The focused handle is turned into a data-source index so the right DataTable row is
             // removed; a negative index means no data row is focused.
-            int i = a4tOOIo3hD.GetFocusedDataSourceRowIndex();
+            int i = expenseLinesView.GetFocusedDataSourceRowIndex();
             if (i >= 0)
             {
-                px0eFT33GG.Rows.RemoveAt(i);
+                expenseLinesTable.Rows.RemoveAt(i);
             }
         }
 
@@ -62,7 +62,7 @@ namespace QBImportTable
             // refresh and totals below.
             if (e.RowHandle >= 0 && (e.Column.FieldName == "AmtUnitCost" || e.Column.FieldName == "Qty"))
             {
-                row = xuNOFa2Hnp.GetDataRow(e.RowHandle);
+                row = billLinesView.GetDataRow(e.RowHandle);
                 amt = 0;
                 rate = row["AmtUnitCost"]?.ToString();
                 // A rate ending in "%" makes this line a percentage of the previous row's Amount;
@@ -78,7 +78,7 @@ namespace QBImportTable
                     {
                         // Reads the previous row as shown in the grid view; a null or DBNull
                         // Amount counts as 0.
-                        object prev = xuNOFa2Hnp.GetDataRow(e.RowHandle - 1)?["Amount"];
+                        object prev = billLinesView.GetDataRow(e.RowHandle - 1)?["Amount"];
                         amt = (prev == null || prev == DBNull.Value ? 0 : Convert.ToDecimal(prev)) * percent;
                         row["Amount"] = amt;
                     }
@@ -120,22 +120,22 @@ namespace QBImportTable
                     Items = new List<TransactionItem>(),
                     ExpenseItems = new List<ExpenseLineItem>()
                 };
-                frm.Payee = fGnezxRFAf.SelectedItem?.ToString();
-                QBTerm term = tbMOAqcOQV.SelectedItem as QBTerm;
+                frm.Payee = classEdit.SelectedItem?.ToString();
+                QBTerm term = termsEdit.SelectedItem as QBTerm;
                 frm.Term = term?.Name;
-                frm.PoNumber = awrOM0Mmlr.Text;
-                frm.DueDate = ItTOggV5JH.EditValue.AsDate();
-                frm.Date = oetOutXq05.EditValue.AsDate();
-                frm.Memo = aP8OmfQCHN.Text;
-                frm.RefNumber = isYOSUojSI.Text;
+                frm.PoNumber = customerMessageEdit.Text;
+                frm.DueDate = dueDateEdit.EditValue.AsDate();
+                frm.Date = billDateEdit.EditValue.AsDate();
+                frm.Memo = mailToEdit.Text;
+                frm.RefNumber = referenceNumberEdit.Text;
                 frm.IsTaxInclusive = IsTaxInclusive();
                 // The field holds the form's transaction before the save branch below replaces it
                 // with the stored copy.
-                aeAe3lny1x = frm;
+                editedTransaction = frm;
 
-                if (px0eFT33GG != null)
+                if (expenseLinesTable != null)
                 {
-                    foreach (DataRow row2 in px0eFT33GG.Rows)
+                    foreach (DataRow row2 in expenseLinesTable.Rows)
                     {
                         var drex = row2;
 
@@ -154,9 +154,9 @@ namespace QBImportTable
                     }
                 }
 
-                if (P9aeWaeYu5 != null)
+                if (billLinesTable != null)
                 {
-                    foreach (DataRow row1 in P9aeWaeYu5.Rows)
+                    foreach (DataRow row1 in billLinesTable.Rows)
                     {
                         var dr = row1;
 
@@ -178,16 +178,16 @@ namespace QBImportTable
 
                 // The first save creates a new CRM record and memo for the bill; later saves
                 // update the existing transaction under the ids read from the stored JSON.
-                if (!FLgeGNZvKF)
+                if (!isSavedBill)
                 {
                     // The serialize and deserialize round trip turns the form data into the
                     // transaction that is actually stored, so the record defaults are filled from
                     // that copy.
-                    string key = JsonEx.Serialize(QBCore._act, Ds4eXearVM, aeAe3lny1x);
-                    aeAe3lny1x = JsonEx.Deserialize<Transaction>(QBCore._act, key);
+                    string key = JsonEx.Serialize(QBCore._act, billModelId, editedTransaction);
+                    editedTransaction = JsonEx.Deserialize<Transaction>(QBCore._act, key);
                     Record = ((CustomSubEntityManager<CustomSubEntity>)ActHelper.Instance.QSalesDataTable).CreateCustomEntity();
-                    Record.FillDefaults(QBCore._act, aeAe3lny1x, Contact);
-                    QBCore._act.CreateMetadataMemo(aeAe3lny1x, Record, TransactionType.Bill, false);
+                    Record.FillDefaults(QBCore._act, editedTransaction, Contact);
+                    QBCore._act.CreateMetadataMemo(editedTransaction, Record, TransactionType.Bill, false);
                     if (saveExit)
                     {
                         DialogResult = DialogResult.OK;
@@ -196,7 +196,7 @@ namespace QBImportTable
                     {
                         // After a first save without exit, the form switches to edit mode and
                         // reloads, so the next save takes the update branch.
-                        FLgeGNZvKF = true;
+                        isSavedBill = true;
                         AfterFirstDownload();
                     }
                 }
@@ -204,12 +204,12 @@ namespace QBImportTable
                 {
                     // The transaction and expansion ids come from the copy saved before editing,
                     // so the update replaces that bill instead of making a new one.
-                    Transaction b4EditTT = JsonEx.Deserialize<Transaction>(QBCore._act, BgKeJghrpF);
+                    Transaction b4EditTT = JsonEx.Deserialize<Transaction>(QBCore._act, serverRecordId);
                     string newTransactionId = b4EditTT.TransactionId;
                     string expansionId = b4EditTT.ExpansionId;
                     frm.TransactionId = newTransactionId;
                     frm.ExpansionId = expansionId;
-                    frm.ModelId = Ds4eXearVM;
+                    frm.ModelId = billModelId;
                     // Creation fields are cleared so the update does not send stale creator data.
                     frm.CreatedAt = null;
                     frm.CreatedByUserId = null;
@@ -217,19 +217,19 @@ namespace QBImportTable
                     // The save call is not awaited here, so the reload on the next line may run
                     // before the save finishes.
                     QBCore._act.SaveTransactionAsync(newTransactionId, frm, TransactionType.Bill);
-                    aeAe3lny1x = QBCore._act.GetTransactionAsync(b4EditTT.TransactionId, TransactionType.Bill);
+                    editedTransaction = QBCore._act.GetTransactionAsync(b4EditTT.TransactionId, TransactionType.Bill);
 
-                    QBCore._act.CreateMetadataMemo(aeAe3lny1x, Record, TransactionType.Bill, true);
+                    QBCore._act.CreateMetadataMemo(editedTransaction, Record, TransactionType.Bill, true);
                 }
 
                 string b = "";
-                if (string.IsNullOrEmpty(aeAe3lny1x.TransactionTypeValue))
+                if (string.IsNullOrEmpty(editedTransaction.TransactionTypeValue))
                 {
                     b = "actBill Id is Blank";
                 }
                 else
                 {
-                    b = "actBill Id is :" + aeAe3lny1x.TransactionTypeValue;
+                    b = "actBill Id is :" + editedTransaction.TransactionTypeValue;
                 }
 
                 MessageBox.Show(b, LtInfo.Instance.MessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -267,16 +267,16 @@ namespace QBImportTable
                 // The title suffix marks that the form is now working on a saved bill.
                 Text = Text + " [CL]";
 
-                K0xeRqy4ch = new DorleTro.API.Manager.MetaDataConfigManager(ActHelper.Instance.ActFwk).GetConfigItem() ?? new MetadataConfigItem();
+                metadataLists = new DorleTro.API.Manager.MetaDataConfigManager(ActHelper.Instance.ActFwk).GetConfigItem() ?? new MetadataConfigItem();
                 ConfigManager cm = new ConfigManager(ActHelper.Instance.ActFwk);
-                l5UeT6RFwf = cm.GetConfigItem() ?? new ConfigItem();
+                userConfig = cm.GetConfigItem() ?? new ConfigItem();
 
                 InitDefaults();
                 SetValues();
 
                 // New bills load empty expense and item grids and hook up the combo events; saved
                 // bills load their lines from the stored bill.
-                if (!FLgeGNZvKF)
+                if (!isSavedBill)
                 {
                     LoadExpenseData();
                     LoadDetailData();

@@ -22,14 +22,14 @@ namespace QBImportTable {
     /// per-code tax map is replaced, not added to.
     /// </summary>
     public void CalculateTotals() {
-      vijeqXSg60=new Dictionary<string,double>();
+      taxTotalsByCode=new Dictionary<string,double>();
       double total=0.0d;
       TaxTotal=0d;
       Total=0d;
       SubTotal=0d;
 
-      if(P9aeWaeYu5!=null) {
-        foreach(DataRow item in P9aeWaeYu5.Rows) {
+      if(billLinesTable!=null) {
+        foreach(DataRow item in billLinesTable.Rows) {
           object itemValue=item[Fld.IT_NAME];
           String itemName=itemValue!=null?itemValue.ToString():null;
           double taxCodeRate=0.0;
@@ -64,23 +64,23 @@ namespace QBImportTable {
 
           // The key holds both code and rate, so one code at two rates gives two breakdown rows.
           String taxCodeKey=taxCode2.Name+String.Format(": {0}",taxCode2.SalesTaxRate);
-          if(!vijeqXSg60.ContainsKey(taxCodeKey)) {
-            vijeqXSg60.Add(taxCodeKey,0);
+          if(!taxTotalsByCode.ContainsKey(taxCodeKey)) {
+            taxTotalsByCode.Add(taxCodeKey,0);
           }
 
           // TaxRate is a percent: 100 at code rate 8 gives 8 tax and 108 toward Total.
           taxCodeRate=taxCode2.SalesTaxRate/100d;
           double taxItemTotal=itemTotal*taxCodeRate;
 
-          vijeqXSg60[taxCodeKey]+=taxItemTotal;
+          taxTotalsByCode[taxCodeKey]+=taxItemTotal;
           itemTotal+=taxItemTotal;
           TaxTotal+=taxItemTotal;
           total+=itemTotal;
         }
       }
 
-      if(px0eFT33GG!=null) {
-        foreach(DataRow item in px0eFT33GG.Rows) {
+      if(expenseLinesTable!=null) {
+        foreach(DataRow item in expenseLinesTable.Rows) {
           double taxCodeRate=0.0;
           // Expense rows have no item name, so no row is skipped here.
           double itemTotal=(item[Fld.TOTAL_TAX] as double?) ?? 0d;
@@ -100,14 +100,14 @@ namespace QBImportTable {
           }
 
           String taxCodeKey=taxCode2.Name+String.Format(": {0}",taxCode2.SalesTaxRate);
-          if(!vijeqXSg60.ContainsKey(taxCodeKey)) {
-            vijeqXSg60.Add(taxCodeKey,0);
+          if(!taxTotalsByCode.ContainsKey(taxCodeKey)) {
+            taxTotalsByCode.Add(taxCodeKey,0);
           }
 
           taxCodeRate=taxCode2.SalesTaxRate/100d;
           double taxItemTotal=itemTotal*taxCodeRate;
 
-          vijeqXSg60[taxCodeKey]+=taxItemTotal;
+          taxTotalsByCode[taxCodeKey]+=taxItemTotal;
           itemTotal+=taxItemTotal;
           TaxTotal+=taxItemTotal;
           total+=itemTotal;
@@ -123,18 +123,18 @@ namespace QBImportTable {
 
     private TaxCode metadataTaxCode(String taxCode) {
       // Matching is exact and case-sensitive; the first code found wins.
-      return K0xeRqy4ch.TaxCodes.FirstOrDefault(a => a.Name.Equals(taxCode));
+      return metadataLists.TaxCodes.FirstOrDefault(a => a.Name.Equals(taxCode));
     }
 
     private void refreshPivot() {
       // Cleared first so codes absent from the latest calculation leave no stale rows.
-      ldCOBgFZhi.Rows.Clear();
-      foreach(String txt in vijeqXSg60.Keys) {
-        ldCOBgFZhi.Rows.Add(txt, String.Format("{0:N2}", vijeqXSg60[txt]));
+      taxTotalsGrid.Rows.Clear();
+      foreach(String txt in taxTotalsByCode.Keys) {
+        taxTotalsGrid.Rows.Add(txt, String.Format("{0:N2}", taxTotalsByCode[txt]));
       }
-      ldCOBgFZhi.AutoResizeColumns();
-      ldCOBgFZhi.Invalidate();
-      ldCOBgFZhi.Refresh();
+      taxTotalsGrid.AutoResizeColumns();
+      taxTotalsGrid.Invalidate();
+      taxTotalsGrid.Refresh();
     }
 
     private void viewItemTotals_CustomColumnDisplayText(object sender,CustomColumnDisplayTextEventArgs e) {
@@ -161,15 +161,15 @@ namespace QBImportTable {
     }
 
     private void frmDocument_Shown(object sender,EventArgs e) {
-      int itemPos=xuNOFa2Hnp.GetFocusedDataSourceRowIndex();
+      int itemPos=billLinesView.GetFocusedDataSourceRowIndex();
       if(itemPos<0)
         return;
-      P9aeWaeYu5.Rows.RemoveAt(itemPos);
+      billLinesTable.Rows.RemoveAt(itemPos);
     }
 
     protected override void Dispose(bool disposing) {
-      if(disposing&&(P6sOUVNXuH!=null)) {
-        P6sOUVNXuH.Dispose();
+      if(disposing&&(formComponents!=null)) {
+        formComponents.Dispose();
       }
       base.Dispose(disposing);
     }
