@@ -105,7 +105,7 @@ namespace QBImportTable
         /// </summary>
         private void RunImportWork(object sender, DoWorkEventArgs e)
         {
-            SaveCustomer(iORSS3AWGl, customer, GetListId(customer), GetEditSequence(customer));
+            SaveCustomer(apiClient, customer, GetListId(customer), GetEditSequence(customer));
         }
 
         /// <summary>

@@ -6,19 +6,10 @@ namespace QBImportTable
 {
     partial class ItemTab
     {
-        // The names the control's other parts use for the same state.
-        private ActApplication vBotJsHjTX { get { return this.actApplication; } }
-        private LookupEngine lYVtXDujFA { get { return this.lookupEngine; } }
-        private ItemTabType mhltGsmpVs { get { return this._itemTabType; } }
-        private System.ComponentModel.IContainer cYetWH4CrR { get { return this.components; } }
-        private DevExpress.XtraBars.BarManager nLHtRgh5Zx { get { return this.barManager; } }
-        private DevExpress.XtraBars.PopupMenu jbEt3uNaVD { get { return this.popupMenu; } }
-        private DevExpress.XtraEditors.LabelControl cKbtTJl7vv { get { return this.labelControl2; } }
-
         /// <summary>
         /// Kind of transaction form the tab opens; nothing sets it, so it stays the first kind.
         /// </summary>
-        private FormType uOhtMSJHxT;
+        private FormType transactionFormType;
 
         #region Windows Form Designer generated code
 

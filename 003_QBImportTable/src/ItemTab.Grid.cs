@@ -34,18 +34,18 @@ namespace QBImportTable
         {
             try
             {
-                bool canLoad = vBotJsHjTX != null && Visible && vBotJsHjTX.ActFramework.IsDatabaseOpen();
+                bool canLoad = actApplication != null && Visible && actApplication.ActFramework.IsDatabaseOpen();
 
                 if ((canLoad || force) && ActHelper.Instance.QSalesDataTable != null)
                 {
                     string sql = "";
 
-                    if (mhltGsmpVs == ItemTabType.List)
+                    if (_itemTabType == ItemTabType.List)
                     {
                         sql = "SELECT * FROM " + ActHelper.Instance.QSalesItemsTable.PhysicalName + " WHERE " + ActHelper.Instance.QSalesItemsTable.PhysicalName + ".[fd_QBInternalID] is not null ";
                         sql += string.Format("AND [fd_TransactionType] <> '{0}'", TransactionType.Payment);
 
-                        DataTable table = lYVtXDujFA.LookupRecordsWithQuery(sql).Tables[0];
+                        DataTable table = lookupEngine.LookupRecordsWithQuery(sql).Tables[0];
 
                         bindingSource1.DataSource = table;
                         policiesDataGridView.DataSource = bindingSource1;
@@ -54,9 +54,9 @@ namespace QBImportTable
                     {
                         // The first query picks the current contact's item rows. Column 0 of each
                         // row is read as the item ID (a Guid) for the second query.
-                        sql = string.Format("SELECT * FROM {0} WHERE {1}.[fd_ContactID] = '{2}'", ActHelper.Instance.QSalesItemsTable.PhysicalName, ActHelper.Instance.QSalesItemsTable.PhysicalName, vBotJsHjTX.ApplicationState.CurrentContact.ID);
+                        sql = string.Format("SELECT * FROM {0} WHERE {1}.[fd_ContactID] = '{2}'", ActHelper.Instance.QSalesItemsTable.PhysicalName, ActHelper.Instance.QSalesItemsTable.PhysicalName, actApplication.ApplicationState.CurrentContact.ID);
 
-                        DataTable idTable = lYVtXDujFA.LookupRecordsWithQuery(sql).Tables[0];
+                        DataTable idTable = lookupEngine.LookupRecordsWithQuery(sql).Tables[0];
 
                         // Field<Guid> throws if column 0 is not a Guid or is DBNull. That
                         // exception is caught and logged, and the grid keeps its old data.
@@ -86,7 +86,7 @@ namespace QBImportTable
                             // ever lists payments.
                             sql += string.Format(" AND [fd_TransactionType] <> '{0}'", TransactionType.Payment);
 
-                            DataTable table = lYVtXDujFA.LookupRecordsWithQuery(sql).Tables[0];
+                            DataTable table = lookupEngine.LookupRecordsWithQuery(sql).Tables[0];
 
                             bindingSource1.DataSource = table;
                             policiesDataGridView.DataSource = bindingSource1;
@@ -114,7 +114,7 @@ namespace QBImportTable
         void ApplyVisualEditEntityState()
         {
             // This shows the raw row handle. Negative values mean a group row or no focused row.
-            cKbtTJl7vv.Text = gridView.FocusedRowHandle.ToString();
+            labelControl2.Text = gridView.FocusedRowHandle.ToString();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -134,7 +134,7 @@ namespace QBImportTable
                     {
                         // The internal ID is read from the current contact, not from the clicked
                         // row, and is passed to the edit form.
-                        string item = ActHelper.Instance.fd_QBInternalID.GetValue(vBotJsHjTX.ApplicationState.CurrentContact)?.ToString();
+                        string item = ActHelper.Instance.fd_QBInternalID.GetValue(actApplication.ApplicationState.CurrentContact)?.ToString();
                         string transactionDataId = policy.Fields["qm_CustomEntityId", FieldNameType.Column] as string;
                         // Guid.Parse throws if the row has no transaction ID. transactionData is
                         // used without a null check. Both failures end in the message box below.
@@ -149,14 +149,14 @@ namespace QBImportTable
                         // Every other type opens the edit form.
                         if (type == TransactionType.Invoice || type == TransactionType.CreditMemo || type == TransactionType.PurchaseOrder)
                         {
-                            using (InvoiceDetailPretty screen = new InvoiceDetailPretty(vBotJsHjTX, ActHelper.Instance.QSalesDataDescriptor, transactionData as Policy))
+                            using (InvoiceDetailPretty screen = new InvoiceDetailPretty(actApplication, ActHelper.Instance.QSalesDataDescriptor, transactionData as Policy))
                             {
                                 screen.ShowDialog();
                             }
                         }
                         else
                         {
-                            using (EditTransactionForm screen = new EditTransactionForm(item, true, uOhtMSJHxT))
+                            using (EditTransactionForm screen = new EditTransactionForm(item, true, transactionFormType))
                             {
                                 screen.LoadTransaction(transactionData);
                                 screen.ShowDialog();
@@ -207,12 +207,12 @@ namespace QBImportTable
                     ContactList contacts = ActHelper.Instance.ActFwk.Contacts.GetContactsByID(new SortCriteria[0], contactIds.ToArray());
 
                     ActHelper.Instance.UIApp.UILookupManager.ClearLookupResults();
-                    vBotJsHjTX.UILookupManager.LookupContacts(contacts);
+                    actApplication.UILookupManager.LookupContacts(contacts);
 
                     // Two or more contacts open the list view. One contact, none, or a null list
                     // opens the detail view.
-                    if (contacts?.Count > 1) vBotJsHjTX.UIContactManager.ShowListView();
-                    else vBotJsHjTX.UIContactManager.ShowDetailView();
+                    if (contacts?.Count > 1) actApplication.UIContactManager.ShowListView();
+                    else actApplication.UIContactManager.ShowDetailView();
                 }
             }
             catch (Exception e)
@@ -230,7 +230,7 @@ namespace QBImportTable
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void gridView_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e)
         {
-            if (mhltGsmpVs != ItemTabType.List)
+            if (_itemTabType != ItemTabType.List)
             {
                 return;
             }
@@ -240,7 +240,7 @@ namespace QBImportTable
             // Right-clicking a cell shows the bar popup menu.
             if (e.HitInfo.HitTest == GridHitTest.RowCell)
             {
-                jbEt3uNaVD.ShowPopup(nLHtRgh5Zx, view.GridControl.PointToScreen(e.Point));
+                popupMenu.ShowPopup(barManager, view.GridControl.PointToScreen(e.Point));
             }
 
             // A group-row menu gets a lookup entry for that group's items. It is inserted first,
@@ -292,10 +292,10 @@ namespace QBImportTable
             // The previous lookup results are cleared first so that the new contacts replace them
             // rather than add to them.
             ActHelper.Instance.UIApp.UILookupManager.ClearLookupResults();
-            vBotJsHjTX.UILookupManager.LookupContacts(contacts);
+            actApplication.UILookupManager.LookupContacts(contacts);
 
-            if (contacts?.Count > 1) vBotJsHjTX.UIContactManager.ShowListView();
-            else vBotJsHjTX.UIContactManager.ShowDetailView();
+            if (contacts?.Count > 1) actApplication.UIContactManager.ShowListView();
+            else actApplication.UIContactManager.ShowDetailView();
 
             return false;
         }
@@ -366,9 +366,9 @@ namespace QBImportTable
         protected override void Dispose(bool disposing)
         {
             // Disposes the extra component field before the base control disposes.
-            if (disposing && (cYetWH4CrR != null))
+            if (disposing && (components != null))
             {
-                cYetWH4CrR.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -5,16 +5,6 @@ namespace QBImportTable.Forms
 {
     partial class PrimaryContactForm
     {
-        // The names the form's other part (PrimaryContactForm.Handlers.cs) uses for the same state.
-        private int SXkwxPwqhC { get { return this.progressCount; } set { this.progressCount = value; } }
-        private int FPFwgx3xEX { get { return this.processedCount; } set { this.processedCount = value; } }
-        private ContactList saAhzd7cCn { get { return this.contactList; } }
-        private ActApplication IvHwNGRu06 { get { return this.actApp; } }
-        private System.Data.DataTable oSVwy32AQ5 { get { return this.dataTable; } }
-        private System.ComponentModel.IContainer VvywOCSCcZ { get { return this.components; } }
-        private DevExpress.XtraEditors.TextEdit QUZwdPOEFw { get { return this.customerNameEdit; } }
-        private string ButweywCmI { get { return this.currentContactName; } set { this.currentContactName = value; } }
-
         /// <summary>
         /// The Act! window and the API helper the form works through.
         /// </summary>

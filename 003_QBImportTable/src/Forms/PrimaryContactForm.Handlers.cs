@@ -14,21 +14,21 @@ namespace QBImportTable.Forms
         {
             // Records the starting index before advancing, so the caller can tell where this
             // search began; the scan always starts one past the current position.
-            FPFwgx3xEX = SXkwxPwqhC;
-            SXkwxPwqhC++;
+            processedCount = progressCount;
+            progressCount++;
             // A null list makes the comparison null and the negated condition true, so the loop
             // runs and the indexer throws. With 5 contacts and the index at 2, indexes 3 and 4 are
             // checked.
-            while (!(SXkwxPwqhC > saAhzd7cCn?.Count - 1))
+            while (!(progressCount > contactList?.Count - 1))
             {
-                Act.Framework.Contacts.Contact contact = (Act.Framework.Contacts.Contact)saAhzd7cCn[SXkwxPwqhC];
+                Act.Framework.Contacts.Contact contact = (Act.Framework.Contacts.Contact)contactList[progressCount];
                 object value = DorleTro.API.Manager.ActHelper.Instance.fd_QBInternalID.GetValue(contact);
                 string stContactDisplay = value == null ? null : value.ToString();
                 // Skips contacts with no accounting ID and those already primary; the first
                 // remaining match is returned and the index stays on it.
                 if (!string.IsNullOrEmpty(stContactDisplay) && !DorleTro.API.Manager.ActHelper.Instance.IsPrimaryContact(stContactDisplay))
                     return stContactDisplay;
-                SXkwxPwqhC++;
+                progressCount++;
             }
             // An empty string means no further linked contact was found.
             return "";
@@ -48,13 +48,13 @@ namespace QBImportTable.Forms
             rowHandle = this.gridView.FocusedRowHandle;
             // FocusedRowHandle is mapped to its data source row index, so a negative handle (no row
             // focused) throws here.
-            uidContact = this.oSVwy32AQ5.Rows[this.gridView.GetDataSourceRowIndex(rowHandle)].Field<Guid>("QSyncId");
-            Contact = (Act.Framework.Contacts.Contact)this.IvHwNGRu06.ActFramework.Contacts.GetContactsByID(new Act.Shared.Collections.SortCriteria[0], new System.Guid[] { uidContact })[0];
+            uidContact = this.dataTable.Rows[this.gridView.GetDataSourceRowIndex(rowHandle)].Field<Guid>("QSyncId");
+            Contact = (Act.Framework.Contacts.Contact)this.actApp.ActFramework.Contacts.GetContactsByID(new Act.Shared.Collections.SortCriteria[0], new System.Guid[] { uidContact })[0];
 
-            if (MessageBox.Show("Are you sure you want to add Contact " + Contact.ToString() + " as the primary contact for quote " + this.QUZwdPOEFw.Text + ".", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
+            if (MessageBox.Show("Are you sure you want to add Contact " + Contact.ToString() + " as the primary contact for quote " + this.customerNameEdit.Text + ".", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
                 return;
 
-            ButweywCmI = Contact.ToString();
+            currentContactName = Contact.ToString();
             // Nothing is saved until Update runs, and only after the user confirms.
             DorleTro.API.Manager.ActHelper.Instance.fd_PrimaryContact.SetValue(Contact, true);
             Contact.Update();
@@ -68,9 +68,9 @@ namespace QBImportTable.Forms
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (VvywOCSCcZ != null))
+            if (disposing && (components != null))
             {
-                VvywOCSCcZ.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -30,7 +30,6 @@ namespace QBImportTable.Forms
         private DevExpress.XtraEditors.CheckEdit checkFilterByItems { get { return this.itemsOptionCheck; } }
         private DevExpress.XtraEditors.DateEdit dateFrom { get { return this.fromDateEdit; } }
         private DevExpress.XtraEditors.DateEdit dateTo { get { return this.toDateEdit; } }
-        private System.ComponentModel.IContainer oGH2E7vhFZ { get { return this.components; } }
 
         /// <summary>
         /// Rows picked for the selection filter; empty until a selection is made.

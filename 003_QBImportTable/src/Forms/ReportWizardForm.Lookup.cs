@@ -84,8 +84,8 @@ namespace QBImportTable.Forms {
         protected override void Dispose(bool disposing) {
             // The base dispose runs after this in every case, so the form's own resources are
             // released even when this field is null.
-            if (disposing && (this.oGH2E7vhFZ != null)) {
-                this.oGH2E7vhFZ.Dispose();
+            if (disposing && (this.components != null)) {
+                this.components.Dispose();
             }
             base.Dispose(disposing);
         }
