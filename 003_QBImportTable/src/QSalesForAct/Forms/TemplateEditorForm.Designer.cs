@@ -5,27 +5,27 @@ namespace QSalesForAct.Forms
         /// <summary>
         /// Components disposed with the form.
         /// </summary>
-        private System.ComponentModel.IContainer DXwgsK85T9;
+        private System.ComponentModel.IContainer components;
 
         /// <summary>
         /// The form's ribbon; its caption names the editor.
         /// </summary>
-        private DevExpress.XtraBars.Ribbon.RibbonControl BECg4jb6Zl;
+        private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl;
 
         /// <summary>
         /// The template document being edited.
         /// </summary>
-        private DevExpress.XtraRichEdit.RichEditControl jnkgc8xkxA;
+        private DevExpress.XtraRichEdit.RichEditControl richEditControl;
 
         /// <summary>
         /// Folder the file commands open and save in.
         /// </summary>
-        private string exvgKmIF9j;
+        private string templateDirectory;
 
         // Backing values of FileName, Open and DataSource.
-        private string yNZgj2PCfv;
-        private bool U2wgTVsTcp;
-        private System.Data.DataTable NsQg0x9Ok1;
+        private string fileName;
+        private bool isOpen;
+        private System.Data.DataTable dataSource;
 
         #region Windows Form Designer generated code
 
@@ -34,28 +34,28 @@ namespace QSalesForAct.Forms
         /// </summary>
         private void InitializeComponent()
         {
-            this.DXwgsK85T9 = new System.ComponentModel.Container();
-            this.BECg4jb6Zl = new DevExpress.XtraBars.Ribbon.RibbonControl();
-            this.jnkgc8xkxA = new DevExpress.XtraRichEdit.RichEditControl();
+            this.components = new System.ComponentModel.Container();
+            this.ribbonControl = new DevExpress.XtraBars.Ribbon.RibbonControl();
+            this.richEditControl = new DevExpress.XtraRichEdit.RichEditControl();
             this.SuspendLayout();
             // 
-            // BECg4jb6Zl
+            // ribbonControl
             // 
-            this.BECg4jb6Zl.Dock = System.Windows.Forms.DockStyle.Top;
-            this.BECg4jb6Zl.Name = "BECg4jb6Zl";
-            this.BECg4jb6Zl.ApplicationCaption = "QSales";
+            this.ribbonControl.Dock = System.Windows.Forms.DockStyle.Top;
+            this.ribbonControl.Name = "BECg4jb6Zl";
+            this.ribbonControl.ApplicationCaption = "QSales";
             // 
-            // jnkgc8xkxA
+            // richEditControl
             // 
-            this.jnkgc8xkxA.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.jnkgc8xkxA.Name = "jnkgc8xkxA";
-            this.jnkgc8xkxA.TabIndex = 0;
+            this.richEditControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.richEditControl.Name = "jnkgc8xkxA";
+            this.richEditControl.TabIndex = 0;
             // 
             // TemplateEditorForm
             // 
             this.ClientSize = new System.Drawing.Size(900, 640);
-            this.Controls.Add(this.jnkgc8xkxA);
-            this.Controls.Add(this.BECg4jb6Zl);
+            this.Controls.Add(this.richEditControl);
+            this.Controls.Add(this.ribbonControl);
             this.Name = "TemplateEditorForm";
             this.Text = "Template Editor";
             this.Load += this.TemplateEditorForm_Load;

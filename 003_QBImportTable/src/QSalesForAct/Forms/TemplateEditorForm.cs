@@ -19,30 +19,30 @@ namespace QSalesForAct.Forms
         {
             InitializeComponent();
 
-            exvgKmIF9j = defaultDir;
+            templateDirectory = defaultDir;
 
             // The existing command factory is fetched before the replacement and passed into it,
-            // so the custom factory can fall back to it. This call needs exvgKmIF9j to be assigned
+            // so the custom factory can fall back to it. This call needs templateDirectory to be assigned
             // first and the controls to be created first.
-            jnkgc8xkxA.ReplaceService<DevExpress.XtraRichEdit.Services.IRichEditCommandFactoryService>(
+            richEditControl.ReplaceService<DevExpress.XtraRichEdit.Services.IRichEditCommandFactoryService>(
                 new CustomRichEditCommandFactoryService(
-                    jnkgc8xkxA,
-                    jnkgc8xkxA.GetService<DevExpress.XtraRichEdit.Services.IRichEditCommandFactoryService>(),
-                    exvgKmIF9j));
+                    richEditControl,
+                    richEditControl.GetService<DevExpress.XtraRichEdit.Services.IRichEditCommandFactoryService>(),
+                    templateDirectory));
         }
         #endregion  Constructors
 
         #region  Properties 
-        public System.Data.DataTable DataSource { get => NsQg0x9Ok1; set => NsQg0x9Ok1 = value; }
+        public System.Data.DataTable DataSource { get => dataSource; set => dataSource = value; }
 
-        public string FileName { get => yNZgj2PCfv; set => yNZgj2PCfv = value; }
+        public string FileName { get => fileName; set => fileName = value; }
 
-        public bool Open { get => U2wgTVsTcp; internal set => U2wgTVsTcp = value; }
+        public bool Open { get => isOpen; internal set => isOpen = value; }
         #endregion  Properties
 
         /// <param name="path"></param>
         /// <param name="format"></param>
-        public void LoadDocument(string path, DevExpress.XtraRichEdit.DocumentFormat format) => jnkgc8xkxA.LoadDocument(path, format);
+        public void LoadDocument(string path, DevExpress.XtraRichEdit.DocumentFormat format) => richEditControl.LoadDocument(path, format);
 
 
 
@@ -51,12 +51,12 @@ namespace QSalesForAct.Forms
         {
             // FileName is read before the prompt, so it is updated even when the close is
             // cancelled.
-            this.FileName = this.jnkgc8xkxA.Options.DocumentSaveOptions.CurrentFileName;
+            this.FileName = this.richEditControl.Options.DocumentSaveOptions.CurrentFileName;
 
-            if (jnkgc8xkxA.Modified)
+            if (richEditControl.Modified)
             {
                 // Any answer other than Yes keeps the form open. The prompt appears only when
-                // jnkgc8xkxA reports modifications.
+                // richEditControl reports modifications.
                 if (DialogResult.Yes != XtraMessageBox.Show("The template has unsaved changes. Close anyway?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                     b.Cancel = true;
             }
@@ -66,24 +66,24 @@ namespace QSalesForAct.Forms
         {
             // DataSource is handed over only once, at Load. Set it before the form is shown;
             // assigning it later does not reach the editor.
-            this.jnkgc8xkxA.Options.MailMerge.DataSource = DataSource;
+            this.richEditControl.Options.MailMerge.DataSource = DataSource;
 
             // Open has an internal setter, so only this assembly can ask for the open dialog at
             // startup.
             if (this.Open)
-                new CustomOpenDocumentCommand(this.jnkgc8xkxA, exvgKmIF9j).Execute();
+                new CustomOpenDocumentCommand(this.richEditControl, templateDirectory).Execute();
 
             // The suffix is appended on every Load, with no check for an existing one.
-            this.BECg4jb6Zl.ApplicationCaption = this.BECg4jb6Zl.ApplicationCaption + " - Template Editor";
+            this.ribbonControl.ApplicationCaption = this.ribbonControl.ApplicationCaption + " - Template Editor";
         }
         #endregion
 
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (DXwgsK85T9 != null))
+            if (disposing && (components != null))
             {
-                DXwgsK85T9.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
