@@ -6,7 +6,7 @@ namespace QBImportTable
         /// <summary>
         /// Container of the tab's components, disposed with the tab.
         /// </summary>
-        private System.ComponentModel.IContainer EfrADocKjO;
+        private System.ComponentModel.IContainer tabComponents;
 
         #region Windows Form Designer generated code
 
@@ -191,7 +191,7 @@ namespace QBImportTable
             // 
             // QBCTab
             // 
-            this.EfrADocKjO = this.components;
+            this.tabComponents = this.components;
             this.btn_GotoInvoice.Click += this.btn_GotoInvoice_Click;
             this.cmb_Filter.TextChanged += this.cmb_Filter_TextChanged;
             this.policiesDataGridView.DoubleClick += this.policiesDataGridView_DoubleClick;

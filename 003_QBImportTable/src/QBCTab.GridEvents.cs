@@ -352,9 +352,9 @@ namespace QBImportTable
         protected override void Dispose(bool disposing)
         {
             // The null check covers Dispose being called before that field is created.
-            if (disposing && null != EfrADocKjO)
+            if (disposing && null != tabComponents)
             {
-                EfrADocKjO.Dispose();
+                tabComponents.Dispose();
             }
             base.Dispose(disposing);
         }

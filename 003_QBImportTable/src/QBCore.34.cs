@@ -117,7 +117,7 @@ namespace QBImportTable
         internal static object GetGroupAppearancesActive(object e)
                        => ((Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarGroupAppearances)e).ActiveAppearance;
         internal static object GetResourceItem()
-                  => Properties.Resources.Tqh2mOoMfp();
+                  => Properties.Resources.ExplorerGroupImage();
         internal static void SetAppearanceImage(object e, object g)
                   => ((Infragistics.Win.AppearanceBase)e).Image = g;
         internal static object GetGroupHeaderAppearance(object e)

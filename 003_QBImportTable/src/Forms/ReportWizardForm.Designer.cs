@@ -39,17 +39,16 @@ namespace QBImportTable.Forms
         /// <summary>
         /// Binding between the report's rows and the grid (FillData).
         /// </summary>
-        private System.Windows.Forms.BindingSource cbl2m311f7 = new System.Windows.Forms.BindingSource();
+        private System.Windows.Forms.BindingSource reportBindingSource = new System.Windows.Forms.BindingSource();
 
-        // Report state: the table type of the shown data, the Act! window and the rows built.
-        private ReportTableType mYH28MJhbX;
-        private static Act.UI.ActApplication BUC2AjjXbm { get { return _app; } set { _app = value; } }
-        private System.Data.DataTable oKr2ksBGYe;
+        // Report state: the table type of the shown data and the rows built.
+        private ReportTableType shownTableType;
+        private System.Data.DataTable searchTable;
 
         /// <summary>
         /// The Act! window the report runs in (the static constructor keeps it as _app).
         /// </summary>
-        private static object XfjtYBNOUOpwsTYYcHKI()
+        private static object GetActApplication()
         {
             return Act.UI.ActApplication.Instance;
         }

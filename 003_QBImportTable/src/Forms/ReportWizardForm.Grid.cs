@@ -55,7 +55,7 @@ namespace QBImportTable.Forms
         /// </summary>
         private void PopulateContactFields(List<string> fieldsNames)
         {
-            mYH28MJhbX = DTTypes.ContactsTable;
+            shownTableType = DTTypes.ContactsTable;
             var fields = ActHelper.Instance.QSalesDataTable.GetMutableEntityFieldDescriptors();
 
             var customer = fields.FirstOrDefault(f => f.Name == "CustomerID");
@@ -88,7 +88,7 @@ namespace QBImportTable.Forms
         /// </summary>
         private void PopulateItemsFields(List<string> fieldsNames)
         {
-            mYH28MJhbX = DTTypes.ItemsTable;
+            shownTableType = DTTypes.ItemsTable;
             var itemsFields = ActHelper.Instance.QSalesItemsTable.GetMutableEntityFieldDescriptors();
             var salesFields = ActHelper.Instance.QSalesDataTable.GetMutableEntityFieldDescriptors();
 
@@ -122,8 +122,8 @@ namespace QBImportTable.Forms
         /// </summary>
         private void PopulateCustomersFields(List<string> fieldsNames)
         {
-            mYH28MJhbX = DTTypes.CustomersTable;
-            var fields = BUC2AjjXbm.ActFramework.Contacts.GetMutableEntityFieldDescriptors();
+            shownTableType = DTTypes.CustomersTable;
+            var fields = _app.ActFramework.Contacts.GetMutableEntityFieldDescriptors();
 
             var name = fields.FirstOrDefault(f => f.Name == "Name");
             var type = fields.FirstOrDefault(f => f.Name == "Type");
@@ -152,11 +152,11 @@ namespace QBImportTable.Forms
         /// </summary>
         private void FillData(DataTable dataTable, string columns = "")
         {
-            cbl2m311f7.DataMember = "";
-            cbl2m311f7.DataSource = null;
-            cbl2m311f7.DataSource = dataTable;
+            reportBindingSource.DataMember = "";
+            reportBindingSource.DataSource = null;
+            reportBindingSource.DataSource = dataTable;
 
-            policiesDataGridView.DataSource = cbl2m311f7;
+            policiesDataGridView.DataSource = reportBindingSource;
         }
 
         /// <summary>

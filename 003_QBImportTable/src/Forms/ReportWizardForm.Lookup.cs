@@ -22,7 +22,7 @@ namespace QBImportTable.Forms {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnCreateLookup(object sender, EventArgs e) {
             HashSet<Guid> IDs = new HashSet<Guid>();
-            DataTable dt = this.cbl2m311f7.DataSource as DataTable;
+            DataTable dt = this.reportBindingSource.DataSource as DataTable;
             if (dt == null) {
                 return;
             }
@@ -31,11 +31,11 @@ namespace QBImportTable.Forms {
             List<Guid> rowIds = dt.AsEnumerable().Select(x => x.Field<Guid>(0)).ToList();
             if (rowIds != null && rowIds.Count > 0) {
                 CustomEntityList<CustomSubEntity> cls2OrderList = null;
-                if (this.mYH28MJhbX == ReportTableType.SalesItems) {
+                if (this.shownTableType == ReportTableType.SalesItems) {
                     cls2OrderList = ActHelper.Instance.QSalesItemsTable.GetCustomEntitiesByID(new SortCriteria[0], rowIds.ToArray());
-                } else if (this.mYH28MJhbX == ReportTableType.SalesData) {
+                } else if (this.shownTableType == ReportTableType.SalesData) {
                     cls2OrderList = ActHelper.Instance.QSalesDataTable.GetCustomEntitiesByID(new SortCriteria[0], rowIds.ToArray());
-                } else if (this.mYH28MJhbX == ReportTableType.Contacts) {
+                } else if (this.shownTableType == ReportTableType.Contacts) {
                     // Contact rows are already contact IDs, so they join the set directly with no
                     // lookup. Any other table type leaves the set empty.
                     IDs.UnionWith(rowIds);
@@ -60,9 +60,9 @@ namespace QBImportTable.Forms {
                 MessageBox.Show("MessageBoxCreate");
                 return;
             }
-            ContactList contacts = (ContactList)BUC2AjjXbm.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], IDs.ToArray());
-            BUC2AjjXbm.ApplicationState.SetCurrentContactList(contacts);
-            BUC2AjjXbm.ApplicationWindow.ShowContactList();
+            ContactList contacts = (ContactList)_app.ActFramework.Contacts.GetContactsByID(new SortCriteria[0], IDs.ToArray());
+            _app.ApplicationState.SetCurrentContactList(contacts);
+            _app.ApplicationWindow.ShowContactList();
             // The contact list is already shown at this point. Answering No keeps the wizard open
             // but does not undo the new list.
             if (MessageBox.Show("MessageBoxCreate2", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) {

@@ -27,12 +27,12 @@ namespace QBImportTable.Forms
     {
         private void UpdateSearchTable(string query)
         {
-            DataRow dr = oKr2ksBGYe.NewRow();
+            DataRow dr = searchTable.NewRow();
 
             dr[Res.DataTableColumnChecked] = false;
             dr[Res.DataTableColumnQueryText] = query;
             // NewRow only copies the schema; the row joins the table here.
-            oKr2ksBGYe.Rows.Add(dr);
+            searchTable.Rows.Add(dr);
         }
         /// <summary>
         /// Runs once before the type is first used, so the application reference is set before any
@@ -40,7 +40,7 @@ namespace QBImportTable.Forms
         /// </summary>
         static ReportWizardForm()
         {
-            BUC2AjjXbm = (ActApplication)XfjtYBNOUOpwsTYYcHKI();
+            _app = (ActApplication)GetActApplication();
         }
     }
 

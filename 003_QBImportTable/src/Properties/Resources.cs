@@ -45,7 +45,7 @@ namespace QBImportTable.Properties
             "<html><body><h2>{TYPE} {REF}</h2><p>Date: {DATE}<br/>Terms: {TERMS}<br/>Sales rep: {SALES_REP}<br/>" +
             "Location: {LOCATION}<br/>Category: {CAT}<br/>Total: {TRANS}<br/>FOB: {FOB}<br/>Debit: {EMP}</p><p>{MEMO}</p></body></html>");
 
-        internal static System.Drawing.Image Tqh2mOoMfp()
+        internal static System.Drawing.Image ExplorerGroupImage()
         {
             return new System.Drawing.Bitmap(16, 16);
         }
