@@ -64,8 +64,8 @@ namespace QBImportTable
                     }
                     try
                     {
-                        this.QTAAz6ANDD = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(5464));
-                        SetControlText(this.lbl_BillCity, GetPropertyValue(this.QTAAz6ANDD, contact).ToString());
+                        this.cityField = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(5464));
+                        SetControlText(this.lbl_BillCity, GetPropertyValue(this.cityField, contact).ToString());
                     }
                     catch
                     {
@@ -85,20 +85,20 @@ namespace QBImportTable
                         // unchanged.
                         try
                         {
-                            this.u6V2Hivp3c = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(53514));
-                            SetControlText(this.lbl_BillZip, GetPropertyValue(this.u6V2Hivp3c, contact).ToString());
+                            this.postalCodeField = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(53514));
+                            SetControlText(this.lbl_BillZip, GetPropertyValue(this.postalCodeField, contact).ToString());
                         }
                         catch
                         {
                             try
                             {
-                                this.u6V2Hivp3c = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(53534));
-                                SetControlText(this.lbl_BillZip, GetPropertyValue(this.u6V2Hivp3c, contact).ToString());
+                                this.postalCodeField = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(53534));
+                                SetControlText(this.lbl_BillZip, GetPropertyValue(this.postalCodeField, contact).ToString());
                             }
                             catch
                             {
-                                this.u6V2Hivp3c = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(52968));
-                                SetControlText(this.lbl_BillZip, GetPropertyValue(this.u6V2Hivp3c, contact).ToString());
+                                this.postalCodeField = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(52968));
+                                SetControlText(this.lbl_BillZip, GetPropertyValue(this.postalCodeField, contact).ToString());
                             }
                         }
                     }
@@ -180,8 +180,8 @@ namespace QBImportTable
                     }
                     try
                     {
-                        this.QTAAz6ANDD = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(5464));
-                        SetControlText(this.lbl_ShipCity, GetPropertyValue(this.QTAAz6ANDD, contact).ToString());
+                        this.cityField = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(5464));
+                        SetControlText(this.lbl_ShipCity, GetPropertyValue(this.cityField, contact).ToString());
                     }
                     catch
                     {
@@ -198,20 +198,20 @@ namespace QBImportTable
                     {
                         try
                         {
-                            this.u6V2Hivp3c = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(53514));
-                            SetControlText(this.lbl_ShipZip, GetPropertyValue(this.u6V2Hivp3c, contact).ToString());
+                            this.postalCodeField = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(53514));
+                            SetControlText(this.lbl_ShipZip, GetPropertyValue(this.postalCodeField, contact).ToString());
                         }
                         catch
                         {
                             try
                             {
-                                this.u6V2Hivp3c = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(53534));
-                                SetControlText(this.lbl_ShipZip, GetPropertyValue(this.u6V2Hivp3c, contact).ToString());
+                                this.postalCodeField = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(53534));
+                                SetControlText(this.lbl_ShipZip, GetPropertyValue(this.postalCodeField, contact).ToString());
                             }
                             catch
                             {
-                                this.u6V2Hivp3c = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(52968));
-                                SetControlText(this.lbl_ShipZip, GetPropertyValue(this.u6V2Hivp3c, contact).ToString());
+                                this.postalCodeField = (ContactFieldDescriptor)ResolveEdsConnection(GetValueByIndex(52968));
+                                SetControlText(this.lbl_ShipZip, GetPropertyValue(this.postalCodeField, contact).ToString());
                             }
                         }
                     }
