@@ -40,7 +40,7 @@ namespace QBImportTable
 						{
 							// The contact's customer-reference field is read between two
 							// mutable-entity updates; any failure leaves customerListId empty, and
-							// the contact is skipped at 49.
+							// the contact is skipped below.
 							UpdateMutableEntity(GetContactAt(contacts, x));
 							customerListId = GetPropertyValue(customerField, GetContactAt(contacts, x)).ToString();
 							UpdateMutableEntity(GetContactAt(contacts, x));
@@ -59,7 +59,7 @@ namespace QBImportTable
 						BeginQbSession(sessionManager, "", ENOpenMode.omDontCare);
 						IMsgSetRequest request = CreateMsgSetRequest3(sessionManager, 6);
 						// roeContinue asks the processor to continue on error; only the first
-						// response's status is checked at 327.
+						// response's status is checked.
 						SetAttributesOnError(GetRequestAttributes(request), ENRqOnError.roeContinue);
 						ISalesReceiptAdd salesReceiptAdd = (ISalesReceiptAdd)AppendSalesReceiptAddRequest(request);
 						SetIdValue(GetBaseRefListId(GetSalesReceiptCustomerRef(salesReceiptAdd)), customerListId);
