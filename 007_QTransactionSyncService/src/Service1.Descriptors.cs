@@ -8,8 +8,8 @@ namespace QTransactionSync.Service
     {
         /// <summary>
         /// One set of Act! field descriptors under the names the code uses for it: SyncDescriptors
-        /// (Service1.22) resolves each field by its string id into fd_Field&lt;id&gt; (contact) and
-        /// fdC_Field&lt;id&gt; (company); the sales summaries (Service1.17) write the same descriptors as
+        /// (Service1.SyncDescriptors.cs) resolves each field by its string id into fd_Field&lt;id&gt; (contact) and
+        /// fdC_Field&lt;id&gt; (company); the sales summaries (Service1.SalesSummaries.cs) write the same descriptors as
         /// contact_* and company_*. The id names below read and write those fields.
         /// </summary>
         private ContactFieldDescriptor contact_CV_Jan;

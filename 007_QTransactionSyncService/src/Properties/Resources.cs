@@ -1,7 +1,7 @@
 namespace QTransactionSync.Service
 {
     /// <summary>
-    /// The service's named strings used by the vendor sync (Service1.14): the qbXML envelope of
+    /// The service's named strings used by the vendor sync (Service1.Vendors.cs): the qbXML envelope of
     /// the vendor query, the Act! field and pick-list names it writes to, and its log text.
     /// </summary>
     internal static class Resources
@@ -21,7 +21,7 @@ namespace QTransactionSync.Service
         internal static string RemainingRecordCount => "Vendors remaining: ";
         internal static string _Vendor_ => "Vendor {0} has no Act! contact.";
         // Stored as such in the record-type field of a vendor's contacts and company (the field that
-        // holds Customer / Job / Vendor, Service1.23).
+        // holds Customer / Job / Vendor, Service1.ContactLinks.cs).
         internal static string CompleteDatetimeFormat => "Vendor";
 
         // Act! fields (contacts and companies) and pick lists. The vendor fields are named after the

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace QSales.Data
 {
     /// <summary>
-    /// The named log steps of the check import (Service1.9), read through
+    /// The named log steps of the check import (Service1.Checks.cs), read through
     /// ResourceManager.GetString(name) as from a resource file.
     /// </summary>
     internal static class Resources
