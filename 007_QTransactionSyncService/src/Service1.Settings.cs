@@ -509,7 +509,7 @@ namespace QTransactionSync.Service
 
         internal static object LookupString(int o)
         {
-            return LocalizedStrings.StringResourceLookup.eEiVr8vVPE(o);
+            return LocalizedStrings.StringResourceLookup.Lookup(o);
         }
 
         internal static bool AlwaysTrue()

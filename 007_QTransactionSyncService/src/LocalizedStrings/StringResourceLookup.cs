@@ -7,8 +7,8 @@ namespace LocalizedStrings
     /// </summary>
     public static class StringResourceLookup
     {
-        public static string eEiVr8vVPE(int id) => "S" + id;
+        public static string Lookup(int id) => "S" + id;
 
-        public static string GetString(int id) => eEiVr8vVPE(id);
+        public static string GetString(int id) => Lookup(id);
     }
 }

@@ -70,7 +70,7 @@ namespace QBImportTable.Classes
             return Directory.CreateDirectory((String) o);
         }
         internal static object GetResourceString(int o) {
-            return LocalizedStrings.StringResourceLookup.eEiVr8vVPE(o);
+            return LocalizedStrings.StringResourceLookup.Lookup(o);
         }
         internal static object ConcatThree(object o, object s, object t) {
             return ((String) o) + ((String) s) + ((String) t);
