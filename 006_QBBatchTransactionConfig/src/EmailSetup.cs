@@ -49,7 +49,7 @@ namespace QBBatchTransactionConfig
 
 		private static string GetResourceString(int id)
 		{
-			return (string)StringResources.Strings.n9mfHZGjix(id);
+			return (string)StringResources.Strings.Lookup(id);
 		}
 
 		private void InitializeComponent()

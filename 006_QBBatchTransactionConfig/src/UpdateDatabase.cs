@@ -102,7 +102,7 @@ namespace QBBatchTransactionConfig
 
         internal static string GetResourceString(int id)
         {
-            return (string)global::StringResources.Strings.n9mfHZGjix(id);
+            return (string)global::StringResources.Strings.Lookup(id);
         }
 
         #region Windows Form Designer

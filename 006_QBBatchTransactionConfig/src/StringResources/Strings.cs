@@ -4,6 +4,6 @@ namespace StringResources
     // look-up gives back its id's marker.
     internal static class Strings
     {
-        internal static object n9mfHZGjix(int id) => "S" + id;
+        internal static object Lookup(int id) => "S" + id;
     }
 }
