@@ -17,10 +17,10 @@ namespace QTransactionSync.Service
 
         /// <summary>
         /// The profile's QuickBooks company file: LoadRegistrySettings stores it as
-        /// primaryRegistryValue, the sessions open it as companyFilePath and qbFilePath.
+        /// qbCompanyFile, the sessions open it as companyFilePath and qbFilePath.
         /// </summary>
-        private static string primaryRegistryValue;
-        private static string companyFilePath { get { return primaryRegistryValue; } }
-        private static string qbFilePath { get { return primaryRegistryValue; } }
+        private static string qbCompanyFile;
+        private static string companyFilePath { get { return qbCompanyFile; } }
+        private static string qbFilePath { get { return qbCompanyFile; } }
     }
 }

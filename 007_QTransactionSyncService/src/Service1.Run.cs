@@ -294,7 +294,7 @@ namespace QTransactionSync.Service
                         try
                         {
                             logger.Log((string)LookupString(948));
-                            LogOnToAct(actFramework, lastSyncToken, lastSyncTime, lastErrorCode);
+                            LogOnToAct(actFramework, actDatabaseFile, actUser, actPassword);
 
                             logger.Log((string)LookupString(978));
                             if (!SyncDescriptors())

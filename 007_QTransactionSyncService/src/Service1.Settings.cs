@@ -143,10 +143,10 @@ namespace QTransactionSync.Service
 
             if (key == null)
             {
-                lastSyncToken = "";
-                lastSyncTime = "";
-                lastErrorCode = "";
-                primaryRegistryValue = "";
+                actDatabaseFile = "";
+                actUser = "";
+                actPassword = "";
+                qbCompanyFile = "";
                 return;
             }
 
@@ -154,38 +154,38 @@ namespace QTransactionSync.Service
             // that field empty without stopping the later options.
             try
             {
-                lastSyncToken = key.GetValue((string)LookupString(26124)).ToString();
+                actDatabaseFile = key.GetValue((string)LookupString(26124)).ToString();
             }
             catch
             {
-                lastSyncToken = "";
+                actDatabaseFile = "";
             }
 
             try
             {
-                lastSyncTime = key.GetValue((string)LookupString(26144)).ToString();
+                actUser = key.GetValue((string)LookupString(26144)).ToString();
             }
             catch
             {
-                lastSyncTime = "";
+                actUser = "";
             }
 
             try
             {
-                lastErrorCode = key.GetValue((string)LookupString(26166)).ToString();
+                actPassword = key.GetValue((string)LookupString(26166)).ToString();
             }
             catch
             {
-                lastErrorCode = "";
+                actPassword = "";
             }
 
             try
             {
-                primaryRegistryValue = key.GetValue((string)LookupString(26188)).ToString();
+                qbCompanyFile = key.GetValue((string)LookupString(26188)).ToString();
             }
             catch
             {
-                primaryRegistryValue = "";
+                qbCompanyFile = "";
             }
 
             try
@@ -474,10 +474,10 @@ namespace QTransactionSync.Service
             useAlternateLookup = true;
             batchSize = 0;
             batchOffset = 0;
-            lastSyncToken = "";
-            lastSyncTime = "";
-            lastErrorCode = "";
-            primaryRegistryValue = "";
+            actDatabaseFile = "";
+            actUser = "";
+            actPassword = "";
+            qbCompanyFile = "";
             // Defaults to true here, so a missing registry value leaves the service treated as
             // initialized.
             isInitialized = true;

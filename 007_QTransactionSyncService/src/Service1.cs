@@ -324,16 +324,16 @@ namespace QTransactionSync.Service
 
         /// <summary>
         /// These sync counters and status values are static, so they carry over between passes and
-        /// are shared by all instances. lastSyncToken and statusText start as empty strings, while
-        /// lastSyncTime and lastErrorCode start as null. Code that checks them must treat these two
+        /// are shared by all instances. actDatabaseFile and statusText start as empty strings, while
+        /// actUser and actPassword start as null. Code that checks them must treat these two
         /// starting states differently.
         /// </summary>
         static int SaveMode;
         static int batchSize;
         static int batchOffset;
-        static string lastSyncToken = "";
-        static string lastSyncTime;
-        static string lastErrorCode;
+        static string actDatabaseFile = "";
+        static string actUser;
+        static string actPassword;
         static string statusText = "";
         static bool isInitialized = false;
         /// <summary>
