@@ -251,7 +251,7 @@ namespace Enterprise.Tests
 
             // The failure is counted for the report mail and logged with Act!'s refusal; the
             // EndSession of the session never begun then ends the pass (the code's own handling).
-            Assert.Equal(1, (int)Field(service, "batchOffset"));
+            Assert.Equal(1, (int)Field(service, "failedProfileCount"));
             Assert.True(File.ReadAllText(log).Split(new[] { refusal }, StringSplitOptions.None).Length > loggedBefore);
         }
 
@@ -265,7 +265,7 @@ namespace Enterprise.Tests
             Call(service, "SyncCompanyFiles");
 
             // The second day's report counts the one failed profile of that day.
-            Assert.Equal(1, (int)Field(service, "batchOffset"));
+            Assert.Equal(1, (int)Field(service, "failedProfileCount"));
         }
 
         [Fact]
@@ -277,7 +277,7 @@ namespace Enterprise.Tests
 
             Call(service, "SyncCompanyFiles");
 
-            Assert.Equal(1, (int)Field(service, "batchOffset"));
+            Assert.Equal(1, (int)Field(service, "failedProfileCount"));
         }
 
         /// <summary>The day's log file the Logger writes to.</summary>

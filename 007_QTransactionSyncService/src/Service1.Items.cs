@@ -48,7 +48,7 @@ namespace QTransactionSync.Service
 
             try
             {
-                sessionManager.OpenConnection(ConfigValueB, ConfigValueA);
+                sessionManager.OpenConnection(qbAppId, qbAppName);
                 sessionManager.BeginSession(companyFilePath, ENOpenMode.omDontCare);
 
                 // The request set is built for the US edition at message version 6.0.

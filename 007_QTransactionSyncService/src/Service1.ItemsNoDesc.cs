@@ -44,7 +44,7 @@ namespace QTransactionSync.Service {
             try {
                 if (!MustDispose) {
                     //Create session and open conection
-                    SessApp.OpenConnection(ConfigValueB, ConfigValueA);
+                    SessApp.OpenConnection(qbAppId, qbAppName);
                     SessApp.BeginSession(qbFilePath, ENOpenMode.omDontCare);
 
                     IMsgSetRequest SetRequest = (IMsgSetRequest)SessApp.CreateMsgSetRequest("US", 6, 0);

@@ -271,18 +271,18 @@ namespace QTransactionSync.Service
 
                 string[] subKeyNames = registryVariable.GetSubKeyNames();
 
-                batchSize = 0;
-                batchOffset = 0;
+                profilesStarted = 0;
+                failedProfileCount = 0;
                 statusLog = "";
 
-                // The loop condition tests batchSize, not i; both start at 0 and rise together, so
-                // each subkey is visited once. A `continue` still advances both, since batchSize
+                // The loop condition tests profilesStarted, not i; both start at 0 and rise together, so
+                // each subkey is visited once. A `continue` still advances both, since profilesStarted
                 // was already incremented above.
-                for (int i = 0; batchSize < subKeyNames.Length; i++)
+                for (int i = 0; profilesStarted < subKeyNames.Length; i++)
                 {
                     QBSessionManager SessionManager = new QBSessionManagerClass();
                     DateTime SQStartTime = DateTime.Now;
-                    batchSize++;
+                    profilesStarted++;
 
                     LoadRegistrySettings(subKeyNames[i]);
                     logger.Log(string.Format((string)LookupString(878), i + 1, subKeyNames.Length, subKeyNames[i]));
@@ -317,9 +317,9 @@ namespace QTransactionSync.Service
                         {
                             TxtMessage = LookupString(1280) + ex.Message;
                             logger.Log(TxtMessage);
-                            // batchOffset counts failed companies; the email uses it to choose the
+                            // failedProfileCount counts failed companies; the email uses it to choose the
                             // failure body and to send even when success notices are off.
-                            batchOffset++;
+                            failedProfileCount++;
                         }
                     }
                     
@@ -416,7 +416,7 @@ namespace QTransactionSync.Service
             }
 
             // With no failures, mail goes out only when success notification is enabled.
-            if (batchOffset == 0 && notifyOnSuccess != (string)LookupString(1530))
+            if (failedProfileCount == 0 && notifyOnSuccess != (string)LookupString(1530))
             {
                 return;
             }
@@ -454,10 +454,10 @@ namespace QTransactionSync.Service
                 }
 
                 string body = "";
-                if (batchOffset == 0)
+                if (failedProfileCount == 0)
                     body = LookupString(1630) + statusLog;
                 else
-                    body = string.Format((string)LookupString(1710), batchOffset, statusLog);
+                    body = string.Format((string)LookupString(1710), failedProfileCount, statusLog);
 
                 MailMessage message = new MailMessage(registryVariable.GetValue((string)LookupString(1798)).ToString(), registryVariable.GetValue((string)LookupString(1810)).ToString(), (string)LookupString(1818), body);
 

@@ -472,8 +472,8 @@ namespace QTransactionSync.Service
             // catch blocks leave them untouched when a value cannot be read.
             isQBConnected = true;
             useAlternateLookup = true;
-            batchSize = 0;
-            batchOffset = 0;
+            profilesStarted = 0;
+            failedProfileCount = 0;
             actDatabaseFile = "";
             actUser = "";
             actPassword = "";

@@ -39,7 +39,7 @@ namespace QTransactionSync.Service
             logger.Log("1 Opening Connections");
             // The session has to be open before any Sync call below, since they all get o and do
             // not open it themselves.
-            o.OpenConnection(ConfigValueB, ConfigValueA);
+            o.OpenConnection(qbAppId, qbAppName);
             o.BeginSession(companyFilePath, ENOpenMode.omDontCare);
             logger.Log("1.1 Opened Connections");
 
@@ -226,7 +226,7 @@ namespace QTransactionSync.Service
                     logger.Log("2.1 Opened Connections");
                     // Connect to QB to get the ID's for all customers
                     QBSessionManager session = new QBSessionManagerClass();
-                    session.OpenConnection(ConfigValueB, ConfigValueA);
+                    session.OpenConnection(qbAppId, qbAppName);
                     session.BeginSession(companyFilePath, ENOpenMode.omDontCare);
 
                     // Request version 6.0 for the US edition; roeContinue lets the rest of the

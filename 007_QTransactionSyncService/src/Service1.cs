@@ -329,8 +329,8 @@ namespace QTransactionSync.Service
         /// starting states differently.
         /// </summary>
         static int SaveMode;
-        static int batchSize;
-        static int batchOffset;
+        static int profilesStarted;
+        static int failedProfileCount;
         static string actDatabaseFile = "";
         static string actUser;
         static string actPassword;
@@ -443,8 +443,8 @@ namespace QTransactionSync.Service
         public int SalesTotalIndex = 0;
         public string SalesTotalSearch = "";
         public PickList SalesModPL;
-        private readonly string ConfigValueA;
-        private readonly string ConfigValueB;
+        private readonly string qbAppName;
+        private readonly string qbAppId;
         /// <summary>
         /// Stays null until InitializeComponent creates it. Dispose must allow for null when
         /// construction fails before that call.
@@ -466,11 +466,11 @@ namespace QTransactionSync.Service
             // here, and the service instance is never built. A null result passes the cast,
             // leaving logger null for every later call.
             logger = (Logger)GetLoggerInstance();
-            // ConfigValueA and ConfigValueB are readonly, so the constructor is the only place
+            // qbAppName and qbAppId are readonly, so the constructor is the only place
             // they can be set. The cast to string throws if the lookup returns another type, and
             // lets a null through unchanged.
-            ConfigValueA = (string)LookupString(0);
-            ConfigValueB = (string)LookupString(14);
+            qbAppName = (string)LookupString(0);
+            qbAppId = (string)LookupString(14);
             // The designer's components must exist before the timer is set up, so that
             // ConfigureTimer can rely on them.
             InitializeComponent();
