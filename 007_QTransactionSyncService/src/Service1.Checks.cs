@@ -26,7 +26,7 @@ namespace QTransactionSync.Service
         /// Inlining is turned off for this method.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ImportCheckTransactions(CustomSubEntityManager<CustomSubEntity> eManager, string xmlFilter, string OnError, QBSessionManager sessionManager)
+        private void ImportCheckTransactions(CustomSubEntityManager<CustomSubEntity> eManager, string fromDate, string toDate, QBSessionManager sessionManager)
         {
             try
             {
@@ -43,7 +43,7 @@ namespace QTransactionSync.Service
                 string endString = "</CheckQueryRq></QBXMLMsgsRq></QBXML>";
                 // The caller supplies the filter and the OnError elements, which are placed
                 // between the opening and closing query tags in that order.
-                string requestInvoice = requestQuery + xmlFilter + OnError + endString;
+                string requestInvoice = requestQuery + fromDate + toDate + endString;
                 responseSet = sessionManager.DoRequestsFromXMLString(requestInvoice);
                 IResponseList responseList = responseSet.ResponseList;
                 Boolean isFirstIteration = true;
@@ -86,7 +86,7 @@ namespace QTransactionSync.Service
                                 {
                                     requestQuery = @"<?xml version=""1.0"" ?><?qbxml version=""" + QBXMLVersion + @"""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><CheckQueryRq iterator=""Continue"" iteratorID=""" + iteratorID + @""">";
                                     endString = "</CheckQueryRq></QBXMLMsgsRq></QBXML>";
-                                    requestInvoice = requestQuery + xmlFilter + OnError + endString;
+                                    requestInvoice = requestQuery + fromDate + toDate + endString;
                                     responseSet = sessionManager.DoRequestsFromXMLString(requestInvoice);
                                     responseList = responseSet.ResponseList;
                                     response = responseList.GetAt(0);

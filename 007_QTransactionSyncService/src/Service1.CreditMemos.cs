@@ -18,7 +18,7 @@ namespace QTransactionSync.Service
         /// without stopping the service.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SyncCreditMemoReturns(CustomSubEntityManager<CustomSubEntity> invoiceManager, string queryBody, string queryOptions, QBSessionManager sessionManager)
+        private void SyncCreditMemoReturns(CustomSubEntityManager<CustomSubEntity> invoiceManager, string fromDate, string toDate, QBSessionManager sessionManager)
         {
             // CreditMemo for Returns and allowances
             logger.Log("QuickBooks Return only supports XML 1.3 or earlier");
@@ -40,7 +40,7 @@ namespace QTransactionSync.Service
             // The query filters and options sit between the opening and closing CreditMemoQueryRq
             // tags. queryBody and queryOptions must therefore be well-formed child elements in the
             // order that version of the schema accepts.
-            string ans = one + queryBody + queryOptions + three;
+            string ans = one + fromDate + toDate + three;
 
             // The first call opens the iterator (iterator="Start"). Its iteratorID and
             // iteratorRemainingCount drive the paging loop below.
@@ -94,7 +94,7 @@ namespace QTransactionSync.Service
                             {
                                 one = string.Format(@"<?xml version=""1.0"" ?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><CreditMemoQueryRq requestID=""1"" iterator=""Continue"" iteratorID=""{1}"">", QBXMLVersion, iterator);
                                 three = @"</CreditMemoQueryRq></QBXMLMsgsRq></QBXML>";
-                                ans = one + queryBody + queryOptions + three;
+                                ans = one + fromDate + toDate + three;
 
                                 responseSet = sessionManager.DoRequestsFromXMLString(ans);
                                 respList = responseSet.ResponseList;

@@ -28,7 +28,7 @@ namespace QTransactionSync.Service
         /// onto the company too. It needs an open session. Errors are swallowed at every level, so
         /// a failing run returns normally.
         /// </summary>
-        void SyncCustomersFromQuickBooks(CustomSubEntityManager<CustomSubEntity> SC, string qbCustomerList, string ns, QBSessionManager sessionManager)
+        void SyncCustomersFromQuickBooks(CustomSubEntityManager<CustomSubEntity> entityManager, string fromModifiedFilter, string toModifiedFilter, QBSessionManager sessionManager)
         {
             ContactFieldDescriptor FD_Notes = null;
             CompanyFieldDescriptor MapCFD_Notes = null;
@@ -108,10 +108,10 @@ namespace QTransactionSync.Service
                     IMsgSetResponse responseMessageSet;
                     var mesageSetSB = string.Format(LocalizedStrings.StringResourceLookup.GetString(18610), QBXMLVersion);
                     var closeMessageSetSB = LocalizedStrings.StringResourceLookup.GetString(18960);
-                    // The request is the formatted header, then the caller's customer query, then
-                    // ns, then the closing text. qbCustomerList and ns go in unchanged, so they
+                    // The request is the formatted header, then fromModifiedFilter, then
+                    // toModifiedFilter, then the closing text. fromModifiedFilter and toModifiedFilter go in unchanged, so they
                     // must already be valid qbXML pieces.
-                    var requestMessageSetString = mesageSetSB + qbCustomerList + ns + closeMessageSetSB;
+                    var requestMessageSetString = mesageSetSB + fromModifiedFilter + toModifiedFilter + closeMessageSetSB;
 
                     responseMessageSet = sessionManager.DoRequestsFromXMLString(requestMessageSetString);
 
@@ -151,12 +151,12 @@ namespace QTransactionSync.Service
                                     if (!firstN_Results)
                                     {
                                         // The continuation header takes both the version and the
-                                        // iterator ID. The customer query and ns are appended
+                                        // iterator ID. fromModifiedFilter and toModifiedFilter are appended
                                         // unchanged, just as in the first request.
                                         mesageSetSB = string.Format(LocalizedStrings.StringResourceLookup.GetString(19262), QBXMLVersion, qb_list_cstmr_itrtr_id);
                                         closeMessageSetSB = LocalizedStrings.StringResourceLookup.GetString(18960);
 
-                                        requestMessageSetString = mesageSetSB + qbCustomerList + ns + closeMessageSetSB;
+                                        requestMessageSetString = mesageSetSB + fromModifiedFilter + toModifiedFilter + closeMessageSetSB;
                                         responseMessageSet = sessionManager.DoRequestsFromXMLString(requestMessageSetString);
                                         Oresponses = responseMessageSet.ResponseList;
                                         oresponse = Oresponses.GetAt(0);

@@ -25,7 +25,7 @@ namespace QTransactionSync.Service
         /// default, and the run goes on.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SyncEstimatesToEntities(CustomSubEntityManager<CustomSubEntity> cseMan, string QBLoginName, string ApplicationName, QBSessionManager sessionManager)
+        private void SyncEstimatesToEntities(CustomSubEntityManager<CustomSubEntity> cseMan, string fromDate, string toDate, QBSessionManager sessionManager)
         {
             try
             {
@@ -44,7 +44,7 @@ namespace QTransactionSync.Service
                 // QBLoginName and ApplicationName are placed verbatim between the header and
                 // footer, so together they must form the qbXML request body, such as the first
                 // estimate query. They are not credentials added to the envelope.
-                string xmlstring = header + QBLoginName + ApplicationName + footer;
+                string xmlstring = header + fromDate + toDate + footer;
 
                 responseMsgSet = sessionManager.DoRequestsFromXMLString(xmlstring);
                 IResponseList responseList = responseMsgSet.ResponseList;
@@ -106,7 +106,7 @@ namespace QTransactionSync.Service
                                         // The same body text from the parameters is appended after
                                         // the Continue request, so it is sent again with every
                                         // batch.
-                                        xmlstring = header + QBLoginName + ApplicationName + footer;
+                                        xmlstring = header + fromDate + toDate + footer;
                                         //Sends and receives query request message
                                         responseMsgSet = sessionManager.DoRequestsFromXMLString(xmlstring);
                                         responseList = responseMsgSet.ResponseList;

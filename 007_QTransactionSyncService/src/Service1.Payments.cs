@@ -16,7 +16,7 @@ namespace QTransactionSync.Service
         /// <summary>
         /// Reads the received payments from QuickBooks and stores them as transactions
         /// </summary>
-        private void ImportReceivePayments(CustomSubEntityManager<CustomSubEntity> e, string pkg, string end, QBSessionManager sessionManager)
+        private void ImportReceivePayments(CustomSubEntityManager<CustomSubEntity> entityManager, string fromDate, string toDate, QBSessionManager sessionManager)
         {
             try
             {
@@ -27,11 +27,11 @@ namespace QTransactionSync.Service
                 requestMsgSet.Attributes.OnError = ENRqOnError.roeStop;
 
                 IMsgSetResponse responseMsgSet;
-                // The query is sent as raw qbXML. The caller supplies the query body through pkg
-                // and end, and that body sits between these opening and closing envelope tags.
+                // The query is sent as raw qbXML. The caller supplies the query body through fromDate
+                // and toDate, and that body sits between these opening and closing envelope tags.
                 string request1 = string.Format(@"<?xml version=""1.0"" encoding=""utf-8""?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><ReceivePaymentQueryRq>", QBXMLVersion);
                 string request2 = @"</ReceivePaymentQueryRq></QBXMLMsgsRq></QBXML>";
-                string requestbody = request1 + pkg + end + request2;
+                string requestbody = request1 + fromDate + toDate + request2;
                 responseMsgSet = sessionManager.DoRequestsFromXMLString(requestbody);
 
                 IResponseList responseList = responseMsgSet.ResponseList;
@@ -71,12 +71,12 @@ namespace QTransactionSync.Service
                                 if (!loop)
                                 {
                                     // Continuation request: it uses the same iterator ID and
-                                    // appends the same pkg and end. Those two must therefore also
+                                    // appends the same fromDate and toDate. Those two must therefore also
                                     // be valid after an opening tag that already carries the
                                     // iterator attributes.
                                     request1 = string.Format(@"<?xml version=""1.0"" encoding=""utf-8""?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><ReceivePaymentQueryRq iterator=""Continue"" iteratorID=""{1}"">", QBXMLVersion, gut);
                                     request2 = @"</ReceivePaymentQueryRq></QBXMLMsgsRq></QBXML>";
-                                    requestbody = request1 + pkg + end + request2;
+                                    requestbody = request1 + fromDate + toDate + request2;
                                     responseMsgSet = sessionManager.DoRequestsFromXMLString(requestbody);
 
                                     // Each continuation replaces both the response list and the
@@ -344,7 +344,7 @@ namespace QTransactionSync.Service
                                                         // with the modified time and the TxnID, so that the
                                                         // existing record can be matched by TxnID and
                                                         // compared for changes.
-                                                        CustomSubEntity search = FindChangedInvoice(System.Convert.ToString(ss_BalanceRemaining), TimeModified, payment.TxnID.GetValue(), conls, e);
+                                                        CustomSubEntity search = FindChangedInvoice(System.Convert.ToString(ss_BalanceRemaining), TimeModified, payment.TxnID.GetValue(), conls, entityManager);
                                                         // An unchanged record is only relinked when the
                                                         // number of linked contacts differs from the current
                                                         // lookup. Its fields are left as they are.
@@ -366,7 +366,7 @@ namespace QTransactionSync.Service
                                                             CustomSubEntity transaction;
                                                             // Mode 1 creates a new record. Mode 2 rewrites every
                                                             // field of the record that was found.
-                                                            if (SaveMode == 1) transaction = e.CreateCustomEntity();
+                                                            if (SaveMode == 1) transaction = entityManager.CreateCustomEntity();
                                                             else transaction = search;
                                                             // Contacts are set before the fields, so even a
                                                             // record whose field writes fail keeps its contact

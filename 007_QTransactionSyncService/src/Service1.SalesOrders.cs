@@ -21,7 +21,7 @@ namespace QTransactionSync.Service
         /// run and the method never throws.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SyncSalesOrders(CustomSubEntityManager<CustomSubEntity> eSubScopeCustom, String strCriteria, String strAlterRequestID, QBSessionManager sessionManager)
+        private void SyncSalesOrders(CustomSubEntityManager<CustomSubEntity> eSubScopeCustom, String fromDate, String toDate, QBSessionManager sessionManager)
         {
             try
             {
@@ -39,7 +39,7 @@ namespace QTransactionSync.Service
                 // The request is the caller's criteria plus the alter/request-ID fragment, wrapped
                 // between a versioned intro and an outro. Both fragments must be well-formed qbXML
                 // pieces, because they are concatenated with no escaping.
-                String sRequestOrders = strIntro + strCriteria + strAlterRequestID + strOutro;
+                String sRequestOrders = strIntro + fromDate + toDate + strOutro;
                 responseOrders = sessionManager.DoRequestsFromXMLString(sRequestOrders);
 
                 IResponseList rlistOrders = responseOrders.ResponseList;
@@ -84,7 +84,7 @@ namespace QTransactionSync.Service
                                 {
                                     strIntro = String.Format(LocalizedStrings.StringResourceLookup.GetString(20958), QBXMLVersion, strItteratorID);
                                     strOutro = LocalizedStrings.StringResourceLookup.GetString(20564);
-                                    sRequestOrders = strIntro + strCriteria + strAlterRequestID + strOutro;
+                                    sRequestOrders = strIntro + fromDate + toDate + strOutro;
                                     responseOrders = sessionManager.DoRequestsFromXMLString(sRequestOrders);
                                     rlistOrders = responseOrders.ResponseList;
                                     rOrders = rlistOrders.GetAt(0);

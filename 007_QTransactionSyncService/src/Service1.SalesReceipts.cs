@@ -20,33 +20,33 @@ namespace QTransactionSync.Service
     public partial class Service1 : ServiceBase
     {
         /// <summary>
-        /// Copies sales receipts from the accounting package into the custom sub-entity manager o,
-        /// attaching each one to its matched contacts. The strings s and t are placed as-is inside
-        /// the SalesReceiptQueryRq element, so together they must form that element's body. u must be
+        /// Copies sales receipts from the accounting package into the custom sub-entity manager entityManager,
+        /// attaching each one to its matched contacts. The strings fromDate and toDate are placed as-is inside
+        /// the SalesReceiptQueryRq element, so together they must form that element's body. sessionManager must be
         /// an open session. Per-receipt failures are swallowed so the rest of the batch still runs.
         /// NoInlining keeps this method as its own stack frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SyncSalesReceipts(CustomSubEntityManager<CustomSubEntity> o, string s, string t,
-            QBSessionManager u)
+        private void SyncSalesReceipts(CustomSubEntityManager<CustomSubEntity> entityManager, string fromDate, string toDate,
+            QBSessionManager sessionManager)
         {
             try
             {
                 logger.Log("Before Do Requests.");
 
-                IMsgSetRequest msgz = NewQBMsgSetRequest(u, 6);
+                IMsgSetRequest msgz = NewQBMsgSetRequest(sessionManager, 6);
                 // roeStop stops the remaining requests in the set after the first error. The XML
                 // requests below ask for the same thing through onError="stopOnError".
                 msgz.Attributes.OnError = ENRqOnError.roeStop;
 
                 IMsgSetResponse me;
 
-                // The qbXML version is taken from QBXMLVersion, so s and t may only use elements
+                // The qbXML version is taken from QBXMLVersion, so fromDate and toDate may only use elements
                 // that version supports.
                 string begin = string.Format(@"<?xml version=""1.0"" ?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><SalesReceiptQueryRq>", QBXMLVersion);
                 string endz = @"</SalesReceiptQueryRq></QBXMLMsgsRq></QBXML>";
-                string nz = begin + s + t + endz;
-                me = u.DoRequestsFromXMLString(nz);
+                string nz = begin + fromDate + toDate + endz;
+                me = sessionManager.DoRequestsFromXMLString(nz);
                 IResponseList reso = me.ResponseList;
 
                 // rec1 counts the saves attempted during this call.
@@ -91,14 +91,14 @@ namespace QTransactionSync.Service
                                 // initial request, so no new request is sent.
                                 if (!firstTimeRun)
                                 {
-                                    // Continuation requests resend the same body s + t with the
+                                    // Continuation requests resend the same body fromDate + toDate with the
                                     // iteratorID taken from the first response. The XML body must
                                     // therefore stay identical between pages, or the iterator no
                                     // longer refers to the same query.
                                     begin = string.Format(@"<?xml version=""1.0"" ?><?qbxml version=""{0}""?><QBXML><QBXMLMsgsRq onError=""stopOnError""><SalesReceiptQueryRq iterator=""Continue"" iteratorID=""{1}"">", QBXMLVersion, iterID);
                                     endz = @"</SalesReceiptQueryRq></QBXMLMsgsRq></QBXML>";
-                                    nz = begin + s + t + endz;
-                                    me = u.DoRequestsFromXMLString(nz);
+                                    nz = begin + fromDate + toDate + endz;
+                                    me = sessionManager.DoRequestsFromXMLString(nz);
                                     // reso is replaced by the page just fetched, so the outer Idx
                                     // loop's bound now reads this new list's Count.
                                     reso = me.ResponseList;
@@ -221,7 +221,7 @@ namespace QTransactionSync.Service
                                                                 {
                                                                     try
                                                                     {
-                                                                        SyncQuickBooksContacts(CustomerName, contactList, u);
+                                                                        SyncQuickBooksContacts(CustomerName, contactList, sessionManager);
 
                                                                     }
                                                                     catch { }
@@ -267,7 +267,7 @@ namespace QTransactionSync.Service
                                                                     else
                                                                     {
                                                                         string ParentView = "";
-                                                                        ParentView = QueryFirstCustomerName(CustomerName, u);
+                                                                        ParentView = QueryFirstCustomerName(CustomerName, sessionManager);
                                                                         contactList = LookupContacts(ParentView);
                                                                     }
                                                                     if (contactList.Count == 0)
@@ -848,7 +848,7 @@ namespace QTransactionSync.Service
                                                         // entities linked to contactList. The modify date
                                                         // and balance text are passed along for the change
                                                         // check.
-                                                        CustomSubEntity saveEntity = FindChangedInvoice(Convert.ToString(sBalanceRemaining), modifyDate, salesReceiptRet.TxnID.GetValue(), contactList, o);
+                                                        CustomSubEntity saveEntity = FindChangedInvoice(Convert.ToString(sBalanceRemaining), modifyDate, salesReceiptRet.TxnID.GetValue(), contactList, entityManager);
 
                                                         if (SaveMode == 3)//UPDATE
                                                         {
@@ -870,7 +870,7 @@ namespace QTransactionSync.Service
                                                         {
                                                             CustomSubEntity nEntity;
                                                             if (SaveMode == 1)
-                                                                nEntity = o.CreateCustomEntity();
+                                                                nEntity = entityManager.CreateCustomEntity();
                                                             else
                                                                 nEntity = saveEntity;
 

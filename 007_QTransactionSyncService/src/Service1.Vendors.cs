@@ -24,14 +24,14 @@ namespace QTransactionSync.Service
     {
         #region QuickBooks_Vendor_Header
         /// <summary>
-        /// Reads vendors from QuickBooks through session u and copies their values onto the Act
+        /// Reads vendors from QuickBooks through sessionManager and copies their values onto the Act
         /// contacts whose unique-id field holds the vendor's ListID, and onto those contacts'
-        /// companies. s and t are placed verbatim between the qbXML header and footer. Only vendor
+        /// companies. fromModifiedFilter and toModifiedFilter are placed verbatim between the qbXML header and footer. Only vendor
         /// query responses are processed. Vendors without a matching contact are logged and
         /// skipped, never created. All failures are swallowed at the narrowest enclosing try, so
         /// one bad field, contact or vendor never stops the rest of the run.
         /// </summary>
-        private void SyncQuickBooksVendors(CustomSubEntityManager<CustomSubEntity> o, string s, string t, QBSessionManager u)
+        private void SyncQuickBooksVendors(CustomSubEntityManager<CustomSubEntity> entityManager, string fromModifiedFilter, string toModifiedFilter, QBSessionManager sessionManager)
         {
             try
             {
@@ -372,7 +372,7 @@ namespace QTransactionSync.Service
 
                 try
                 {                    
-                    IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(u, 6);
+                    IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(sessionManager, 6);
                     requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
                     IMsgSetResponse responseMsgSet;
 
@@ -381,12 +381,12 @@ namespace QTransactionSync.Service
                     // built message set.
                     string sQBFC_Version = string.Format(Resources.QBXML_Header, QBXMLVersion);
                     string sQBFC_Footer = Resources.QBXML_Footer;
-                    string sqbXMLStr = sQBFC_Version + s + t + sQBFC_Footer;
+                    string sqbXMLStr = sQBFC_Version + fromModifiedFilter + toModifiedFilter + sQBFC_Footer;
 
                     // A failure of this call, or of anything up to the response loop, is swallowed
                     // by the catch that closes this block. The method then returns without
                     // touching any Act record.
-                    responseMsgSet = u.DoRequestsFromXMLString(sqbXMLStr);
+                    responseMsgSet = sessionManager.DoRequestsFromXMLString(sqbXMLStr);
 
                     IResponseList responseList = responseMsgSet.ResponseList;
 
@@ -444,9 +444,9 @@ namespace QTransactionSync.Service
                                         // every request sent.
                                         sQBFC_Version = string.Format(Resources.QBXML_Header_iterations, QBXMLVersion, iteratorID);
                                         sQBFC_Footer = Resources.QBXML_Footer;
-                                        sqbXMLStr = sQBFC_Version + s + t + sQBFC_Footer;
+                                        sqbXMLStr = sQBFC_Version + fromModifiedFilter + toModifiedFilter + sQBFC_Footer;
 
-                                        responseMsgSet = u.DoRequestsFromXMLString(sqbXMLStr);
+                                        responseMsgSet = sessionManager.DoRequestsFromXMLString(sqbXMLStr);
                                         // Reassigning responseList replaces the list the outer jj
                                         // loop reads its bound and entries from. After a
                                         // continuation, the next jj pass indexes the latest page's
