@@ -47,7 +47,7 @@ namespace QTransactionSync.Service {
                     SessApp.OpenConnection(qbAppId, qbAppName);
                     SessApp.BeginSession(qbFilePath, ENOpenMode.omDontCare);
 
-                    IMsgSetRequest SetRequest = (IMsgSetRequest)SessApp.CreateMsgSetRequest("US", 6, 0);
+                    IMsgSetRequest SetRequest = SessApp.CreateMsgSetRequest("US", 6, 0);
                     // Continue on error so a failing request still yields a response list instead
                     // of aborting the set.
                     SetRequest.Attributes.OnError = ENRqOnError.roeContinue;

@@ -27,7 +27,7 @@ namespace QTransactionSync.Service
                 msgSetRequest.Attributes.OnError = ENRqOnError.roeContinue;
                 // The request is built as: the header template formatted with the qbXML version,
                 // then the query body, the query options, and the closing resource string.
-                IMsgSetResponse msgSetResponse = ((IQBSessionManager)sessionManager).DoRequestsFromXMLString(string.Concat(string.Concat(string.Format(LocalizedStrings.StringResourceLookup.GetString(12918), Service1.QBXMLVersion), fromDate), toDate, LocalizedStrings.StringResourceLookup.GetString(13278)));
+                IMsgSetResponse msgSetResponse = sessionManager.DoRequestsFromXMLString(string.Concat(string.Concat(string.Format(LocalizedStrings.StringResourceLookup.GetString(12918), Service1.QBXMLVersion), fromDate), toDate, LocalizedStrings.StringResourceLookup.GetString(13278)));
                 IResponseList responseList = msgSetResponse.ResponseList;
                 // isFirstPage makes the while loop run once for the first response even if its
                 // remaining count is 0. It is never reset, so later responses loop only while
@@ -57,7 +57,7 @@ namespace QTransactionSync.Service
                                         // iteratorId, so the same query resumes where the previous
                                         // page stopped.
                                         string header = string.Format(LocalizedStrings.StringResourceLookup.GetString(13488), Service1.QBXMLVersion, iteratorId);
-                                        msgSetResponse = ((IQBSessionManager)sessionManager).DoRequestsFromXMLString(string.Concat(string.Concat(header, fromDate), toDate, LocalizedStrings.StringResourceLookup.GetString(13278)));
+                                        msgSetResponse = sessionManager.DoRequestsFromXMLString(string.Concat(string.Concat(header, fromDate), toDate, LocalizedStrings.StringResourceLookup.GetString(13278)));
                                         responseList = msgSetResponse.ResponseList;
                                         // A continuation set holds a single response, so only
                                         // index 0 is read.

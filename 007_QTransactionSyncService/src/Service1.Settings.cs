@@ -30,14 +30,14 @@ namespace QTransactionSync.Service
             if (QBCountry == (string)LookupString(26098))
             {
                 QBXMLVersion = (string)LookupString(26106);
-                Request = (IMsgSetRequest)SM.CreateMsgSetRequest((string)LookupString(26098), Version, 0);
+                Request = SM.CreateMsgSetRequest((string)LookupString(26098), Version, 0);
             }
             else
             {
                 QBXMLVersion = (string)LookupString(26106);
                 // Other countries ignore the Version argument and always request version 8, with
                 // the country string looked up under a different key.
-                Request = (IMsgSetRequest)SM.CreateMsgSetRequest((string)LookupString(26116), 8, 0);
+                Request = SM.CreateMsgSetRequest((string)LookupString(26116), 8, 0);
             }
 
             return Request;
