@@ -61,7 +61,7 @@ namespace QTransactionSync.Service
                 }
                 // Only responses of the customer type are read; anything else would fail the cast
                 // to the customer list below.
-                if (GetResponseTypeValue(GetResponseType(response)) != 1015)
+                if (GetResponseTypeValue(GetResponseType(response)) != CustomerQueryResponseType)
                 {
                     continue;
                 }

@@ -175,7 +175,7 @@ namespace QTransactionSync.Service
                                         // ICustomerRetList. Any other type is passed over without
                                         // a log entry.
                                         var fN_R6_result = oresponse.Type.GetValue();
-                                        if (fN_R6_result == 1015)
+                                        if (fN_R6_result == CustomerQueryResponseType)
                                         {
                                             var customerList = (ICustomerRetList)oresponse.Detail;
                                             // Each customer runs in its own try, so one failing
