@@ -174,8 +174,8 @@ namespace QTransactionSync.Service
                                         // Only a response whose type value equals 1015 is cast to
                                         // ICustomerRetList. Any other type is passed over without
                                         // a log entry.
-                                        var fN_R6_result = oresponse.Type.GetValue();
-                                        if (fN_R6_result == CustomerQueryResponseType)
+                                        var responseType = oresponse.Type.GetValue();
+                                        if (responseType == CustomerQueryResponseType)
                                         {
                                             var customerList = (ICustomerRetList)oresponse.Detail;
                                             // Each customer runs in its own try, so one failing
