@@ -30,14 +30,14 @@ namespace QTransactionSync.Service
             if (QBCountry == (string)LookupString(26098))
             {
                 QBXMLVersion = (string)LookupString(26106);
-                Request = (IMsgSetRequest)SM.CreateMsgSetRequest((string)LookupString(26098), Version, 0);
+                Request = SM.CreateMsgSetRequest((string)LookupString(26098), Version, 0);
             }
             else
             {
                 QBXMLVersion = (string)LookupString(26106);
                 // Other countries ignore the Version argument and always request version 8, with
                 // the country string looked up under a different key.
-                Request = (IMsgSetRequest)SM.CreateMsgSetRequest((string)LookupString(26116), 8, 0);
+                Request = SM.CreateMsgSetRequest((string)LookupString(26116), 8, 0);
             }
 
             return Request;
@@ -143,10 +143,10 @@ namespace QTransactionSync.Service
 
             if (key == null)
             {
-                lastSyncToken = "";
-                lastSyncTime = "";
-                lastErrorCode = "";
-                primaryRegistryValue = "";
+                actDatabaseFile = "";
+                actUser = "";
+                actPassword = "";
+                qbCompanyFile = "";
                 return;
             }
 
@@ -154,38 +154,38 @@ namespace QTransactionSync.Service
             // that field empty without stopping the later options.
             try
             {
-                lastSyncToken = key.GetValue((string)LookupString(26124)).ToString();
+                actDatabaseFile = key.GetValue((string)LookupString(26124)).ToString();
             }
             catch
             {
-                lastSyncToken = "";
+                actDatabaseFile = "";
             }
 
             try
             {
-                lastSyncTime = key.GetValue((string)LookupString(26144)).ToString();
+                actUser = key.GetValue((string)LookupString(26144)).ToString();
             }
             catch
             {
-                lastSyncTime = "";
+                actUser = "";
             }
 
             try
             {
-                lastErrorCode = key.GetValue((string)LookupString(26166)).ToString();
+                actPassword = key.GetValue((string)LookupString(26166)).ToString();
             }
             catch
             {
-                lastErrorCode = "";
+                actPassword = "";
             }
 
             try
             {
-                primaryRegistryValue = key.GetValue((string)LookupString(26188)).ToString();
+                qbCompanyFile = key.GetValue((string)LookupString(26188)).ToString();
             }
             catch
             {
-                primaryRegistryValue = "";
+                qbCompanyFile = "";
             }
 
             try
@@ -472,12 +472,12 @@ namespace QTransactionSync.Service
             // catch blocks leave them untouched when a value cannot be read.
             isQBConnected = true;
             useAlternateLookup = true;
-            batchSize = 0;
-            batchOffset = 0;
-            lastSyncToken = "";
-            lastSyncTime = "";
-            lastErrorCode = "";
-            primaryRegistryValue = "";
+            profilesStarted = 0;
+            failedProfileCount = 0;
+            actDatabaseFile = "";
+            actUser = "";
+            actPassword = "";
+            qbCompanyFile = "";
             // Defaults to true here, so a missing registry value leaves the service treated as
             // initialized.
             isInitialized = true;
@@ -509,7 +509,7 @@ namespace QTransactionSync.Service
 
         internal static object LookupString(int o)
         {
-            return LocalizedStrings.StringResourceLookup.eEiVr8vVPE(o);
+            return LocalizedStrings.StringResourceLookup.Lookup(o);
         }
 
         internal static bool AlwaysTrue()

@@ -44,10 +44,10 @@ namespace QTransactionSync.Service {
             try {
                 if (!MustDispose) {
                     //Create session and open conection
-                    SessApp.OpenConnection(ConfigValueB, ConfigValueA);
+                    SessApp.OpenConnection(qbAppId, qbAppName);
                     SessApp.BeginSession(qbFilePath, ENOpenMode.omDontCare);
 
-                    IMsgSetRequest SetRequest = (IMsgSetRequest)SessApp.CreateMsgSetRequest("US", 6, 0);
+                    IMsgSetRequest SetRequest = SessApp.CreateMsgSetRequest("US", 6, 0);
                     // Continue on error so a failing request still yields a response list instead
                     // of aborting the set.
                     SetRequest.Attributes.OnError = ENRqOnError.roeContinue;
