@@ -8,7 +8,7 @@ namespace ConnectionProvider
     /// </summary>
     public class ConnectionFactory
     {
-        public object vIpyEb0r4(string host, string database)
+        public object CreateConnection(string host, string database)
         {
             SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
             builder.DataSource = host + "\\ACT7";

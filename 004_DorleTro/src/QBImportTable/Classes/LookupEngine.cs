@@ -35,7 +35,7 @@ namespace QBImportTable.Classes
         {
             ConnectionProvider.ConnectionFactory connectionFactory = new ConnectionProvider.ConnectionFactory();
             _actFwk = actFwk;
-            sqlConn = (SqlConnection)connectionFactory.vIpyEb0r4(_actFwk.CurrentHost, _actFwk.CurrentDatabase);
+            sqlConn = (SqlConnection)connectionFactory.CreateConnection(_actFwk.CurrentHost, _actFwk.CurrentDatabase);
             SqlConnectionStringBuilder sqlConnectionStringBuilder = new SqlConnectionStringBuilder(sqlConn.ConnectionString);
             sqlConnectionStringBuilder.ApplicationName = "DorleTroAPI v" + _actFwk.CurrentUser.ID.ToString() + " - GetAllRecords";
             sqlConnSPDB = new SqlConnection(sqlConnectionStringBuilder.ConnectionString);
