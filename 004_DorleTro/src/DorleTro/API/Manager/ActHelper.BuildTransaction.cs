@@ -106,11 +106,11 @@ namespace DorleTro.API.Manager
 						// 10 percent discount and leaves the price unset.
 						if (StringContains(priceText, GetLocalizedString(15912)))
 						{
-							SetItemDiscountPercent(item, ParseDouble2(ReplaceText(priceText, GetLocalizedString(15912), "")));
+							SetItemDiscountPercent(item, ParseDouble(ReplaceText(priceText, GetLocalizedString(15912), "")));
 						}
 						else
 						{
-							SetItemPrice(item, ParseDouble2(priceText));
+							SetItemPrice(item, ParseDouble(priceText));
 						}
 					}
 

@@ -59,7 +59,7 @@ namespace DorleTro.API.Manager
         internal static object JoinTwoStrings(object a, object b) => (string)a + (string)b;
         internal static bool StringContains(object text, object part) => ((string)text).Contains((string)part);
         internal static object ReplaceText(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
-        internal static double ParseDouble2(object text) => double.Parse((string)text);
+        internal static double ParseDouble(object text) => double.Parse((string)text);
         internal static decimal ParseDecimal(object text) => decimal.Parse((string)text);
         internal static int ConvertToInt(object text) => Convert.ToInt32(text);
         internal static decimal CastDoubleToDecimal(double value) => (decimal)value;
@@ -75,7 +75,7 @@ namespace DorleTro.API.Manager
         internal static object GetApiManagerInstance() => ApiManager.GetInstance;
         internal static object FetchCustomerById(object api, object id) => ((ApiManager)api).GetCustomer((string)id);
         internal static object FetchVendorById(object api, object id) => ((ApiManager)api).GetVendor((string)id);
-        internal static object CreateInvoice2(object api, object customerId, object transaction) => ((ApiManager)api).CreateInvoice2((string)customerId, (Transaction)transaction);
+        internal static object CreateInvoice(object api, object customerId, object transaction) => ((ApiManager)api).CreateInvoice((string)customerId, (Transaction)transaction);
         internal static void SetIteratorId(object api, object id) => ((ApiManager)api).IteratorId = (string)id;
         internal static void SetReturnedIteratorId(object api, object id) => ((ApiManager)api).ReturnedIteratorId = (string)id;
         internal static object ReadReturnedIteratorId(object api) => ((ApiManager)api).ReturnedIteratorId;
@@ -199,14 +199,14 @@ namespace DorleTro.API.Manager
 
         internal static object ReadContacts(object fwk) => ((ActFramework)fwk).Contacts;
         internal static object ReadCompanies(object fwk) => ((ActFramework)fwk).Companies;
-        internal static object GetCustomEntities2(object fwk) => ((ActFramework)fwk).CustomEntities;
+        internal static object ReadCustomEntities(object fwk) => ((ActFramework)fwk).CustomEntities;
         internal static object GetPickLists(object fwk) => ((ActFramework)fwk).PickLists;
-        internal static object GetPickList2(object manager, object name) => ((PickListManager)manager).GetPickList((string)name);
+        internal static object GetPickList(object manager, object name) => ((PickListManager)manager).GetPickList((string)name);
         internal static object GetPickListItems(object pickList) => ((PickList)pickList).Items;
         internal static object GetPickListItemAt(object items, int index) => ((PickListItemCollection)items)[index];
         internal static object GetPickListItemValue(object item) => ((PickListItem)item).Value;
         internal static object GetPickListItemDescription(object item) => ((PickListItem)item).Description;
-        internal static object GetCustomSubEntities3(object manager, RecordType recordType) => ((CustomEntityManager)manager).GetCustomEntityDescriptors(recordType);
+        internal static object GetCustomEntityDescriptors(object manager, RecordType recordType) => ((CustomEntityManager)manager).GetCustomEntityDescriptors(recordType);
         internal static object GetCustomEntityDisplayName(object descriptor) => ((CustomEntityDescriptor)descriptor).DisplayName;
         internal static MutableEntityFieldDescriptor[] GetMutableFieldDescriptors(object table) => ((CustomSubEntityManager<CustomSubEntity>)table).GetMutableEntityFieldDescriptors();
         internal static object ListCustomEntityFieldDescriptors(object table) => ((CustomSubEntityManager<CustomSubEntity>)table).GetCustomEntityFieldDescriptors();

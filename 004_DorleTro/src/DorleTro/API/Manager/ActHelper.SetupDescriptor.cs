@@ -32,7 +32,7 @@ namespace DorleTro.API.Manager
             }
 
             var customEntitiesResult =
-                (CustomEntityDescriptor[]) GetCustomSubEntities3(GetCustomEntities2(ActFwk), default(RecordType));
+                (CustomEntityDescriptor[]) GetCustomEntityDescriptors(ReadCustomEntities(ActFwk), default(RecordType));
             // The loop does not break, so if several custom entities share the display name, the
             // last match wins. If nothing matches, QSalesDataDescriptor keeps whatever value it
             // held before this call, because it is not reset here.
@@ -47,7 +47,7 @@ namespace DorleTro.API.Manager
             // the null check below is reached.
             try
             {
-                ((CustomEntityManager) GetCustomEntities2(ActFwk)).GetSubEntityManager<CustomSubEntity>(QSalesDataDescriptor);
+                ((CustomEntityManager) ReadCustomEntities(ActFwk)).GetSubEntityManager<CustomSubEntity>(QSalesDataDescriptor);
             }
             catch
             {
@@ -60,7 +60,7 @@ namespace DorleTro.API.Manager
             {
                 // The pick list is looked up by a resolved name, and the cast fails if the
                 // returned object is not a PickList.
-                SalesModPL = (PickList) GetPickList2(GetPickLists(ActFwk), GetLocalizedString(9408));
+                SalesModPL = (PickList) GetPickList(GetPickLists(ActFwk), GetLocalizedString(9408));
                 if (SalesModPL != null)
                 {
                     // Only the first pick list item is read. An empty list throws here, which sets

@@ -148,7 +148,7 @@ namespace DorleTro.API.Manager
         /// Creates an invoice for the customer and returns what the service answers (the new
         /// transaction's id).
         /// </summary>
-        public string CreateInvoice2(string customerId, Transaction transaction)
+        public string CreateInvoice(string customerId, Transaction transaction)
         {
             IteratorId = "";
             return Post<string>(TransactionType.Invoice + "?" + CustomerType.Customer + "=" + Uri.EscapeDataString(customerId ?? ""), transaction);
