@@ -21,7 +21,7 @@ namespace Encryption
 			EnsureInitialized();
 			// The salt is fixed, so the same password always derives the same key; Decrypt only
 			// works with the salt Encrypt used.
-			salt = GetBytes2(GetAsciiEncoding(), LoadString(28));
+			salt = GetBytes(GetAsciiEncoding(), LoadString(28));
 			this.password = password;
 		}
 
@@ -47,7 +47,7 @@ namespace Encryption
 				// Key length follows the algorithm's default key size in bits, divided by 8 to get
 				// bytes, e.g. 256 bits gives 32 key bytes.
 				SetKey(rijndaelManaged, DeriveKeyBytes(deriveBytes, GetKeySize(rijndaelManaged) / 8));
-				ICryptoTransform transform = (ICryptoTransform)CreateEncryptor2(rijndaelManaged, GetKey(rijndaelManaged), GetIV(rijndaelManaged));
+				ICryptoTransform transform = (ICryptoTransform)CreateEncryptor(rijndaelManaged, GetKey(rijndaelManaged), GetIV(rijndaelManaged));
 				System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
 				try
 				{
@@ -134,7 +134,7 @@ namespace Encryption
 					// The IV must be set before the decryptor is created, since the decryptor is
 					// built from the current Key and IV.
 					SetIV(rijndaelManaged, ReadByteArray(memoryStream));
-					ICryptoTransform transform = (ICryptoTransform)CreateDecryptor2(rijndaelManaged, GetKey(rijndaelManaged), GetIV(rijndaelManaged));
+					ICryptoTransform transform = (ICryptoTransform)CreateDecryptor(rijndaelManaged, GetKey(rijndaelManaged), GetIV(rijndaelManaged));
 					CryptoStream cryptoStream = new CryptoStream((System.IO.Stream)memoryStream, transform, CryptoStreamMode.Read);
 					try
 					{
@@ -216,7 +216,7 @@ namespace Encryption
 				return "";
 			}
 			// Characters outside ASCII become '?' and cannot be recovered by DecodeText.
-			byte[] bytes = (byte[])GetBytes2(GetAsciiEncoding(), text);
+			byte[] bytes = (byte[])GetBytes(GetAsciiEncoding(), text);
 			try
 			{
 				return (string)ToBase64(bytes);
@@ -265,7 +265,7 @@ namespace Encryption
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetBytes2(object encoding, object text)
+		internal static object GetBytes(object encoding, object text)
 		{
 			return ((Encoding)encoding).GetBytes((string)text);
 		}
@@ -307,7 +307,7 @@ namespace Encryption
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object CreateEncryptor2(object algorithm, object key, object iv)
+		internal static object CreateEncryptor(object algorithm, object key, object iv)
 		{
 			return ((SymmetricAlgorithm)algorithm).CreateEncryptor((byte[])key, (byte[])iv);
 		}
@@ -367,7 +367,7 @@ namespace Encryption
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object CreateDecryptor2(object algorithm, object key, object iv)
+		internal static object CreateDecryptor(object algorithm, object key, object iv)
 		{
 			return ((SymmetricAlgorithm)algorithm).CreateDecryptor((byte[])key, (byte[])iv);
 		}
