@@ -30,7 +30,7 @@ namespace DorleTro.API.Manager
 
             try
             {
-                string o_Education = "";
+                string qbContactName = "";
 
                 // The window starts DaysToSync days back and reaches five years ahead, so
                 // future-dated transactions are included. For DaysToSync = 30 the window runs from
@@ -91,9 +91,9 @@ namespace DorleTro.API.Manager
                 {
                     if (cType == CustomerType.Customer)
                     {
-                        // The accounting contact name is kept in o_Education and written to each
+                        // The accounting contact name is kept in qbContactName and written to each
                         // CRM contact's QB contact field.
-                        o_Education = (string)ReadCustomerContact(c);
+                        qbContactName = (string)ReadCustomerContact(c);
                         string DefaultShipAddr = "";
                         double cBalance = 0;
                         string cRep = "";
@@ -513,13 +513,13 @@ namespace DorleTro.API.Manager
                                     // The contact-level fields follow the same write-if-different
                                     // pattern as the company fields, using the contact
                                     // descriptors.
-                                    if (GetDescriptorValue(fd_QBContact, oList[i])?.ToString() != o_Education)
-                                        SetDescriptorValue(fd_QBContact, oList[i], o_Education);
+                                    if (GetDescriptorValue(fd_QBContact, oList[i])?.ToString() != qbContactName)
+                                        SetDescriptorValue(fd_QBContact, oList[i], qbContactName);
                                 }
                                 catch
                                 {
                                     //neutral on exception
-                                    try { SetDescriptorValue(fd_QBContact, oList[i], o_Education); } catch { }
+                                    try { SetDescriptorValue(fd_QBContact, oList[i], qbContactName); } catch { }
                                 }
 
                                 try
@@ -800,7 +800,7 @@ namespace DorleTro.API.Manager
                         // notes or shipping.
                         string cName_ = "";
 
-                        o_Education = (string)ReadCustomerContact(c);
+                        qbContactName = (string)ReadCustomerContact(c);
                         cParentQBID_ = (string)ReadParentId(c);
                         cName_ = (string)ReadItemName(c);
                         cBalance_ = ReadTotalBalance(c);
@@ -971,13 +971,13 @@ namespace DorleTro.API.Manager
                                 {
                                     // A missing value throws here, so the field is filled by the
                                     // fallback write.
-                                    if (GetDescriptorValue(fd_QBContact, oList[i]).ToString() != o_Education)
-                                        SetDescriptorValue(fd_QBContact, oList[i], o_Education);
+                                    if (GetDescriptorValue(fd_QBContact, oList[i]).ToString() != qbContactName)
+                                        SetDescriptorValue(fd_QBContact, oList[i], qbContactName);
                                 }
                                 catch
                                 {
                                     //neutral on exception
-                                    try { SetDescriptorValue(fd_QBContact, oList[i], o_Education); } catch { }
+                                    try { SetDescriptorValue(fd_QBContact, oList[i], qbContactName); } catch { }
                                 }
 
                                 try

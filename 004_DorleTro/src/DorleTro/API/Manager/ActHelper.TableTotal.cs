@@ -795,20 +795,20 @@ namespace DorleTro.API.Manager
                 // The company of the first contact is fetched and saved before any values are
                 // written. Failures are swallowed, so a missing company does not stop the contact
                 // updates.
-                Company taxCInner = null;
+                Company firstCompany = null;
 
                 try
                 {
-                    Guid[] partialComp1 = new Guid[1];
-                    partialComp1[0] = ReadContactCompanyId(first);
+                    Guid[] companyIds = new Guid[1];
+                    companyIds[0] = ReadContactCompanyId(first);
 
-                    taxCInner = (Company)GetCompanyAt(FetchCompaniesById(ReadCompanies(ActFwk), null, partialComp1), 0);
+                    firstCompany = (Company)GetCompanyAt(FetchCompaniesById(ReadCompanies(ActFwk), null, companyIds), 0);
                 }
                 catch { }
 
                 try
                 {
-                    UpdateEntity(taxCInner);
+                    UpdateEntity(firstCompany);
                 }
                 catch { }
 
@@ -828,12 +828,12 @@ namespace DorleTro.API.Manager
                 // record.
                 for (var i = 0; i < CountDataItems(CList); i++)
                 {
-                    Contact areaCont = (Contact)GetContactAt(FetchContactsById(ReadContacts(ActFwk), new SortCriteria[0], new Guid[] { ReadEntityId(GetContactAt(CList, i)) }), 0);
+                    Contact contact = (Contact)GetContactAt(FetchContactsById(ReadContacts(ActFwk), new SortCriteria[0], new Guid[] { ReadEntityId(GetContactAt(CList, i)) }), 0);
 
                     ProgressMessageEventHandler tempHandle = progressMessageHandler;
                     if (tempHandle != null)
                     {
-                        tempHandle("Syncing Contact: Acct" + "\n" + areaCont?.ToString());
+                        tempHandle("Syncing Contact: Acct" + "\n" + contact?.ToString());
                     }
                     try
                     {
@@ -843,12 +843,12 @@ namespace DorleTro.API.Manager
                         {
                             try
                             {
-                                SetDescriptorValue(QB_LastPaymentDate, areaCont, pmtDt);
+                                SetDescriptorValue(QB_LastPaymentDate, contact, pmtDt);
                             }
                             catch { }
                             try
                             {
-                                SetDescriptorValue(QB_LastPaymentAmount, areaCont, ConvertDoubleToDecimal(pmtAmt));
+                                SetDescriptorValue(QB_LastPaymentAmount, contact, ConvertDoubleToDecimal(pmtAmt));
                             }
                             catch { }
                         }
@@ -861,7 +861,7 @@ namespace DorleTro.API.Manager
                         // counted.
                         if (MinOrder != noDate)
                         {
-                            SetDescriptorValue(fd_FirstInvoiceDate, areaCont, MinOrder);
+                            SetDescriptorValue(fd_FirstInvoiceDate, contact, MinOrder);
                         }
                     }
                     catch { }
@@ -870,103 +870,103 @@ namespace DorleTro.API.Manager
                     // amount later failed to parse.
                     avgSaleAmt = InvoiceTotal / avgSaleCnt;
 
-                    UpdateDecimalField(salesLast7_fld, areaCont, salesLast7);
-                    UpdateDecimalField(salesLast14_fld, areaCont, salesLast14);
-                    UpdateDecimalField(salesLast30_fld, areaCont, salesLast30);
-                    UpdateDecimalField(salesLast60_fld, areaCont, salesLast60);
+                    UpdateDecimalField(salesLast7_fld, contact, salesLast7);
+                    UpdateDecimalField(salesLast14_fld, contact, salesLast14);
+                    UpdateDecimalField(salesLast30_fld, contact, salesLast30);
+                    UpdateDecimalField(salesLast60_fld, contact, salesLast60);
                     // CurrentTotal here includes payment balances. The company side writes
                     // totalOutstanding as well.
-                    UpdateDecimalField(fd_TotalBalance, areaCont, CurrentTotal);
-                    UpdateDecimalField(fd_AvgSaleAmt, areaCont, avgSaleAmt);
-                    UpdateDecimalField(fd_TotalSales, areaCont, InvoiceTotal);
+                    UpdateDecimalField(fd_TotalBalance, contact, CurrentTotal);
+                    UpdateDecimalField(fd_AvgSaleAmt, contact, avgSaleAmt);
+                    UpdateDecimalField(fd_TotalSales, contact, InvoiceTotal);
                     try
                     {
                         // The last order date is written only when at least one record was
                         // counted.
                         if (MaxNext12 != noDate)
                         {
-                            SetDescriptorValue(dLastOrderDate, areaCont, MaxNext12);
+                            SetDescriptorValue(dLastOrderDate, contact, MaxNext12);
                         }
                     }
                     catch { }
-                    UpdateDecimalField(fd_030, areaCont, agingThirty);
-                    UpdateDecimalField(fd_3160, areaCont, agingSixy);
-                    UpdateDecimalField(fd_6190, areaCont, agingNinety);
-                    UpdateDecimalField(fd_91, areaCont, agingOneTwenty);
-                    UpdateDecimalField(fd_120, areaCont, agingOneTwentyPlus);
-                    UpdateDecimalField(fd_PDT, areaCont, PastDue);
-                    UpdateDecimalField(fSTprev4_01, areaCont, YTDmonth1Prev4);
-                    UpdateDecimalField(fSTprev4_02, areaCont, YTDmonth2Prev4);
-                    UpdateDecimalField(fSTprev4_03, areaCont, YTDmonth3Prev4);
-                    UpdateDecimalField(fSTprev4_04, areaCont, YTDmonth4Prev4);
-                    UpdateDecimalField(fSTprev4_05, areaCont, YTDmonth5Prev4);
-                    UpdateDecimalField(fSTprev4_06, areaCont, YTDmonth6Prev4);
-                    UpdateDecimalField(fSTprev4_07, areaCont, YTDmonth7Prev4);
-                    UpdateDecimalField(fSTprev4_08, areaCont, YTDmonth8Prev4);
-                    UpdateDecimalField(fSTprev4_09, areaCont, YTDmonth9Prev4);
-                    UpdateDecimalField(fSTprev4_10, areaCont, YTDmonth10Prev4);
-                    UpdateDecimalField(fSTprev4_11, areaCont, YTDmonth11Prev4);
-                    UpdateDecimalField(fSTprev4_12, areaCont, YTDmonth12Prev4);
-                    UpdateDecimalField(fSTprev4_Total, areaCont, YTDmonthTotalPrev4);
-                    UpdateDecimalField(fSTprev4_YTD, areaCont, YTDtoDatePrev4);
-                    UpdateDecimalField(fSTprev3_01, areaCont, YTDmonth1Prev3);
-                    UpdateDecimalField(fSTprev3_02, areaCont, YTDmonth2Prev3);
-                    UpdateDecimalField(fSTprev3_03, areaCont, YTDmonth3Prev3);
-                    UpdateDecimalField(fSTprev3_04, areaCont, YTDmonth4Prev3);
-                    UpdateDecimalField(fSTprev3_05, areaCont, YTDmonth5Prev3);
-                    UpdateDecimalField(fSTprev3_06, areaCont, YTDmonth6Prev3);
-                    UpdateDecimalField(fSTprev3_07, areaCont, YTDmonth7Prev3);
-                    UpdateDecimalField(fSTprev3_08, areaCont, YTDmonth8Prev3);
-                    UpdateDecimalField(fSTprev3_09, areaCont, YTDmonth9Prev3);
-                    UpdateDecimalField(fSTprev3_10, areaCont, YTDmonth10Prev3);
-                    UpdateDecimalField(fSTprev3_11, areaCont, YTDmonth11Prev3);
-                    UpdateDecimalField(fSTprev3_12, areaCont, YTDmonth12Prev3);
-                    UpdateDecimalField(fSTprev3_Total, areaCont, YTDmonthTotalPrev3);
-                    UpdateDecimalField(fSTprev3_YTD, areaCont, YTDtoDatePrev3);
-                    UpdateDecimalField(fSTprev2_01, areaCont, YTDmonth1Prev2);
-                    UpdateDecimalField(fSTprev2_02, areaCont, YTDmonth2Prev2);
-                    UpdateDecimalField(fSTprev2_03, areaCont, YTDmonth3Prev2);
-                    UpdateDecimalField(fSTprev2_04, areaCont, YTDmonth4Prev2);
-                    UpdateDecimalField(fSTprev2_05, areaCont, YTDmonth5Prev2);
-                    UpdateDecimalField(fSTprev2_06, areaCont, YTDmonth6Prev2);
-                    UpdateDecimalField(fSTprev2_07, areaCont, YTDmonth7Prev2);
-                    UpdateDecimalField(fSTprev2_08, areaCont, YTDmonth8Prev2);
-                    UpdateDecimalField(fSTprev2_09, areaCont, YTDmonth9Prev2);
-                    UpdateDecimalField(fSTprev2_10, areaCont, YTDmonth10Prev2);
-                    UpdateDecimalField(fSTprev2_11, areaCont, YTDmonth11Prev2);
-                    UpdateDecimalField(fSTprev2_12, areaCont, YTDmonth12Prev2);
-                    UpdateDecimalField(fSTprev2_Total, areaCont, YTDmonthTotalPrev2);
-                    UpdateDecimalField(fSTprev2_YTD, areaCont, YTDtoDatePrev2);
-                    UpdateDecimalField(fSTprev_01, areaCont, YTDmonth1Prev);
-                    UpdateDecimalField(fSTprev_02, areaCont, YTDmonth2Prev);
-                    UpdateDecimalField(fSTprev_03, areaCont, YTDmonth3Prev);
-                    UpdateDecimalField(fSTprev_04, areaCont, YTDmonth4Prev);
-                    UpdateDecimalField(fSTprev_05, areaCont, YTDmonth5Prev);
-                    UpdateDecimalField(fSTprev_06, areaCont, YTDmonth6Prev);
-                    UpdateDecimalField(fSTprev_07, areaCont, YTDmonth7Prev);
-                    UpdateDecimalField(fSTprev_08, areaCont, YTDmonth8Prev);
-                    UpdateDecimalField(fSTprev_09, areaCont, YTDmonth9Prev);
-                    UpdateDecimalField(fSTprev_10, areaCont, YTDmonth10Prev);
-                    UpdateDecimalField(fSTprev_11, areaCont, YTDmonth11Prev);
-                    UpdateDecimalField(fSTprev_12, areaCont, YTDmonth12Prev);
-                    UpdateDecimalField(fSTprev_Total, areaCont, YTDmonthTotalPrev);
-                    UpdateDecimalField(fSTprev_YTD, areaCont, YTDtoDatePrev);
-                    UpdateDecimalField(fSTcur_01, areaCont, YTDmonth1);
-                    UpdateDecimalField(fSTcur_02, areaCont, YTDmonth2);
-                    UpdateDecimalField(fSTcur_03, areaCont, YTDmonth3);
-                    UpdateDecimalField(fSTcur_04, areaCont, YTDmonth4);
-                    UpdateDecimalField(fSTcur_05, areaCont, YTDmonth5);
-                    UpdateDecimalField(fSTcur_06, areaCont, YTDmonth6);
-                    UpdateDecimalField(fSTcur_07, areaCont, YTDmonth7);
-                    UpdateDecimalField(fSTcur_08, areaCont, YTDmonth8);
-                    UpdateDecimalField(fSTcur_09, areaCont, YTDmonth9);
-                    UpdateDecimalField(fSTcur_10, areaCont, YTDmonth10);
-                    UpdateDecimalField(fSTcur_11, areaCont, YTDmonth11);
-                    UpdateDecimalField(fSTcur_12, areaCont, YTDmonth12);
-                    UpdateDecimalField(fSTcur_YTD, areaCont, YTDmonthTotal);
+                    UpdateDecimalField(fd_030, contact, agingThirty);
+                    UpdateDecimalField(fd_3160, contact, agingSixy);
+                    UpdateDecimalField(fd_6190, contact, agingNinety);
+                    UpdateDecimalField(fd_91, contact, agingOneTwenty);
+                    UpdateDecimalField(fd_120, contact, agingOneTwentyPlus);
+                    UpdateDecimalField(fd_PDT, contact, PastDue);
+                    UpdateDecimalField(fSTprev4_01, contact, YTDmonth1Prev4);
+                    UpdateDecimalField(fSTprev4_02, contact, YTDmonth2Prev4);
+                    UpdateDecimalField(fSTprev4_03, contact, YTDmonth3Prev4);
+                    UpdateDecimalField(fSTprev4_04, contact, YTDmonth4Prev4);
+                    UpdateDecimalField(fSTprev4_05, contact, YTDmonth5Prev4);
+                    UpdateDecimalField(fSTprev4_06, contact, YTDmonth6Prev4);
+                    UpdateDecimalField(fSTprev4_07, contact, YTDmonth7Prev4);
+                    UpdateDecimalField(fSTprev4_08, contact, YTDmonth8Prev4);
+                    UpdateDecimalField(fSTprev4_09, contact, YTDmonth9Prev4);
+                    UpdateDecimalField(fSTprev4_10, contact, YTDmonth10Prev4);
+                    UpdateDecimalField(fSTprev4_11, contact, YTDmonth11Prev4);
+                    UpdateDecimalField(fSTprev4_12, contact, YTDmonth12Prev4);
+                    UpdateDecimalField(fSTprev4_Total, contact, YTDmonthTotalPrev4);
+                    UpdateDecimalField(fSTprev4_YTD, contact, YTDtoDatePrev4);
+                    UpdateDecimalField(fSTprev3_01, contact, YTDmonth1Prev3);
+                    UpdateDecimalField(fSTprev3_02, contact, YTDmonth2Prev3);
+                    UpdateDecimalField(fSTprev3_03, contact, YTDmonth3Prev3);
+                    UpdateDecimalField(fSTprev3_04, contact, YTDmonth4Prev3);
+                    UpdateDecimalField(fSTprev3_05, contact, YTDmonth5Prev3);
+                    UpdateDecimalField(fSTprev3_06, contact, YTDmonth6Prev3);
+                    UpdateDecimalField(fSTprev3_07, contact, YTDmonth7Prev3);
+                    UpdateDecimalField(fSTprev3_08, contact, YTDmonth8Prev3);
+                    UpdateDecimalField(fSTprev3_09, contact, YTDmonth9Prev3);
+                    UpdateDecimalField(fSTprev3_10, contact, YTDmonth10Prev3);
+                    UpdateDecimalField(fSTprev3_11, contact, YTDmonth11Prev3);
+                    UpdateDecimalField(fSTprev3_12, contact, YTDmonth12Prev3);
+                    UpdateDecimalField(fSTprev3_Total, contact, YTDmonthTotalPrev3);
+                    UpdateDecimalField(fSTprev3_YTD, contact, YTDtoDatePrev3);
+                    UpdateDecimalField(fSTprev2_01, contact, YTDmonth1Prev2);
+                    UpdateDecimalField(fSTprev2_02, contact, YTDmonth2Prev2);
+                    UpdateDecimalField(fSTprev2_03, contact, YTDmonth3Prev2);
+                    UpdateDecimalField(fSTprev2_04, contact, YTDmonth4Prev2);
+                    UpdateDecimalField(fSTprev2_05, contact, YTDmonth5Prev2);
+                    UpdateDecimalField(fSTprev2_06, contact, YTDmonth6Prev2);
+                    UpdateDecimalField(fSTprev2_07, contact, YTDmonth7Prev2);
+                    UpdateDecimalField(fSTprev2_08, contact, YTDmonth8Prev2);
+                    UpdateDecimalField(fSTprev2_09, contact, YTDmonth9Prev2);
+                    UpdateDecimalField(fSTprev2_10, contact, YTDmonth10Prev2);
+                    UpdateDecimalField(fSTprev2_11, contact, YTDmonth11Prev2);
+                    UpdateDecimalField(fSTprev2_12, contact, YTDmonth12Prev2);
+                    UpdateDecimalField(fSTprev2_Total, contact, YTDmonthTotalPrev2);
+                    UpdateDecimalField(fSTprev2_YTD, contact, YTDtoDatePrev2);
+                    UpdateDecimalField(fSTprev_01, contact, YTDmonth1Prev);
+                    UpdateDecimalField(fSTprev_02, contact, YTDmonth2Prev);
+                    UpdateDecimalField(fSTprev_03, contact, YTDmonth3Prev);
+                    UpdateDecimalField(fSTprev_04, contact, YTDmonth4Prev);
+                    UpdateDecimalField(fSTprev_05, contact, YTDmonth5Prev);
+                    UpdateDecimalField(fSTprev_06, contact, YTDmonth6Prev);
+                    UpdateDecimalField(fSTprev_07, contact, YTDmonth7Prev);
+                    UpdateDecimalField(fSTprev_08, contact, YTDmonth8Prev);
+                    UpdateDecimalField(fSTprev_09, contact, YTDmonth9Prev);
+                    UpdateDecimalField(fSTprev_10, contact, YTDmonth10Prev);
+                    UpdateDecimalField(fSTprev_11, contact, YTDmonth11Prev);
+                    UpdateDecimalField(fSTprev_12, contact, YTDmonth12Prev);
+                    UpdateDecimalField(fSTprev_Total, contact, YTDmonthTotalPrev);
+                    UpdateDecimalField(fSTprev_YTD, contact, YTDtoDatePrev);
+                    UpdateDecimalField(fSTcur_01, contact, YTDmonth1);
+                    UpdateDecimalField(fSTcur_02, contact, YTDmonth2);
+                    UpdateDecimalField(fSTcur_03, contact, YTDmonth3);
+                    UpdateDecimalField(fSTcur_04, contact, YTDmonth4);
+                    UpdateDecimalField(fSTcur_05, contact, YTDmonth5);
+                    UpdateDecimalField(fSTcur_06, contact, YTDmonth6);
+                    UpdateDecimalField(fSTcur_07, contact, YTDmonth7);
+                    UpdateDecimalField(fSTcur_08, contact, YTDmonth8);
+                    UpdateDecimalField(fSTcur_09, contact, YTDmonth9);
+                    UpdateDecimalField(fSTcur_10, contact, YTDmonth10);
+                    UpdateDecimalField(fSTcur_11, contact, YTDmonth11);
+                    UpdateDecimalField(fSTcur_12, contact, YTDmonth12);
+                    UpdateDecimalField(fSTcur_YTD, contact, YTDmonthTotal);
                     // Each contact is saved once, after all of its fields are set. A throw before
                     // this point aborts the remaining contacts through the outer catch.
-                    UpdateEntity(areaCont);
+                    UpdateEntity(contact);
                     ProgressMessageEventHandler tempHandle2 = progressMessageHandler;
                     if (tempHandle2 != null)
                     {
@@ -976,7 +976,7 @@ namespace DorleTro.API.Manager
 
                 try
                 {
-                    Guid[] partialComp1 = new Guid[1];
+                    Guid[] companyIds = new Guid[1];
                     try
                     {
                         // A Guid's ToString never yields an empty string. The first contact that
@@ -986,17 +986,17 @@ namespace DorleTro.API.Manager
                         {
                             if (ReadContactCompanyId(GetContactAt(CList, i)).ToString() != "")
                             {
-                                partialComp1[0] = new Guid(ReadContactCompanyId(GetContactAt(CList, i)).ToString());
+                                companyIds[0] = new Guid(ReadContactCompanyId(GetContactAt(CList, i)).ToString());
                                 break;
                             }
                         }
                     }
                     catch { }
                     // If no id was found, the array still holds Guid.Empty.
-                    Company c_areaComp = (Company)GetCompanyAt(FetchCompaniesById(ReadCompanies(ActFwk), null, partialComp1), 0);
+                    Company company = (Company)GetCompanyAt(FetchCompaniesById(ReadCompanies(ActFwk), null, companyIds), 0);
 
                     // With no company, the method ends here and nothing below is written.
-                    if (c_areaComp == null)
+                    if (company == null)
                     {
                         return;
                     }
@@ -1006,14 +1006,14 @@ namespace DorleTro.API.Manager
                     // set.
                     if (pref_CompanyLink == true)
                     {
-                        UpdateEntity(c_areaComp);
+                        UpdateEntity(company);
                         try
                         {
-                            ContactList childC = (ContactList)FetchCompanyContacts(c_areaComp, null);
+                            ContactList childC = (ContactList)FetchCompanyContacts(company, null);
                             var childCompIDb = "";
                             try
                             {
-                                childCompIDb = GetDescriptorValue(fdC_QBInternalID, c_areaComp).ToString();
+                                childCompIDb = GetDescriptorValue(fdC_QBInternalID, company).ToString();
                             }
                             catch
                             {
@@ -1097,12 +1097,12 @@ namespace DorleTro.API.Manager
                             {
                                 try
                                 {
-                                    SetDescriptorValue(QBC_LastPaymentDate, c_areaComp, pmtDt);
+                                    SetDescriptorValue(QBC_LastPaymentDate, company, pmtDt);
                                 }
                                 catch { }
                                 try
                                 {
-                                    SetDescriptorValue(QBC_LastPaymentAmount, c_areaComp, ConvertDoubleToDecimal(pmtAmt));
+                                    SetDescriptorValue(QBC_LastPaymentAmount, company, ConvertDoubleToDecimal(pmtAmt));
                                 }
                                 catch { }
                             }
@@ -1113,7 +1113,7 @@ namespace DorleTro.API.Manager
                         {
                             if (MinOrder != noDate)
                             {
-                                SetDescriptorValue(fdC_FirstInvoiceDate, c_areaComp, MinOrder);
+                                SetDescriptorValue(fdC_FirstInvoiceDate, company, MinOrder);
                             }
                         }
                         catch { }
@@ -1122,101 +1122,101 @@ namespace DorleTro.API.Manager
                             avgSaleAmt = InvoiceTotal / avgSaleCnt;
                         }
                         catch { }
-                        UpdateDecimalField(fdC_TotalBalance, c_areaComp, CurrentTotal);
-                        UpdateDecimalField(fdC_AvgSaleAmt, c_areaComp, avgSaleAmt);
-                        UpdateDecimalField(fdC_TotalSales, c_areaComp, InvoiceTotal);
+                        UpdateDecimalField(fdC_TotalBalance, company, CurrentTotal);
+                        UpdateDecimalField(fdC_AvgSaleAmt, company, avgSaleAmt);
+                        UpdateDecimalField(fdC_TotalSales, company, InvoiceTotal);
                         try
                         {
                             // As on the contact side, the company's last order date is written
                             // only when at least one record was counted.
                             if (MaxNext12 != noDate)
                             {
-                                SetDescriptorValue(cdLastOrderDate, c_areaComp, MaxNext12);
+                                SetDescriptorValue(cdLastOrderDate, company, MaxNext12);
                             }
                         }
                         catch { }
-                        UpdateDecimalField(fdC_030, c_areaComp, agingThirty);
-                        UpdateDecimalField(fdC_3160, c_areaComp, agingSixy);
-                        UpdateDecimalField(fdC_6190, c_areaComp, agingNinety);
-                        UpdateDecimalField(fdC_91, c_areaComp, agingOneTwenty);
-                        UpdateDecimalField(fdC_120, c_areaComp, agingOneTwentyPlus);
-                        UpdateDecimalField(fdC_PDT, c_areaComp, PastDue);
+                        UpdateDecimalField(fdC_030, company, agingThirty);
+                        UpdateDecimalField(fdC_3160, company, agingSixy);
+                        UpdateDecimalField(fdC_6190, company, agingNinety);
+                        UpdateDecimalField(fdC_91, company, agingOneTwenty);
+                        UpdateDecimalField(fdC_120, company, agingOneTwentyPlus);
+                        UpdateDecimalField(fdC_PDT, company, PastDue);
                         // The company also gets totalOutstanding, the sales-record balances
                         // without the payment balances.
-                        UpdateDecimalField(cfSTTotal, c_areaComp, totalOutstanding);
-                        UpdateDecimalField(cfSTprev4_01, c_areaComp, YTDmonth1Prev4);
-                        UpdateDecimalField(cfSTprev4_02, c_areaComp, YTDmonth2Prev4);
-                        UpdateDecimalField(cfSTprev4_03, c_areaComp, YTDmonth3Prev4);
-                        UpdateDecimalField(cfSTprev4_04, c_areaComp, YTDmonth4Prev4);
-                        UpdateDecimalField(cfSTprev4_05, c_areaComp, YTDmonth5Prev4);
-                        UpdateDecimalField(cfSTprev4_06, c_areaComp, YTDmonth6Prev4);
-                        UpdateDecimalField(cfSTprev4_07, c_areaComp, YTDmonth7Prev4);
-                        UpdateDecimalField(cfSTprev4_08, c_areaComp, YTDmonth8Prev4);
-                        UpdateDecimalField(cfSTprev4_09, c_areaComp, YTDmonth9Prev4);
-                        UpdateDecimalField(cfSTprev4_10, c_areaComp, YTDmonth10Prev4);
-                        UpdateDecimalField(cfSTprev4_11, c_areaComp, YTDmonth11Prev4);
-                        UpdateDecimalField(cfSTprev4_12, c_areaComp, YTDmonth12Prev4);
-                        UpdateDecimalField(cfSTprev4_Total, c_areaComp, YTDmonthTotalPrev4);
-                        UpdateDecimalField(cfSTprev4_YTD, c_areaComp, YTDtoDatePrev4);
-                        UpdateDecimalField(cfSTprev3_01, c_areaComp, YTDmonth1Prev3);
-                        UpdateDecimalField(cfSTprev3_02, c_areaComp, YTDmonth2Prev3);
-                        UpdateDecimalField(cfSTprev3_03, c_areaComp, YTDmonth3Prev3);
-                        UpdateDecimalField(cfSTprev3_04, c_areaComp, YTDmonth4Prev3);
-                        UpdateDecimalField(cfSTprev3_05, c_areaComp, YTDmonth5Prev3);
-                        UpdateDecimalField(cfSTprev3_06, c_areaComp, YTDmonth6Prev3);
-                        UpdateDecimalField(cfSTprev3_07, c_areaComp, YTDmonth7Prev3);
-                        UpdateDecimalField(cfSTprev3_08, c_areaComp, YTDmonth8Prev3);
-                        UpdateDecimalField(cfSTprev3_09, c_areaComp, YTDmonth9Prev3);
-                        UpdateDecimalField(cfSTprev3_10, c_areaComp, YTDmonth10Prev3);
-                        UpdateDecimalField(cfSTprev3_11, c_areaComp, YTDmonth11Prev3);
-                        UpdateDecimalField(cfSTprev3_12, c_areaComp, YTDmonth12Prev3);
-                        UpdateDecimalField(cfSTprev3_Total, c_areaComp, YTDmonthTotalPrev3);
-                        UpdateDecimalField(cfSTprev3_YTD, c_areaComp, YTDtoDatePrev3);
-                        UpdateDecimalField(cfSTprev2_01, c_areaComp, YTDmonth1Prev2);
-                        UpdateDecimalField(cfSTprev2_02, c_areaComp, YTDmonth2Prev2);
-                        UpdateDecimalField(cfSTprev2_03, c_areaComp, YTDmonth3Prev2);
-                        UpdateDecimalField(cfSTprev2_04, c_areaComp, YTDmonth4Prev2);
-                        UpdateDecimalField(cfSTprev2_05, c_areaComp, YTDmonth5Prev2);
-                        UpdateDecimalField(cfSTprev2_06, c_areaComp, YTDmonth6Prev2);
-                        UpdateDecimalField(cfSTprev2_07, c_areaComp, YTDmonth7Prev2);
-                        UpdateDecimalField(cfSTprev2_08, c_areaComp, YTDmonth8Prev2);
-                        UpdateDecimalField(cfSTprev2_09, c_areaComp, YTDmonth9Prev2);
-                        UpdateDecimalField(cfSTprev2_10, c_areaComp, YTDmonth10Prev2);
-                        UpdateDecimalField(cfSTprev2_11, c_areaComp, YTDmonth11Prev2);
-                        UpdateDecimalField(cfSTprev2_12, c_areaComp, YTDmonth12Prev2);
-                        UpdateDecimalField(cfSTprev2_Total, c_areaComp, YTDmonthTotalPrev2);
-                        UpdateDecimalField(cfSTprev2_YTD, c_areaComp, YTDtoDatePrev2);
-                        UpdateDecimalField(cfSTprev_01, c_areaComp, YTDmonth1Prev);
-                        UpdateDecimalField(cfSTprev_02, c_areaComp, YTDmonth2Prev);
-                        UpdateDecimalField(cfSTprev_03, c_areaComp, YTDmonth3Prev);
-                        UpdateDecimalField(cfSTprev_04, c_areaComp, YTDmonth4Prev);
-                        UpdateDecimalField(cfSTprev_05, c_areaComp, YTDmonth5Prev);
-                        UpdateDecimalField(cfSTprev_06, c_areaComp, YTDmonth6Prev);
-                        UpdateDecimalField(cfSTprev_07, c_areaComp, YTDmonth7Prev);
-                        UpdateDecimalField(cfSTprev_08, c_areaComp, YTDmonth8Prev);
-                        UpdateDecimalField(cfSTprev_09, c_areaComp, YTDmonth9Prev);
-                        UpdateDecimalField(cfSTprev_10, c_areaComp, YTDmonth10Prev);
-                        UpdateDecimalField(cfSTprev_11, c_areaComp, YTDmonth11Prev);
-                        UpdateDecimalField(cfSTprev_12, c_areaComp, YTDmonth12Prev);
-                        UpdateDecimalField(cfSTprev_Total, c_areaComp, YTDmonthTotalPrev);
-                        UpdateDecimalField(cfSTprev_YTD, c_areaComp, YTDtoDatePrev);
-                        UpdateDecimalField(cfSTcur_01, c_areaComp, YTDmonth1);
-                        UpdateDecimalField(cfSTcur_02, c_areaComp, YTDmonth2);
-                        UpdateDecimalField(cfSTcur_03, c_areaComp, YTDmonth3);
-                        UpdateDecimalField(cfSTcur_04, c_areaComp, YTDmonth4);
-                        UpdateDecimalField(cfSTcur_05, c_areaComp, YTDmonth5);
-                        UpdateDecimalField(cfSTcur_06, c_areaComp, YTDmonth6);
-                        UpdateDecimalField(cfSTcur_07, c_areaComp, YTDmonth7);
-                        UpdateDecimalField(cfSTcur_08, c_areaComp, YTDmonth8);
-                        UpdateDecimalField(cfSTcur_09, c_areaComp, YTDmonth9);
-                        UpdateDecimalField(cfSTcur_10, c_areaComp, YTDmonth10);
-                        UpdateDecimalField(cfSTcur_11, c_areaComp, YTDmonth11);
-                        UpdateDecimalField(cfSTcur_12, c_areaComp, YTDmonth12);
-                        UpdateDecimalField(cfSTcur_YTD, c_areaComp, YTDmonthTotal);
+                        UpdateDecimalField(cfSTTotal, company, totalOutstanding);
+                        UpdateDecimalField(cfSTprev4_01, company, YTDmonth1Prev4);
+                        UpdateDecimalField(cfSTprev4_02, company, YTDmonth2Prev4);
+                        UpdateDecimalField(cfSTprev4_03, company, YTDmonth3Prev4);
+                        UpdateDecimalField(cfSTprev4_04, company, YTDmonth4Prev4);
+                        UpdateDecimalField(cfSTprev4_05, company, YTDmonth5Prev4);
+                        UpdateDecimalField(cfSTprev4_06, company, YTDmonth6Prev4);
+                        UpdateDecimalField(cfSTprev4_07, company, YTDmonth7Prev4);
+                        UpdateDecimalField(cfSTprev4_08, company, YTDmonth8Prev4);
+                        UpdateDecimalField(cfSTprev4_09, company, YTDmonth9Prev4);
+                        UpdateDecimalField(cfSTprev4_10, company, YTDmonth10Prev4);
+                        UpdateDecimalField(cfSTprev4_11, company, YTDmonth11Prev4);
+                        UpdateDecimalField(cfSTprev4_12, company, YTDmonth12Prev4);
+                        UpdateDecimalField(cfSTprev4_Total, company, YTDmonthTotalPrev4);
+                        UpdateDecimalField(cfSTprev4_YTD, company, YTDtoDatePrev4);
+                        UpdateDecimalField(cfSTprev3_01, company, YTDmonth1Prev3);
+                        UpdateDecimalField(cfSTprev3_02, company, YTDmonth2Prev3);
+                        UpdateDecimalField(cfSTprev3_03, company, YTDmonth3Prev3);
+                        UpdateDecimalField(cfSTprev3_04, company, YTDmonth4Prev3);
+                        UpdateDecimalField(cfSTprev3_05, company, YTDmonth5Prev3);
+                        UpdateDecimalField(cfSTprev3_06, company, YTDmonth6Prev3);
+                        UpdateDecimalField(cfSTprev3_07, company, YTDmonth7Prev3);
+                        UpdateDecimalField(cfSTprev3_08, company, YTDmonth8Prev3);
+                        UpdateDecimalField(cfSTprev3_09, company, YTDmonth9Prev3);
+                        UpdateDecimalField(cfSTprev3_10, company, YTDmonth10Prev3);
+                        UpdateDecimalField(cfSTprev3_11, company, YTDmonth11Prev3);
+                        UpdateDecimalField(cfSTprev3_12, company, YTDmonth12Prev3);
+                        UpdateDecimalField(cfSTprev3_Total, company, YTDmonthTotalPrev3);
+                        UpdateDecimalField(cfSTprev3_YTD, company, YTDtoDatePrev3);
+                        UpdateDecimalField(cfSTprev2_01, company, YTDmonth1Prev2);
+                        UpdateDecimalField(cfSTprev2_02, company, YTDmonth2Prev2);
+                        UpdateDecimalField(cfSTprev2_03, company, YTDmonth3Prev2);
+                        UpdateDecimalField(cfSTprev2_04, company, YTDmonth4Prev2);
+                        UpdateDecimalField(cfSTprev2_05, company, YTDmonth5Prev2);
+                        UpdateDecimalField(cfSTprev2_06, company, YTDmonth6Prev2);
+                        UpdateDecimalField(cfSTprev2_07, company, YTDmonth7Prev2);
+                        UpdateDecimalField(cfSTprev2_08, company, YTDmonth8Prev2);
+                        UpdateDecimalField(cfSTprev2_09, company, YTDmonth9Prev2);
+                        UpdateDecimalField(cfSTprev2_10, company, YTDmonth10Prev2);
+                        UpdateDecimalField(cfSTprev2_11, company, YTDmonth11Prev2);
+                        UpdateDecimalField(cfSTprev2_12, company, YTDmonth12Prev2);
+                        UpdateDecimalField(cfSTprev2_Total, company, YTDmonthTotalPrev2);
+                        UpdateDecimalField(cfSTprev2_YTD, company, YTDtoDatePrev2);
+                        UpdateDecimalField(cfSTprev_01, company, YTDmonth1Prev);
+                        UpdateDecimalField(cfSTprev_02, company, YTDmonth2Prev);
+                        UpdateDecimalField(cfSTprev_03, company, YTDmonth3Prev);
+                        UpdateDecimalField(cfSTprev_04, company, YTDmonth4Prev);
+                        UpdateDecimalField(cfSTprev_05, company, YTDmonth5Prev);
+                        UpdateDecimalField(cfSTprev_06, company, YTDmonth6Prev);
+                        UpdateDecimalField(cfSTprev_07, company, YTDmonth7Prev);
+                        UpdateDecimalField(cfSTprev_08, company, YTDmonth8Prev);
+                        UpdateDecimalField(cfSTprev_09, company, YTDmonth9Prev);
+                        UpdateDecimalField(cfSTprev_10, company, YTDmonth10Prev);
+                        UpdateDecimalField(cfSTprev_11, company, YTDmonth11Prev);
+                        UpdateDecimalField(cfSTprev_12, company, YTDmonth12Prev);
+                        UpdateDecimalField(cfSTprev_Total, company, YTDmonthTotalPrev);
+                        UpdateDecimalField(cfSTprev_YTD, company, YTDtoDatePrev);
+                        UpdateDecimalField(cfSTcur_01, company, YTDmonth1);
+                        UpdateDecimalField(cfSTcur_02, company, YTDmonth2);
+                        UpdateDecimalField(cfSTcur_03, company, YTDmonth3);
+                        UpdateDecimalField(cfSTcur_04, company, YTDmonth4);
+                        UpdateDecimalField(cfSTcur_05, company, YTDmonth5);
+                        UpdateDecimalField(cfSTcur_06, company, YTDmonth6);
+                        UpdateDecimalField(cfSTcur_07, company, YTDmonth7);
+                        UpdateDecimalField(cfSTcur_08, company, YTDmonth8);
+                        UpdateDecimalField(cfSTcur_09, company, YTDmonth9);
+                        UpdateDecimalField(cfSTcur_10, company, YTDmonth10);
+                        UpdateDecimalField(cfSTcur_11, company, YTDmonth11);
+                        UpdateDecimalField(cfSTcur_12, company, YTDmonth12);
+                        UpdateDecimalField(cfSTcur_YTD, company, YTDmonthTotal);
                         // One save after all company fields are set. Any throw before this point
                         // is swallowed by the catch around this block, so nothing staged on the
                         // company is saved in that case.
-                        UpdateEntity(c_areaComp);
+                        UpdateEntity(company);
                     }
                 }
                 catch { }
