@@ -111,28 +111,28 @@ namespace DorleTro.API.Manager
                         try
                         {
                             // The lines are read one by one, and a blank line ends the address.
-                            string bSt1 = "", bSt2 = "", bSt3 = "", bSt4 = "", bSt5 = "";
+                            string shipLine1 = "", shipLine2 = "", shipLine3 = "", shipLine4 = "", shipLine5 = "";
 
-                            bSt1 = (string)ReadAddressLine1(ReadShippingAddress(c));
-                            bSt2 = (string)ReadAddressLine2(ReadShippingAddress(c));
-                            bSt3 = (string)ReadAddressLine3(ReadShippingAddress(c));
-                            bSt4 = (string)ReadAddressLine4(ReadShippingAddress(c));
-                            bSt5 = (string)ReadAddressLine5(ReadShippingAddress(c));
+                            shipLine1 = (string)ReadAddressLine1(ReadShippingAddress(c));
+                            shipLine2 = (string)ReadAddressLine2(ReadShippingAddress(c));
+                            shipLine3 = (string)ReadAddressLine3(ReadShippingAddress(c));
+                            shipLine4 = (string)ReadAddressLine4(ReadShippingAddress(c));
+                            shipLine5 = (string)ReadAddressLine5(ReadShippingAddress(c));
 
                             // Lines are only joined while each earlier line is non-empty. If line
                             // 1 is "A", line 2 is empty and line 3 is "C", the result is just "A",
                             // because a blank line stops the chain. The multi-line forms end with
                             // a trailing newline, but the single-line form has none.
-                            if (bSt1 != "" && bSt2 != "" && bSt3 != "" && bSt4 != "" && bSt5 != "")
-                                DefaultShipAddr = $"{bSt1}{Environment.NewLine}{bSt2}{Environment.NewLine}{bSt3}{Environment.NewLine}{bSt4}{Environment.NewLine}{bSt5}{Environment.NewLine}";
-                            else if (bSt1 != "" && bSt2 != "" && bSt3 != "" && bSt4 != "")
-                                DefaultShipAddr = $"{bSt1}{Environment.NewLine}{bSt2}{Environment.NewLine}{bSt3}{Environment.NewLine}{bSt4}{Environment.NewLine}";
-                            else if (bSt1 != "" && bSt2 != "" && bSt3 != "")
-                                DefaultShipAddr = $"{bSt1}{Environment.NewLine}{bSt2}{Environment.NewLine}{bSt3}{Environment.NewLine}";
-                            else if (bSt1 != "" && bSt2 != "")
-                                DefaultShipAddr = $"{bSt1}{Environment.NewLine}{bSt2}{Environment.NewLine}";
-                            else if (bSt1 != "")
-                                DefaultShipAddr = bSt1;
+                            if (shipLine1 != "" && shipLine2 != "" && shipLine3 != "" && shipLine4 != "" && shipLine5 != "")
+                                DefaultShipAddr = $"{shipLine1}{Environment.NewLine}{shipLine2}{Environment.NewLine}{shipLine3}{Environment.NewLine}{shipLine4}{Environment.NewLine}{shipLine5}{Environment.NewLine}";
+                            else if (shipLine1 != "" && shipLine2 != "" && shipLine3 != "" && shipLine4 != "")
+                                DefaultShipAddr = $"{shipLine1}{Environment.NewLine}{shipLine2}{Environment.NewLine}{shipLine3}{Environment.NewLine}{shipLine4}{Environment.NewLine}";
+                            else if (shipLine1 != "" && shipLine2 != "" && shipLine3 != "")
+                                DefaultShipAddr = $"{shipLine1}{Environment.NewLine}{shipLine2}{Environment.NewLine}{shipLine3}{Environment.NewLine}";
+                            else if (shipLine1 != "" && shipLine2 != "")
+                                DefaultShipAddr = $"{shipLine1}{Environment.NewLine}{shipLine2}{Environment.NewLine}";
+                            else if (shipLine1 != "")
+                                DefaultShipAddr = shipLine1;
                         }
                         catch { }
 
@@ -212,8 +212,8 @@ namespace DorleTro.API.Manager
                                     {
                                         try
                                         {
-                                            ContactList lo = (ContactList)FetchCompanyContacts(acom, null);
-                                            for (int j = 0; j < lo.Count; j++)
+                                            ContactList companyContacts = (ContactList)FetchCompanyContacts(acom, null);
+                                            for (int j = 0; j < companyContacts.Count; j++)
                                             {
                                                 try
                                                 {
@@ -221,17 +221,17 @@ namespace DorleTro.API.Manager
                                                     // with this QB id. That keeps them found together by
                                                     // GetContactsByQbId on later runs. If the read
                                                     // throws, the id is written anyway.
-                                                    object isValue = GetDescriptorValue(fd_QBInternalID, lo[j]);
-                                                    string PersonValue = isValue != null ? isValue.ToString() : null;
-                                                    if (PersonValue != QBIDs)
-                                                        SetDescriptorValue(fd_QBInternalID, lo[j], QBIDs);
+                                                    object isValue = GetDescriptorValue(fd_QBInternalID, companyContacts[j]);
+                                                    string storedId = isValue != null ? isValue.ToString() : null;
+                                                    if (storedId != QBIDs)
+                                                        SetDescriptorValue(fd_QBInternalID, companyContacts[j], QBIDs);
                                                 }
                                                 catch
                                                 {
-                                                    SetDescriptorValue(fd_QBInternalID, lo[j], QBIDs);
+                                                    SetDescriptorValue(fd_QBInternalID, companyContacts[j], QBIDs);
                                                 }
 
-                                                UpdateEntity(lo[j]);
+                                                UpdateEntity(companyContacts[j]);
                                             }
                                         }
                                         catch { }

@@ -31,7 +31,7 @@ namespace DorleTro.API.Manager
 				Shared.Payments.TransactionType transactionType,
 				bool forceRefresh = false)
 		{
-			CustomSubEntity eTransC = null;
+			CustomSubEntity transactionEntity = null;
 			Act.Framework.Companies.CompanyList lstCompany = null;
 			try
 			{
@@ -108,7 +108,7 @@ namespace DorleTro.API.Manager
 										if (forceRefresh)
 										{
 											LogMessage(logger, GetLocalizedString(14862));
-											eTransC = exists;
+											transactionEntity = exists;
 											DeletedFlag = true;
 										}
 
@@ -118,14 +118,14 @@ namespace DorleTro.API.Manager
 										if (ExistFlag == 1)
 										{
 											LogMessage(logger, GetLocalizedString(14896));
-											eTransC = QSalesDataTable.CreateCustomEntity();
+											transactionEntity = QSalesDataTable.CreateCustomEntity();
 											LogMessage(logger, "lstContants = " + lstContacts?.Count.ToString());
-											AssignCustomSubEntityContacts(eTransC, lstContacts);
+											AssignCustomSubEntityContacts(transactionEntity, lstContacts);
 										}
 										else
 										{
 											LogMessage(logger, GetLocalizedString(14972));
-											eTransC = exists;
+											transactionEntity = exists;
 											DeletedFlag = true;
 										}
 
@@ -139,14 +139,14 @@ namespace DorleTro.API.Manager
 											{
 												if (lstCompany.Count > 0)
 												{
-													SetCustomSubEntityCompanies(eTransC, lstCompany);
+													SetCustomSubEntityCompanies(transactionEntity, lstCompany);
 												}
 											}
 										}
 
 										// DeletedFlag is true whenever an existing entity is being
 										// rewritten rather than newly created.
-										Transaction2Act(transaction, eTransC, transactionType, DeletedFlag);
+										Transaction2Act(transaction, transactionEntity, transactionType, DeletedFlag);
 									}
 									else
 									{
