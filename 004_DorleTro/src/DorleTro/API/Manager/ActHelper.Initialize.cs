@@ -9,7 +9,7 @@ namespace DorleTro.API.Manager
         {
             lookupEngine = new LookupEngine();
             logger = (ApiLogger)GetLoggerInstance();
-            txt_RefreshRange = (string)GetLocalizedString(12700);
+            txt_RefreshRange = GetLocalizedString(12700);
 
             // Mapping fields start as empty strings rather than null.
             MapFD_Custom1_Type = "";

@@ -135,13 +135,13 @@ namespace DorleTro.API.Manager
         public ContactList GetContactsByQbId(string id)
         {
             //build criteria
-            CriteriaColumn crit_col = (CriteriaColumn)ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
+            CriteriaColumn crit_col = ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
             Criteria[] criteria = new Criteria[] {
                         //Criteria f/ QB ID
                         new Criteria(LogicalOperator.None, 0, 0, crit_col, OperatorEnum.EqualTo, id)};
 
             //Execute Query
-            ContactList c = (ContactList)ActFwk.Lookups.LookupContactsReplace(criteria, true, true).GetContacts(new Act.Shared.Collections.SortCriteria[] { });
+            ContactList c = ActFwk.Lookups.LookupContactsReplace(criteria, true, true).GetContacts(new Act.Shared.Collections.SortCriteria[] { });
             return c;
         }
 
@@ -153,15 +153,15 @@ namespace DorleTro.API.Manager
         {
             //build criteria
 
-            CriteriaColumn crit_pc = (CriteriaColumn)ActFwk.Lookups.GetCriteriaColumn(fd_PrimaryContact);
-            CriteriaColumn crit_qbid = (CriteriaColumn)ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
+            CriteriaColumn crit_pc = ActFwk.Lookups.GetCriteriaColumn(fd_PrimaryContact);
+            CriteriaColumn crit_qbid = ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
             // Matches contacts that have an accounting id and whose primary flag is false.
             Criteria[] criteria = new Criteria[] { new Criteria(LogicalOperator.And, 0, 0, crit_qbid, OperatorEnum.IsNotEmpty, value: ValueEnum._Null_)
                                                     , new Criteria(LogicalOperator.None, 0, 0, crit_pc, OperatorEnum.EqualTo, ValueEnum._False_)
                                                     };
 
             //Execute Query
-            ContactList c = (ContactList)ActFwk.Lookups.LookupContactsReplace(criteria, true, true).GetContacts(new Act.Shared.Collections.SortCriteria[] { });
+            ContactList c = ActFwk.Lookups.LookupContactsReplace(criteria, true, true).GetContacts(new Act.Shared.Collections.SortCriteria[] { });
             return c;
         }
 
@@ -174,8 +174,8 @@ namespace DorleTro.API.Manager
         public bool DoesCustomerHavePrimaryContact(string id)
         {
             //build criteria
-            CriteriaColumn crit_qbid = (CriteriaColumn)ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
-            CriteriaColumn crit_pc = (CriteriaColumn)ActFwk.Lookups.GetCriteriaColumn(fd_PrimaryContact);
+            CriteriaColumn crit_qbid = ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
+            CriteriaColumn crit_pc = ActFwk.Lookups.GetCriteriaColumn(fd_PrimaryContact);
             Criteria[] criteria = new Criteria[] {
                 //Criteria f/ QB ID
                 new Criteria(LogicalOperator.And, 0, 0, crit_qbid, OperatorEnum.EqualTo, id),
@@ -208,13 +208,13 @@ namespace DorleTro.API.Manager
             // choose a primary within.
             if (String.IsNullOrEmpty(accId))
                 return;
-            CriteriaColumn crit_qbid = (CriteriaColumn)ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
+            CriteriaColumn crit_qbid = ActFwk.Lookups.GetCriteriaColumn(fd_QBInternalID);
             var criteria = new Criteria[] {
                 //Criteria f/ QB ID
                 new Criteria(LogicalOperator.None, 0, 0, crit_qbid, OperatorEnum.EqualTo, value: accId)};
 
             //Set each Contact
-            foreach (Contact c in (ContactList)ActFwk.Lookups.LookupContactsReplace(criteria, true, true).GetContacts(new Act.Shared.Collections.SortCriteria[] { }))
+            foreach (Contact c in ActFwk.Lookups.LookupContactsReplace(criteria, true, true).GetContacts(new Act.Shared.Collections.SortCriteria[] { }))
             {
                 // Every contact sharing the accounting id is updated, so exactly one of them ends
                 // up flagged primary and any earlier primary is cleared.

@@ -56,7 +56,7 @@ namespace DorleTro.API.Manager
                     SetTransactionIsPending(t, true);
 
                     string info = (string)CreateInvoice(GetApiManagerInstance(), contactqbId, t);
-                    logger.Debug((string)GetLocalizedString(16754));
+                    logger.Debug(GetLocalizedString(16754));
                     // The next renewal is advanced only when invoice creation returns non-empty
                     // info. Otherwise the stored date is left unchanged.
                     if (!String.IsNullOrEmpty(info))

@@ -209,7 +209,7 @@ namespace DorleTro.API.Manager
 				if (C == null)
 					return;
 
-				strQBIDType = (string)GetLocalizedString(14670);
+				strQBIDType = GetLocalizedString(14670);
 				strQBIDName = C.Name;
 			}
 
