@@ -264,16 +264,14 @@ namespace DorleTro.API.Manager
         {
             // The "Type" label value must hold the exact name of a TransactionType member;
             // Enum.Parse throws on null or an unknown name.
-            var o = en.Fields["Type", Act.Framework.MutableEntities.FieldNameType.Label];
-            string str = o as String;
+            string str = en.Fields["Type", Act.Framework.MutableEntities.FieldNameType.Label] as String;
             return (TransactionType)Enum.Parse(typeof(TransactionType), str);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetContactQbId(Contact contact)
         {
-            var qbId = fd_QBInternalID.GetValue(contact)?.ToString();
-            return qbId;
+            return fd_QBInternalID.GetValue(contact)?.ToString();
         }
 
         /// <summary>

@@ -810,10 +810,6 @@ namespace DorleTro.API.Manager
                         cPriceLevel_ = (string)ReadPriceLevel(c);
                         cQBAccount_ = (string)ReadAccountNumber(c);
 
-                        // The id descriptor is held in a short local so the stamping loop below
-                        // can use it.
-                        Act.Framework.Contacts.ContactFieldDescriptor mqbd = fd_QBInternalID;
-
                         for (int i = 0; i < oList.Count; i++)
                         {
                             Act.Framework.Companies.Company _c = null;
@@ -850,12 +846,12 @@ namespace DorleTro.API.Manager
                                                 {
                                                     // This read has no null-conditional. An empty id
                                                     // field throws, and the catch then stamps the QB id.
-                                                    if (GetDescriptorValue(mqbd, o[_x]).ToString() != QBIDs)
-                                                        SetDescriptorValue(mqbd, o[_x], QBIDs);
+                                                    if (GetDescriptorValue(fd_QBInternalID, o[_x]).ToString() != QBIDs)
+                                                        SetDescriptorValue(fd_QBInternalID, o[_x], QBIDs);
                                                 }
                                                 catch
                                                 {
-                                                    SetDescriptorValue(mqbd, o[_x], QBIDs);
+                                                    SetDescriptorValue(fd_QBInternalID, o[_x], QBIDs);
                                                 }
 
                                                 UpdateEntity(o[_x]);
