@@ -75,7 +75,7 @@ namespace Quoting4ActLanguage
             string strCultureName = GetKeyboardCulture ().Name;
             // The comparison is lowercased, so it matches the culture name's language prefix
             // regardless of case.
-            var isAlternateLanguage = strCultureName.ToLower ().StartsWith ((string)ValueConverter.bdK7Z0nfYNt5RxiClA.IVprvxxXa4 (0));
+            var isAlternateLanguage = strCultureName.ToLower ().StartsWith ((string)ValueConverter.StringTable.GetString (0));
 
             // Any layout other than the alternate language keeps the invariant culture and sets
             // only IsEnglish.
@@ -85,7 +85,7 @@ namespace Quoting4ActLanguage
                 return;
             }
 
-            culture = CultureInfo.CreateSpecificCulture ((string)ValueConverter.bdK7Z0nfYNt5RxiClA.IVprvxxXa4 (8));
+            culture = CultureInfo.CreateSpecificCulture ((string)ValueConverter.StringTable.GetString (8));
             IsFrench = true;
         }
 

@@ -2,8 +2,8 @@ namespace ValueConverter
 {
     // String table of LanguageSelector. The product's texts are hidden and not shipped, so a look-up gives
     // back its id's marker.
-    internal static class bdK7Z0nfYNt5RxiClA
+    internal static class StringTable
     {
-        internal static object IVprvxxXa4 (int id) => "S" + id;
+        internal static object GetString (int id) => "S" + id;
     }
 }
