@@ -409,7 +409,7 @@ namespace Act4Quote
             ((ConfigurationItem)item).tablefontSize = value;
         }
 
-        internal static object GetEnumerator2(object enumerable)
+        internal static object GetItemEnumerator(object enumerable)
         {
             return ((System.Collections.IEnumerable)enumerable).GetEnumerator();
         }

@@ -211,7 +211,7 @@ namespace CYLERIA.UI.Forms.Quoting
             this.printButton.Name = "printButton";
             this.printButton.Size = new System.Drawing.Size(100, 23);
             this.printButton.Text = "Preview";
-            this.printButton.Click += new System.EventHandler(this.HandleFormLoad);
+            this.printButton.Click += new System.EventHandler(this.OnPreviewClick);
             this.refreshButton.Location = new System.Drawing.Point(12, 46);
             this.refreshButton.Name = "refreshButton";
             this.refreshButton.Size = new System.Drawing.Size(100, 23);

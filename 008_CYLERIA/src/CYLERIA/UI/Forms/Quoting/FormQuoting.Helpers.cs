@@ -64,7 +64,7 @@ namespace CYLERIA.UI.Forms.Quoting
             detailsGridView.Columns.Add(colAspectRatio);
         }
 
-        private void HandleFormLoad(object sender, EventArgs e)
+        private void OnPreviewClick(object sender, EventArgs e)
         {
             // Preview: the PDF is exported and opened.
             ExportQuotePdf(true);

@@ -386,7 +386,7 @@ namespace CYLERIA.UI.Forms.Quoting
             return ((MutableEntityManager)entityManager).GetMutableEntityFieldDescriptors();
         }
 
-        internal static int GetOpportunityProductCount2(object products)
+        internal static int GetProductListCount(object products)
         {
             return ((DataList<OpportunityProduct>)products).Count;
         }
@@ -509,7 +509,7 @@ namespace CYLERIA.UI.Forms.Quoting
             return first * second;
         }
 
-        internal static object GetTableRows2(object table)
+        internal static object GetDataTableRows(object table)
         {
             return ((DataTable)table).Rows;
         }

@@ -29,12 +29,12 @@ namespace CYLERIA.UI.Forms.Quoting
         }
 
         /// <summary>
-        /// The form's start, run by its Load handler: the set-up of OnFormLoad2.
+        /// The form's start, run by its Load handler: SetUpForm.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeQuoteForm(object form)
         {
-            ((FormQuoting)form).OnFormLoad2(form, EventArgs.Empty);
+            ((FormQuoting)form).SetUpForm(form, EventArgs.Empty);
         }
 
         internal static void SetAttachment(object history, object attachment)

@@ -84,7 +84,7 @@ namespace CYLERIA.UI.Forms.Quoting
             this.opportunity = opportunity;
             InitializeComponent();
         }
-        private void OnFormLoad2(object sender, EventArgs e)
+        private void SetUpForm(object sender, EventArgs e)
         {
             try
             {

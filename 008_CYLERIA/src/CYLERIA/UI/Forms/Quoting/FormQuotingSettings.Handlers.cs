@@ -59,7 +59,7 @@ namespace CYLERIA.UI.Forms.Quoting
 			return o;
 		}
 
-		private void HandleFormLoad(object a, EventArgs b)
+		private void OnCloseClick(object a, EventArgs b)
 		{
 			Close();
 		}

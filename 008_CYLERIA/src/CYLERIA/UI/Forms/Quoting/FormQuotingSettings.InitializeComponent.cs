@@ -127,7 +127,7 @@ namespace CYLERIA.UI.Forms.Quoting
             this.closeButton.Size = new System.Drawing.Size(74, 33);
             this.closeButton.TabIndex = 6;
             this.closeButton.Text = "Apply";
-            this.closeButton.Click += new System.EventHandler(this.HandleFormLoad);
+            this.closeButton.Click += new System.EventHandler(this.OnCloseClick);
             this.browseLogoButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.browseLogoButton.Appearance.Font = new System.Drawing.Font("Segoe UI", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseLogoButton.Appearance.ForeColor = System.Drawing.Color.Black;
