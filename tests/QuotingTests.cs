@@ -224,12 +224,12 @@ namespace Enterprise.Tests
                     },
                     [typeof(FormQuotingSettings)] = f =>
                     {
-                        Assert.Equal("TX-778", PlugInTests.Private<TextEdit>(f, "nameEdit").Text);
-                        Assert.Equal("Q-", PlugInTests.Private<TextEdit>(f, "emailEdit").Text);
-                        PlugInTests.Private<TextEdit>(f, "nameEdit").Text = "TX-900";
-                        PlugInTests.Private<TextEdit>(f, "emailEdit").Text = "QT-";
-                        PlugInTests.Private<MemoEdit>(f, "descriptionMemo").Text = "Your quote.";
-                        PlugInTests.Private<SimpleButton>(f, "browseLogoButton").PerformClick();
+                        Assert.Equal("TX-778", PlugInTests.Private<TextEdit>(f, "salesTaxNumberEdit").Text);
+                        Assert.Equal("Q-", PlugInTests.Private<TextEdit>(f, "prefixEdit").Text);
+                        PlugInTests.Private<TextEdit>(f, "salesTaxNumberEdit").Text = "TX-900";
+                        PlugInTests.Private<TextEdit>(f, "prefixEdit").Text = "QT-";
+                        PlugInTests.Private<MemoEdit>(f, "emailBodyMemo").Text = "Your quote.";
+                        PlugInTests.Private<SimpleButton>(f, "saveButton").PerformClick();
                     },
                 });
 

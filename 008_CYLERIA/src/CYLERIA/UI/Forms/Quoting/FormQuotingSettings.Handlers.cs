@@ -22,39 +22,39 @@ namespace CYLERIA.UI.Forms.Quoting
 			if (logoPicture.Image != null)
 				o.LogoData = ConvertImageToBase64(logoPicture.Image);
 
-			o.CompanyAddress = introMemo.Text;
-			o.Currencies = footerMemo.Text;
+			o.CompanyAddress = companyAddressMemo.Text;
+			o.Currencies = currenciesMemo.Text;
 			// The tax rows are copied from quotingSettings, so later rows added, removed or edited
 			// on the form do not reach this object.
 			o.TaxSettings = quotingSettings.TaxSettings.Select(t => new TaxSettings { Name = t.Name, Value = t.Value, Enabled = t.Enabled }).ToList();
-			o.SalesTaxNumber = nameEdit.Text;
-			o.Disclaimer = addressMemo.Text;
-			o.Prefix = emailEdit.Text;
-			o.Suffix = currencyEdit.Text;
+			o.SalesTaxNumber = salesTaxNumberEdit.Text;
+			o.Disclaimer = disclaimerMemo.Text;
+			o.Prefix = prefixEdit.Text;
+			o.Suffix = suffixEdit.Text;
 			// The spin value is a decimal and is rounded to an int here, e.g. 3.6 becomes 4.
-			o.MinDigits = Convert.ToInt32(marginSpin.Value);
-			o.EmailBody = descriptionMemo.Text;
+			o.MinDigits = Convert.ToInt32(minDigitsSpin.Value);
+			o.EmailBody = emailBodyMemo.Text;
 
-			o.DocumentFont = fontNameBox.Font.Name;
-			o.DocumentFontProperties.IsBold = fontNameBox.Font.Bold;
-			o.DocumentFontProperties.IsItalic = fontNameBox.Font.Italic;
-			o.DocumentFontSize = fontNameBox.Font.Size;
+			o.DocumentFont = documentFontBox.Font.Name;
+			o.DocumentFontProperties.IsBold = documentFontBox.Font.Bold;
+			o.DocumentFontProperties.IsItalic = documentFontBox.Font.Italic;
+			o.DocumentFontSize = documentFontBox.Font.Size;
 
-			o.HeaderFont = bodyFontTextBox.Font.Name;
-			o.HeaderFontProperties.IsBold = bodyFontTextBox.Font.Bold;
-			o.HeaderFontProperties.IsItalic = bodyFontTextBox.Font.Italic;
-			o.HeaderFontSize = bodyFontTextBox.Font.Size;
+			o.HeaderFont = headerFontBox.Font.Name;
+			o.HeaderFontProperties.IsBold = headerFontBox.Font.Bold;
+			o.HeaderFontProperties.IsItalic = headerFontBox.Font.Italic;
+			o.HeaderFontSize = headerFontBox.Font.Size;
 
-			o.CompanyHeaderFont = headerFontBox.Font.Name;
-			o.CompanyHeaderFontProperties.IsBold = headerFontBox.Font.Bold;
-			o.CompanyHeaderFontProperties.IsItalic = headerFontBox.Font.Italic;
-			o.CompanyHeaderFontSize = headerFontBox.Font.Size;
+			o.CompanyHeaderFont = companyHeaderFontBox.Font.Name;
+			o.CompanyHeaderFontProperties.IsBold = companyHeaderFontBox.Font.Bold;
+			o.CompanyHeaderFontProperties.IsItalic = companyHeaderFontBox.Font.Italic;
+			o.CompanyHeaderFontSize = companyHeaderFontBox.Font.Size;
 
 			// Colours are stored as packed ARGB ints so they can be saved as plain numbers.
-			o.HeaderBackgroundColor = pageFontTextBox.BackColor.ToArgb();
-			o.HeaderForegroundColor = colorTextBox.ForeColor.ToArgb();
+			o.HeaderBackgroundColor = headerBackColorBox.BackColor.ToArgb();
+			o.HeaderForegroundColor = headerForeColorBox.ForeColor.ToArgb();
 
-			o.QuoteNumber = pageSizeSpin.Value.ToString();
+			o.QuoteNumber = quoteNumberSpin.Value.ToString();
 
 			return o;
 		}
@@ -83,22 +83,22 @@ namespace CYLERIA.UI.Forms.Quoting
 		private void PickFont(object a, EventArgs b)
 		{
 			var fd = new FontDialog();
-			if (bodyFontTextBox.Font != null)
-				fd.Font = bodyFontTextBox.Font;
+			if (headerFontBox.Font != null)
+				fd.Font = headerFontBox.Font;
 			if (fd.ShowDialog() == DialogResult.OK)
 			{
-				bodyFontTextBox.Font = fd.Font;
+				headerFontBox.Font = fd.Font;
 			}
 		}
 		
 		private void PickFontName(object a, EventArgs b)
 		{
 			var fd = new FontDialog();
-			if (fontNameBox.Font != null)
-				fd.Font = fontNameBox.Font;
+			if (documentFontBox.Font != null)
+				fd.Font = documentFontBox.Font;
 			if (fd.ShowDialog() == DialogResult.OK)
 			{
-				fontNameBox.Font = fd.Font;
+				documentFontBox.Font = fd.Font;
 			}
 		}
 
@@ -107,8 +107,8 @@ namespace CYLERIA.UI.Forms.Quoting
 			var cd = new ColorDialog();
 			if (cd.ShowDialog() == DialogResult.OK)
 			{
-				pageFontTextBox.BackColor = cd.Color;
-				colorTextBox.BackColor = cd.Color;
+				headerBackColorBox.BackColor = cd.Color;
+				headerForeColorBox.BackColor = cd.Color;
 			}
 		}
 
@@ -117,19 +117,19 @@ namespace CYLERIA.UI.Forms.Quoting
 			var cd = new ColorDialog();
 			if (cd.ShowDialog() == DialogResult.OK)
 			{
-				pageFontTextBox.ForeColor = cd.Color;
-				colorTextBox.ForeColor = cd.Color;
+				headerBackColorBox.ForeColor = cd.Color;
+				headerForeColorBox.ForeColor = cd.Color;
 			}
 		}
 
 		private void PickHeaderFont(object a, EventArgs b)
 		{
 			var fd = new FontDialog();
-			if (headerFontBox.Font != null)
-				fd.Font = headerFontBox.Font;
+			if (companyHeaderFontBox.Font != null)
+				fd.Font = companyHeaderFontBox.Font;
 			if (fd.ShowDialog() == DialogResult.OK)
 			{
-				headerFontBox.Font = fd.Font;
+				companyHeaderFontBox.Font = fd.Font;
 			}
 		}
 

@@ -24,13 +24,13 @@ namespace CYLERIA.UI.Forms.Quoting
         private QuotingSettingsObject quotingSettings;
         private System.ComponentModel.IContainer components;
         private LabelControl infoLabel;
-        private SimpleButton okButton;
-        private PictureEdit logoPicture;
         private SimpleButton browseLogoButton;
+        private PictureEdit logoPicture;
+        private SimpleButton saveButton;
         private SimpleButton closeButton;
         private LabelControl descriptionLabel;
-        private MemoEdit introMemo;
-        private MemoEdit footerMemo;
+        private MemoEdit companyAddressMemo;
+        private MemoEdit currenciesMemo;
         private LabelControl headerLabel;
         private XtraTabControl mainTabs;
         private XtraTabPage generalTab;
@@ -39,35 +39,35 @@ namespace CYLERIA.UI.Forms.Quoting
         private GridView taxGridView;
         private SimpleButton addTaxButton;
         private SimpleButton removeTaxButton;
-        private TextEdit nameEdit;
+        private TextEdit salesTaxNumberEdit;
         private LabelControl titleLabel;
-        private MemoEdit addressMemo;
+        private MemoEdit disclaimerMemo;
         private LabelControl addressLabel;
-        private TextEdit currencyEdit;
-        private TextEdit emailEdit;
+        private TextEdit suffixEdit;
+        private TextEdit prefixEdit;
         private LabelControl emailLabel;
         private LabelControl marginLabel;
-        private SpinEdit marginSpin;
+        private SpinEdit minDigitsSpin;
         private LabelControl currencyLabel;
-        private MemoEdit descriptionMemo;
+        private MemoEdit emailBodyMemo;
         private LabelControl footnoteLabel;
         private XtraTabPage fontTab;
-        private TextBox fontNameBox;
+        private TextBox documentFontBox;
         private Button headerFontButton;
-        private TextBox bodyFontTextBox;
-        private Button bodyFontButton;
-        private Button footerFontButton;
-        private TextBox colorTextBox;
-        private Button colorButton;
-        private TextBox pageFontTextBox;
-        private SpinEdit pageSizeSpin;
-        private LabelControl pageSizeLabel;
         private TextBox headerFontBox;
-        private Button titleFontButton;
+        private Button documentFontButton;
+        private Button foreColorButton;
+        private TextBox headerForeColorBox;
+        private Button backColorButton;
+        private TextBox headerBackColorBox;
+        private SpinEdit quoteNumberSpin;
+        private LabelControl pageSizeLabel;
+        private TextBox companyHeaderFontBox;
+        private Button companyHeaderFontButton;
         private ComboBoxEdit templateCombo;
         private LabelControl templateLabel;
-        private SimpleButton moveUpButton;
-        private SimpleButton moveDownButton;
+        private SimpleButton saveTemplateButton;
+        private SimpleButton deleteTemplateButton;
 
         public FormQuotingSettings()
         {
@@ -153,14 +153,14 @@ namespace CYLERIA.UI.Forms.Quoting
                 SetPictureImage(logoPicture, DecodeImage(GetLogoData(x)));
             }
 
-            SetControlText(introMemo, GetCompanyAddress(x));
-            SetControlText(footerMemo, GetCurrencies(x));
-            SetControlText(nameEdit, GetSalesTaxNumber(x));
-            SetControlText(addressMemo, GetDisclaimer(x));
-            SetControlText(emailEdit, GetSettingsPrefix(x));
-            SetControlText(currencyEdit, GetSettingsSuffix(x));
-            SetSpinValue(marginSpin, ToDecimal(GetMinDigits(x)));
-            SetControlText(descriptionMemo, GetEmailBody(x));
+            SetControlText(companyAddressMemo, GetCompanyAddress(x));
+            SetControlText(currenciesMemo, GetCurrencies(x));
+            SetControlText(salesTaxNumberEdit, GetSalesTaxNumber(x));
+            SetControlText(disclaimerMemo, GetDisclaimer(x));
+            SetControlText(prefixEdit, GetSettingsPrefix(x));
+            SetControlText(suffixEdit, GetSettingsSuffix(x));
+            SetSpinValue(minDigitsSpin, ToDecimal(GetMinDigits(x)));
+            SetControlText(emailBodyMemo, GetEmailBody(x));
 
             // An empty quote number is replaced by a default before it is parsed into the spin
             // editor.
@@ -169,7 +169,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 SetQuoteNumber(x, ToObject(5162));
             }
 
-            SetSpinValue(pageSizeSpin, ParseDecimal(GetQuoteNumber(x)));
+            SetSpinValue(quoteNumberSpin, ParseDecimal(GetQuoteNumber(x)));
 
             // If any one of the three font names is empty, all three fonts, their sizes and both
             // header colours are reset together, so a single gap restores the whole set of
@@ -186,8 +186,8 @@ namespace CYLERIA.UI.Forms.Quoting
                 SetHeaderForegroundColor(x, GetWhiteColor().ToArgb());
             }
 
-            SetControlBackColor(pageFontTextBox, ToColor(GetHeaderBackgroundColor(x)));
-            SetControlForeColor(colorTextBox, ToColor(GetHeaderForegroundColor(x)));
+            SetControlBackColor(headerBackColorBox, ToColor(GetHeaderBackgroundColor(x)));
+            SetControlForeColor(headerForeColorBox, ToColor(GetHeaderForegroundColor(x)));
 
             // The style starts as Regular and gains Bold and Italic as separate flags. For
             // example, both flags set gives Bold | Italic. The same pattern repeats for the header
@@ -204,7 +204,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 f |= FontStyle.Italic;
             }
 
-            SetControlFont(fontNameBox, new Font((string) GetDocumentFont(x), GetDocumentFontSize(x), f));
+            SetControlFont(documentFontBox, new Font((string) GetDocumentFont(x), GetDocumentFontSize(x), f));
 
             f = FontStyle.Regular;
 
@@ -218,7 +218,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 f |= FontStyle.Italic;
             }
 
-            SetControlFont(bodyFontTextBox, new Font((string) GetHeaderFont(x), GetHeaderFontSize(x), f));
+            SetControlFont(headerFontBox, new Font((string) GetHeaderFont(x), GetHeaderFontSize(x), f));
 
             f = FontStyle.Regular;
 
@@ -232,7 +232,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 f |= FontStyle.Italic;
             }
 
-            SetControlFont(headerFontBox, new Font((string) GetCompanyHeaderFont(x), GetCompanyHeaderFontSize(x), f));
+            SetControlFont(companyHeaderFontBox, new Font((string) GetCompanyHeaderFont(x), GetCompanyHeaderFontSize(x), f));
 
             BindTaxSettings(x);
         }
