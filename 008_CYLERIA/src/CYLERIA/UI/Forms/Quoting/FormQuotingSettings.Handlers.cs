@@ -80,7 +80,7 @@ namespace CYLERIA.UI.Forms.Quoting
 			}
 		}
 
-		private void PickFont(object a, EventArgs b)
+		private void PickHeaderFont(object a, EventArgs b)
 		{
 			var fd = new FontDialog();
 			if (headerFontBox.Font != null)
@@ -91,7 +91,7 @@ namespace CYLERIA.UI.Forms.Quoting
 			}
 		}
 		
-		private void PickFontName(object a, EventArgs b)
+		private void PickDocumentFont(object a, EventArgs b)
 		{
 			var fd = new FontDialog();
 			if (documentFontBox.Font != null)
@@ -122,7 +122,7 @@ namespace CYLERIA.UI.Forms.Quoting
 			}
 		}
 
-		private void PickHeaderFont(object a, EventArgs b)
+		private void PickCompanyHeaderFont(object a, EventArgs b)
 		{
 			var fd = new FontDialog();
 			if (companyHeaderFontBox.Font != null)

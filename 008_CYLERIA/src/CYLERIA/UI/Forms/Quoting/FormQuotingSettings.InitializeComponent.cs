@@ -290,14 +290,14 @@ namespace CYLERIA.UI.Forms.Quoting
             this.headerFontButton.TabIndex = 33;
             this.headerFontButton.Text = "Edit";
             this.headerFontButton.UseVisualStyleBackColor = true;
-            this.headerFontButton.Click += new System.EventHandler(this.PickFont);
+            this.headerFontButton.Click += new System.EventHandler(this.PickHeaderFont);
             this.companyHeaderFontButton.Location = new System.Drawing.Point(537, 13);
             this.companyHeaderFontButton.Name = "companyHeaderFontButton";
             this.companyHeaderFontButton.Size = new System.Drawing.Size(39, 26);
             this.companyHeaderFontButton.TabIndex = 31;
             this.companyHeaderFontButton.Text = "Edit";
             this.companyHeaderFontButton.UseVisualStyleBackColor = true;
-            this.companyHeaderFontButton.Click += new System.EventHandler(this.PickHeaderFont);
+            this.companyHeaderFontButton.Click += new System.EventHandler(this.PickCompanyHeaderFont);
             this.headerFontBox.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.headerFontBox.Location = new System.Drawing.Point(21, 16);
             this.headerFontBox.Name = "headerFontBox";
@@ -312,7 +312,7 @@ namespace CYLERIA.UI.Forms.Quoting
             this.documentFontButton.TabIndex = 31;
             this.documentFontButton.Text = "Edit";
             this.documentFontButton.UseVisualStyleBackColor = true;
-            this.documentFontButton.Click += new System.EventHandler(this.PickFontName);
+            this.documentFontButton.Click += new System.EventHandler(this.PickDocumentFont);
             this.foreColorButton.Location = new System.Drawing.Point(366, 80);
             this.foreColorButton.Name = "foreColorButton";
             this.foreColorButton.Size = new System.Drawing.Size(39, 26);
