@@ -12,7 +12,7 @@ namespace CYLERIA.UI.Forms.Quoting
         /// The helpers the form calls that FormQuoting does not hold (its others come from there), in
         /// the same style: object in, cast at the point of use.
         /// </summary>
-        internal static object ToObject(int id)
+        internal static object LookupString(int id)
         {
             return Cryptography.Hashing.CryptoHelper.DecryptString(id);
         }

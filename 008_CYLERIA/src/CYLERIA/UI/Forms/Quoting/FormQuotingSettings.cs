@@ -166,7 +166,7 @@ namespace CYLERIA.UI.Forms.Quoting
             // editor.
             if (IsEmptyString(GetQuoteNumber(x)))
             {
-                SetQuoteNumber(x, ToObject(5162));
+                SetQuoteNumber(x, LookupString(5162));
             }
 
             SetSpinValue(quoteNumberSpin, ParseDecimal(GetQuoteNumber(x)));
@@ -176,9 +176,9 @@ namespace CYLERIA.UI.Forms.Quoting
             // defaults.
             if (IsEmptyString(GetDocumentFont(x)) || IsEmptyString(GetHeaderFont(x)) || IsEmptyString(GetCompanyHeaderFont(x)))
             {
-                SetDocumentFont(x, ToObject(5168));
-                SetHeaderFont(x, ToObject(5168));
-                SetCompanyHeaderFont(x, ToObject(5168));
+                SetDocumentFont(x, LookupString(5168));
+                SetHeaderFont(x, LookupString(5168));
+                SetCompanyHeaderFont(x, LookupString(5168));
                 SetDocumentFontSize(x, 9f);
                 SetHeaderFontSize(x, 9f);
                 SetCompanyHeaderFontSize(x, 9f);
@@ -318,20 +318,20 @@ namespace CYLERIA.UI.Forms.Quoting
         {
             var gridColumn = new GridColumn()
             {
-                Caption = (string) ToObject(264), FieldName = (string) ToObject(284), Visible = true
+                Caption = (string) LookupString(264), FieldName = (string) LookupString(284), Visible = true
             };
             taxGridView.Columns.Add(gridColumn);
 
             var gridColumn1 = new GridColumn()
             {
-                Caption = (string) ToObject(296), FieldName = (string) ToObject(318), Visible = true
+                Caption = (string) LookupString(296), FieldName = (string) LookupString(318), Visible = true
             };
             taxGridView.Columns.Add(gridColumn1);
 
             // This column uses one value for both its caption and its field name.
             var gridColumn2 = new GridColumn()
             {
-                Caption = (string) ToObject(332), FieldName = (string) ToObject(332), Visible = true
+                Caption = (string) LookupString(332), FieldName = (string) LookupString(332), Visible = true
             };
             taxGridView.Columns.Add(gridColumn2);
 
@@ -339,11 +339,11 @@ namespace CYLERIA.UI.Forms.Quoting
             // editor's mask use the same format value, and UseMaskAsDisplayFormat keeps the
             // editing view and the display view consistent.
             taxGridView.Columns[1].DisplayFormat.FormatType = FormatType.Numeric;
-            taxGridView.Columns[1].DisplayFormat.FormatString = (string) ToObject(350);
+            taxGridView.Columns[1].DisplayFormat.FormatString = (string) LookupString(350);
 
             var repositoryItemSpinEdit = new RepositoryItemSpinEdit();
             repositoryItemSpinEdit.Mask.MaskType = MaskType.Numeric;
-            repositoryItemSpinEdit.Mask.EditMask = (string) ToObject(350);
+            repositoryItemSpinEdit.Mask.EditMask = (string) LookupString(350);
             repositoryItemSpinEdit.Mask.UseMaskAsDisplayFormat = true;
             taxGridView.Columns[1].ColumnEdit = repositoryItemSpinEdit;
         }
