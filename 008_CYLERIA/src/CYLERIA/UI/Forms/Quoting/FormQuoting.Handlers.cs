@@ -67,7 +67,7 @@ namespace CYLERIA.UI.Forms.Quoting
             {
                 if (settingsForm != null)
                 {
-                    ((IDisposable)settingsForm).Dispose();
+                    settingsForm.Dispose();
                 }
             }
         }

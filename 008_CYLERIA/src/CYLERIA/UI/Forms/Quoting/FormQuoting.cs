@@ -126,7 +126,7 @@ namespace CYLERIA.UI.Forms.Quoting
         private void LoadSettings()
         {
             var config = new QuotingConfigManager();
-            quotingSettings = (QuotingSettingsObject)config.LoadConfig();
+            quotingSettings = config.LoadConfig();
             if (quotingSettings == null)
             {
                 quotingSettings = new QuotingSettingsObject();
@@ -235,7 +235,7 @@ namespace CYLERIA.UI.Forms.Quoting
             // form start, so the sequence counts from the latest saved value. The re-read also
             // replaces quotingSettings for the rest of the form.
             config = new QuotingConfigManager();
-            quotingSettings = (QuotingSettingsObject)config.LoadConfig();
+            quotingSettings = config.LoadConfig();
             if (quotingSettings == null)
             {
                 quotingSettings = new QuotingSettingsObject();
@@ -330,7 +330,7 @@ namespace CYLERIA.UI.Forms.Quoting
         {
             ContactList contactList;
 
-            contactList = (ContactList)opportunity.GetContacts(new SortCriteria[0]);
+            contactList = opportunity.GetContacts(new SortCriteria[0]);
             // An opportunity without contacts can't be quoted. Close is called while the load is
             // still running, but PopulateControls still goes on to the steps after LoadContacts.
             if (contactList == null || contactList.Count == 0)

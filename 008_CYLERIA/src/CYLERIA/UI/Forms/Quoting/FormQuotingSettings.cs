@@ -112,7 +112,7 @@ namespace CYLERIA.UI.Forms.Quoting
             try
             {
                 var manager = new QuotingConfigManager();
-                quotingSettings = (QuotingSettingsObject) manager.LoadConfig();
+                quotingSettings = manager.LoadConfig();
 
                 // A missing stored config falls back to a new settings object, so the steps below
                 // always have an instance to work on.
