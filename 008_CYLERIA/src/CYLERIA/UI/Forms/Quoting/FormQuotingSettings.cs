@@ -24,13 +24,13 @@ namespace CYLERIA.UI.Forms.Quoting
         private QuotingSettingsObject quotingSettings;
         private System.ComponentModel.IContainer components;
         private LabelControl infoLabel;
-        private SimpleButton okButton;
-        private PictureEdit logoPicture;
         private SimpleButton browseLogoButton;
+        private PictureEdit logoPicture;
+        private SimpleButton saveButton;
         private SimpleButton closeButton;
         private LabelControl descriptionLabel;
-        private MemoEdit introMemo;
-        private MemoEdit footerMemo;
+        private MemoEdit companyAddressMemo;
+        private MemoEdit currenciesMemo;
         private LabelControl headerLabel;
         private XtraTabControl mainTabs;
         private XtraTabPage generalTab;
@@ -39,35 +39,35 @@ namespace CYLERIA.UI.Forms.Quoting
         private GridView taxGridView;
         private SimpleButton addTaxButton;
         private SimpleButton removeTaxButton;
-        private TextEdit nameEdit;
+        private TextEdit salesTaxNumberEdit;
         private LabelControl titleLabel;
-        private MemoEdit addressMemo;
+        private MemoEdit disclaimerMemo;
         private LabelControl addressLabel;
-        private TextEdit currencyEdit;
-        private TextEdit emailEdit;
+        private TextEdit suffixEdit;
+        private TextEdit prefixEdit;
         private LabelControl emailLabel;
         private LabelControl marginLabel;
-        private SpinEdit marginSpin;
+        private SpinEdit minDigitsSpin;
         private LabelControl currencyLabel;
-        private MemoEdit descriptionMemo;
+        private MemoEdit emailBodyMemo;
         private LabelControl footnoteLabel;
         private XtraTabPage fontTab;
-        private TextBox fontNameBox;
+        private TextBox documentFontBox;
         private Button headerFontButton;
-        private TextBox bodyFontTextBox;
-        private Button bodyFontButton;
-        private Button footerFontButton;
-        private TextBox colorTextBox;
-        private Button colorButton;
-        private TextBox pageFontTextBox;
-        private SpinEdit pageSizeSpin;
-        private LabelControl pageSizeLabel;
         private TextBox headerFontBox;
-        private Button titleFontButton;
+        private Button documentFontButton;
+        private Button foreColorButton;
+        private TextBox headerForeColorBox;
+        private Button backColorButton;
+        private TextBox headerBackColorBox;
+        private SpinEdit quoteNumberSpin;
+        private LabelControl pageSizeLabel;
+        private TextBox companyHeaderFontBox;
+        private Button companyHeaderFontButton;
         private ComboBoxEdit templateCombo;
         private LabelControl templateLabel;
-        private SimpleButton moveUpButton;
-        private SimpleButton moveDownButton;
+        private SimpleButton saveTemplateButton;
+        private SimpleButton deleteTemplateButton;
 
         public FormQuotingSettings()
         {
@@ -112,7 +112,7 @@ namespace CYLERIA.UI.Forms.Quoting
             try
             {
                 var manager = new QuotingConfigManager();
-                quotingSettings = (QuotingSettingsObject) manager.LoadConfig();
+                quotingSettings = manager.LoadConfig();
 
                 // A missing stored config falls back to a new settings object, so the steps below
                 // always have an instance to work on.
@@ -153,32 +153,32 @@ namespace CYLERIA.UI.Forms.Quoting
                 SetPictureImage(logoPicture, DecodeImage(GetLogoData(x)));
             }
 
-            SetControlText(introMemo, GetCompanyAddress(x));
-            SetControlText(footerMemo, GetCurrencies(x));
-            SetControlText(nameEdit, GetSalesTaxNumber(x));
-            SetControlText(addressMemo, GetDisclaimer(x));
-            SetControlText(emailEdit, GetSettingsPrefix(x));
-            SetControlText(currencyEdit, GetSettingsSuffix(x));
-            SetSpinValue(marginSpin, ToDecimal(GetMinDigits(x)));
-            SetControlText(descriptionMemo, GetEmailBody(x));
+            SetControlText(companyAddressMemo, GetCompanyAddress(x));
+            SetControlText(currenciesMemo, GetCurrencies(x));
+            SetControlText(salesTaxNumberEdit, GetSalesTaxNumber(x));
+            SetControlText(disclaimerMemo, GetDisclaimer(x));
+            SetControlText(prefixEdit, GetSettingsPrefix(x));
+            SetControlText(suffixEdit, GetSettingsSuffix(x));
+            SetSpinValue(minDigitsSpin, ToDecimal(GetMinDigits(x)));
+            SetControlText(emailBodyMemo, GetEmailBody(x));
 
             // An empty quote number is replaced by a default before it is parsed into the spin
             // editor.
             if (IsEmptyString(GetQuoteNumber(x)))
             {
-                SetQuoteNumber(x, ToObject(5162));
+                SetQuoteNumber(x, LookupString(5162));
             }
 
-            SetSpinValue(pageSizeSpin, ParseDecimal(GetQuoteNumber(x)));
+            SetSpinValue(quoteNumberSpin, ParseDecimal(GetQuoteNumber(x)));
 
             // If any one of the three font names is empty, all three fonts, their sizes and both
             // header colours are reset together, so a single gap restores the whole set of
             // defaults.
             if (IsEmptyString(GetDocumentFont(x)) || IsEmptyString(GetHeaderFont(x)) || IsEmptyString(GetCompanyHeaderFont(x)))
             {
-                SetDocumentFont(x, ToObject(5168));
-                SetHeaderFont(x, ToObject(5168));
-                SetCompanyHeaderFont(x, ToObject(5168));
+                SetDocumentFont(x, LookupString(5168));
+                SetHeaderFont(x, LookupString(5168));
+                SetCompanyHeaderFont(x, LookupString(5168));
                 SetDocumentFontSize(x, 9f);
                 SetHeaderFontSize(x, 9f);
                 SetCompanyHeaderFontSize(x, 9f);
@@ -186,8 +186,8 @@ namespace CYLERIA.UI.Forms.Quoting
                 SetHeaderForegroundColor(x, GetWhiteColor().ToArgb());
             }
 
-            SetControlBackColor(pageFontTextBox, ToColor(GetHeaderBackgroundColor(x)));
-            SetControlForeColor(colorTextBox, ToColor(GetHeaderForegroundColor(x)));
+            SetControlBackColor(headerBackColorBox, ToColor(GetHeaderBackgroundColor(x)));
+            SetControlForeColor(headerForeColorBox, ToColor(GetHeaderForegroundColor(x)));
 
             // The style starts as Regular and gains Bold and Italic as separate flags. For
             // example, both flags set gives Bold | Italic. The same pattern repeats for the header
@@ -204,7 +204,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 f |= FontStyle.Italic;
             }
 
-            SetControlFont(fontNameBox, new Font((string) GetDocumentFont(x), GetDocumentFontSize(x), f));
+            SetControlFont(documentFontBox, new Font((string) GetDocumentFont(x), GetDocumentFontSize(x), f));
 
             f = FontStyle.Regular;
 
@@ -218,7 +218,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 f |= FontStyle.Italic;
             }
 
-            SetControlFont(bodyFontTextBox, new Font((string) GetHeaderFont(x), GetHeaderFontSize(x), f));
+            SetControlFont(headerFontBox, new Font((string) GetHeaderFont(x), GetHeaderFontSize(x), f));
 
             f = FontStyle.Regular;
 
@@ -232,7 +232,7 @@ namespace CYLERIA.UI.Forms.Quoting
                 f |= FontStyle.Italic;
             }
 
-            SetControlFont(headerFontBox, new Font((string) GetCompanyHeaderFont(x), GetCompanyHeaderFontSize(x), f));
+            SetControlFont(companyHeaderFontBox, new Font((string) GetCompanyHeaderFont(x), GetCompanyHeaderFontSize(x), f));
 
             BindTaxSettings(x);
         }
@@ -318,20 +318,20 @@ namespace CYLERIA.UI.Forms.Quoting
         {
             var gridColumn = new GridColumn()
             {
-                Caption = (string) ToObject(264), FieldName = (string) ToObject(284), Visible = true
+                Caption = (string) LookupString(264), FieldName = (string) LookupString(284), Visible = true
             };
             taxGridView.Columns.Add(gridColumn);
 
             var gridColumn1 = new GridColumn()
             {
-                Caption = (string) ToObject(296), FieldName = (string) ToObject(318), Visible = true
+                Caption = (string) LookupString(296), FieldName = (string) LookupString(318), Visible = true
             };
             taxGridView.Columns.Add(gridColumn1);
 
             // This column uses one value for both its caption and its field name.
             var gridColumn2 = new GridColumn()
             {
-                Caption = (string) ToObject(332), FieldName = (string) ToObject(332), Visible = true
+                Caption = (string) LookupString(332), FieldName = (string) LookupString(332), Visible = true
             };
             taxGridView.Columns.Add(gridColumn2);
 
@@ -339,11 +339,11 @@ namespace CYLERIA.UI.Forms.Quoting
             // editor's mask use the same format value, and UseMaskAsDisplayFormat keeps the
             // editing view and the display view consistent.
             taxGridView.Columns[1].DisplayFormat.FormatType = FormatType.Numeric;
-            taxGridView.Columns[1].DisplayFormat.FormatString = (string) ToObject(350);
+            taxGridView.Columns[1].DisplayFormat.FormatString = (string) LookupString(350);
 
             var repositoryItemSpinEdit = new RepositoryItemSpinEdit();
             repositoryItemSpinEdit.Mask.MaskType = MaskType.Numeric;
-            repositoryItemSpinEdit.Mask.EditMask = (string) ToObject(350);
+            repositoryItemSpinEdit.Mask.EditMask = (string) LookupString(350);
             repositoryItemSpinEdit.Mask.UseMaskAsDisplayFormat = true;
             taxGridView.Columns[1].ColumnEdit = repositoryItemSpinEdit;
         }
