@@ -197,7 +197,7 @@ namespace QBImportTable
 
         internal static string GetResourceString(int id)
         {
-            return (string)StringResources.StringTable.xV2yhi8OWS(id);
+            return (string)StringResources.StringTable.Lookup(id);
         }
 
         public IContainer components;

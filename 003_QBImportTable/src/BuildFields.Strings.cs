@@ -9,7 +9,7 @@ namespace QBImportTable
         {
             internal static string ToString(int id)
             {
-                return StringResources.StringTable.xV2yhi8OWS(id);
+                return StringResources.StringTable.Lookup(id);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace QBImportTable
     {
         internal string GetResourceString(int id)
         {
-            return (string)StringResources.StringTable.xV2yhi8OWS(id);
+            return (string)StringResources.StringTable.Lookup(id);
         }
 
         internal static void SetPropertyValue(object descriptor, object component, object value)

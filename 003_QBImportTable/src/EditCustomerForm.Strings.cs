@@ -5,7 +5,7 @@ namespace QBImportTable
         // The string look-ups of this class, all to the plug-in's one string table.
         internal static string LookupByIndex(int id)
         {
-            return StringResources.StringTable.xV2yhi8OWS(id);
+            return StringResources.StringTable.Lookup(id);
         }
 
     }

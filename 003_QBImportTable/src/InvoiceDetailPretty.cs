@@ -860,7 +860,7 @@ namespace QBImportTable
 
         internal static string GetLocalizedString(int id)
         {
-            return (string)StringResources.StringTable.xV2yhi8OWS(id);
+            return (string)StringResources.StringTable.Lookup(id);
         }
     }
 }

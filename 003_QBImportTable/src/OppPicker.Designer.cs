@@ -225,7 +225,7 @@ namespace QBImportTable
 
         internal static string LookupString(int id)
         {
-            return global::StringResources.StringTable.xV2yhi8OWS(id);
+            return global::StringResources.StringTable.Lookup(id);
         }
     }
 }

@@ -49,7 +49,7 @@ namespace QBImportTable
 
 		private static string GetLocalizedText(int id)
 		{
-			return (string)IdLookup.Resolver.xV2yhi8OWS(id);
+			return (string)IdLookup.Resolver.Lookup(id);
 		}
 
 		private void OnLoad(object sender, EventArgs e)

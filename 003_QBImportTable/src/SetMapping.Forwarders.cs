@@ -12,7 +12,7 @@ namespace QBImportTable
     {
         internal string GetResourceString(int id)
         {
-            return (string)StringResources.StringTable.xV2yhi8OWS(id);
+            return (string)StringResources.StringTable.Lookup(id);
         }
 
     }

@@ -58,7 +58,7 @@ namespace ActQuickBooksSync
         {
             // The cast to string assumes the table returns a string, or null, for every id used in
             // this class.
-            return (string)StringResources.StringTable.xV2yhi8OWS(id);
+            return (string)StringResources.StringTable.Lookup(id);
         }
 
         /// <summary>

@@ -5,14 +5,14 @@ namespace IdLookup
     /// </summary>
     internal static class Resolver
     {
-        public static string xV2yhi8OWS(int id)
+        public static string Lookup(int id)
         {
-            return StringResources.StringTable.xV2yhi8OWS(id);
+            return StringResources.StringTable.Lookup(id);
         }
 
         public static string Resolve(int id)
         {
-            return StringResources.StringTable.xV2yhi8OWS(id);
+            return StringResources.StringTable.Lookup(id);
         }
     }
 }

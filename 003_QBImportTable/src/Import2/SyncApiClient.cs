@@ -77,7 +77,7 @@ namespace Import2
             // the separator the base already ends with.
             using (HttpRequestMessage httpRequestMessage = new HttpRequestMessage(HttpMethod.Post, (string)baseUrl + relativeUrl))
             {
-                httpRequestMessage.Headers.Add(StringResources.StringTable.xV2yhi8OWS(96082), apiKey.ToString());
+                httpRequestMessage.Headers.Add(StringResources.StringTable.Lookup(96082), apiKey.ToString());
                 // Null and default-valued properties are left out of the request JSON, so a field
                 // set to 0, false or null is never sent; the server sees it as absent, not as
                 // cleared.
@@ -88,7 +88,7 @@ namespace Import2
                 };
                 HttpResponseMessage httpResponseMessage;
                 if (asJson)
-                    httpRequestMessage.Content = new StringContent(JsonConvert.SerializeObject(body, jsonSerializerSettings), System.Text.Encoding.UTF8, StringResources.StringTable.xV2yhi8OWS(96096));
+                    httpRequestMessage.Content = new StringContent(JsonConvert.SerializeObject(body, jsonSerializerSettings), System.Text.Encoding.UTF8, StringResources.StringTable.Lookup(96096));
                 else
                 {
                     MultipartFormDataContent multipartFormDataContent = new MultipartFormDataContent();
@@ -122,14 +122,14 @@ namespace Import2
                     throw new UnauthorizedAccessException(httpResponseMessage.Content.ReadAsStringAsync().Result);
                 }
 
-                throw new Exception(StringResources.StringTable.xV2yhi8OWS(96132) + httpResponseMessage.StatusCode.ToString() + StringResources.StringTable.xV2yhi8OWS(96272) + httpResponseMessage.Content.ReadAsStringAsync().Result);
+                throw new Exception(StringResources.StringTable.Lookup(96132) + httpResponseMessage.StatusCode.ToString() + StringResources.StringTable.Lookup(96272) + httpResponseMessage.Content.ReadAsStringAsync().Result);
             }
         }
         private T Put<T>(string relativeUrl, object body, string fileName, bool asJson = true)
         {
             using (HttpRequestMessage httpRequestMessage = new HttpRequestMessage(HttpMethod.Put, (string)baseUrl + relativeUrl))
             {
-                httpRequestMessage.Headers.Add(StringResources.StringTable.xV2yhi8OWS(96082), apiKey.ToString());
+                httpRequestMessage.Headers.Add(StringResources.StringTable.Lookup(96082), apiKey.ToString());
                 JsonSerializerSettings jsonSerializerSettings = new JsonSerializerSettings
                 {
                     NullValueHandling = NullValueHandling.Ignore,
@@ -137,7 +137,7 @@ namespace Import2
                 };
                 HttpResponseMessage httpResponseMessage;
                 if (asJson)
-                    httpRequestMessage.Content = new StringContent(JsonConvert.SerializeObject(body, jsonSerializerSettings), System.Text.Encoding.UTF8, StringResources.StringTable.xV2yhi8OWS(96096));
+                    httpRequestMessage.Content = new StringContent(JsonConvert.SerializeObject(body, jsonSerializerSettings), System.Text.Encoding.UTF8, StringResources.StringTable.Lookup(96096));
                 else
                 {
                     MultipartFormDataContent multipartFormDataContent = new MultipartFormDataContent();
@@ -160,14 +160,14 @@ namespace Import2
                     throw new UnauthorizedAccessException(httpResponseMessage.Content.ReadAsStringAsync().Result);
                 }
 
-                throw new Exception(StringResources.StringTable.xV2yhi8OWS(96132) + httpResponseMessage.StatusCode.ToString() + StringResources.StringTable.xV2yhi8OWS(96272) + httpResponseMessage.Content.ReadAsStringAsync().Result);
+                throw new Exception(StringResources.StringTable.Lookup(96132) + httpResponseMessage.StatusCode.ToString() + StringResources.StringTable.Lookup(96272) + httpResponseMessage.Content.ReadAsStringAsync().Result);
             }
         }
         private T Get<T>(string relativeUrl, bool asJson = true)
         {
             using (HttpRequestMessage httpRequestMessage = new HttpRequestMessage(HttpMethod.Get, (string)baseUrl + relativeUrl))
             {
-                httpRequestMessage.Headers.Add(StringResources.StringTable.xV2yhi8OWS(96082), apiKey.ToString());
+                httpRequestMessage.Headers.Add(StringResources.StringTable.Lookup(96082), apiKey.ToString());
                 HttpResponseMessage httpResponseMessage = ((HttpClient)httpClient).SendAsync(httpRequestMessage).Result;
                 // Unlike Post and Put, only 200 counts as success here; 204 or 201 from a GET
                 // raise an exception after logging the relative URL.
@@ -187,8 +187,8 @@ namespace Import2
                 }
                 else
                 {
-                    Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96308) + relativeUrl, LogLevel.ERROR);
-                    throw new Exception(StringResources.StringTable.xV2yhi8OWS(96132) + httpResponseMessage.StatusCode.ToString() + StringResources.StringTable.xV2yhi8OWS(96272) + httpResponseMessage.Content.ReadAsStringAsync().Result);
+                    Logger.GetInstance.Log(StringResources.StringTable.Lookup(96308) + relativeUrl, LogLevel.ERROR);
+                    throw new Exception(StringResources.StringTable.Lookup(96132) + httpResponseMessage.StatusCode.ToString() + StringResources.StringTable.Lookup(96272) + httpResponseMessage.Content.ReadAsStringAsync().Result);
                 }
 
             }
@@ -202,8 +202,8 @@ namespace Import2
         {
             try
             {
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96330));
-                return this.Get<List<PaymentMethod>>(StringResources.StringTable.xV2yhi8OWS(96380), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(96330));
+                return this.Get<List<PaymentMethod>>(StringResources.StringTable.Lookup(96380), true);
             }
             catch (Exception ex)
             {
@@ -214,8 +214,8 @@ namespace Import2
         {
             try
             {
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96440));
-                return this.Get<List<Class>>(StringResources.StringTable.xV2yhi8OWS(96474), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(96440));
+                return this.Get<List<Class>>(StringResources.StringTable.Lookup(96474), true);
             }
             catch (Exception ex)
             {
@@ -226,8 +226,8 @@ namespace Import2
         {
             try
             {
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96518));
-                return this.Get<List<ArAccount>>(StringResources.StringTable.xV2yhi8OWS(96560), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(96518));
+                return this.Get<List<ArAccount>>(StringResources.StringTable.Lookup(96560), true);
             }
             catch (Exception ex)
             {
@@ -238,8 +238,8 @@ namespace Import2
         {
             try
             {
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96612));
-                return this.Get<List<ItemSalesTax>>(StringResources.StringTable.xV2yhi8OWS(96660), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(96612));
+                return this.Get<List<ItemSalesTax>>(StringResources.StringTable.Lookup(96660), true);
             }
             catch (Exception ex)
             {
@@ -252,8 +252,8 @@ namespace Import2
             {
                 // Logs with the same message id as GetItemSalesTaxes, so the log alone does not
                 // show which of the two requests ran.
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96612));
-                return this.Get<List<TaxCode>>(StringResources.StringTable.xV2yhi8OWS(96722), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(96612));
+                return this.Get<List<TaxCode>>(StringResources.StringTable.Lookup(96722), true);
             }
             catch (Exception ex)
             {
@@ -264,8 +264,8 @@ namespace Import2
         {
             try
             {
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96770));
-                return this.Get<List<SalesRep>>(StringResources.StringTable.xV2yhi8OWS(96808), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(96770));
+                return this.Get<List<SalesRep>>(StringResources.StringTable.Lookup(96808), true);
             }
             catch (Exception ex)
             {
@@ -276,8 +276,8 @@ namespace Import2
         {
             try
             {
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96846));
-                return this.Get<List<QBTerm>>(StringResources.StringTable.xV2yhi8OWS(96876), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(96846));
+                return this.Get<List<QBTerm>>(StringResources.StringTable.Lookup(96876), true);
             }
             catch (Exception ex)
             {
@@ -288,8 +288,8 @@ namespace Import2
         {
             try
             {
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(96916));
-                return this.Get<List<CustomerMessage>>(StringResources.StringTable.xV2yhi8OWS(96970), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(96916));
+                return this.Get<List<CustomerMessage>>(StringResources.StringTable.Lookup(96970), true);
             }
             catch (Exception ex)
             {
@@ -300,8 +300,8 @@ namespace Import2
         {
             try
             {
-                Logger.GetInstance.Log(StringResources.StringTable.xV2yhi8OWS(97034));
-                return this.Get<List<TransactionItem>>(StringResources.StringTable.xV2yhi8OWS(97086), true);
+                Logger.GetInstance.Log(StringResources.StringTable.Lookup(97034));
+                return this.Get<List<TransactionItem>>(StringResources.StringTable.Lookup(97086), true);
             }
             catch (Exception ex)
             {
@@ -426,7 +426,7 @@ namespace Import2
 
         internal static object LookupString(int id)
         {
-            return StringResources.StringTable.xV2yhi8OWS(id);
+            return StringResources.StringTable.Lookup(id);
         }
 
         internal static object ConcatStrings(object first, object second)

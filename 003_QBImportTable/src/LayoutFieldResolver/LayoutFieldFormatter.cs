@@ -227,7 +227,7 @@ namespace LayoutFieldResolver
 
         static string CharFromCode(int e)
         {
-            return (string) StringResources.StringTable.xV2yhi8OWS(e);
+            return (string) StringResources.StringTable.Lookup(e);
         }
     }
 }

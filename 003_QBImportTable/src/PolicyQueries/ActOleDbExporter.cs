@@ -396,7 +396,7 @@ namespace PolicyQueries
 
         private static string GetStringResource(int id)
         {
-            return StringTable.xV2yhi8OWS(id);
+            return StringTable.Lookup(id);
         }
 
         #region CustomTable

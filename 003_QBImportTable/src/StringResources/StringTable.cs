@@ -5,12 +5,12 @@ namespace StringResources
     /// </summary>
     internal static class StringTable
     {
-        public static string xV2yhi8OWS(int id) => "S" + id;
+        public static string Lookup(int id) => "S" + id;
 
-        public static string GetString(int id) => xV2yhi8OWS(id);
+        public static string GetString(int id) => Lookup(id);
 
-        public static string GetLookupString(int id) => xV2yhi8OWS(id);
+        public static string GetLookupString(int id) => Lookup(id);
 
-        public static string Decode(int id) => xV2yhi8OWS(id);
+        public static string Decode(int id) => Lookup(id);
     }
 }
