@@ -14,7 +14,7 @@ namespace QBImportTable
 {
     /// <summary>
     /// The sales orders of the import window into the QuickBooks table, in the same way as
-    /// SoloEstimate brings the estimates (Import.11); the request is built from the look-ups of the
+    /// SoloEstimate brings the estimates (Import.Estimates); the request is built from the look-ups of the
     /// plug-in's own sales-order query (QBCore.SoloSalesOrder).
     /// </summary>
     public partial class Import : Form

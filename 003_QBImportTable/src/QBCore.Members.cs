@@ -29,7 +29,7 @@ namespace QBImportTable
         public static string appName = StringResources.StringTable.GetString(542);
         public static string QBappName = StringResources.StringTable.GetString(552);
 
-        // Sales receipt payment kinds, all stored as an invoice (Import.12).
+        // Sales receipt payment kinds, all stored as an invoice (Import.SalesReceipts).
         public static string qb_s_check = "Check";
         public static string qb_s_creditcard = "Credit Card";
         public static string qb_s_cash = "Cash";

@@ -28,8 +28,8 @@ namespace Keystroke.InteropQBFC8
         rtInvoiceQueryRs = 1069,
         rtItemQueryRs = 1064,
         rtPurchaseOrderQueryRs = 1041,
-        rtReceivePaymentQueryRs = 1093, // the number the plug-in (003, Import.13) compares with
-        rtSalesOrderQueryRs = 1154, // the number the plug-in (003, QBCore.18) compares with
+        rtReceivePaymentQueryRs = 1093, // the number the plug-in (003, Import.Payments) compares with
+        rtSalesOrderQueryRs = 1154, // the number the plug-in (003, QBCore.SoloSalesOrder) compares with
         rtSalesReceiptQueryRs = 1095,
         rtVendorCreditQueryRs = 1114,
         rtVendorQueryRs = 1110,
