@@ -55,7 +55,7 @@ namespace QBImportTable
                     int _responseType = (int)Response.Type.GetValue();
                     // Only responses of this type are treated as vendor lists; other response
                     // types and responses without detail are skipped in both passes.
-                    if (_responseType == 1110)
+                    if (_responseType == VendorQueryResponseType)
                     {
                         IVendorRetList ci = (IVendorRetList)Response.Detail;
                         _count += ci.Count;
@@ -72,7 +72,7 @@ namespace QBImportTable
                 if (Response.Detail != null)
                 {
                     int _responseType = (int)Response.Type.GetValue();
-                    if (_responseType == 1110)
+                    if (_responseType == VendorQueryResponseType)
                     {
                         IVendorRetList ci = (IVendorRetList)Response.Detail;
 

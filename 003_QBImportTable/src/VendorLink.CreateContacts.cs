@@ -46,7 +46,7 @@ namespace QBImportTable
             for (int i = 0; i <= GetResponseCount(BuildresponseList) - 1; i++)
             {
                 IResponse iResponse = (IResponse)GetResponseAt(BuildresponseList, i);
-                if (GetResponseDetail(iResponse) == null || GetResponseTypeCode(GetResponseType(iResponse)) != 1110)
+                if (GetResponseDetail(iResponse) == null || GetResponseTypeCode(GetResponseType(iResponse)) != VendorQueryResponseType)
                 {
                     continue;
                 }
@@ -68,7 +68,7 @@ namespace QBImportTable
             for (int i = 0; i <= GetResponseCount(BuildresponseList) - 1; i++)
             {
                 IResponse iResponse = (IResponse)GetResponseAt(BuildresponseList, i);
-                if (GetResponseDetail(iResponse) == null || GetResponseTypeCode(GetResponseType(iResponse)) != 1110)
+                if (GetResponseDetail(iResponse) == null || GetResponseTypeCode(GetResponseType(iResponse)) != VendorQueryResponseType)
                 {
                     continue;
                 }
@@ -205,7 +205,7 @@ namespace QBImportTable
                         }
 
                         int typeCode = GetResponseTypeCode(GetResponseType(iResponse));
-                        if (typeCode != 1110)
+                        if (typeCode != VendorQueryResponseType)
                         {
                             continue;
                         }

@@ -67,7 +67,7 @@ namespace QBImportTable
                         {
                             // Only response type 1110 lists vendors; every other response type is
                             // skipped.
-                            case 1110: //IVendorRet object
+                            case VendorQueryResponseType: //IVendorRet object
                                 IVendorRetList vendorretlist = (IVendorRetList)resp.Detail;
                                 for (int vendorIndex = 0; vendorIndex <= vendorretlist.Count - 1; vendorIndex++)
                                 {

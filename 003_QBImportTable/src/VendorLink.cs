@@ -39,7 +39,7 @@ namespace QBImportTable
         var response = (IResponse)GetResponseAt(responseList, responseIndex);
         if (GetResponseDetail(response) == null)
           continue;
-        if (GetResponseTypeCode(GetResponseType(response)) != 1110)
+        if (GetResponseTypeCode(GetResponseType(response)) != VendorQueryResponseType)
           continue;
         var vendorRetList = (IVendorRetList)GetResponseDetail(response);
         for (int index = 0; index <= GetVendorRetCount(vendorRetList) - 1; ++index)
@@ -55,7 +55,7 @@ namespace QBImportTable
         var response = (IResponse)GetResponseAt(responseList, responseIndex);
         if (GetResponseDetail(response) == null)
           continue;
-        if (GetResponseTypeCode(GetResponseType(response)) != 1110)
+        if (GetResponseTypeCode(GetResponseType(response)) != VendorQueryResponseType)
           continue;
         var vendorRetList = (IVendorRetList)GetResponseDetail(response);
         for (int index = 0; index <= GetVendorRetCount(vendorRetList) - 1; ++index)
