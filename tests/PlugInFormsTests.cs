@@ -16,7 +16,7 @@ using static Enterprise.Tests.PlugInTests;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// The plug-in's (003) screens of issue 11, run from where the plug-in opens them, on the
+    /// The plug-in's (003) screens, run from where the plug-in opens them, on the
     /// plug-in's test database (tests/data/003) with a company, its contact and rows of the
     /// plug-in's tables added for each test.
     /// </summary>

@@ -15,7 +15,7 @@ namespace Enterprise.Tests
 {
     /// <summary>
     /// The Act! plug-in's (003) Import window besides the transaction import, and its setup and
-    /// settings screens (issue 16), each from where the plug-in opens it, on the database and company
+    /// settings screens, each from where the plug-in opens it, on the database and company
     /// file of tests/data/003/import (copied per test). The plug-in's settings files go to a folder
     /// of the test's own (the user's application data folder is pointed there).
     /// </summary>
