@@ -522,7 +522,7 @@ namespace QBImportTable
             this.simpleButton2.Click += this.btnCancel_Click;
             this.simpleButton5.Click += this.btnClose_Click;
             this.simpleButton3.Click += this.btnAddItem_Click;
-            this.simpleButton4.Click += this.frmDocument_Shown;
+            this.simpleButton4.Click += this.btnRemoveItem_Click;
             this.simpleButton6.Click += this.btnAddExpense_Click;
             this.simpleButton7.Click += this.btnRemoveExpense_Click;
             this.gridViewBill.CellValueChanged += this.gridViewItem_CellValueChanged;

@@ -160,7 +160,7 @@ namespace QBImportTable {
       HQManager.ShowItemDetail(this.Record,QSyncAPI.ActHelper.ActFwk);
     }
 
-    private void frmDocument_Shown(object sender,EventArgs e) {
+    private void btnRemoveItem_Click(object sender,EventArgs e) {
       int itemPos=billLinesView.GetFocusedDataSourceRowIndex();
       if(itemPos<0)
         return;
