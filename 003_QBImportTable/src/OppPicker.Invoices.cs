@@ -423,11 +423,7 @@ namespace QBImportTable
 					}
 					catch
 					{
-						if (sessionManager != null)
-						{
-							try { EndQbSession(sessionManager); } catch { }
-							try { CloseQbConnection(sessionManager); } catch { }
-						}
+						QBCore.EndQBSessionQuietly(sessionManager);
 					}
 				}
 				// This completion text is reached only when no contact's response was rejected. An

@@ -389,11 +389,7 @@ namespace QBImportTable
 					}
 					catch
 					{
-						if (sessionManager != null)
-						{
-							try { EndQbSession(sessionManager); } catch { }
-							try { CloseQbConnection(sessionManager); } catch { }
-						}
+						QBCore.EndQBSessionQuietly(sessionManager);
 					}
 				}
 				SetControlText(statusLabel, LookupString(19408));

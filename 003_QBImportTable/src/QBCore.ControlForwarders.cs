@@ -230,6 +230,14 @@ namespace QBImportTable
                      => ((IQBSessionManager)e).EndSession();
         internal static void CloseQBConnection(object e)
                      => ((IQBSessionManager)e).CloseConnection();
+        /// <summary>Ends the session and closes the connection after a failed export, ignoring what
+        /// either throws, since the failure may have come before the session was open.</summary>
+        internal static void EndQBSessionQuietly(object e)
+        {
+            if (e == null) return;
+            try { EndQBSession(e); } catch { }
+            try { CloseQBConnection(e); } catch { }
+        }
         /// <summary>
         /// The two short values are the major and minor qbXML version of the request set, which
         /// must not exceed what the connected QuickBooks supports, as reported by GetQBVersion.

@@ -571,11 +571,7 @@ namespace QBImportTable
                 {
                     // The full exception text is shown even in silent mode. Only the short "Error"
                     // notice depends on silent.
-                    if (sessionManager1 != null)
-                    {
-                        try { sessionManager1.EndSession(); } catch { }
-                        try { sessionManager1.CloseConnection(); } catch { }
-                    }
+                    EndQBSessionQuietly(sessionManager1);
                     ShowMessage(_luga98.ToString());
                     if (!silent) ShowMessage("Error");
                     return -5;

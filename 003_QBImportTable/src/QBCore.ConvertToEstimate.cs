@@ -649,11 +649,7 @@ namespace QBImportTable
                 }
                 catch
                 {
-                    if (QBSession != null)
-                    {
-                        try { QBSession.EndSession(); } catch { }
-                        try { QBSession.CloseConnection(); } catch { }
-                    }
+                    EndQBSessionQuietly(QBSession);
 
                     // Any exception after the sales-rep check lands here, including item-cache or
                     // session failures, and returns -5.

@@ -794,23 +794,7 @@ namespace QBImportTable
 				}
 				catch
 				{
-					if (sessionMgr != null)
-					{
-						try
-						{
-							EndQBSession(sessionMgr);
-						}
-						catch
-						{
-						}
-						try
-						{
-							CloseQBConnection(sessionMgr);
-						}
-						catch
-						{
-						}
-					}
+					EndQBSessionQuietly(sessionMgr);
 					if (bSilent == false) ShowMessage(GetString(70656));
 					return -5;
 				}

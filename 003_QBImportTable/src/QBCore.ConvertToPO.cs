@@ -617,11 +617,7 @@ namespace QBImportTable
                 {
                     // The full exception is shown even when Suppress is set. Only the short
                     // follow-up notice is suppressed.
-                    if (sessionManager != null)
-                    {
-                        try { sessionManager.EndSession(); } catch { }
-                        try { sessionManager.CloseConnection(); } catch { }
-                    }
+                    EndQBSessionQuietly(sessionManager);
                     MessageBox.Show(ex.ToString());
                     if (!Suppress) MessageBox.Show("Something failed.");
                     return -5;

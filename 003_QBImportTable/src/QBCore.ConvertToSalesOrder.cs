@@ -548,11 +548,7 @@ namespace QBImportTable
 				{
 					// Any exception in the export body ends the session, shows a message and
 					// returns -5 instead of propagating.
-					if (QBSessionInvokeReq != null)
-					{
-						try { EndQBSession(QBSessionInvokeReq); } catch { }
-						try { CloseQBConnection(QBSessionInvokeReq); } catch { }
-					}
+					EndQBSessionQuietly(QBSessionInvokeReq);
 					if (!WithoutInteraction) ShowMessage(GetString(70656));
 					return -5;
 				}

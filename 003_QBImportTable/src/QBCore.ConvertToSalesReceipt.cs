@@ -623,11 +623,7 @@ namespace QBImportTable
                 {
                     // Any exception between reading the fields and sending the requests ends up
                     // here. A session opened earlier in the method is closed first.
-                    if (sessionManager != null)
-                    {
-                        try { sessionManager.EndSession(); } catch { }
-                        try { sessionManager.CloseConnection(); } catch { }
-                    }
+                    EndQBSessionQuietly(sessionManager);
                     if (!HideMsg_) MessageBox.Show("Error during connection to QuickBooks!");
                     return -5;
                 }
