@@ -67,6 +67,32 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void AnEmptyStoredSequenceDrawsTheFirstNumber()
+        {
+            using (Quoting q = new Quoting())
+            {
+                QuotingConfigManager config = new QuotingConfigManager();
+                QuotingSettingsObject settings = config.LoadConfig();
+                settings.QuoteNumber = "";
+                config.SaveConfig(settings);
+
+                string number = null;
+                List<string> messages = q.Run(new Dictionary<Type, Action<Form>>
+                {
+                    [typeof(FormQuoting)] = f =>
+                    {
+                        number = PlugInTests.Private<TextEdit>(f, "fileNameEdit").Text;
+                        f.Close();
+                    },
+                });
+
+                Assert.Empty(messages);
+                Assert.Equal("Q-0001-A", number);
+                Assert.Equal("1", (string)q.Settings()["QuoteNumber"]);
+            }
+        }
+
+        [Fact]
         public void PreviewWritesTheQuotePdfFromTheTemplate()
         {
             using (Quoting q = new Quoting())

@@ -244,7 +244,7 @@ namespace CYLERIA.UI.Forms.Quoting
             var prefix = quotingSettings.Prefix;
             var postfix = quotingSettings.Suffix;
             int intSeq;
-            if (quotingSettings.QuoteNumber == null)
+            if (string.IsNullOrEmpty(quotingSettings.QuoteNumber))
             {
                 quotingSettings.QuoteNumber = "1";
                 intSeq = 1;
@@ -252,8 +252,7 @@ namespace CYLERIA.UI.Forms.Quoting
             else
             {
                 // A non-numeric stored sequence makes Convert.ToInt32 throw, and the exception
-                // aborts the form load. A null sequence is handled above, and an empty string
-                // converts to 0.
+                // aborts the form load. A null or empty sequence is handled above and starts at 1.
                 intSeq = Convert.ToInt32(quotingSettings.QuoteNumber);
                 intSeq = intSeq + 1;
                 quotingSettings.QuoteNumber = intSeq.ToString();
