@@ -280,6 +280,19 @@ namespace Enterprise.Tests
             Assert.Equal(1, (int)Field(service, "failedProfileCount"));
         }
 
+        [Fact]
+        public void AProfileWhoseDatabaseLacksTheTransactionTableIsReportedAsFailed()
+        {
+            // The Act! database holds no table under the name the service looks for.
+            File.WriteAllText(databasePath, File.ReadAllText(databasePath).Replace("display=\"" + Name(22838) + "\"", "display=\"Other\""));
+            WriteProfile("secret");
+            var service = new Service1();
+
+            Call(service, "SyncCompanyFiles");
+
+            Assert.Equal(1, (int)Field(service, "failedProfileCount"));
+        }
+
         /// <summary>The day's log file the Logger writes to.</summary>
         internal static string LogFile()
         {

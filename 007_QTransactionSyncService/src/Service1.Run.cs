@@ -304,6 +304,7 @@ namespace QTransactionSync.Service
                                 // On a failed descriptor sync, the finally block still ends the
                                 // QuickBooks session and cleans up, but LogOffAct and the 2-second
                                 // pause below are skipped for this company.
+                                failedProfileCount++;
                                 continue;
                             }
 
