@@ -97,9 +97,7 @@ namespace QTransactionSync.Service
                                     switch (resType)
                                     {
                                         // Only vendor credit results are handled; any other
-                                        // response type, including the bill payment check results
-                                        // this query asks for, falls through the switch and is
-                                        // skipped.
+                                        // response type falls through the switch and is skipped.
                                         case (int)ENResponseType.rtVendorCreditQueryRs:
                                             {
                                                 IVendorCreditRetList RetList = (IVendorCreditRetList)res.Detail;
