@@ -111,6 +111,45 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void LookupTransactionOnACompanyTableFindsTheRecordsLinkedToCompanies()
+        {
+            // The look-up table made a table of companies: each row linked to the company Acme.
+            string db = Copy("Act.xml");
+            XDocument xml = XDocument.Load(db);
+            xml.Descendants("Table").Single(t => (string)t.Attribute("name") == "QSalesData").SetAttributeValue("parent", "Company");
+            foreach (XElement link in xml.Descendants("Record").Where(r => (string)r.Attribute("table") == "QSalesData").Select(r => r.Element("Link")))
+            {
+                link.SetAttributeValue("table", "Company");
+                link.SetAttributeValue("id", "7a1b2c3d-4e5f-4a6b-8c7d-9e0f1a2b3c10");
+            }
+            xml.Save(db);
+            ActApplication app = new ActApplication();
+            try
+            {
+                QBCore plugin = Plugin(app, KimId, db);
+                List<string> shown;
+                using (Timer lookup = new Timer { Interval = 100 })
+                {
+                    lookup.Tick += (s, e) => Application.OpenForms.OfType<LookupTrans>().Where(f => f.btn_Lookup.Enabled).ToList().ForEach(f =>
+                    {
+                        f.txt_Lookup.Text = "INV-1";
+                        f.btn_Lookup.PerformClick();
+                        f.Close();
+                    });
+                    lookup.Start();
+                    shown = WithMessageBoxes(() => plugin.tsmi_LookupTransaction.PerformClick());
+                }
+
+                Assert.Empty(shown);
+                Assert.Equal(new[] { new Guid("b1000000-0000-4000-8000-000000000001"), new Guid("b1000000-0000-4000-8000-000000000002") }, QBCore.TempKeys);
+            }
+            finally
+            {
+                app.Dispose();
+            }
+        }
+
+        [Fact]
         public void LookupItemsListsTheContactsOfTheRowsMeetingTheCriteria()
         {
             ActApplication app = new ActApplication();
@@ -274,11 +313,11 @@ namespace Enterprise.Tests
             return tabs.SelectedTab.Controls.OfType<QBCTab>().Single();
         }
 
-        /// <summary>The plug-in started on a copy of the database, the given contact current on its
-        /// detail view, and its field descriptors set up as the logon does.</summary>
-        private static QBCore Plugin(ActApplication app, Guid contact)
+        /// <summary>The plug-in started on a copy of the database (or the given one), the given contact
+        /// current on its detail view, and its field descriptors set up as the logon does.</summary>
+        private static QBCore Plugin(ActApplication app, Guid contact, string db = null)
         {
-            QBCore plugin = Start(app, Copy("Act.xml"));
+            QBCore plugin = Start(app, db ?? Copy("Act.xml"));
             WithMessageBoxes(() => plugin.SetupDescriptor());
             app.ApplicationState.CurrentContact = app.ActFramework.Contacts.GetContactsByID(null, new[] { contact })[0];
             app.ShowView(new ContactDetailView(app));

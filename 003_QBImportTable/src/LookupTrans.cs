@@ -239,11 +239,14 @@ namespace QBImportTable
 							)
 						{
 							CompKeys[CompCount] = entL[i].ID; 
-							// Keys holds the first contact linked to each matching record and
-							// CompKeys holds the record itself. Both counters advance together, so
-							// the two arrays stay index-aligned. A record with no linked contact
-							// throws here and is skipped by the catch before either counter moves.
-							Keys[RecCount] = ((Act.Framework.CustomEntities.CustomSubEntity)entL[i]).GetContacts(null)[0].ID;
+							// Keys holds the first contact, company or group (the table's parent
+							// kind) linked to each matching record and CompKeys holds the record
+							// itself. Both counters advance together, so the two arrays stay
+							// index-aligned. A record with no such link throws here and is skipped
+							// by the catch before either counter moves.
+							Keys[RecCount] = RType == Act.Framework.RecordType.Company ? ((Act.Framework.CustomEntities.CustomSubEntity)entL[i]).GetCompanies(null)[0].ID
+								: RType == Act.Framework.RecordType.Group ? ((Act.Framework.CustomEntities.CustomSubEntity)entL[i]).GetGroups(null)[0].ID
+								: ((Act.Framework.CustomEntities.CustomSubEntity)entL[i]).GetContacts(null)[0].ID;
 							RecCount++;
 							CompCount++;
 							continue;
