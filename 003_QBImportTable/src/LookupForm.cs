@@ -223,12 +223,15 @@ namespace QBImportTable
 
                             if (Number)
                             {
-                                // Entity is written before the contact lookup. If the record has
-                                // no linked contact, the [0] below throws, neither counter moves,
-                                // and the next match overwrites this slot. Result and Recreate
-                                // therefore always stay equal.
+                                // Entity is written before the lookup of the linked contact,
+                                // company or group (the table's parent kind). If the record has no
+                                // such link, the [0] below throws, neither counter moves, and the
+                                // next match overwrites this slot. Result and Recreate therefore
+                                // always stay equal.
                                 Entity[Recreate] = CELP[S].ID;
-                                GUIDSCE[Result] = CELP[S].GetContacts((SortCriteria[])null)[0].ID;
+                                GUIDSCE[Result] = RType == RecordType.Company ? CELP[S].GetCompanies((SortCriteria[])null)[0].ID
+                                    : RType == RecordType.Group ? CELP[S].GetGroups((SortCriteria[])null)[0].ID
+                                    : CELP[S].GetContacts((SortCriteria[])null)[0].ID;
                                 Recreate++;
                                 Result++;
                             }
@@ -267,7 +270,9 @@ namespace QBImportTable
                                 if (Check)
                                 {
                                     Entity[Recreate] = CELP[S].ID;
-                                    GUIDSCE[Result] = CELP[S].GetContacts((SortCriteria[])null)[0].ID;
+                                    GUIDSCE[Result] = RType == RecordType.Company ? CELP[S].GetCompanies((SortCriteria[])null)[0].ID
+                                        : RType == RecordType.Group ? CELP[S].GetGroups((SortCriteria[])null)[0].ID
+                                        : CELP[S].GetContacts((SortCriteria[])null)[0].ID;
                                     Recreate++;
                                     Result++;
                                 }
