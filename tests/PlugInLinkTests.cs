@@ -142,7 +142,7 @@ namespace Enterprise.Tests
             XElement vendor = Rets(company, "Vendor").Single(v => (string)v.Element("Name") == "Jane Doe");
             Assert.Equal(3, Rets(company, "Vendor").Length);
             ActFramework check = LogOn(db);
-            Assert.Equal((string)vendor.Element("ListID"), Field(check, check.Contacts.GetContactsByID(null, new[] { JaneId })[0], "PrimaryContactFullName"));
+            Assert.Equal((string)vendor.Element("ListID"), Field(check, check.Contacts.GetContactsByID(null, new[] { JaneId })[0], "QuickBooks Internal ID"));
         }
 
         [Fact]

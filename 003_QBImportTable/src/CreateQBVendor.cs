@@ -56,9 +56,9 @@ namespace QBImportTable
             // the dialog shows "could not be created" instead of offering to open the vendor.
             Boolean Created = false;
             string VendorID = "";
-            // The ListID is written into the field found under this name, on the contact and on
-            // every contact updated further down.
-            ContactFieldDescriptor cfd = (ContactFieldDescriptor)FieldFinder.FindContactField("PrimaryContactFullName");
+            // The ListID is written into the contact's QuickBooks internal ID field, on the contact
+            // and on every contact updated further down.
+            ContactFieldDescriptor cfd = QBCore.fd_QBInternalID;
 
             string BillAddress1 = "";
             string BillAddress2 = "";
@@ -628,7 +628,7 @@ namespace QBImportTable
                 // If no vendor matched, VendorID is "" and that empty value is what gets written.
                 if (QBCore.pref_CompanyLink)
                 {
-                    CompanyFieldDescriptor companyField = (CompanyFieldDescriptor)FieldFinder.CompFed("PrimaryContactFullName");
+                    CompanyFieldDescriptor companyField = QBCore.fdC_QBInternalID;
                     Guid[] companyIds = new Guid[1];
                     companyIds[0] = QBCore._act.ApplicationState.CurrentContact.CompanyID;
                     // This assumes that GetCompaniesByID returns the contact's company at index 0.
