@@ -172,6 +172,34 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void CreateFieldsBuildsTheToolboxTableWithItsPrint1099FieldAYesNoField()
+        {
+            ActApplication app = new ActApplication();
+            StartAs(app, "Quinn", "qa");
+            using (Import import = new Import(app))
+            {
+                import.Show();
+                WithMessageBoxes(() => WithDialog<BuildFields>(() => import.btn_CreateFields.PerformClick(), build =>
+                {
+                    build.txt_Username.Text = "Quinn";
+                    build.txt_Password.Text = "qa";
+                    build.chk_ContactFields.Checked = false;
+                    build.chk_CompanyFields.Checked = false;
+                    build.chk_5year.Checked = false;
+                    build.chk_Op.Checked = false;
+                    build.chk_CustomTables.Checked = true;
+                    build.btn_Build.PerformClick();
+                    build.Close();
+                }), DialogResult.Yes);
+            }
+            app.Dispose();
+
+            ActFramework check = LogOn(db);
+            var toolbox = check.CustomEntities.GetCustomEntityDescriptors().Single(d => d.Name == "sq_Toolbox");
+            Assert.Equal(Act.Framework.Database.FieldDataType.Boolean, check.Fields.GetFields(toolbox).Single(f => f.Name == "Print1099").FieldDataType);
+        }
+
+        [Fact]
         public void LicensingButtonShowsNoLicenceAndTheRefusingLicenceStaysRefused()
         {
             ActApplication app = new ActApplication();

@@ -220,9 +220,8 @@ namespace QBImportTable
                 {
                     lbl_status.SetText("Creating Print1099 field...");
                     Application.DoEvents();
-                    Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("Print1099", "Print1099", exists, Act.Framework.Database.FieldDataType.Text);
+                    Act.Framework.Database.FieldDescriptor field = new Act.Framework.Database.FieldDescriptor("Print1099", "Print1099", exists, Act.Framework.Database.FieldDataType.Boolean);
                     field.AllowBlank = true;
-                    field.Attributes[Act.Framework.Database.FieldProperty.Length] = new Act.Framework.Database.LengthAttribute(50);
                     Framework.Fields.Add(field);
                 }
                 catch
