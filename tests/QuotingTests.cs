@@ -134,6 +134,30 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void PreviewAddsTheExtraChargeToTheSubtotalAndTotal()
+        {
+            using (Quoting q = new Quoting())
+            {
+                string folder = null;
+                q.Run(new Dictionary<Type, Action<Form>>
+                {
+                    [typeof(FormQuoting)] = f =>
+                    {
+                        PlugInTests.Private<SpinEdit>(f, "extraChargeSpinEdit").Value = 10m;
+                        PlugInTests.Private<SimpleButton>(f, "printButton").PerformClick();
+                        folder = PlugInTests.Private<string>(f, "folderPath");
+                        f.Close();
+                    },
+                });
+
+                string pdf = Pdf(Directory.GetFiles(folder, "Output-*.pdf").Single());
+                Assert.Contains("$10", pdf);
+                Assert.Contains("$210.00", pdf);
+                Assert.Contains("$212.5000", pdf);
+            }
+        }
+
+        [Fact]
         public void SavingAQuoteWritesTheOpportunityAndAHistoryWithThePdf()
         {
             using (Quoting q = new Quoting())

@@ -35,7 +35,7 @@ namespace CYLERIA.UI.Forms.Quoting
 				// loaded from there. That file is overwritten on every export with the same name.
 				string filePath = (string)Utils.Utils.CleanPaths(UITools.GetApplicationDirectory(), ToSafeFileName(this.fileNameEdit.Text.Trim() + ".doc"));
 				SaveBytesToFile(filePath, GetProviderValue());
-				decimal subtotal = 0;
+				decimal subtotal = this.extraChargeSpinEdit.Value;
 				float taxableSubTotal = 0;
 				decimal taxableTotal = 0;
 				decimal total = 0;
