@@ -50,6 +50,9 @@ namespace QTransactionSync.Service
             {
                 sessionManager.OpenConnection(qbAppId, qbAppName);
                 sessionManager.BeginSession(companyFilePath, ENOpenMode.omDontCare);
+                // This flag is set as soon as the session is begun. From that point both the
+                // normal and the error path end the session and close the connection.
+                sessionBegun = true;
 
                 // The request set is built for the US edition at message version 6.0.
                 IMsgSetRequest requestSet = sessionManager.CreateMsgSetRequest("US", 6, 0);
@@ -61,9 +64,6 @@ namespace QTransactionSync.Service
                 IMsgSetResponse responseSet = (IMsgSetResponse)sessionManager.DoRequests(requestSet);
 
                 response = responseSet.ResponseList.GetAt(0);
-                // This flag is set only after DoRequests has returned. Only from that point do
-                // both the normal and the error path end the session and close the connection.
-                sessionBegun = true;
 
                 // If the response has no item list, the cast yields null. The Count check below
                 // then throws into the outer catch, and the table stays empty.

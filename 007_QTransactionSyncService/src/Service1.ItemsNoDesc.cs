@@ -38,14 +38,17 @@ namespace QTransactionSync.Service {
             //Create application instance
             QBSessionManager SessApp = new QBSessionManagerClass();
             logger.Log((string)LookupString(2790));
-            // Any failure while opening the session or reading the response is shown in a message
-            // box. Reconciliation below still runs with whatever rows were collected, which may be
+            // Any failure while opening the session or reading the response is logged.
+            // Reconciliation below still runs with whatever rows were collected, which may be
             // none.
             try {
                 if (!MustDispose) {
                     //Create session and open conection
                     SessApp.OpenConnection(qbAppId, qbAppName);
                     SessApp.BeginSession(qbFilePath, ENOpenMode.omDontCare);
+                    // Set as soon as the session is begun, so a failing request still has the
+                    // session ended and the connection closed.
+                    MustDispose = true;
 
                     IMsgSetRequest SetRequest = SessApp.CreateMsgSetRequest("US", 6, 0);
                     // Continue on error so a failing request still yields a response list instead
@@ -56,10 +59,6 @@ namespace QTransactionSync.Service {
                     IItemQuery ItemQReturn = SetRequest.AppendItemQueryRq();
                     IMsgSetResponse SetResponse = (IMsgSetResponse)SessApp.DoRequests(SetRequest);
                     Response = SetResponse.ResponseList.GetAt(0);
-
-                    // Set only after the request returned, so the session is closed only when the
-                    // whole open-and-query sequence succeeded.
-                    MustDispose = true;
                 }
 
                 // Detail is the list of all item types. If it is missing, the cast gives null and

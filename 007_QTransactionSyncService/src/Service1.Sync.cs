@@ -219,13 +219,14 @@ namespace QTransactionSync.Service
             // Only do contact items that are enabled
             if (MultiLevel)
             {
+                QBSessionManager session = null;
                 try
                 {
                     // Opens a second, separate session so the customer cache does not depend on
                     // session o.
                     logger.Log("2.1 Opened Connections");
                     // Connect to QB to get the ID's for all customers
-                    QBSessionManager session = new QBSessionManagerClass();
+                    session = new QBSessionManagerClass();
                     session.OpenConnection(qbAppId, qbAppName);
                     session.BeginSession(companyFilePath, ENOpenMode.omDontCare);
 
@@ -248,13 +249,20 @@ namespace QTransactionSync.Service
                     QBCustomerCache = customerResponseList.GetAt(0);
 
                     session.EndSession();
-                    // This session is closed only on success; if a call above throws, the catch
-                    // leaves it open.
+                    // If a call above throws, the catch ends the session and closes the
+                    // connection, as the item sync does.
                     session.CloseConnection();
                 }
                 catch
                 {
-
+                    try
+                    {
+                        session.EndSession();
+                        session.CloseConnection();
+                    }
+                    catch
+                    {
+                    }
                 }
             }
 
