@@ -38,7 +38,11 @@ namespace QBImportTable
 </TxnDateRangeFilter >
 ";
                 string TrxnString = "";
-                TrxnString = @"<CheckQueryRq >
+                TrxnString = @"<?xml version=""1.0""?>
+<?qbxml version=""6.0""?>
+<QBXML>
+<QBXMLMsgsRq onError=""continueOnError"">
+<CheckQueryRq >
 ";
 
                 string TC2 = @"
@@ -53,7 +57,9 @@ namespace QBImportTable
 </EntityFilter >
 ";
                 string TC4 = @"
-</CheckQueryRq >";
+</CheckQueryRq >
+</QBXMLMsgsRq>
+</QBXML>";
 
                 string TXML = "";
 
@@ -62,9 +68,9 @@ namespace QBImportTable
                 // This filter choice has to match the rollup handling applied to each record
                 // below.
                 if (!pref_VendorRollup)
-                    TXML = TrxnString + TC1 + TC2 + TC3 + TC4;
+                    TXML = TrxnString + TC1 + TC3 + TC2 + TC4;
                 else
-                    TXML = TrxnString + TC1 + TC2 + TCRollup + TC4;
+                    TXML = TrxnString + TC1 + TCRollup + TC2 + TC4;
 
                 IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(sessionManager, 6);
                 requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
@@ -431,7 +437,11 @@ namespace QBImportTable
 </TxnDateRangeFilter >
 ";
                 string TrxnString = "";
-                TrxnString = @"<BillQueryRq >
+                TrxnString = @"<?xml version=""1.0""?>
+<?qbxml version=""6.0""?>
+<QBXML>
+<QBXMLMsgsRq onError=""continueOnError"">
+<BillQueryRq >
 ";
 
                 string TC2 = @"
@@ -446,7 +456,9 @@ namespace QBImportTable
                 </EntityFilter >
                 ";
                 string TC4 = @"
-</BillQueryRq >";
+</BillQueryRq >
+</QBXMLMsgsRq>
+</QBXML>";
 
                 string TXML = "";
 
@@ -455,9 +467,9 @@ namespace QBImportTable
                 // This filter choice has to match the rollup handling applied to each record
                 // below.
                 if (!pref_VendorRollup)
-                    TXML = TrxnString + TC1 + TC2 + TC3 + TC4;
+                    TXML = TrxnString + TC1 + TC3 + TC2 + TC4;
                 else
-                    TXML = TrxnString + TC1 + TC2 + TCRollup + TC4;
+                    TXML = TrxnString + TC1 + TCRollup + TC2 + TC4;
 
                 IMsgSetRequest requestMsgSet = NewQBMsgSetRequest(sessionManager, 6);
                 requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
