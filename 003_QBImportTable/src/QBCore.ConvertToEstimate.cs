@@ -91,7 +91,7 @@ namespace QBImportTable
                                 // Whether the user answers Yes or No, the method returns -6 and no
                                 // new estimate is created. Yes only asks QuickBooks to display the
                                 // existing transaction.
-                                DialogResult result = MessageBox.Show("This Opportunity was already exported to QuickBooks before.\nDo you want to export a new Estimate for same opportunity instead of editing?", "QuickBooks", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                DialogResult result = MessageBox.Show("This Opportunity was already exported to QuickBooks before.\nDo you want to open the existing Estimate in QuickBooks?", "QuickBooks", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 if (result == DialogResult.Yes)
                                 {
                                     try
