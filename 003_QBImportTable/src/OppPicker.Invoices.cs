@@ -15,8 +15,9 @@ namespace QBImportTable
     {   
         /// <summary>
         /// Builds one invoice per contact from a single opportunity. Contacts without an accounting
-        /// customer id are skipped. Each contact gets its own session. A rejected response stops
-        /// the whole run after showing the status message, so later contacts are not invoiced.
+        /// customer id are skipped. Each contact gets its own session. A rejected response or a
+        /// failure stops the whole run after showing the status message or the error, so later
+        /// contacts are not invoiced.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void ImportOpportunity2(Act.Framework.Contacts.ContactList contacts, string opportunityId)
@@ -421,13 +422,15 @@ namespace QBImportTable
 						EndQbSession(sessionManager);
 						CloseQbConnection(sessionManager);
 					}
-					catch
+					catch (Exception ex)
 					{
 						QBCore.EndQBSessionQuietly(sessionManager);
+						ShowMessage(ex.Message);
+						return;
 					}
 				}
-				// This completion text is reached only when no contact's response was rejected. An
-				// exception escaping the loop is swallowed and skips it too.
+				// This completion text is reached only when no contact's response was rejected or
+				// failed. An exception escaping the loop is swallowed and skips it too.
 				SetControlText(statusLabel, LookupString(19408));
 			}
 			catch
