@@ -361,9 +361,6 @@ namespace QBImportTable
 							}
 							else if (AreStringsEqual(GetItemRetType(CsResp).ToString(), GetString(41764)))
 							{
-								// The flag is set as soon as a discount-type item is scanned,
-								// before its name is compared.
-								isDiscount = true;
 								try
 								{
 									IItemDiscountRet gluDiscResp = (IItemDiscountRet)GetItemRetDiscount(CsResp);
@@ -376,6 +373,7 @@ namespace QBImportTable
 									catch { }
 									if (AreStringsEqual(itemGrouplist, productItemNumber))
 									{
+										isDiscount = true;
 										itemListId = (string)GetIdTypeValue(GetDiscountListId(gluDiscResp));
 										break;
 									}
