@@ -185,11 +185,11 @@ namespace QBImportTable
                     rateText = rate.ToString();
                 }
 
-                // rateText is null when the detail has no Rate field value, and Contains then
-                // throws; a rate without "%" must parse as a decimal or Parse throws.
-                if (rateText.Contains("%"))
+                // A detail without a Rate value leaves the row's rate empty; a rate without "%"
+                // must parse as a decimal or Parse throws.
+                if (rateText?.Contains("%") == true)
                     newROw["Rate"] = rateText;
-                else
+                else if (rateText != null)
                     newROw["Rate"] = decimal.Parse(rateText.Replace("%", ""));
 
                 // Only lines whose item resolved get a type; unresolved lines stay untyped unless
