@@ -93,9 +93,8 @@ namespace QBImportTable
                 }
                 else
                 {
-                    // Every non-subtotal row's Amount is unboxed straight to decimal, so a DBNull
-                    // or non-decimal Amount in any such row throws here.
-                    val += ((decimal)billLinesTable.Rows[i]["Amount"]);
+                    // A row without an Amount (DBNull) adds nothing to the running sum.
+                    val += (billLinesTable.Rows[i]["Amount"] as decimal?).GetValueOrDefault();
                 }
             }
         }
@@ -146,7 +145,7 @@ namespace QBImportTable
                     newROw["TaxAccountRef"] = QSyncHelper.GetTaxAccountRef();
                     newROw["Order"] = detail.Fields["OrderNumber", FieldNameType.Database];
                     newROw["Memo"] = detail.Fields["Description", FieldNameType.Database];
-                    newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database];
+                    newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database] ?? DBNull.Value;
                     newROw["TaxCodeCode"] = detail.Fields["TaxCodeCode", FieldNameType.Database];
                     newROw["IsTaxable"] = detail.Fields["IsTaxable", FieldNameType.Database];
                     newROw["SalesTax1Percent"] = detail.Fields["SalesTax1Percent", FieldNameType.Database];
@@ -173,7 +172,7 @@ namespace QBImportTable
                 newROw["Order"] = detail.Fields["OrderNumber", FieldNameType.Database];
                 newROw["Description"] = detail.Fields["Description", FieldNameType.Database];
                 newROw["Quantity"] = detail.Fields["Quantity", FieldNameType.Database];
-                newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database];
+                newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database] ?? DBNull.Value;
                 newROw["TaxProfessional"] = detail.Fields["TaxCodeCode", FieldNameType.Database];
                 newROw["SalesTax1Percent"] = detail.Fields["SalesTax1Percent", FieldNameType.Database];
                 newROw["SalesTaxCodeCode"] = detail.Fields["SalesTaxCodeCode", FieldNameType.Database];
