@@ -93,9 +93,8 @@ namespace QBImportTable
                 }
                 else
                 {
-                    // Every non-subtotal row's Amount is unboxed straight to decimal, so a DBNull
-                    // or non-decimal Amount in any such row throws here.
-                    val += ((decimal)billLinesTable.Rows[i]["Amount"]);
+                    // A row without an Amount (DBNull) adds nothing to the running sum.
+                    val += (billLinesTable.Rows[i]["Amount"] as decimal?).GetValueOrDefault();
                 }
             }
         }
@@ -146,7 +145,7 @@ namespace QBImportTable
                     newROw["TaxAccountRef"] = QSyncHelper.GetTaxAccountRef();
                     newROw["Order"] = detail.Fields["OrderNumber", FieldNameType.Database];
                     newROw["Memo"] = detail.Fields["Description", FieldNameType.Database];
-                    newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database];
+                    newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database] ?? DBNull.Value;
                     newROw["TaxCodeCode"] = detail.Fields["TaxCodeCode", FieldNameType.Database];
                     newROw["IsTaxable"] = detail.Fields["IsTaxable", FieldNameType.Database];
                     newROw["SalesTax1Percent"] = detail.Fields["SalesTax1Percent", FieldNameType.Database];
@@ -173,7 +172,7 @@ namespace QBImportTable
                 newROw["Order"] = detail.Fields["OrderNumber", FieldNameType.Database];
                 newROw["Description"] = detail.Fields["Description", FieldNameType.Database];
                 newROw["Quantity"] = detail.Fields["Quantity", FieldNameType.Database];
-                newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database];
+                newROw["Amount"] = detail.Fields["Amount", FieldNameType.Database] ?? DBNull.Value;
                 newROw["TaxProfessional"] = detail.Fields["TaxCodeCode", FieldNameType.Database];
                 newROw["SalesTax1Percent"] = detail.Fields["SalesTax1Percent", FieldNameType.Database];
                 newROw["SalesTaxCodeCode"] = detail.Fields["SalesTaxCodeCode", FieldNameType.Database];
@@ -185,11 +184,11 @@ namespace QBImportTable
                     rateText = rate.ToString();
                 }
 
-                // rateText is null when the detail has no Rate field value, and Contains then
-                // throws; a rate without "%" must parse as a decimal or Parse throws.
-                if (rateText.Contains("%"))
+                // A detail without a Rate value leaves the row's rate empty; a rate without "%"
+                // must parse as a decimal or Parse throws.
+                if (rateText?.Contains("%") == true)
                     newROw["Rate"] = rateText;
-                else
+                else if (rateText != null)
                     newROw["Rate"] = decimal.Parse(rateText.Replace("%", ""));
 
                 // Only lines whose item resolved get a type; unresolved lines stay untyped unless
