@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -60,6 +61,163 @@ namespace Enterprise.Tests
             Assert.Equal("C1", Field(check, jane, "QuickBooks Parent Internal ID"));
             Assert.Equal("Sub-Customer", Field(check, jane, "QuickBooks Type"));
             Assert.Equal("Roof", Field(check, jane, "QuickBooks Billing Contact"));
+        }
+
+        [Fact]
+        public void CreateLinkWhileQuickBooksHasNoCompanyFileOpenSaysSoOnOpeningAndOnSearch()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            string caption = null;
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId);
+                Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", null);
+                shown = WithMessageBoxes(() => Drive(() => plugin.btn_CreateLink.PerformButtonClick(),
+                    Step<CreateLink>(f => f.btn_Link.PerformClick()),
+                    Step<AdvancedLink>(f =>
+                    {
+                        f.txt_CustomerName.Text = "Acme";
+                        f.btn_Search.PerformClick();
+                        caption = f.btn_Search.Text;
+                        f.btn_Cancel.PerformClick();
+                    })), DialogResult.Yes);
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            string noFile = "Could not start QuickBooks: no company file is open in QuickBooks.";
+            Assert.Equal(new[] { "This record already has the match key. Would you like to overwrite this link?", noFile, noFile }, shown);
+            Assert.Equal("Search", caption);
+        }
+
+        [Fact]
+        public void CreateLinkThatCannotSaveTheContactSaysItIsNotLinked()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId);
+                shown = WithMessageBoxes(() => Drive(() => plugin.btn_CreateLink.PerformButtonClick(),
+                    Step<CreateLink>(f => f.btn_Link.PerformClick()),
+                    Step<AdvancedLink>(f =>
+                    {
+                        f.txt_CustomerName.Text = "Acme";
+                        f.btn_Search.PerformClick();
+                        Application.DoEvents();
+                        f.gridView1.ClearSelection();
+                        f.gridView1.SelectRow(Enumerable.Range(0, f.gridView1.RowCount).Single(r => Convert.ToString(f.gridView1.GetRowCellValue(r, "QBID")) == "C2"));
+                        WhileTheDatabaseCannotBeSaved(db, () => f.btn_Link.PerformClick());
+                        f.Close();
+                    })), DialogResult.Yes);
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            Assert.Equal(new[] { "This record already has the match key. Would you like to overwrite this link?", "Customer not linked." }, shown);
+        }
+
+        [Fact]
+        public void JobLinkWhileQuickBooksCannotBeReachedSaysSoOnOpeningAndOnSearch()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            string caption = null;
+            try
+            {
+                Open(app, db, JaneId);
+                Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", null);
+                shown = WithMessageBoxes(() => Drive(() => { using (AdvancedLinkJob link = new AdvancedLinkJob()) link.ShowDialog(); },
+                    Step<AdvancedLinkJob>(f =>
+                    {
+                        f.txt_CustomerName.Text = "Roof";
+                        f.btn_Search.PerformClick();
+                        caption = f.btn_Search.Text;
+                        f.btn_Cancel.PerformClick();
+                    })));
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            Assert.Equal(2, shown.Count);
+            Assert.Equal("&Search", caption);
+        }
+
+        [Fact]
+        public void JobLinkThatCannotSaveTheContactSaysItIsNotLinked()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                Open(app, db, JaneId);
+                shown = WithMessageBoxes(() => Drive(() => { using (AdvancedLinkJob link = new AdvancedLinkJob()) link.ShowDialog(); },
+                    Step<AdvancedLinkJob>(f =>
+                    {
+                        // The job as a search lists it.
+                        f.dataTable1.Rows.Add("C2", "Roof", "Acme Inc");
+                        Application.DoEvents();
+                        f.gridView1.ClearSelection();
+                        f.gridView1.SelectRow(0);
+                        WhileTheDatabaseCannotBeSaved(db, () => f.btn_Link.PerformClick());
+                        f.Close();
+                    })));
+            }
+            finally
+            {
+                Close(app);
+            }
+
+            Assert.Equal("Customer not linked.", shown.Last());
+            Assert.DoesNotContain("Opportunities updated.", shown);
+        }
+
+        [Fact]
+        public void CreateJobUnderANameInUseLinksNoContactToIt()
+        {
+            string db = LinkData(out string company);
+            // Acme was edited in QuickBooks today, so the search for the new job's name finds it.
+            XDocument books = XDocument.Load(company);
+            books.Root.Elements("CustomerRet").Single(c => (string)c.Element("ListID") == "C1").Element("TimeModified").Value = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
+            books.Save(company);
+            int contacts = LogOn(db).Contacts.GetContacts(null).Count;
+            string preference = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\QBImportTableJobPref.txt";
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId);
+                shown = WithMessageBoxes(() => Drive(() => plugin.btn_CreateLink.PerformButtonClick(),
+                    Step<CreateLink>(f => f.btn_CreateJob.PerformClick()),
+                    Step<CreateJob>(f =>
+                    {
+                        f.txt_JobName.Text = "Acme";
+                        f.Controls.Find("defaultCheckBox", true).OfType<CheckBox>().Single().Checked = true;
+                        f.btn_Ok.PerformClick();
+                    })));
+            }
+            finally
+            {
+                File.Delete(preference);
+                Close(app);
+            }
+
+            Assert.Equal("The name \"Acme\" of the list element is already in use.", shown.First());
+            Assert.Equal(3, Rets(company, "Customer").Length);
+            ActFramework check = LogOn(db);
+            Assert.Equal(contacts, check.Contacts.GetContacts(null).Count);
+            Assert.Null(Field(check, check.Contacts.GetContactsByID(null, new[] { JaneId })[0], "QuickBooks Type"));
         }
 
         [Fact]
@@ -221,6 +379,46 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void LinkWizardSaysWhyAContactItCreatesCannotBeSaved()
+        {
+            string db = LinkData(out string company);
+            ActApplication app = new ActApplication();
+            List<string> shown;
+            try
+            {
+                QBCore plugin = Open(app, db, JaneId);
+                shown = WithMessageBoxes(() => Drive(() => plugin.LinkWizard(""),
+                    Step<ContactLink>(f =>
+                    {
+                        f.xtraTabControl1.SelectedTabPage = f.xtraTabPage3;
+                        Application.DoEvents();
+                        f.btn_QueryFilter.PerformClick();
+                        f.btn_QBBuildLoad.PerformClick();
+                        DataGridViewRow acme = f.grid_QBBuild.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && Convert.ToString(r.Cells[0].Value) == "C1");
+                        object create = acme.Cells[3].Value;
+                        f.btn_SkipCreate.PerformClick();
+                        acme.Cells[3].Value = create;
+                        WhileTheDatabaseCannotBeSaved(db, () => f.simpleButton3.PerformClick());
+                        f.Close();
+                    }),
+                    Step<QueryFilter>(f =>
+                    {
+                        f.chk_DateFilter.Checked = true;
+                        f.dtm_Start.DateTime = new DateTime(2019, 1, 1);
+                        f.dtm_End.DateTime = DateTime.Now.AddDays(1);
+                        f.btn_OK.PerformClick();
+                    })));
+            }
+            finally
+            {
+                ContactLink.FilterDate = false;
+                Close(app);
+            }
+
+            Assert.Single(shown);
+        }
+
+        [Fact]
         public void LinkWizardWritesTheCustomersNameIntoTheContactsItCreates()
         {
             string db = LinkData(out string company);
@@ -371,6 +569,21 @@ namespace Enterprise.Tests
             company = Path.Combine(folder, "Company.qbw");
             File.Copy(Path.Combine(source, "Company.qbw"), company);
             return db;
+        }
+
+        /// <summary>Runs action while the database file cannot be written: the file the Act! stand-in saves
+        /// through first is taken by a folder of that name.</summary>
+        private static void WhileTheDatabaseCannotBeSaved(string db, Action action)
+        {
+            Directory.CreateDirectory(db + ".tmp");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Directory.Delete(db + ".tmp");
+            }
         }
 
         private static XElement[] Rets(string company, string kind)

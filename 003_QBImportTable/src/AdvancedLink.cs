@@ -172,43 +172,56 @@ namespace QBImportTable
 
             // Create the session manager
             QBSessionManager sessionManager = new QBSessionManagerClass();
+            IResponseList responseList;
 
-            // Each search opens its own connection and session, and closes both before its results
-            // are processed.
-            sessionManager.OpenConnection("", "CalviVex & Technology");
-
-            sessionManager.BeginSession("", ENOpenMode.omDontCare);
-
-            // Create the message set request object to hold our request
-            IMsgSetRequest requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
-            requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
-
-            #region Create CustomerQuery
-
-            ICustomerQuery CustomerQuery = requestMsgSet.AppendCustomerQueryRq();
-
-            if (chk_RememberOptions.Checked)
+            try
             {
-                CustomerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
-                CustomerQuery.OwnerIDList.Add("0");
+                // Each search opens its own connection and session, and closes both before its results
+                // are processed.
+                sessionManager.OpenConnection("", "CalviVex & Technology");
+
+                sessionManager.BeginSession("", ENOpenMode.omDontCare);
+
+                // Create the message set request object to hold our request
+                IMsgSetRequest requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
+                requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
+
+                #region Create CustomerQuery
+
+                ICustomerQuery CustomerQuery = requestMsgSet.AppendCustomerQueryRq();
+
+                if (chk_RememberOptions.Checked)
+                {
+                    CustomerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
+                    CustomerQuery.OwnerIDList.Add("0");
+                }
+
+                // The name filter matches any customer whose name contains the typed text, not only
+                // exact matches.
+                CustomerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(tempCustomerName);
+                CustomerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
+
+                #endregion
+
+                // Submit the request and get a response from QuickBooks
+                IMsgSetResponse responseMsgSet = sessionManager.DoRequests(requestMsgSet);
+
+                responseList = responseMsgSet.ResponseList;
+
+                sessionManager.EndSession();
+
+                // CloseConnection will shut down QuickBooks if it was instructed to start within BeginSession above.
+                sessionManager.CloseConnection();
             }
-
-            // The name filter matches any customer whose name contains the typed text, not only
-            // exact matches.
-            CustomerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(tempCustomerName);
-            CustomerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
-
-            #endregion
-
-            // Submit the request and get a response from QuickBooks
-            IMsgSetResponse responseMsgSet = sessionManager.DoRequests(requestMsgSet);
-
-            IResponseList responseList = responseMsgSet.ResponseList;
-
-            sessionManager.EndSession();
-
-            // CloseConnection will shut down QuickBooks if it was instructed to start within BeginSession above.
-            sessionManager.CloseConnection();
+            catch (Exception ex)
+            {
+                // A connection, session or request that fails is ended and closed as far as it got,
+                // and its reason is shown.
+                QBCore.EndQBSessionQuietly(sessionManager);
+                MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btn_Search.Text = "Search";
+                return;
+            }
 
             for (int i = 0; i <= responseList.Count - 1; i++)
             {
@@ -360,39 +373,52 @@ namespace QBImportTable
             {
                 // Create the session manager
                 QBSessionManager sessionManager = new QBSessionManagerClass();
-                sessionManager.OpenConnection("", "CalviVex & Technology");
+                IResponseList responseList;
 
-                sessionManager.BeginSession("", ENOpenMode.omDontCare);
-
-                // Create the message set request object to hold our request
-                IMsgSetRequest requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
-                // With roeContinue, one failed request in the set does not stop the others from
-                // running.
-                requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
-
-                ICustomerQuery CustomerQuery = requestMsgSet.AppendCustomerQueryRq();
-                CustomerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(tempComp);
-                CustomerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
-
-                // When the box is checked, the filter is widened to all active statuses and owner
-                // ID "0" is requested. The same rule is applied in every search.
-                if (chk_RememberOptions.Checked)
+                try
                 {
-                    CustomerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
-                    CustomerQuery.OwnerIDList.Add("0");
+                    sessionManager.OpenConnection("", "CalviVex & Technology");
+
+                    sessionManager.BeginSession("", ENOpenMode.omDontCare);
+
+                    // Create the message set request object to hold our request
+                    IMsgSetRequest requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
+                    // With roeContinue, one failed request in the set does not stop the others from
+                    // running.
+                    requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
+
+                    ICustomerQuery CustomerQuery = requestMsgSet.AppendCustomerQueryRq();
+                    CustomerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(tempComp);
+                    CustomerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
+
+                    // When the box is checked, the filter is widened to all active statuses and owner
+                    // ID "0" is requested. The same rule is applied in every search.
+                    if (chk_RememberOptions.Checked)
+                    {
+                        CustomerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
+                        CustomerQuery.OwnerIDList.Add("0");
+                    }
+
+                    // Submit the request and get a response from QuickBooks
+                    IMsgSetResponse responseMsgSet = sessionManager.DoRequests(requestMsgSet);
+
+                    responseList = responseMsgSet.ResponseList;
+
+                    // The response list has already been returned by DoRequests, so the session is
+                    // ended before the results are read.
+                    sessionManager.EndSession();
+
+                    // CloseConnection will shut down QuickBooks if it was instructed to start within BeginSession above.
+                    sessionManager.CloseConnection();
                 }
-
-                // Submit the request and get a response from QuickBooks
-                IMsgSetResponse responseMsgSet = sessionManager.DoRequests(requestMsgSet);
-
-                IResponseList responseList = responseMsgSet.ResponseList;
-
-                // The response list has already been returned by DoRequests, so the session is
-                // ended before the results are read.
-                sessionManager.EndSession();
-
-                // CloseConnection will shut down QuickBooks if it was instructed to start within BeginSession above.
-                sessionManager.CloseConnection();
+                catch (Exception ex)
+                {
+                    // A connection, session or request that fails is ended and closed as far as it got,
+                    // and its reason is shown once: the searches after it are not tried.
+                    QBCore.EndQBSessionQuietly(sessionManager);
+                    MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
                 // Only responses that carry a detail and whose type equals 1015 are read. Every
                 // other response is ignored.
@@ -471,33 +497,44 @@ namespace QBImportTable
             {
                 // Create the session manager
                 QBSessionManager sessionManager1 = new QBSessionManagerClass();
-                sessionManager1.OpenConnection("", "CalviVex & Technology");
+                IResponseList responseList1;
 
-                sessionManager1.BeginSession("", ENOpenMode.omDontCare);
-
-                // Create the message set request object to hold our request
-                IMsgSetRequest requestMsgSet1 = QBCore.NewQBMsgSetRequest(sessionManager1, 6);
-                requestMsgSet1.Attributes.OnError = ENRqOnError.roeContinue;
-
-                ICustomerQuery CustomerQuery1 = requestMsgSet1.AppendCustomerQueryRq();
-                CustomerQuery1.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(tempCon);
-                CustomerQuery1.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
-
-                if (chk_RememberOptions.Checked)
+                try
                 {
-                    CustomerQuery1.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
-                    CustomerQuery1.OwnerIDList.Add("0");
+                    sessionManager1.OpenConnection("", "CalviVex & Technology");
+
+                    sessionManager1.BeginSession("", ENOpenMode.omDontCare);
+
+                    // Create the message set request object to hold our request
+                    IMsgSetRequest requestMsgSet1 = QBCore.NewQBMsgSetRequest(sessionManager1, 6);
+                    requestMsgSet1.Attributes.OnError = ENRqOnError.roeContinue;
+
+                    ICustomerQuery CustomerQuery1 = requestMsgSet1.AppendCustomerQueryRq();
+                    CustomerQuery1.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(tempCon);
+                    CustomerQuery1.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
+
+                    if (chk_RememberOptions.Checked)
+                    {
+                        CustomerQuery1.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
+                        CustomerQuery1.OwnerIDList.Add("0");
+                    }
+
+                    // Submit the request and get a response from QuickBooks
+                    IMsgSetResponse responseMsgSet1 = sessionManager1.DoRequests(requestMsgSet1);
+
+                    responseList1 = responseMsgSet1.ResponseList;
+
+                    sessionManager1.EndSession();
+
+                    // CloseConnection will shut down QuickBooks if it was instructed to start within BeginSession above.
+                    sessionManager1.CloseConnection();
                 }
-
-                // Submit the request and get a response from QuickBooks
-                IMsgSetResponse responseMsgSet1 = sessionManager1.DoRequests(requestMsgSet1);
-
-                IResponseList responseList1 = responseMsgSet1.ResponseList;
-
-                sessionManager1.EndSession();
-
-                // CloseConnection will shut down QuickBooks if it was instructed to start within BeginSession above.
-                sessionManager1.CloseConnection();
+                catch (Exception ex)
+                {
+                    QBCore.EndQBSessionQuietly(sessionManager1);
+                    MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
                 for (int i = 0; i <= responseList1.Count - 1; i++)
                 {
@@ -564,36 +601,47 @@ namespace QBImportTable
             {
                 // Create the session manager
                 QBSessionManager sessionManager2 = new QBSessionManagerClass();
-                sessionManager2.OpenConnection("", "CalviVex & Technology");
+                IResponseList responseList2;
 
-                sessionManager2.BeginSession("", ENOpenMode.omDontCare);
-
-                // Create the message set request object to hold our request
-                IMsgSetRequest requestMsgSet2 = QBCore.NewQBMsgSetRequest(sessionManager2, 6);
-                requestMsgSet2.Attributes.OnError = ENRqOnError.roeContinue;
-
-                #region Create CustomerQuery
-
-                ICustomerQuery CustomerQuery2 = requestMsgSet2.AppendCustomerQueryRq();
-                CustomerQuery2.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(tempNewCustomerName);
-                CustomerQuery2.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
-
-                if (chk_RememberOptions.Checked)
+                try
                 {
-                    CustomerQuery2.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
-                    CustomerQuery2.OwnerIDList.Add("0");
+                    sessionManager2.OpenConnection("", "CalviVex & Technology");
+
+                    sessionManager2.BeginSession("", ENOpenMode.omDontCare);
+
+                    // Create the message set request object to hold our request
+                    IMsgSetRequest requestMsgSet2 = QBCore.NewQBMsgSetRequest(sessionManager2, 6);
+                    requestMsgSet2.Attributes.OnError = ENRqOnError.roeContinue;
+
+                    #region Create CustomerQuery
+
+                    ICustomerQuery CustomerQuery2 = requestMsgSet2.AppendCustomerQueryRq();
+                    CustomerQuery2.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(tempNewCustomerName);
+                    CustomerQuery2.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
+
+                    if (chk_RememberOptions.Checked)
+                    {
+                        CustomerQuery2.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
+                        CustomerQuery2.OwnerIDList.Add("0");
+                    }
+                    #endregion
+
+                    // Submit the request and get a response from QuickBooks
+                    IMsgSetResponse responseMsgSet2 = sessionManager2.DoRequests(requestMsgSet2);
+
+                    responseList2 = responseMsgSet2.ResponseList;
+
+                    sessionManager2.EndSession();
+
+                    // CloseConnection will shut down QuickBooks if it was instructed to start within BeginSession above.
+                    sessionManager2.CloseConnection();
                 }
-                #endregion
-
-                // Submit the request and get a response from QuickBooks
-                IMsgSetResponse responseMsgSet2 = sessionManager2.DoRequests(requestMsgSet2);
-
-                IResponseList responseList2 = responseMsgSet2.ResponseList;
-
-                sessionManager2.EndSession();
-
-                // CloseConnection will shut down QuickBooks if it was instructed to start within BeginSession above.
-                sessionManager2.CloseConnection();
+                catch (Exception ex)
+                {
+                    QBCore.EndQBSessionQuietly(sessionManager2);
+                    MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
                 for (int i = 0; i <= responseList2.Count - 1; i++)
                 {
@@ -719,8 +767,8 @@ namespace QBImportTable
                     // Field writes are bracketed by two Update calls. The company and the linked
                     // contacts below follow the same pattern.
                     currentContact.Update();
-                    // If writing the ID fails, the rest of this block is skipped, including the
-                    // opportunity update. The company and colleague step below still runs.
+                    // If saving the contact or writing the ID fails, the user is told that it is
+                    // not linked, and nothing else is written.
                     QBCore.fd_QBInternalID.SetValue(currentContact, qb_id);
 
                     try
@@ -757,7 +805,11 @@ namespace QBImportTable
                     }
                     catch { }
                 }
-                catch { }
+                catch
+                {
+                    MessageBox.Show("Customer not linked.");
+                    return;
+                }
 
                 try
                 {
@@ -827,8 +879,8 @@ namespace QBImportTable
             }
             catch { }
 
-            // Errors inside the link steps are swallowed, so this message appears even when some
-            // of the writes failed.
+            // Errors in the company and colleague step are swallowed, so this message appears even
+            // when some of its writes failed.
             MessageBox.Show("Link complete.");
 
             // Refreshes the current view so the newly written fields are shown before the dialog

@@ -49,27 +49,40 @@ namespace QBImportTable
             string searchName = txt_CustomerName.Text;
 
             QBSessionManager sessionManager = new QBSessionManagerClass();
-            sessionManager.OpenConnection("", "");
-            sessionManager.BeginSession("", ENOpenMode.omDontCare);
-            IMsgSetRequest requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
-            // roeContinue lets the remaining requests in the set run if one of them fails.
-            requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
-
-            ICustomerQuery customerQuery = requestMsgSet.AppendCustomerQueryRq();
-            customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(searchName);
-            customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
-            // When the option box is checked, inactive customers are also returned.
-            if(checkBox1.Checked == true)
+            IResponseList respList;
+            try
             {
-                customerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
-                customerQuery.OwnerIDList.Add("0");
+                sessionManager.OpenConnection("", "");
+                sessionManager.BeginSession("", ENOpenMode.omDontCare);
+                IMsgSetRequest requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
+                // roeContinue lets the remaining requests in the set run if one of them fails.
+                requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
+
+                ICustomerQuery customerQuery = requestMsgSet.AppendCustomerQueryRq();
+                customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(searchName);
+                customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
+                // When the option box is checked, inactive customers are also returned.
+                if(checkBox1.Checked == true)
+                {
+                    customerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
+                    customerQuery.OwnerIDList.Add("0");
+                }
+                IMsgSetResponse responseMsgSet = sessionManager.DoRequests(requestMsgSet);
+                respList = responseMsgSet.ResponseList;
+                // The session is closed before the loop reads the results, so the loop works only from
+                // the response already held in respList.
+                sessionManager.EndSession();
+                sessionManager.CloseConnection();
             }
-            IMsgSetResponse responseMsgSet = sessionManager.DoRequests(requestMsgSet);
-            IResponseList respList = responseMsgSet.ResponseList;
-            // The session is closed before the loop reads the results, so the loop works only from
-            // the response already held in respList.
-            sessionManager.EndSession();
-            sessionManager.CloseConnection();
+            catch (Exception ex)
+            {
+                // A connection, session or request that fails is ended and closed as far as it got,
+                // and its reason is shown.
+                QBCore.EndQBSessionQuietly(sessionManager);
+                MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btn_Search.Text = "&Search";
+                return;
+            }
 
             for (int i = 0; i < respList.Count; i++)
             {
@@ -199,23 +212,34 @@ namespace QBImportTable
             if (QBOwnerID.Length >= 2)
             {
                 sessionManager = new QBSessionManagerClass();
-                sessionManager.OpenConnection("", "");
-                sessionManager.BeginSession("", ENOpenMode.omDontCare);
-                requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
-                requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
-
-                customerQuery = requestMsgSet.AppendCustomerQueryRq();
-                customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(QBOwnerID);
-                customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
-                if (checkBox1.Checked == true)
+                try
                 {
-                    customerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
-                    customerQuery.OwnerIDList.Add("0");
+                    sessionManager.OpenConnection("", "");
+                    sessionManager.BeginSession("", ENOpenMode.omDontCare);
+                    requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
+                    requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
+
+                    customerQuery = requestMsgSet.AppendCustomerQueryRq();
+                    customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(QBOwnerID);
+                    customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
+                    if (checkBox1.Checked == true)
+                    {
+                        customerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
+                        customerQuery.OwnerIDList.Add("0");
+                    }
+                    responseMsgSet = sessionManager.DoRequests(requestMsgSet);
+                    respList = responseMsgSet.ResponseList;
+                    sessionManager.EndSession();
+                    sessionManager.CloseConnection();
                 }
-                responseMsgSet = sessionManager.DoRequests(requestMsgSet);
-                respList = responseMsgSet.ResponseList;
-                sessionManager.EndSession();
-                sessionManager.CloseConnection();
+                catch (Exception ex)
+                {
+                    // A connection, session or request that fails is ended and closed as far as it got,
+                    // and its reason is shown once: the lookups after it are not tried.
+                    QBCore.EndQBSessionQuietly(sessionManager);
+                    MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
                 for (i = 0; i < respList.Count; i++)
                 {
@@ -263,23 +287,32 @@ namespace QBImportTable
             if (contactName.Length >= 2)
             {
                 sessionManager = new QBSessionManagerClass();
-                sessionManager.OpenConnection("", "");
-                sessionManager.BeginSession("", ENOpenMode.omDontCare);
-                requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
-                requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
-
-                customerQuery = requestMsgSet.AppendCustomerQueryRq();
-                customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(contactName);
-                customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
-                if (checkBox1.Checked == true)
+                try
                 {
-                    customerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
-                    customerQuery.OwnerIDList.Add("0");
+                    sessionManager.OpenConnection("", "");
+                    sessionManager.BeginSession("", ENOpenMode.omDontCare);
+                    requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
+                    requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
+
+                    customerQuery = requestMsgSet.AppendCustomerQueryRq();
+                    customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(contactName);
+                    customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
+                    if (checkBox1.Checked == true)
+                    {
+                        customerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
+                        customerQuery.OwnerIDList.Add("0");
+                    }
+                    responseMsgSet = sessionManager.DoRequests(requestMsgSet);
+                    respList = responseMsgSet.ResponseList;
+                    sessionManager.EndSession();
+                    sessionManager.CloseConnection();
                 }
-                responseMsgSet = sessionManager.DoRequests(requestMsgSet);
-                respList = responseMsgSet.ResponseList;
-                sessionManager.EndSession();
-                sessionManager.CloseConnection();
+                catch (Exception ex)
+                {
+                    QBCore.EndQBSessionQuietly(sessionManager);
+                    MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
                 for (i = 0; i < respList.Count; i++)
                 {
@@ -326,23 +359,32 @@ namespace QBImportTable
             if (reversedName.Length >= 2)
             {
                 sessionManager = new QBSessionManagerClass();
-                sessionManager.OpenConnection("", "");
-                sessionManager.BeginSession("", ENOpenMode.omDontCare);
-                requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
-                requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
-
-                customerQuery = requestMsgSet.AppendCustomerQueryRq();
-                customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(reversedName);
-                customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
-                if (checkBox1.Checked == true)
+                try
                 {
-                    customerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
-                    customerQuery.OwnerIDList.Add("0");
+                    sessionManager.OpenConnection("", "");
+                    sessionManager.BeginSession("", ENOpenMode.omDontCare);
+                    requestMsgSet = QBCore.NewQBMsgSetRequest(sessionManager, 6);
+                    requestMsgSet.Attributes.OnError = ENRqOnError.roeContinue;
+
+                    customerQuery = requestMsgSet.AppendCustomerQueryRq();
+                    customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.Name.SetValue(reversedName);
+                    customerQuery.ORCustomerListQuery.CustomerListFilter.ORNameFilter.NameFilter.MatchCriterion.SetValue(ENMatchCriterion.mcContains);
+                    if (checkBox1.Checked == true)
+                    {
+                        customerQuery.ORCustomerListQuery.CustomerListFilter.ActiveStatus.SetValue(ENActiveStatus.asAll);
+                        customerQuery.OwnerIDList.Add("0");
+                    }
+                    responseMsgSet = sessionManager.DoRequests(requestMsgSet);
+                    respList = responseMsgSet.ResponseList;
+                    sessionManager.EndSession();
+                    sessionManager.CloseConnection();
                 }
-                responseMsgSet = sessionManager.DoRequests(requestMsgSet);
-                respList = responseMsgSet.ResponseList;
-                sessionManager.EndSession();
-                sessionManager.CloseConnection();
+                catch (Exception ex)
+                {
+                    QBCore.EndQBSessionQuietly(sessionManager);
+                    MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
                 for (i = 0; i < respList.Count; i++)
                 {
@@ -437,7 +479,13 @@ namespace QBImportTable
                     }
                     catch { }
                 }
-                catch { }
+                catch
+                {
+                    // A contact that cannot be saved with the ID is not linked, and nothing else
+                    // is written.
+                    MessageBox.Show("Customer not linked.");
+                    return;
+                }
                 try
                 {
                     Act.Framework.Contacts.ContactList LinkContacts;
@@ -483,8 +531,8 @@ namespace QBImportTable
                 catch { }
             }
             catch { }
-            // This message is shown even when any of the steps above failed, because every failure
-            // is caught.
+            // This message is shown even when the company and contact step above failed, because
+            // its failures are caught.
             MessageBox.Show("Opportunities updated.");
             // The view is refreshed so the new field values show without reopening the record.
             QBCore._act.RefreshView(QBCore._act.CurrentView.ToString());

@@ -401,8 +401,11 @@ namespace QBImportTable
 								}
 								UpdateMutableEntity(contact);
 							}
-							catch
+							catch (Exception ex)
 							{
+								// A contact that cannot be created or saved is reported, and the
+								// loop moves to the next customer.
+								ShowMessageBox(ex.Message);
 							}
 						}
 					}

@@ -115,8 +115,8 @@ namespace QBImportTable
                 {
                     Error_Job_Flg = true;
                     MessageBox.Show(sro2);
-                    // Close does not end this method, so the search and the steps after it still
-                    // run once the dialog is closed.
+                    // Close does not end this method: the error check below shows the text again,
+                    // and the steps after it that need the new job are skipped.
                     this.Close();
                 }
             }
@@ -130,118 +130,119 @@ namespace QBImportTable
             if (Error_Job_Flg)
             {
                 MessageBox.Show(StatusMsg);
-                // Close does not return from this method. The contact search below still runs
-                // after an error here.
+                // Close does not return from this method. The search below is skipped, so no
+                // contact is linked to a job that was not added.
                 this.Close();
             }
 
             //Process Found Contacts
-            try
+            if (Error_Job_Flg == false)
             {
-                //Build & Send Search Customer Request.
-                Keystroke.InteropQBFC8.QBSessionManager qbSessionManager_SCU = new Keystroke.InteropQBFC8.QBSessionManagerClass();
-                qbSessionManager_SCU.OpenConnection("com.qsalesfora", "QSales Synchronizer");
-                qbSessionManager_SCU.BeginSession("", Keystroke.InteropQBFC8.ENOpenMode.omDontCare);
-                Keystroke.InteropQBFC8.IMsgSetRequest requestMsgSet_SCU = qbSessionManager_SCU.CreateMsgSetRequest("US", 6, 0);
-                requestMsgSet_SCU.Attributes.OnError = Keystroke.InteropQBFC8.ENRqOnError.roeContinue;
-                Keystroke.InteropQBFC8.ICustomerQuery customerQueryRq_SCU = (ICustomerQuery)requestMsgSet_SCU.AppendCustomerQueryRq();
-                dtemp = DateTime.Now;
-                // The filter spans one day before to one day after now. At 10:00 it covers 10:00
-                // the day before to 10:00 the day after, which includes the job just added.
-                customerQueryRq_SCU.ORCustomerListQuery.CustomerListFilter.FromModifiedDate.SetValue(dtemp.AddDays(-1d), true);
-                dtemp = DateTime.Now;
-                customerQueryRq_SCU.ORCustomerListQuery.CustomerListFilter.ToModifiedDate.SetValue(dtemp.AddDays(1d), true);
-                //Send Search Customer Request
-                Keystroke.InteropQBFC8.IMsgSetResponse responseMsgSet_SCU = qbSessionManager_SCU.DoRequests(requestMsgSet_SCU);
-                Keystroke.InteropQBFC8.IResponseList responseList_SCU = (IResponseList)responseMsgSet_SCU.ResponseList;
-                qbSessionManager_SCU.EndSession();
-                qbSessionManager_SCU.CloseConnection();
-                Application.DoEvents();
-                for (int i = 0; i <= (responseList_SCU.Count - 1); i++)
+                try
                 {
-                    //Loop Through Response List.
-                    Keystroke.InteropQBFC8.IResponse response_SCU = (Keystroke.InteropQBFC8.IResponse)responseList_SCU.GetAt(i);
-                    if (response_SCU.Detail != null)
+                    //Build & Send Search Customer Request.
+                    Keystroke.InteropQBFC8.QBSessionManager qbSessionManager_SCU = new Keystroke.InteropQBFC8.QBSessionManagerClass();
+                    qbSessionManager_SCU.OpenConnection("com.qsalesfora", "QSales Synchronizer");
+                    qbSessionManager_SCU.BeginSession("", Keystroke.InteropQBFC8.ENOpenMode.omDontCare);
+                    Keystroke.InteropQBFC8.IMsgSetRequest requestMsgSet_SCU = qbSessionManager_SCU.CreateMsgSetRequest("US", 6, 0);
+                    requestMsgSet_SCU.Attributes.OnError = Keystroke.InteropQBFC8.ENRqOnError.roeContinue;
+                    Keystroke.InteropQBFC8.ICustomerQuery customerQueryRq_SCU = (ICustomerQuery)requestMsgSet_SCU.AppendCustomerQueryRq();
+                    dtemp = DateTime.Now;
+                    // The filter spans one day before to one day after now. At 10:00 it covers 10:00
+                    // the day before to 10:00 the day after, which includes the job just added.
+                    customerQueryRq_SCU.ORCustomerListQuery.CustomerListFilter.FromModifiedDate.SetValue(dtemp.AddDays(-1d), true);
+                    dtemp = DateTime.Now;
+                    customerQueryRq_SCU.ORCustomerListQuery.CustomerListFilter.ToModifiedDate.SetValue(dtemp.AddDays(1d), true);
+                    //Send Search Customer Request
+                    Keystroke.InteropQBFC8.IMsgSetResponse responseMsgSet_SCU = qbSessionManager_SCU.DoRequests(requestMsgSet_SCU);
+                    Keystroke.InteropQBFC8.IResponseList responseList_SCU = (IResponseList)responseMsgSet_SCU.ResponseList;
+                    qbSessionManager_SCU.EndSession();
+                    qbSessionManager_SCU.CloseConnection();
+                    Application.DoEvents();
+                    for (int i = 0; i <= (responseList_SCU.Count - 1); i++)
                     {
-                        // Only responses of this type code are read as customer lists. Other
-                        // responses are passed over.
-                        int lStatus_SCU = (int)response_SCU.Type.GetValue();
-                        if (lStatus_SCU == 1015)
+                        //Loop Through Response List.
+                        Keystroke.InteropQBFC8.IResponse response_SCU = (Keystroke.InteropQBFC8.IResponse)responseList_SCU.GetAt(i);
+                        if (response_SCU.Detail != null)
                         {
-                            //Get QB Response List (the ones we Queried for)
-                            Keystroke.InteropQBFC8.ICustomerRetList CustomerRetList = (Keystroke.InteropQBFC8.ICustomerRetList)response_SCU.Detail;
-                            for (int j = 0; j <= (CustomerRetList.Count - 1); j++)
+                            // Only responses of this type code are read as customer lists. Other
+                            // responses are passed over.
+                            int lStatus_SCU = (int)response_SCU.Type.GetValue();
+                            if (lStatus_SCU == 1015)
                             {
-                                //Loop through the Query Response Records
-                                Keystroke.InteropQBFC8.ICustomerRet customerRet = (Keystroke.InteropQBFC8.ICustomerRet)CustomerRetList.GetAt(j);
-                                // The match is an exact, case-sensitive comparison with the typed
-                                // job name. If several records match, each updates a contact, and
-                                // JobListID ends as the last match.
-                                if (customerRet.Name.GetValue() == txt_JobName.Text)
+                                //Get QB Response List (the ones we Queried for)
+                                Keystroke.InteropQBFC8.ICustomerRetList CustomerRetList = (Keystroke.InteropQBFC8.ICustomerRetList)response_SCU.Detail;
+                                for (int j = 0; j <= (CustomerRetList.Count - 1); j++)
                                 {
-                                    string stmpxtoj = (string)customerRet.ListID.GetValue(); //QBListID
-                                    JobListID = stmpxtoj;
-
-                                    // When rad_CurrentContact is checked, a new contact is created
-                                    // from the form. Otherwise the current contact is used and its
-                                    // name and company are left as they are.
-                                    if (rad_CurrentContact.Checked == true)
-                                        co = (Contact)QBCore._act.ActFramework.Contacts.CreateContact();
-                                    else
-                                        co = (Contact)QBCore._act.ApplicationState.CurrentContact;
-                                    if (rad_CurrentContact.Checked == true)
+                                    //Loop through the Query Response Records
+                                    Keystroke.InteropQBFC8.ICustomerRet customerRet = (Keystroke.InteropQBFC8.ICustomerRet)CustomerRetList.GetAt(j);
+                                    // The match is an exact, case-sensitive comparison with the typed
+                                    // job name. If several records match, each updates a contact, and
+                                    // JobListID ends as the last match.
+                                    if (customerRet.Name.GetValue() == txt_JobName.Text)
                                     {
-                                        co.FullName = txt_Contact.Text;
-                                        co.Company = txt_CompanyName.Text;
-                                    }
-                                    // The contact is saved before the mapped fields are set. It is
-                                    // saved again below so those values are stored too.
-                                    co.Update();
-                                    try { CT_QBListID.SetValue(co, stmpxtoj); }
-                                    catch { }
-                                    // CT_JobName receives the parent's ListID, not the job name
-                                    // text.
-                                    try { CT_JobName.SetValue(co, (string)customerRet.ParentRef.ListID.GetValue()); }
-                                    catch { }
-                                    try { QBCore.QB_RecordType.SetValue(co, LookupById(994)); }
-                                    catch { }
-                                    // Address, phone, fax and email are copied only onto a newly
-                                    // created contact. An existing contact keeps its own values.
-                                    if (rad_CurrentContact.Checked == true)
-                                    {
-                                        try { QBCore.MapFD_BillA3.SetValue(co, txt_Address1.Text); }
-                                        catch { }
-                                        try { QBCore.MapFD_BillA4.SetValue(co, txt_Address2.Text); }
-                                        catch { }
-                                        try { QBCore.MapFD_BillA5.SetValue(co, txt_Address3.Text); }
-                                        catch { }
-                                        try { QBCore.MapFD_BillCity.SetValue(co, txt_City.Text); }
-                                        catch { }
-                                        try { QBCore.MapFD_BillState.SetValue(co, txt_State.Text); }
-                                        catch { }
-                                        try { QBCore.MapFD_BillZip.SetValue(co, txt_Zip.Text); }
-                                        catch { }
+                                        string stmpxtoj = (string)customerRet.ListID.GetValue(); //QBListID
+                                        JobListID = stmpxtoj;
 
-                                        try { QBCore.MapFD_Phone.SetValue(co, txt_Phone.Text); }
+                                        // When rad_CurrentContact is checked, a new contact is created
+                                        // from the form. Otherwise the current contact is used and its
+                                        // name and company are left as they are.
+                                        if (rad_CurrentContact.Checked == true)
+                                            co = (Contact)QBCore._act.ActFramework.Contacts.CreateContact();
+                                        else
+                                            co = (Contact)QBCore._act.ApplicationState.CurrentContact;
+                                        if (rad_CurrentContact.Checked == true)
+                                        {
+                                            co.FullName = txt_Contact.Text;
+                                            co.Company = txt_CompanyName.Text;
+                                        }
+                                        // The contact is saved before the mapped fields are set. It is
+                                        // saved again below so those values are stored too.
+                                        co.Update();
+                                        try { CT_QBListID.SetValue(co, stmpxtoj); }
                                         catch { }
-                                        try { QBCore.MapFD_Fax.SetValue(co, txt_Fax.Text); }
+                                        try { CT_JobName.SetValue(co, (string)customerRet.Name.GetValue()); }
                                         catch { }
-                                        try { QBCore.MapFD_Email.SetValue(co, txt_Email.Text); }
+                                        try { QBCore.QB_RecordType.SetValue(co, LookupById(994)); }
                                         catch { }
+                                        // Address, phone, fax and email are copied only onto a newly
+                                        // created contact. An existing contact keeps its own values.
+                                        if (rad_CurrentContact.Checked == true)
+                                        {
+                                            try { QBCore.MapFD_BillA3.SetValue(co, txt_Address1.Text); }
+                                            catch { }
+                                            try { QBCore.MapFD_BillA4.SetValue(co, txt_Address2.Text); }
+                                            catch { }
+                                            try { QBCore.MapFD_BillA5.SetValue(co, txt_Address3.Text); }
+                                            catch { }
+                                            try { QBCore.MapFD_BillCity.SetValue(co, txt_City.Text); }
+                                            catch { }
+                                            try { QBCore.MapFD_BillState.SetValue(co, txt_State.Text); }
+                                            catch { }
+                                            try { QBCore.MapFD_BillZip.SetValue(co, txt_Zip.Text); }
+                                            catch { }
+
+                                            try { QBCore.MapFD_Phone.SetValue(co, txt_Phone.Text); }
+                                            catch { }
+                                            try { QBCore.MapFD_Fax.SetValue(co, txt_Fax.Text); }
+                                            catch { }
+                                            try { QBCore.MapFD_Email.SetValue(co, txt_Email.Text); }
+                                            catch { }
+                                        }
+                                        co.Update();
                                     }
-                                    co.Update();
                                 }
                             }
                         }
                     }
                 }
-            }
-            catch
-            {
-                // Any failure in the search marks the run as failed, which skips the custom field
-                // write and the prompt to open the job.
-                MessageBox.Show((string)LookupById(576));
-                Error_Job_Flg = true;
+                catch
+                {
+                    // Any failure in the search marks the run as failed, which skips the custom field
+                    // write and the prompt to open the job.
+                    MessageBox.Show((string)LookupById(576));
+                    Error_Job_Flg = true;
+                }
             }
 
             if (Error_Job_Flg == false)
