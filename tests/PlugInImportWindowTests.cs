@@ -98,6 +98,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ImportWithADayCountThatIsNoNumberSaysSoAndStops()
+        {
+            List<string> shown = RunImport(import => import.txt_ConDays.Text = "");
+
+            Assert.Equal(new[] { "Please enter each number of days as a whole number." }, shown);
+        }
+
+        [Fact]
+        public void ImportWhileQuickBooksHasNoCompanyFileOpenSaysSoAndStops()
+        {
+            Environment.SetEnvironmentVariable("QBFC_OPEN_COMPANY_FILE", null);
+
+            List<string> shown = RunImport(import => { });
+
+            Assert.Equal(new[] { "Could not start QuickBooks: no company file is open in QuickBooks." }, shown);
+        }
+
+        [Fact]
         public void ClearDataRemovesTheImportedRowsOfAllContactsForAnAdministratorOnly()
         {
             ActApplication app = new ActApplication();
@@ -455,6 +473,36 @@ namespace Enterprise.Tests
             Assert.True(afterCheck);
             Assert.False(plugin.ts_QSalesData.Enabled);
             app.Dispose();
+        }
+
+        /// <summary>The Import window's import (with the registry key it needs) over 30-day windows, after
+        /// set has changed the window; returns the texts of the message boxes shown.</summary>
+        private List<string> RunImport(Action<Import> set)
+        {
+            const string jaltaTec = @"Software\JaltaTec Software";
+            bool hadKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(jaltaTec) != null;
+            Microsoft.Win32.Registry.CurrentUser.CreateSubKey(jaltaTec).Close();
+            ActApplication app = new ActApplication();
+            try
+            {
+                Start(app, db);
+                using (Import import = new Import(app))
+                {
+                    import.txt_Days.Text = "30";
+                    import.txt_ConDays.Text = "30";
+                    import.txt_PayDays.Text = "30";
+                    set(import);
+                    return WithMessageBoxes(() => import.StartProcess());
+                }
+            }
+            finally
+            {
+                if (!hadKey)
+                {
+                    Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(jaltaTec, false);
+                }
+                app.Dispose();
+            }
         }
 
         /// <summary>The plug-in started as <see cref="PlugInTests.Start"/> does, logged on as another user.</summary>

@@ -32,8 +32,9 @@ namespace QBImportTable
 			// the method before any field is looked at.
 			Framework.Database.LockDatabase(DatabaseLockReason.SchemaChange);
 			// Each field is handled in its own try so that a failed lookup or create skips only
-			// that field and the next one is still attempted. The error is recorded and then
-			// cleared at once, so nothing about a failed field is kept or shown afterwards.
+			// that field and the next one is still attempted. A failure on the first field is
+			// shown in a message box; for the others the error is recorded and then cleared at
+			// once, so nothing about them is kept or shown afterwards.
 			try
 			{
 				// The same name expression is passed to both the lookup and the create, so the
@@ -51,9 +52,10 @@ namespace QBImportTable
 			catch (Exception projectError)
 			{
 				// SetProjectError followed at once by ClearProjectError leaves the error state
-				// empty. The catch exists only to swallow the exception.
+				// empty; the exception is shown so that a field left missing does not pass unseen.
 				ProjectData.SetProjectError(projectError);
 				ProjectData.ClearProjectError();
+				MessageBox.Show(this, projectError.Message);
 			}
 			try
 			{

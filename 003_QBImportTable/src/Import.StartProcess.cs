@@ -27,24 +27,43 @@ namespace QBImportTable
             // access.
             rk.SetValue("QSales", DateTime.Now.Ticks);
 
+            // Each day count must be a whole number; an empty or non-numeric count stops the
+            // import here, before any QuickBooks session is opened.
+            if (!short.TryParse(txt_Days.Text, out _) || !short.TryParse(txt_ConDays.Text, out _) || !short.TryParse(txt_PayDays.Text, out _))
+            {
+                MessageBox.Show("Please enter each number of days as a whole number.");
+                return;
+            }
+
             QBSessionManager QBSessionManager;
             QBSessionManager = new QBSessionManagerClass();
-            QBSessionManager.OpenConnection("", (string)DecodeResourceString(552));
-            QBSessionManager.BeginSession("", ENOpenMode.omDontCare);
+            QBSessionManager QBSecondSession = null;
+            try
+            {
+                QBSessionManager.OpenConnection("", (string)DecodeResourceString(552));
+                QBSessionManager.BeginSession("", ENOpenMode.omDontCare);
 
-            QBSessionManager QBSecondSession;
-            QBSecondSession = new QBSessionManagerClass();
-            QBSecondSession.OpenConnection("", (string)DecodeResourceString(552));
-            QBSecondSession.BeginSession("", ENOpenMode.omDontCare);
+                QBSecondSession = new QBSessionManagerClass();
+                QBSecondSession.OpenConnection("", (string)DecodeResourceString(552));
+                QBSecondSession.BeginSession("", ENOpenMode.omDontCare);
+            }
+            catch (Exception ex)
+            {
+                // A session that cannot be opened stops the import: what was opened is ended and
+                // closed, and the reason is shown.
+                QBCore.EndQBSessionQuietly(QBSessionManager);
+                QBCore.EndQBSessionQuietly(QBSecondSession);
+                MessageBox.Show(ex.Message, "QuickBooks", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             CustomSubEntityManager<CustomSubEntity> QSalesTable = QBCore.QSalesDataTable;
 
             string FromDt = "";
             string ToDt = "";
             // Each window runs from N days back to tomorrow, so today's records are inside it. N
-            // is read with Convert.ToInt16, which throws on empty, non-numeric or out-of-range
-            // text before any import step runs. Example: 30 days on 15 March gives a start of 13
-            // February and an end of 16 March.
+            // is read with Convert.ToInt16 from the count checked above. Example: 30 days on 15
+            // March gives a start of 13 February and an end of 16 March.
             DateTime StartDateTime = DateTime.Now.AddDays(-Convert.ToInt16(txt_Days.Text));
             DateTime EndDateTime = DateTime.Now.AddDays(1);
 
