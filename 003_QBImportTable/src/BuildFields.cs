@@ -145,6 +145,7 @@ namespace QBImportTable
             // swallowed in the helpers, so the message does not prove that every field was added.
             lbl_status.Text = "Fields created Successfully";
             XtraMessageBox.Show("Fields Created Successfully!!!");
+            DialogResult = DialogResult.OK;
             this.Close();
         }
 

@@ -124,7 +124,9 @@ namespace QBImportTable.Forms
 
             using (BuildFields frm = new BuildFields())
             {
-                frm.ShowDialog();
+                // A builder closed without building reports nothing and leaves the wizard open.
+                if (frm.ShowDialog() != DialogResult.OK)
+                    return;
 
                 // The config is reloaded after the field builder closes so the helper is
                 // initialized with any values it saved.
