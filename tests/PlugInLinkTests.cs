@@ -355,13 +355,7 @@ namespace Enterprise.Tests
                         f.simpleButton3.PerformClick();
                         f.Close();
                     }),
-                    Step<QueryFilter>(f =>
-                    {
-                        f.chk_DateFilter.Checked = true;
-                        f.dtm_Start.DateTime = new DateTime(2019, 1, 1);
-                        f.dtm_End.DateTime = DateTime.Now.AddDays(1);
-                        f.btn_OK.PerformClick();
-                    })));
+                    CustomersModifiedSince2019()));
             }
             finally
             {
@@ -401,13 +395,7 @@ namespace Enterprise.Tests
                         WhileTheDatabaseCannotBeSaved(db, () => f.simpleButton3.PerformClick());
                         f.Close();
                     }),
-                    Step<QueryFilter>(f =>
-                    {
-                        f.chk_DateFilter.Checked = true;
-                        f.dtm_Start.DateTime = new DateTime(2019, 1, 1);
-                        f.dtm_End.DateTime = DateTime.Now.AddDays(1);
-                        f.btn_OK.PerformClick();
-                    })));
+                    CustomersModifiedSince2019()));
             }
             finally
             {
@@ -436,13 +424,7 @@ namespace Enterprise.Tests
                         f.simpleButton3.PerformClick();
                         f.Close();
                     }),
-                    Step<QueryFilter>(f =>
-                    {
-                        f.chk_DateFilter.Checked = true;
-                        f.dtm_Start.DateTime = new DateTime(2019, 1, 1);
-                        f.dtm_End.DateTime = DateTime.Now.AddDays(1);
-                        f.btn_OK.PerformClick();
-                    })));
+                    CustomersModifiedSince2019()));
             }
             finally
             {
@@ -573,6 +555,18 @@ namespace Enterprise.Tests
 
         /// <summary>Runs action while the database file cannot be written: the file the Act! stand-in saves
         /// through first is taken by a folder of that name.</summary>
+        /// <summary>The wizard's date filter: customers modified from 2019 to tomorrow.</summary>
+        private static KeyValuePair<Type, Action<Form>> CustomersModifiedSince2019()
+        {
+            return Step<QueryFilter>(f =>
+            {
+                f.chk_DateFilter.Checked = true;
+                f.dtm_Start.DateTime = new DateTime(2019, 1, 1);
+                f.dtm_End.DateTime = DateTime.Now.AddDays(1);
+                f.btn_OK.PerformClick();
+            });
+        }
+
         private static void WhileTheDatabaseCannotBeSaved(string db, Action action)
         {
             Directory.CreateDirectory(db + ".tmp");
