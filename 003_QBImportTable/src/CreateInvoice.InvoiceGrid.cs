@@ -30,9 +30,10 @@ namespace QBImportTable
                         try
                         {
                             // Stops one short of Rows.Count so the grid's trailing new-row
-                            // placeholder is never read. Any row whose rate, quantity or Tax cell
-                            // is empty or unparsable throws inside the per-row try and is simply
-                            // left out of both totals, so its old totalprice text stays on screen.
+                            // placeholder is never read. Any row whose rate or quantity is empty
+                            // or unparsable throws inside the per-row try and is simply left out
+                            // of both totals, so its old totalprice text stays on screen. An empty
+                            // Tax cell counts as untaxed.
                             for (int i = 0; i < grid_InvoiceList.Rows.Count - 1; i++)
                             {
                                 try
@@ -44,7 +45,7 @@ namespace QBImportTable
                                     double Sum = quantity * rate;
                                     this.grid_InvoiceList.Rows[i].Cells["totalprice"].Value = Sum.ToString();
 
-                                    if (this.grid_InvoiceList.Rows[i].Cells["Tax"].Value.ToString() != "Tax")
+                                    if (Convert.ToString(this.grid_InvoiceList.Rows[i].Cells["Tax"].Value) != "Tax")
                                     {
                                         subtotal += Convert.ToDouble(this.grid_InvoiceList.Rows[i].Cells["totalprice"].Value.ToString());
                                     }

@@ -49,9 +49,9 @@ namespace QBImportTable
                 row["ItemType"] = currItem.Type.ToString();
                 row["Amount"] = currItem.Amount;
 
-                // Matches a tax code whose list ID contains the item's tax code; the first such
-                // code is used.
-                var value = metadataLists.TaxCodes.FirstOrDefault(x => x.ListId.Contains(currItem.TaxCode));
+                // Matches the tax code whose list ID is the item's tax code; an item without one
+                // gets no rate.
+                var value = metadataLists.TaxCodes.FirstOrDefault(x => x.ListId == currItem.TaxCode);
                 row["TaxProfessional"] = value?.SalesTaxRate;
 
                 // A positive RH_SalesTax1Percent wins over SalesTax1Percent and is shown negated,

@@ -183,11 +183,11 @@ namespace QBImportTable
 
             if (selectedTaxCode != null)
             {
-                // Same lookup as in CalculateTotals; a tax code with no matching sales tax throws
-                // here.
+                // Same lookup as in CalculateTotals; a tax code with no matching sales tax gives a
+                // rate of 0.
                 var tax = ConfigItem.ItemSalesTaxes.FirstOrDefault(t => t.ListId == selectedTaxCode.ListId);
 
-                SetSubtotalAmount(tax.TaxRate);
+                SetSubtotalAmount(tax?.TaxRate ?? 0);
             }
 
             CalculateTotals();
@@ -223,9 +223,9 @@ namespace QBImportTable
                 var tax = ConfigItem.ItemSalesTaxes.FirstOrDefault(t => t.ListId == selectedTaxCode.ListId);
 
                 // TaxRate is treated as a percentage, so a rate of 8 on a 50 total passes 4 here.
-                // FirstOrDefault returns null when no sales tax shares the code's ListId, and
-                // reading TaxRate then throws.
-                SetTotalAmount(totalAmount * (tax.TaxRate / 100));
+                // FirstOrDefault returns null when no sales tax shares the code's ListId, and the
+                // rate is then 0.
+                SetTotalAmount(totalAmount * ((tax?.TaxRate ?? 0) / 100));
             }
 
             // Receives the item total plus whatever GetTotalAmount returns after the step above;

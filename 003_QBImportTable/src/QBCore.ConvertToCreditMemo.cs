@@ -14,8 +14,8 @@ namespace QBImportTable
         /// <summary>
         /// Returns a status code: 1 when the memo request went through, -1 when the response status
         /// check fails or an error escapes the inner handler, -4 when no customer id can be found,
-        /// -5 when the inner handler catches an exception, and -6 when the rate card prompt branch
-        /// is taken.
+        /// -5 when the inner handler catches an exception, and -6 when the opportunity was already
+        /// exported.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int ExportOpportunityToQuickBooks(Act.Framework.Opportunities.Opportunity opportunity, bool silent)
@@ -96,8 +96,8 @@ namespace QBImportTable
                             {
                                 // This branch only asks the user and, on Yes, opens the
                                 // transaction stored in DocID. It always ends with -6 and never
-                                // creates a new memo. In silent mode the branch is skipped and the
-                                // export carries on.
+                                // creates a new memo. In silent mode nothing is asked and -6 is
+                                // returned as well.
                                 DialogResult w33 = MessageBox.Show("No RateCard has been defined. Create default Rate Card?", "Create Rate Card", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 if (w33 == DialogResult.Yes)
                                 {
@@ -128,8 +128,8 @@ namespace QBImportTable
                                     {
                                     }
                                 }
-                                return -6;
                             }
+                            return -6;
                         }
                     }
                     catch
@@ -339,15 +339,15 @@ namespace QBImportTable
                             {
                                 IItemOtherChargeRet itoc = (IItemOtherChargeRet)GetItemRetOtherCharge(itemRet);
                                 string _elementtoadd6 = (string)GetStringTypeValue(GetOtherChargeFullName(itoc)); if (GetStringLength(_elementtoadd6) > 64) _elementtoadd = (string)SubstringText(_elementtoadd6, 0, 64); else _elementtoadd = _elementtoadd6;
-                                try
-                                {
-                                    _dvalue = ConvertDecimalToDouble(RoundDecimal(GetOpportunityProductDiscountPrice(_opl[_g]), 2));
-                                }
-                                catch
-                                {
-                                }
                                 if (AreStringsEqual(_elementtoadd, quickBooksID))
                                 {
+                                    try
+                                    {
+                                        _dvalue = ConvertDecimalToDouble(RoundDecimal(GetOpportunityProductDiscountPrice(_opl[_g]), 2));
+                                    }
+                                    catch
+                                    {
+                                    }
                                     // An other-charge line is completed here. The description and
                                     // quantity are not set on it. A product name containing
                                     // "Import.Selling Product" turns the value into a percentage;
@@ -373,15 +373,15 @@ namespace QBImportTable
                                 {
                                     IItemDiscountRet itid = (IItemDiscountRet)GetItemRetDiscount(itemRet);
                                     string _elementtoadd7 = (string)GetStringTypeValue(GetDiscountFullName(itid)); if (GetStringLength(_elementtoadd7) > 64) _elementtoadd = (string)SubstringText(_elementtoadd7, 0, 64); else _elementtoadd = _elementtoadd7;
-                                    try
-                                    {
-                                        _dvalue = ConvertDecimalToDouble(RoundDecimal(GetOpportunityProductDiscountPrice(_opl[_g]), 2));
-                                    }
-                                    catch
-                                    {
-                                    }
                                     if (AreStringsEqual(_elementtoadd, quickBooksID))
                                     {
+                                        try
+                                        {
+                                            _dvalue = ConvertDecimalToDouble(RoundDecimal(GetOpportunityProductDiscountPrice(_opl[_g]), 2));
+                                        }
+                                        catch
+                                        {
+                                        }
                                         // The discount line is built after the loop. It gets only
                                         // its item reference and a percentage or a negated rate,
                                         // for example a price of 15.00 is posted as -15.00.
