@@ -101,6 +101,13 @@ namespace Enterprise.Tests
             {
                 return method.Invoke(method.IsStatic ? null : target, args);
             }
+            catch (TargetInvocationException e) when (e.InnerException is InvalidOperationException && e.InnerException.TargetSite.DeclaringType == typeof(System.Diagnostics.Process))
+            {
+                // Mono reads a listed process's name anew and throws when it ended after the listing
+                // (here kernel worker threads come and go); .NET Framework keeps the listed name. A
+                // pass sets its counters afresh, so the pass is run again.
+                return Call(target, name, args);
+            }
             catch (TargetInvocationException e)
             {
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
